@@ -1,0 +1,21 @@
+using System.ServiceProcess;
+
+namespace GalraRo.Instalador.Entities.Actions
+{
+    public class StopWindowsServicePackageAction : PackageAction
+    {
+        public string Name { get; set; }
+        public bool Wait { get; set; }
+
+        public override void Execute()
+        {
+            var serviceController = new ServiceController(Name);
+            serviceController.Stop();
+
+            if (Wait)
+            {
+                serviceController.WaitForStatus(ServiceControllerStatus.Stopped);
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace GalraRo.Instalador.Entities
+{
+    public enum CheckInstallMethod
+    {
+        RegistryKey,
+        InstalledApp,
+        FileVersion,
+        ExistingDirectory,
+        DestinationDirectoryExists,
+        PythonPackage
+    }
+}

@@ -1,0 +1,9 @@
+namespace GalraRo.Instalador.Entities
+{
+    public enum Location
+    {
+        Embedded,
+        LocalFile,
+        Remote
+    }
+}

@@ -1,0 +1,12 @@
+namespace GalraRo.Instalador.Entities
+{
+    public enum PackageActionType
+    {
+        StartWindowsService,
+        StopWindowsService,
+        DownloadAndCopy,
+        ExecutePowerShell,
+        CreateFolder,
+        CreateFile
+    }
+}

@@ -1,0 +1,10 @@
+namespace GalraRo.Instalador.Entities
+{
+    public enum PackageType
+    {
+        Installer,
+        Copy,
+        Directory,
+        PythonPackage
+    }
+}

@@ -1,0 +1,8 @@
+namespace GalraRo.Instalador.Entities
+{
+    public enum Platform
+    {
+        x64,
+        x86
+    }
+}

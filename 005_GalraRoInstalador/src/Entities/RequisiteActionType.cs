@@ -1,0 +1,8 @@
+namespace GalraRo.Instalador.Entities
+{
+    public enum RequisiteActionType
+    {
+        VerifyConnection,
+        RegistryKeyCheckInstall
+    }
+}

@@ -1,0 +1,8 @@
+namespace GalraRo.Instalador.Entities.Requisites
+{
+    public class RemoteAddress
+    {
+        public string Address { get; set; }
+        public int Port { get; set; }
+    }
+}

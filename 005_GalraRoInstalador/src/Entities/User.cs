@@ -1,0 +1,8 @@
+namespace GalraRo.Instalador.Entities
+{
+    public class User
+    {
+        public string Login { get; set; }
+        public string Password { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace GalraRo.Comum
+{
+    /// <summary>
+    /// Kind of management search.
+    /// </summary>
+    public enum TipoPesquisa
+    {
+        Produto = 1,
+        Cliente = 2
+    }
+}

@@ -1,0 +1,27 @@
+using GalraRo.Core;
+using System;
+
+namespace GalraRo.Dominio.Entidades
+{
+    public class EstoqueProdutoFilial
+    {
+        public virtual Produto Produto { get; set; }
+        public virtual String CodigoFilial { get; set; }
+        public virtual Double Quantidade { get; set; }
+        public virtual Double QuantidadeReservada { get; set; }
+        public virtual Double QuantidadeDisponivel { get; set; }
+        public virtual Nullable<Double> QuantidadeMinimaVenda { get; set; }
+        public virtual Double QuantidadeTransito { get; set; }
+
+        public override bool Equals(object obj)
+        {
+            // Same rule as AreaVenda: equal hash codes mean equal objects.
+            return obj != null && this.GetHashCode() == obj.GetHashCode();
+        }
+        public override int GetHashCode()
+        {
+            // Needs Produto set. Product 12 and branch "05" give "1205" before conversion.
+            return String.Format("{0}{1}", this.Produto.Codigo, this.CodigoFilial).ToInt32();
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using GalraRo.Core;
+using GalraRo.Data.Pagging;
+using GalraRo.Comum.Contratos;
+using GalraRo.Dominio.Entidades;
+
+namespace GalraRo.Dominio.Repositorios
+{
+    [ObjectMapAttribute("VendedorRepository")]
+    public interface IVendedorRepository
+    {
+        IList<Vendedor> ListarPorFilial(string codigoFilial);
+        IList<Vendedor> ListarVendedoresRelacionados();
+        PageMessage<Vendedor> Listar(FiltrosListarVendedoresContract filtros);
+        /// <summary>
+        /// Here the branch code is typed object, unlike the string codes used elsewhere.
+        /// </summary>
+        IList<Vendedor> ListarSubordinadosVendedorPorFilial(string codigoVendedor, object codigoFilial);
+        IList<Vendedor> ListarSubordinadosVendedor(string codigoVendedor);
+    }
+}

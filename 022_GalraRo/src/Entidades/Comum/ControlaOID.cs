@@ -1,0 +1,17 @@
+using GalraRo.Repositorios.Comum;
+using GalraRo.Spring.Data;
+using GalraRo.Spring.Linq;
+
+namespace GalraRo.Entidades.Comum
+{
+    public class ControlaOID : DomainBaseRepository<ControlaOID, IControlaOIDRepository>
+    {
+        #region Propriedades
+
+        public virtual int UltimoOID { get; set; }
+        public virtual int UltimoOIDInterno { get; set; }
+        public virtual int Delta { get; set; }
+
+        #endregion
+    }
+}

@@ -1,0 +1,17 @@
+using GalraRo.Integracao.Fenix;
+using GalraRo.Spring.Data;
+using GalraRo.Dominio.Repositorios;
+using GalraRo.Dominio.Regras;
+using GalraRo.Dominio.Entidades;
+using GalraRo.Core;
+
+
+namespace GalraRo.Dominio.Regras.Fenix
+{
+    /// <summary>
+    /// Empty class: declares no members of its own beyond what IEstadoRules requires.
+    /// </summary>
+    public class EstadoRules : IEstadoRules
+    {
+    }
+}

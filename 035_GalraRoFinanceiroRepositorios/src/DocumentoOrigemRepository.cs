@@ -1,0 +1,13 @@
+using GalraRo.Entidades.Financeiro;
+using GalraRo.Repositorios.Financeiro;
+using GalraRo.Spring.Data.NHibernate;
+
+namespace GalraRo.Financeiro.Repositorios
+{
+    /// <summary>
+    /// Repository for source documents; adds nothing to the operations RepositoryBase provides.
+    /// </summary>
+    public class DocumentoOrigemRepository : RepositoryBase<DocumentoOrigem>, IDocumentoOrigemRepository
+    {
+    }
+}

@@ -1,0 +1,71 @@
+namespace GalraRo.Orcamento.Comum.Contratos
+{
+    public class ProdutoContract
+    {
+        public string Codigo { get; set; }
+
+        /// <summary>
+        /// Comments marked "Campos Auxiliar" flag helper fields that sit beside the core product
+        /// data.
+        /// </summary>
+        public string CodigoProduto { get; set; } //Campos Auxiliar
+
+        public string Referencia { get; set; }
+
+        public string Descricao { get; set; }
+
+        /// <summary>
+        /// Preco is double while PrecoAVista is decimal; mixing them in arithmetic needs an
+        /// explicit conversion.
+        /// </summary>
+        public double Preco { get; set; }
+
+        public string Modelo { get; set; }
+
+        public string CodigoFornecedor { get; set; }
+
+        public string Fornecedor { get; set; }
+
+        public string Classe { get; set; }
+
+        public string Status { get; set; }
+
+        public decimal PrecoAVista { get; set; }
+
+        public string Unidade1 { get; set; }
+
+        public string Unidade2 { get; set; }
+
+        public int Quantidade { get; set; } //Campos Auxiliar
+
+        public string DescricaoDisponibilidade { get; set; }
+
+        public string CodigoFabricante { get; set; }
+
+        public decimal PrecoAgregado { get; set; } //Campos Auxiliar
+
+        public string UnidadeAgregado { get; set; } //Campos Auxiliar
+
+        public decimal QuantidadeMinimaVenda { get; set; } //Campos Auxiliar
+
+        /// <summary>
+        /// Formatted strings shadow their decimal fields and must be refreshed whenever the numeric
+        /// value changes.
+        /// </summary>
+        public string QuantidadeMinimaVendaFormatado { get; set; } //Campos Auxiliar
+
+        public decimal ComissaoVenda { get; set; } //Campos Auxiliar
+
+        public string ComissaoVendaFormatado { get; set; } //Campos Auxiliar
+
+        public string TextoTecnico { get; set; } //Campos Auxiliar
+
+        /// <summary>
+        /// FatorConversao is a decimal, and the two unit fields are the units it would convert
+        /// between.
+        /// </summary>
+        public decimal FatorConversao { get; set; } //Campos Auxiliar
+
+        public string FatorConversaoFormatado { get; set; } //Campos Auxiliar
+    }
+}

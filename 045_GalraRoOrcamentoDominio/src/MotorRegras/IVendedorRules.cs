@@ -1,0 +1,18 @@
+using GalraRo.Core;
+using GalraRo.Orcamento.Comum.Contratos;
+using GalraRo.Orcamento.Dominio.Entidades;
+
+namespace GalraRo.Orcamento.Dominio.MotorRegras
+{
+    /// <summary>
+    /// Regras de negocio para Vendedor
+    /// </summary>
+    [ObjectMap("VendedorRules")]
+    public interface IVendedorRules
+    {
+        /// <summary>
+        /// Autenticar vendedor
+        /// </summary>
+        Vendedor Autenticar(VendedorContract vendedor);
+    }
+}

@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using GalraRo.Core;
+using GalraRo.Data.Pagging;
+using GalraRo.Orcamento.Comum.Pesquisa;
+using GalraRo.Orcamento.Dominio.Entidades;
+
+namespace GalraRo.Orcamento.Dominio.Repositorios
+{
+    /// <summary>
+    /// Product read operations. The PageMessage results are paged, so callers must read past the
+    /// first page if they need every item.
+    /// </summary>
+    [ObjectMap("ProdutoRepository")]
+    public interface IProdutoRepository
+    {
+        Produto Obter(string codigo);
+
+        PageMessage<Produto> PesquisarProdutos(PesquisaProdutoContract pesquisa);
+
+        PageMessage<Estoque> ConsultarEstoque(PesquisaEstoqueContract pesquisa);
+
+        PageMessage<Produto> ConsultarAgregados(PesquisaProdutoContract pesquisa);
+
+        PageMessage<Produto> ConsultarSimilares(PesquisaProdutoContract pesquisa);
+
+        PageMessage<ReservaProduto> ConsultarReservasProduto(PesquisaProdutoContract pesquisa);
+
+        PageMessage<Classe> PesquisarClasses(PesquisaPadraoContract pesquisa);
+
+        PageMessage<Fornecedor> PesquisarFornecedor(PesquisaFornecedorContract pesquisa);
+
+        PageMessage<PedidoFornecedor> ConsultarPedidoFornecedor(PesquisaPedidoFornecedorContract pesquisa);
+
+        PageMessage<PedidoCliente> ConsultarPedidoCliente(PesquisaPedidoClienteContract pesquisa);
+
+        string ConsultarTextoTecnico(string codigoProduto);
+
+        /// <summary>
+        /// Returns a single deposit quantity for one product at one branch, and fills
+        /// ReservaProduto.QuantidadeDeposito.
+        /// </summary>
+        double ConsultarEstoqueDeposito(string codigoProduto, string codigoFilial);
+
+        /// <summary>
+        /// The lookup lists take no filter and return every entry.
+        /// </summary>
+        IList<SistemaTintometrico> ConsultarSistemaTintometrico();
+
+        IList<Disponibilidade> ConsultarDisponibilidade();
+    }
+}

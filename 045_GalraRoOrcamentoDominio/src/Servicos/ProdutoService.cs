@@ -1,0 +1,219 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GalraRo.Comum.Contratos;
+using GalraRo.Comum.Enum;
+using GalraRo.Core;
+using GalraRo.Data.Pagging;
+using GalraRo.Dominio.Entidades;
+using GalraRo.Orcamento.Comum.Contratos;
+using GalraRo.Orcamento.Comum.Contratos.Cliente;
+using GalraRo.Orcamento.Dominio.Entidades.Clientes;
+using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
+using GalraRo.Orcamento.Dominio.Repositorios;
+using GalraRo.Orcamento.Servicos.Spec;
+
+namespace GalraRo.Orcamento.Dominio.Servicos
+{
+    /// <summary>
+    /// Domain service for product queries. Every result is handed back as a contract produced by
+    /// Transform or TransformList.
+    /// </summary>
+    [Serializable]
+    public class ProdutoService :  IProdutoService
+    {
+
+        public ProdutoContract ObterProduto(string id)
+        {
+            var response = Produto.Repository.Obter(id);
+            if (response == null)
+                return null;
+
+            return response.Transform<ProdutoContract>();
+        }
+
+
+        public PageMessage<ProdutoContract> PesquisarProdutos
+            (PesquisaProdutoContract pesquisa)
+        {
+            // When a quote identifier is given, the search is limited to that quote's branch by
+            // writing it into the request object. The caller's pesquisa is changed.
+            if (!string.IsNullOrEmpty(pesquisa.IdentificadorOrcamento))
+            {
+                var orcamento = Entidades.Orcamento.Orcamento.Obter(pesquisa.IdentificadorOrcamento);
+                pesquisa.CodigosFilialOrcamento = orcamento.CodigoFilial;
+            }
+
+            var pageMessage = Entidades.ProdutoOrcamento.Repository.ListarProdutos(pesquisa);
+            if (pageMessage == null)
+                return null;
+
+            return pageMessage.Transform<PageMessage<ProdutoContract>>();
+
+        }
+
+        /// <summary>
+        /// Unlike the other queries, the page is not checked for null before Entities is read.
+        /// </summary>
+        public PageMessage<Comum.Contratos.EstoqueContract> ConsultarEstoque
+            (PesquisaEstoqueContract pesquisa)
+        {
+            var pageMessage = Produto.Repository.ConsultarEstoque(pesquisa);
+
+            if (pageMessage.Entities.Any())
+            {
+                // Each stock row takes its description from a separate product lookup, so a page
+                // of N rows makes N more repository calls.
+                foreach (var estoque in pageMessage.Entities)
+                {
+                    // ObterProduto returns null for an unknown code, and reading Descricao then
+                    // throws.
+                    estoque.Descricao = this.ObterProduto(estoque.Codigo).Descricao;
+                }
+            }
+
+            return pageMessage.Transform<PageMessage<Comum.Contratos.EstoqueContract>>();
+
+        }
+
+        public PageMessage<ProdutoContract> ConsultarAgregados(PesquisaProdutoContract pesquisa)
+        {
+            var pageMessage = Produto.Repository.ConsultarAgregados(pesquisa);
+            if (pageMessage == null)
+                return null;
+            return pageMessage.Transform<PageMessage<ProdutoContract>>();
+        }
+
+        public PageMessage<ProdutoContract> ConsultarSimilares(PesquisaProdutoContract pesquisa)
+        {
+            var pageMessage = Produto.Repository.ConsultarSimilares(pesquisa);
+
+            if (pageMessage == null)
+                return null;
+
+            return pageMessage.Transform<PageMessage<ProdutoContract>>();
+
+        }
+
+        /// <summary>
+        /// The repository returns one deposit quantity for the product and branch, and every
+        /// reservation row is given that same value.
+        /// </summary>
+        public PageMessage<ReservaProdutoContract> ConsultarReservasProduto(PesquisaProdutoContract pesquisa)
+        {
+            var pageMessage = Produto.Repository.ConsultarReservasProduto(pesquisa);
+            var disponivel =Produto.Repository
+                .ConsultarEstoqueDeposito(pesquisa.Codigo, pesquisa.CodigoFilial);
+
+            foreach (var reservaProdutoContract in pageMessage.Entities)
+            {
+                reservaProdutoContract.QuantidadeDeposito = disponivel;
+            }
+            return pageMessage.Transform<PageMessage<ReservaProdutoContract>>();
+        }
+
+
+        public PageMessage<Comum.Contratos.ClasseContract> PesquisarClasses(PesquisaPadraoContract pesquisa)
+        {
+            var pageMessage = Produto.Repository.PesquisarClasses(pesquisa);
+            if (pageMessage == null)
+                return null;
+
+            return pageMessage.Transform<PageMessage<Comum.Contratos.ClasseContract>>();
+
+        }
+
+        public IList<Comum.Contratos.ClasseContract> ListarTodasClasses()
+        {
+            var classes = Produto.Repository.ListarClasses();
+            if (classes == null)
+                return null;
+
+            return classes.TransformList<Comum.Contratos.ClasseContract>();
+        }
+
+        public PageMessage<Comum.Contratos.FornecedorContract> PesquisarFornecedor(PesquisaFornecedorContract pesquisa)
+        {
+            var pageMessage = Produto.Repository.PesquisarFornecedor(pesquisa);
+            if (pageMessage == null)
+                return null;
+
+            return pageMessage.Transform<PageMessage<Comum.Contratos.FornecedorContract>>();
+        }
+
+        public PageMessage<Comum.Contratos.PedidoFornecedorContract> ConsultarPedidoFornecedor(PesquisaPedidoFornecedorContract pesquisa)
+        {
+            var pageMessage = Produto.Repository.ConsultarPedidoFornecedor(pesquisa);
+            if (pageMessage == null)
+                return null;
+            return pageMessage.Transform<PageMessage<Comum.Contratos.PedidoFornecedorContract>>();
+        }
+        public PageMessage<Comum.Contratos.PedidoClienteContract> ConsultarPedidoCliente(PesquisaPedidoClienteContract pesquisa)
+        {
+            var pageMessage = Produto.Repository.ConsultarPedidoCliente(pesquisa);
+            if (pageMessage == null)
+                return null;
+
+            return pageMessage.Transform<PageMessage<Comum.Contratos.PedidoClienteContract>>();
+        }
+
+        /// <summary>
+        /// The branch's deposit quantity is passed straight through from the repository, with no
+        /// conversion.
+        /// </summary>
+        public double ConsultarEstoqueDeposito(string codigoProduto, string codigoFilial)
+        {
+            return Produto.Repository.ConsultarEstoqueDeposito(codigoProduto, codigoFilial);
+        }
+
+        public IList<Comum.Contratos.SistemaTintometricoContract> ConsultarSistemaTintometrico()
+        {
+            var pageMessage = Produto.Repository.ConsultarSistemaTintometrico();
+
+            if (pageMessage == null)
+                return null;
+
+            return pageMessage.TransformList<Comum.Contratos.SistemaTintometricoContract>();
+        }
+
+        public IList<DisponibilidadeContract> ConsultarDisponibilidade()
+        {
+            var disponibilidades = Produto.Repository.ConsultarDisponibilidade();
+
+            if (disponibilidades == null)
+                return null;
+
+            return disponibilidades.TransformList<DisponibilidadeContract>();
+        }
+
+        /// <summary>
+        /// The user's product-search history is updated with this filter first and only then read,
+        /// so the list returned already includes it.
+        /// </summary>
+        public IList<HistoricoPesquisaContract> ConsultarPesquisaProduto(int oidUsuario, int idFiltro)
+        {
+            HistoricoPesquisa.Repository.AtualizaPesquisaProduto(oidUsuario, ((int) TipoPesquisa.Produto), idFiltro);
+            var response = HistoricoPesquisa.Repository.ConsultarPesquisaProduto(oidUsuario, ((int) TipoPesquisa.Produto));
+            
+            if (response == null)
+                return null;
+
+            return response.TransformList<HistoricoPesquisaContract>();
+        }
+
+        public IList<ProdutoForaEstoqueContract> ListarProdutosForaEstoque()
+        {
+            var response = ProdutoForaEstoque.Repository.ListarProdutosForaEstoque();
+            if (response == null)
+                return null;
+
+            return response.TransformList<ProdutoForaEstoqueContract>();
+        }
+
+        public PesquisarCorContract PesquisarCor(PesquisarCorContract filtros)
+        {
+            // Returns the repository result as it is, with no Transform step and no null check.
+            return CorProduto.Repository.ConsultarCores(filtros);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using GalraRo.Integracao.Fenix.Services.LEF;
+using GalraRo.Orcamento.Dominio;
+using GalraRo.Orcamento.Dominio.MotorRegras;
+using GalraRo.Orcamento.Dominio.Repositorio;
+using GalraRo.Core;
+
+namespace GalraRo.Orcamento.Dominio.Regras.Fenix
+{
+    /// <summary>
+    /// Implements IFilialRules with no members of its own; adds no branch-office rules.
+    /// </summary>
+    public class FilialRules : IFilialRules
+    {
+        public FilialRules()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using GalraRo.Orcamento.Dominio.Repositorios;
+
+namespace GalraRo.Orcamento.Dominio.Repositorio.NH
+{
+    /// <summary>
+    /// Uses only the base repository operations for branch settings.
+    /// </summary>
+    public class ConfiguracaoFilialRepository : GalraRo.Spring.Data.NHibernate.RepositoryBase<Entidades.Orcamento.ConfiguracaoFilial>, IConfiguracaoFilialRepository
+    {
+     
+    }
+}

@@ -1,0 +1,25 @@
+using FluentNHibernate.Mapping;
+using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
+using FluentNHibernate.Automapping;
+
+namespace GalraRo.Orcamento.Dominio.Repositorio.NH.Mapeamentos
+{
+    /// <summary>
+    /// Maps search history to web.HistoricoPesquisa, one column per property.
+    /// </summary>
+    public class HistoricoPesquisaMap : ClassMap<HistoricoPesquisa>
+    {
+        public HistoricoPesquisaMap()
+        {
+            Table("web.HistoricoPesquisa");
+
+            Id(m => m.Id);
+            Map(m => m.TipoPesquisa);
+            Map(m => m.Usuario);
+            // Holds the raw JSON filter compared verbatim when detecting duplicates.
+            Map(m => m.Filtro);
+            Map(m => m.Data);
+            Map(m => m.Selecionado);
+        }
+    }
+}

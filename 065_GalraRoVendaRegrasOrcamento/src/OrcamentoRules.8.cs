@@ -1,0 +1,97 @@
+#region Dependencias.
+
+using GalraRo.Core;
+using GalraRo.DataAnnotations;
+using GalraRo.Entidades.Produto;
+using GalraRo.Integracao.Fenix;
+using GalraRo.Regras.Financeiro.Parcelamento;
+using GalraRo.Regras.Produto;
+using GalraRo.Regras.Venda.Orcamento;
+using GalraRo.Regras.Vendedor.Meta;
+using GalraRo.Repositorios.Financeiro.Koquest;
+using GalraRo.Repositorios.Financeiro.OrdenacaoPreferidaParcela;
+using GalraRo.Repositorios.Financeiro.RegraParcelamento;
+using GalraRo.Repositorios.Financeiro.Simulacao;
+using GalraRo.Repositorios.Fiscal.GrupoICMS;
+using GalraRo.Repositorios.Produto.EmpresaKit;
+using GalraRo.Repositorios.Produto.EmpresaProduto;
+using GalraRo.Repositorios.Produto.Kit;
+using GalraRo.Repositorios.Produto.Produto;
+using GalraRo.Repositorios.Venda.CancelamentoDesconto;
+using GalraRo.Repositorios.Venda.Devolucao;
+using GalraRo.Repositorios.Venda.Orcamento;
+using GalraRo.Repositorios.Venda.RegraVendaAtacado;
+using GalraRo.Repositorios.Venda.Venda;
+using GalraRo.Repositorios.Venda.ZoomVenda;
+using GalraRo.Repositorios.Vendedor.Equipes;
+using GalraRo.Repositorios.Vendedor.PerfilAlteracaoVenda;
+using GalraRo.Repositorios.Vendedor.ServicoVendaAcessorio;
+using GalraRo.Repositorios.Vendedor.MetasVendedorLoja;
+using GalraRo.Spring.Data;
+#endregion
+
+namespace GalraRo.Venda.Regras.Orcamento
+{
+    /// <summary>
+    /// Realiza a implementação dos métodos relativos ao orçamento
+    /// </summary>
+    public partial class OrcamentoRules : IOrcamentoRules
+    {
+        #region Interface - IOrcamentoRules
+        public void AtualizarFinalidade(Entidades.Venda.Orcamento.Orcamento orcamento, string finalidadeVenda)
+        {
+            using (var context = new InvokeContext(orcamento))
+            {
+                context.Call(i => i.DefinirFinalidade(finalidadeVenda));
+                // The purpose is read back from the integration layer rather than copied from the
+                // argument, so the quote holds whatever value the layer kept.
+                orcamento.FinalidadeVenda = context.Read(i => i.ObterFinalidade());
+            }
+        }
+
+        /// <summary>
+        /// Totals are recalculated at the end in every case, after the payment method and document
+        /// type have been set or cleared.
+        /// </summary>
+        public void AtualizarFormaPagamentoOrcamento(Entidades.Venda.Orcamento.Orcamento orcamento, int codigoFormaPagamento, int? codigoTipoDocumento, bool validar = false)
+        {
+            using (var context = new InvokeContext(orcamento))
+            {
+                //Atualizando os valores do orcamento de acordo com o parcelamento
+                if (codigoFormaPagamento > 7)
+                {
+                    // A payment-method code above 7 turns off the payment-plan mode in the
+                    // integration layer before the code is set, and the quote's own flag is kept
+                    // in step below.
+                    context.Call(i => i.lUsarPlanoDePagamento = false, i => i.oParcelamento);
+
+                    context.Call(i => i.DefinirValor(codigoFormaPagamento), i => i.oFormaDePagamento.oParcelamento);
+
+                    orcamento.UtilizaPlanoPagamento = false;
+                }
+                else
+                {
+                    // A code of 7 or less only clears the payment-method properties; the plan mode
+                    // and UtilizaPlanoPagamento are left as they were.
+                    context.Call(i => i.LimparPropriedades(), i => i.oFormaDePagamento.oParcelamento);
+                }
+
+                // A null document type, or one of 7 or less, clears the document-type plan instead
+                // of setting it, matching the payment-method rule above.
+                if (codigoTipoDocumento != null && codigoTipoDocumento > 7)
+                    context.Call(i => i.DefinirValor((int)codigoTipoDocumento), i => i.oTipoDeDocumento.oParcelamento);
+                else
+                    context.Call(i => i.LimparPropriedades(), i => i.oTipoDeDocumento.oParcelamento);
+
+                // Validation runs only when both codes passed the > 7 checks above, so it never
+                // fires against a cleared payment method or document type.
+                if (validar && codigoFormaPagamento > 7 && codigoTipoDocumento != null && codigoTipoDocumento > 7)
+                    context.Call(i => i.Validar(), i => i.oParcelamento);
+
+                //Atualiza os totais do pedido
+                AtualizarTotaisOrcamento(orcamento);
+            }
+        }
+        #endregion
+    }
+}

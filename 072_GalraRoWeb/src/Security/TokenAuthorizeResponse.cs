@@ -1,0 +1,7 @@
+namespace GalraRo.Web.Security
+{
+	public class TokenAuthorizeResponse
+	{
+		public string Message { get; set; }
+	}
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Diagnostics;
+
+namespace SelsaTro.CasosDeUso
+{
+    public class ListarVersoesCentralDeRelatorios
+    {
+        public string Listar(string senha)
+        {
+            var geradorChamada = new ConfiguracoesAtualizador();
+            var token = "GITLAB_TOKEN_PLACEHOLDER";
+            return new Func<string>( () => { 
+                var processo = Process.Start(new ProcessStartInfo()
+                {
+                    FileName = "node",
+                    RedirectStandardOutput = true,
+                    RedirectStandardInput = true,
+                    RedirectStandardError = true,
+                    WorkingDirectory = geradorChamada.diretorioScriptsImplantacao(),
+                    UseShellExecute = false,
+                    Arguments = "centralDeRelatorios\\listarImagensETagsExistentes.js " + token
+                });
+                processo.WaitForExit();
+                return processo.StandardOutput.ReadToEnd(); 
+            })();
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.Diagnostics;
+
+namespace SelsaTro.CasosDeUso
+{
+    public class ListarVersoesStorybookCentralDecadastros
+    {
+        /// <summary>
+        /// Runs the storybook listing script nested under centralDeCadastros and returns whatever
+        /// it printed to standard output.
+        /// </summary>
+        public string _(string senha)
+        {
+            var configuracoesAtualizador = new ConfiguracoesAtualizador();
+            // The token is passed as the script's only command-line argument.
+            var token = "<GITLAB_TOKEN>";
+            
+            return new System.Func<string>(() =>
+            {
+                var processo = Process.Start(new ProcessStartInfo
+                {
+                    FileName = "node",
+                    RedirectStandardOutput = true,
+                    RedirectStandardInput = true,
+                    RedirectStandardError = true,
+                    WorkingDirectory = configuracoesAtualizador.diretorioScriptsImplantacao(),
+                    UseShellExecute = false,
+                    Arguments = "centralDeCadastros\\storybook\\listarImagensETagsExistentes.js " + token
+                });
+                
+                processo.WaitForExit();
+                
+                // Only standard output is returned; anything written to standard error is not
+                // included in the result.
+                return processo.StandardOutput.ReadToEnd();
+            })();
+        }
+    }
+}

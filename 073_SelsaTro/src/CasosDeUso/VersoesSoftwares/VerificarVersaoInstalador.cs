@@ -1,0 +1,35 @@
+using Microsoft.Win32;
+
+namespace SelsaTro.CasosDeUso.VersoesSoftwares
+{
+    public class VerificarVersaoInstalador
+    {
+        private static string CHAVE_REGISTRO = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Galraro\\Instalador";
+        
+        /// <summary>
+        /// A failed download is reported before the registry value is considered.
+        /// </summary>
+        public static RespostaVerificacaoVersaoSoftware Verificar()
+        {
+            var versaoAtual = Registry.GetValue(CHAVE_REGISTRO, "UltimaVersaoExecutada", null);
+            var versaoNoFtp = ObterVersaoNoFtp.Obter(SoftwareFTP.INSTALADOR);
+            if( versaoNoFtp != null )
+            {
+                // No registry value means no recorded run, so no verdict is possible.
+                if (versaoAtual != null)
+                {
+                    // Plain string equality; "v1.4" and "v1.4.0" count as different.
+                    if (versaoAtual.Equals(versaoNoFtp))
+                        return RespostaVerificacaoVersaoSoftware.VERSAO_OK;
+                    else
+                        return RespostaVerificacaoVersaoSoftware.VERSAO_DESATUALIZADA;
+                }
+                else{
+                    return RespostaVerificacaoVersaoSoftware.NAO_FOI_POSSIVEL_DETERMINAR;
+                }
+            }
+            else
+                return RespostaVerificacaoVersaoSoftware.FALHA_FTP;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SelsaTro.Modelo
+{
+    public class PackageJsonScriptsImplantacao
+    {
+        public string Version { get; set; }
+    }
+}
