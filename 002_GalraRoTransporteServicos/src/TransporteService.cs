@@ -10,7 +10,7 @@ using GalraRo.Transporte.Resources.Strings;
 using Spring.Transaction.Interceptor;
 using System.Collections;
 using System.Collections.Generic;
-using static GalraRo.Core.TransformExtensions;
+using static GalraRo.Core.TransformHelper;
 using GalraRo.Transporte.Contratos;
 using GalraRo.Transporte.Contratos.Frete.Folhas;
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace GalraRo.Core
 {
-    public static class TransformExtensions
+    public static class TransformHelper
     {
         /* Método de extensão para executar a transformação do objeto origem para o objeto 
          * T destino, baseado nos mapas obtidos a partir dos atributos de mapeamento.

@@ -71,7 +71,7 @@ namespace GalraRo.Web
             catch (DomainLayerException dle)
             {
                 // Liberar propriedades do objeto de domínio para ajustes no controller!
-                return dle.Level == ErrorLevel.Information ?
+                return dle.Level == ErrorLevel.Info ?
                     PartialView(viewName, dle.DomainData) :
                     HandleException(dle);
             }

@@ -48,7 +48,7 @@ namespace GalraRo.Core.Extensions
             // maxItens must be above zero; otherwise the division throws.
             int numeroThreads = maxItens > collection.Count
                     ? 1
-                    : (int)Math.Ceiling((decimal)countItens / maxItens);
+                    : (int)System.Math.Ceiling((decimal)countItens / maxItens);
 
             WaitHandle[] events = new WaitHandle[numeroThreads];
             int pulo = 0;

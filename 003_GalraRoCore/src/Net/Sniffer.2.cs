@@ -53,7 +53,7 @@ namespace GalraRo.Core.Net
 
             // Port 0: a raw socket binds to the address only. _ipInterface must be an IPv4
             // literal, or IPAddress.Parse throws.
-            _socket.Bind(new IPEndPoint(SelsaTro.Parse(_ipInterface), 0));
+            _socket.Bind(new IPEndPoint(IPAddress.Parse(_ipInterface), 0));
             _socket.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.AcceptConnection, true);
 
             byte[] byTrue = { 1, 0, 0, 0 };

@@ -62,7 +62,7 @@ namespace GalraRo.Core.Net
             _socket = new Socket(AddressFamily.InterNetwork, SocketType.Raw, ProtocolType.IP);
             // Port 0 is used because a raw socket is not tied to a port. The address picks the
             // interface.
-            _socket.Bind(new IPEndPoint(SelsaTro.Parse(_ipInterface), 0));
+            _socket.Bind(new IPEndPoint(IPAddress.Parse(_ipInterface), 0));
             _socket.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.AcceptConnection, true);
 
             byte[] byTrue = { 1, 0, 0, 0 };

@@ -27,7 +27,7 @@ namespace GalraRo.Core.Net
         {
             // Listens on all IPv4 interfaces at Port.
             _listener = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.IP);
-            _listener.Bind(new IPEndPoint(SelsaTro.Any, Port));
+            _listener.Bind(new IPEndPoint(IPAddress.Any, Port));
             // The backlog falls back to 100 when BackLog is unset, zero or negative.
             _listener.Listen(BackLog.HasValue && BackLog.Value > 0 ? BackLog.Value : 100);
             _listener.BeginAccept(OnClientConnect, null);

@@ -28,7 +28,7 @@ namespace GalraRo.Core.Net
         public void StartServer()
         {
             _listener = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.IP);
-            _listener.Bind(new IPEndPoint(SelsaTro.Any, Port));
+            _listener.Bind(new IPEndPoint(IPAddress.Any, Port));
             // A missing or non-positive BackLog falls back to 100 pending connections.
             _listener.Listen(BackLog != null && BackLog.Value > 0 ? BackLog.Value : 100);
             // Only one accept is posted, and OnClientConnect does not post another.

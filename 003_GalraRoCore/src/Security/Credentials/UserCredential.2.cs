@@ -192,6 +192,45 @@ namespace GalraRo.Core.Security.Credentials
             set;
         }
 
+        /// <summary>
+        /// The branch and station values below are kept in AdditionalData, where AddData and
+        /// GetData read and write them under the same names.
+        /// </summary>
+        [JsonIgnore]
+        public int OidEmpresa
+        {
+            get => GetData<int>(nameof(OidEmpresa));
+            set => AddData(nameof(OidEmpresa), value);
+        }
+
+        [JsonIgnore]
+        public int OidFilial
+        {
+            get => GetData<int>(nameof(OidFilial));
+            set => AddData(nameof(OidFilial), value);
+        }
+
+        [JsonIgnore]
+        public string CodigoFilial
+        {
+            get => GetData<string>(nameof(CodigoFilial));
+            set => AddData(nameof(CodigoFilial), value);
+        }
+
+        [JsonIgnore]
+        public string Filial
+        {
+            get => GetData<string>(nameof(Filial));
+            set => AddData(nameof(Filial), value);
+        }
+
+        [JsonIgnore]
+        public string Estacao
+        {
+            get => GetData<string>(nameof(Estacao));
+            set => AddData(nameof(Estacao), value);
+        }
+
         #endregion [ PROPERTIES ]
 
         #region [ METHODS ]
