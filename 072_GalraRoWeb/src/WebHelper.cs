@@ -86,11 +86,11 @@ namespace GalraRo.Web
             {
                 // Parsing then formatting normalises the address text; a malformed address throws
                 // FormatException instead of returning null.
-                return SelsaTro.Parse(((HttpContextBase) request.Properties["MS_HttpContext"]).Request.UserHostAddress).ToString();
+                return IPAddress.Parse(((HttpContextBase) request.Properties["MS_HttpContext"]).Request.UserHostAddress).ToString();
             }
             if (request.Properties.ContainsKey("MS_OwinContext"))
             {
-                return SelsaTro.Parse(((OwinContext)request.Properties["MS_OwinContext"]).Request.RemoteIpAddress).ToString();
+                return IPAddress.Parse(((OwinContext)request.Properties["MS_OwinContext"]).Request.RemoteIpAddress).ToString();
             }
             // Null when the request carries neither a System.Web nor an OWIN context.
             return null;
@@ -98,7 +98,7 @@ namespace GalraRo.Web
 
         public static string GetClientIpAddress(this HttpRequestBase request)
         {
-            return !string.IsNullOrEmpty(request.UserHostAddress) ? SelsaTro.Parse(request.UserHostAddress).ToString() : null;
+            return !string.IsNullOrEmpty(request.UserHostAddress) ? IPAddress.Parse(request.UserHostAddress).ToString() : null;
         }
 
         public static string GetHostName()

@@ -1,6 +1,4 @@
-using GalraRo.Core.Print;
 using GalraRo.Core.Security;
-using GalraRo.Spring.Template;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

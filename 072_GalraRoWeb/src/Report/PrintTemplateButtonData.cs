@@ -1,4 +1,3 @@
-using GalraRo.Core.Print;
 using System.Collections.Generic;
 
 namespace GalraRo.Web.Report

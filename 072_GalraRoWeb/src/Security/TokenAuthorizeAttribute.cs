@@ -13,7 +13,7 @@ using System.Net.Http.Headers;
 namespace GalraRo.Web.Security
 {
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method)]
-    public class TokenAuthorizeAttribute : AuthorizeAttribute
+    public class TokenAuthorizeAttribute : System.Web.Http.AuthorizeAttribute
     {
         //Override this method  
         public override void OnAuthorization(HttpActionContext actionContext)
