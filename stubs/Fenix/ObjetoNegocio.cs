@@ -1,0 +1,89 @@
+// A plain stand-in for a host program, written for GalraRo: the legacy ERP "Fenix". The common base
+// of the business objects that ConstrutorFenix makes by class name: connection, log folder, session,
+// return type and the paging of JSON lists.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace fenix
+{
+    public abstract class ObjetoNegocio : ObjetoFenix
+    {
+        private string _stringConexao;
+        private string _tipoRetornoDados;
+
+        /// <summary>Rows per page of a list; 0 takes the size set on ConfiguracaoFenix.</summary>
+        public int nTamanhoDaPagina { get; set; }
+
+        /// <summary>Page of a list, counted from 1; 0 lists every row.</summary>
+        public int nNumeroDaPagina { get; set; }
+
+        protected SessaoFenix Sessao { get; private set; }
+
+        protected DadosFenix Dados
+        {
+            get
+            {
+                if (string.IsNullOrEmpty(_stringConexao))
+                    throw Falha("Conexão com o banco de dados não definida.", "Dados");
+
+                return DadosFenix.Abrir(_stringConexao);
+            }
+        }
+
+        public bool DefinirStringConexao(string stringConexao)
+        {
+            _stringConexao = stringConexao;
+            return true;
+        }
+
+        public bool DefinirPastaLog(string pastaLog)
+        {
+            PastaLog = pastaLog;
+            return true;
+        }
+
+        public bool DefinirTipoRetornoDados(string tipoRetornoDados)
+        {
+            _tipoRetornoDados = tipoRetornoDados;
+            return true;
+        }
+
+        /// <summary>Binds the object to an open session (the user logged in).</summary>
+        public virtual bool Inicializar(int idSessao)
+        {
+            Sessao = SistemaFenix.ObterSessao(idSessao);
+            if (Sessao == null)
+                throw Falha(string.Format("A sessão {0} não está aberta.", idSessao), "Inicializar");
+
+            return true;
+        }
+
+        /// <summary>
+        /// Answers rows as a JSON array, one page of them when a page is asked for; every row
+        /// carries the total number of rows ("totalrecords").
+        /// </summary>
+        protected string Listar(IEnumerable<JObject> linhas)
+        {
+            var tipo = _tipoRetornoDados ?? ConfiguracaoFenix.TipoRetornoDados;
+            if (!string.IsNullOrEmpty(tipo) && !string.Equals(tipo, "JSON", StringComparison.OrdinalIgnoreCase))
+                throw Falha(string.Format("Tipo de retorno de dados não suportado: {0}.", tipo), "Listar");
+
+            var todas = linhas.ToList();
+            var tamanho = nTamanhoDaPagina > 0 ? nTamanhoDaPagina : ConfiguracaoFenix.TamanhoPagina;
+            var pagina = tamanho > 0 && nNumeroDaPagina > 0 ? todas.Skip((nNumeroDaPagina - 1) * tamanho).Take(tamanho) : todas;
+
+            var resposta = new JArray();
+            foreach (var linha in pagina)
+            {
+                var copia = (JObject)linha.DeepClone();
+                copia["totalrecords"] = todas.Count;
+                resposta.Add(copia);
+            }
+
+            return resposta.ToString(Formatting.None);
+        }
+    }
+}
