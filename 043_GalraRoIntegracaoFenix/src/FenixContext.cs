@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using GalraRo.Comum;
+using GalraRo.Core.Exceptions;
 
 namespace GalraRo.Integracao.Fenix
 {
@@ -80,7 +81,9 @@ namespace GalraRo.Integracao.Fenix
                 if (_sistemaFenixInstance != null)
                     return _sistemaFenixInstance;
 
-                _sistemaFenixInstance = (fenix.SistemaFenix)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("99BAD851-9B21-4FBE-9A30-D3BEA77AAD37")));
+                // new on the coclass is COM activation by its CLSID (99BAD851-9B21-4FBE-9A30-D3BEA77AAD37);
+                // Mono has none, so this reaches the in-process stand-in.
+                _sistemaFenixInstance = new fenix.SistemaFenix();
 
                 return _sistemaFenixInstance;
             }
@@ -95,7 +98,8 @@ namespace GalraRo.Integracao.Fenix
                 if (_configuracaoFenix != null)
                     return _configuracaoFenix;
 
-                _configuracaoFenix = (fenix.ConfiguracaoFenix)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("32B272AE-E082-4AA2-8EC4-E1284EA9B107")));
+                // COM activation by CLSID 32B272AE-E082-4AA2-8EC4-E1284EA9B107, as above.
+                _configuracaoFenix = new fenix.ConfiguracaoFenix();
                 
                 return _configuracaoFenix;
             }
@@ -178,6 +182,64 @@ namespace GalraRo.Integracao.Fenix
 
                 return idSessao.HasValue ? idSessao.Value : 0;
             }
+        }
+
+        /// <summary>
+        /// Log in from this machine's station (fenixConfig estacao); false when the id is 0.
+        /// </summary>
+        public Boolean FazerLoginUsuario(String usuario, String senha)
+        {
+            return FazerLoginUsuario(usuario, senha, FenixConfig.Estacao) > 0;
+        }
+
+        /// <summary>
+        /// Checks a user's password by a login of its own, ended at once, so this context's
+        /// session is untouched. A refused login is false.
+        /// </summary>
+        public Boolean ValidarSenhaUsuario(String login, String senha)
+        {
+            using (var contexto = new FenixContext())
+            {
+                try
+                {
+                    if (contexto.FazerLoginUsuario(login, senha, FenixConfig.Estacao) <= 0)
+                        return false;
+
+                    contexto.FazerLogoffUsuario();
+                    return true;
+                }
+                catch (DomainLayerException)
+                {
+                    return false;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Version of the fenix.dll found in fenixConfig's fenixDllPath; null when there is none.
+        /// </summary>
+        public String ObterVersaoDll()
+        {
+            return FenixConfig.VersaoDll;
+        }
+
+        /// <summary>
+        /// Lists of a Fenix object asked through the context (066 quote code); 047 makes the same
+        /// calls on the object itself.
+        /// </summary>
+        public String BuscarLista(dynamic objeto)
+        {
+            return objeto.BuscarLista();
+        }
+
+        public String BuscarListaSituacaoOrcamento(dynamic orcamento)
+        {
+            return orcamento.BuscarListaSituacaoOrcamento(new { });
+        }
+
+        public String ObterListaSituacaoVenda(dynamic consulta)
+        {
+            return consulta.ObterListaSituacaoVenda(new { });
         }
 
         public void FazerLogoffUsuario()

@@ -1,4 +1,5 @@
 using AopAlliance.Intercept;
+using GalraRo.Core;
 using GalraRo.Core.Contexts;
 using GalraRo.Spring;
 using System;

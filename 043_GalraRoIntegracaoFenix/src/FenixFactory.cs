@@ -34,7 +34,9 @@ namespace GalraRo.Integracao.Fenix
             if (instance != null)
                 return instance;
 
-            var fenixType = Type.GetTypeFromProgID(string.Format("fenix.{0}", classe));
+            // Mono has no COM activation (GetTypeFromProgID throws there): no ProgID, so Cstr below
+            // makes the object.
+            var fenixType = Type.GetType("Mono.Runtime") == null ? Type.GetTypeFromProgID(string.Format("fenix.{0}", classe)) : null;
             if (fenixType != null)
             {
                 instance = Activator.CreateInstance(fenixType);

@@ -70,6 +70,19 @@ namespace GalraRo.Integracao.Fenix
             return context;
         }
 
+        /// <summary>
+        /// With criarContexto false, only the context already open for the logged user (null when
+        /// there is none); otherwise as GetCurrent().
+        /// </summary>
+        public static FenixContext GetCurrent(bool criarContexto)
+        {
+            if (criarContexto)
+                return GetCurrent();
+
+            var idSessao = Security.UsuarioLogado.Current?.IdSessao;
+            return idSessao.HasValue ? Get(idSessao.Value) : null;
+        }
+
         public static FenixContext Get(int idSessao)
         {
             // Ids of zero or below are never stored by Add, so they are rejected up front.

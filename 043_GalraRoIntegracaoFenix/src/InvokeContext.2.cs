@@ -18,7 +18,7 @@ namespace GalraRo.Integracao.Fenix
         /// Parses JSON with every date read as day/month/year (e.g. "05/03/2024" is 5 March), so
         /// payloads in month-first or ISO form will not bind as intended.
         /// </summary>
-        private static T DeserializeJson<T>(string json)
+        private T DeserializeJson<T>(string json)
         {
             var dateFormat = "dd/MM/yyyy";
             var dateTimeConverter = new IsoDateTimeConverter { DateTimeFormat = dateFormat };
@@ -143,8 +143,9 @@ namespace GalraRo.Integracao.Fenix
         public void Dispose()
         {
             // Releases the COM object only when this context created it, so an instance supplied
-            // from outside remains usable by its owner.
-            if (HasCreatedInstance)
+            // from outside remains usable by its owner; a plain object (the stand-in's) has nothing
+            // to release.
+            if (HasCreatedInstance && Marshal.IsComObject((object)DynamicInstance))
                 Marshal.ReleaseComObject(DynamicInstance);
             _errors = null;
             _userMessage = null;

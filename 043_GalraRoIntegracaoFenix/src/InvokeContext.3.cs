@@ -32,7 +32,7 @@ namespace GalraRo.Integracao.Fenix
                 if (limparLogErro)
                     instance.LimparLogErro();
 
-                instance.DefinirTipoRetornoDados(FenixConfig.TipoRetornoDados);
+                instance.DefinirTipoRetornoDados(GalraRo.Comum.FenixConfig.TipoRetornoDados);
 
                 var method = action(instance, context);
 

@@ -26,7 +26,7 @@ namespace GalraRo.Integracao.Fenix
         /// Throws NullFenixContextException with the user's session id when no FenixContext is
         /// current, before any remote call.
         /// </summary>
-        public PageMessage<T> List<T>(Func<dynamic, FenixContext, string> action, int tamanhoPagina = 0, int pagina = 0, bool jogarExcecaoRegistroNaoEncontrado = true) where T : ObjectBase
+        public PageMessage<T> List<T>(Func<dynamic, FenixContext, string> action, int tamanhoPagina = 0, int pagina = 0, bool jogarExcecaoRegistroNaoEncontrado = true, bool ignorePagging = false) where T : ObjectBase
         {
             var fenixContext = FenixSession.GetCurrent();
             if (fenixContext == null)
@@ -34,8 +34,9 @@ namespace GalraRo.Integracao.Fenix
                 throw new NullFenixContextException(UsuarioLogado.Current.IdSessao);
             }
 
-            // Uses DynamicInstance as the remote object and passes paging through unchanged.
-            return List<T>(action, instance: DynamicInstance, funcDynamic: null, tamanhoPagina: tamanhoPagina, pagina: pagina, jogarExcecaoRegistroNaoEncontrado: jogarExcecaoRegistroNaoEncontrado);
+            // Uses DynamicInstance as the remote object and passes paging through unchanged
+            // (ignorePagging asks for every row).
+            return List<T>(action, instance: DynamicInstance, funcDynamic: null, tamanhoPagina: ignorePagging ? 0 : tamanhoPagina, pagina: pagina, jogarExcecaoRegistroNaoEncontrado: jogarExcecaoRegistroNaoEncontrado);
         }
 
         public PageMessage<T> List<T>(Func<dynamic, FenixContext, string> action, string classe, int tamanhoPagina = 0, int pagina = 0, bool jogarExcecaoRegistroNaoEncontrado = true) where T : ObjectBase

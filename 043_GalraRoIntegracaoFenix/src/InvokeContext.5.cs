@@ -7,7 +7,6 @@ using System.Linq.Expressions;
 using GalraRo.Comum;
 using GalraRo.Core;
 using GalraRo.Core.Exceptions;
-using GalraRo.Core.Log;
 using GalraRo.Data.Pagging;
 using GalraRo.Security;
 
@@ -51,7 +50,7 @@ namespace GalraRo.Integracao.Fenix
 				// ignored and the call proceeds unpaged.
 				try
 				{
-					instance.DefinirTipoRetornoDados(FenixConfig.TipoRetornoDados);
+					instance.DefinirTipoRetornoDados(GalraRo.Comum.FenixConfig.TipoRetornoDados);
 					instance.nTamanhoDaPagina = tamanhoPagina;
 					// A page number is only sent when a page size is set; size zero asks for no
 					// paging.

@@ -1,12 +1,9 @@
 using System;
 using GalraRo.Data;
-using GalraRo.Data.Layer;
 using GalraRo.Comum;
 using Newtonsoft.Json;
 using System.Data.Common;
 using GalraRo.Spring;
-using Spring.Aop.Framework;
-using GalraRo.Data.Spring;
 namespace GalraRo.Integracao.Fenix
 {
     /// <summary>
@@ -21,7 +18,7 @@ namespace GalraRo.Integracao.Fenix
         /// failure returns defaultValue when useDefaultValue is set, returns null if any user
         /// message or error was collected, and otherwise rethrows the original exception.
         /// </summary>
-        public Object Call(Func<object, object> action, Func<object, object> funcDynamic, bool cleanLogError = true, bool useDefaultValue = false, Object defaultValue = null)
+        public dynamic Call(Func<dynamic, dynamic> action, Func<dynamic, dynamic> funcDynamic, bool cleanLogError = true, bool useDefaultValue = false, Object defaultValue = null)
         {
             // When funcDynamic is given, its result replaces DynamicInstance as the target of both
             // action and the log reads.
