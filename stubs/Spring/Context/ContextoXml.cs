@@ -247,6 +247,8 @@ namespace Spring.Context.Support
                             : argumento.HasAttribute("name") ? Array.FindIndex(parametros, p => p.Name == argumento.GetAttribute("name"))
                             : i;
                         valores[posicao] = Resolver(argumento, parametros[posicao].ParameterType);
+                        if (valores[posicao] != null && !parametros[posicao].ParameterType.IsInstanceOfType(valores[posicao]))
+                            throw new InvalidCastException();
                     }
                 }
                 catch (Exception e) when (e is FormatException || e is NotSupportedException || e is InvalidCastException || e is IndexOutOfRangeException || e is ArgumentException)
