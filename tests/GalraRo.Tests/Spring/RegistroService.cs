@@ -3,6 +3,7 @@ using FluentNHibernate.Mapping;
 using GalraRo.Data;
 using GalraRo.Spring.Data.NHibernate;
 using Spring.Caching;
+using Spring.Transaction;
 using Spring.Transaction.Interceptor;
 
 namespace GalraRo.Tests.Spring
@@ -26,15 +27,21 @@ namespace GalraRo.Tests.Spring
 
     public interface IRegistroRepository : IRepositoryBase<Registro>
     {
+        void GravarSeparado(Registro registro);
     }
 
     public class RegistroRepository : RepositoryBase<Registro>, IRegistroRepository
     {
+        [Transaction(TransactionPropagation.RequiresNew)]
+        public void GravarSeparado(Registro registro)
+        {
+            SaveOrUpdate(registro);
+        }
     }
 
     public interface IRegistroService
     {
-        void Gravar(string nome, bool falhar);
+        void Gravar(string nome, string separado, bool falhar);
         int Contar(string nome);
         string Descrever(int codigo);
         void Renomear(Registro registro);
@@ -47,9 +54,11 @@ namespace GalraRo.Tests.Spring
         public IRegistroRepository Repositorio { get; set; }
 
         [Transaction]
-        public void Gravar(string nome, bool falhar)
+        public void Gravar(string nome, string separado, bool falhar)
         {
             Repositorio.SaveOrUpdate(new Registro { Nome = nome });
+            if (separado != null)
+                Repositorio.GravarSeparado(new Registro { Nome = separado });
             Repositorio.Flush();
             if (falhar)
                 throw new InvalidOperationException("falha depois de gravar");

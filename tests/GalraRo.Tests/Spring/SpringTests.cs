@@ -18,6 +18,9 @@ namespace GalraRo.Tests.Spring
             var servico = ObjectFactory.GetObject<IRegistroService>();
             Assert.Same(servico, ObjectFactory.GetObject<IRegistroService>());
             Assert.Same(ObjectFactory.GetObject("RegistroRepository"), ObjectFactory.GetTarget<RegistroService>(servico).Repositorio);
+            var avulso = new RegistroService();
+            ObjectFactory.ResolveDependencies(avulso);
+            Assert.Same(ObjectFactory.GetObject("RegistroRepository"), avulso.Repositorio);
 
             var valor = ObjectFactory.GetObject<ExpirationCacheValue>("ValorCache");
             Assert.NotSame(valor, ObjectFactory.GetObject<ExpirationCacheValue>("ValorCache"));
@@ -27,18 +30,19 @@ namespace GalraRo.Tests.Spring
         }
 
         [Fact]
-        public void TransacaoGravaNoRetornoEDesfazNaExcecao()
+        public void TransacaoGravaNoRetornoDesfazNaExcecaoERequiresNewGravaASua()
         {
             using (var sessao = ObjectFactory.GetObject<ISessionFactory>("SessionFactory").OpenSession())
                 sessao.CreateSQLQuery("create table if not exists registro_spring (id serial primary key, nome varchar(100))").ExecuteUpdate();
             var servico = new ServiceContext<IRegistroService>().Service;
-            string gravado = Guid.NewGuid().ToString(), desfeito = Guid.NewGuid().ToString();
+            string gravado = Guid.NewGuid().ToString(), desfeito = Guid.NewGuid().ToString(), separado = Guid.NewGuid().ToString();
 
-            servico.Gravar(gravado, false);
-            Assert.Throws<GenericException>(() => servico.Gravar(desfeito, true));
+            servico.Gravar(gravado, null, false);
+            Assert.Throws<GenericException>(() => servico.Gravar(desfeito, separado, true));
 
             Assert.Equal(1, servico.Contar(gravado));
             Assert.Equal(0, servico.Contar(desfeito));
+            Assert.Equal(1, servico.Contar(separado));
         }
 
         [Fact]
