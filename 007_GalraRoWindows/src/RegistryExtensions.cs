@@ -10,7 +10,7 @@ namespace GalraRo.Windows
         /// Unknown root names fall back to LocalMachine. Only the view given is checked, with no
         /// second try in the other view.
         /// </summary>
-        public static bool HasSubKey(string root, string path, RegistryView registryView = RegistryView.Registry32)
+        public static bool HasSubKey(this string root, string path, RegistryView registryView = RegistryView.Registry32)
         {
             var rootKey = default(RegistryKey);
 
@@ -40,7 +40,7 @@ namespace GalraRo.Windows
         /// default 32-bit view, a miss is retried once in the 64-bit view; any other view is
         /// searched only once.
         /// </summary>
-        public static RegistryKey GetRegistryEntry(string root, string path, string keyName, string keyValue, RegistryView registryView = RegistryView.Registry32)
+        public static RegistryKey GetRegistryEntry(this string root, string path, string keyName, string keyValue, RegistryView registryView = RegistryView.Registry32)
         {
             var rootKey = default(RegistryKey);
 

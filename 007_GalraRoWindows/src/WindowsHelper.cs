@@ -159,9 +159,10 @@ namespace GalraRo.Windows
             {
                 Runspace runspace = RunspaceFactory.CreateRunspace();
                 runspace.Open();
-                Pipeline pipeline = runspace.CreatePipeline();
+                // PowerShell Standard (the served reference) has no Pipeline: the PowerShell class runs the same commands in this runspace.
+                PowerShell pipeline = PowerShell.Create(); pipeline.Runspace = runspace;
                 pipeline.Commands.AddScript("Quser");
-                pipeline.Commands.Add("Out-String");
+                pipeline.Commands.AddCommand("Out-String");
                 Collection<PSObject> resultsCollection = pipeline.Invoke();
                 runspace.Close();
 
