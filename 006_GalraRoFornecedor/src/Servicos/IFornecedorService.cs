@@ -16,11 +16,11 @@ namespace GalraRo.Fornecedor.Servicos
     {
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
-        PageMessage<PedidoFornecedorContract> ConsultarPedidoFornecedor(PesquisaPedidoFornecedorContract pesquisa);
+        PageMessage<PedidoFornecedorContract> ConsultarPedidoFornecedor(Contratos.PesquisaPedidoFornecedorContract pesquisa);
 
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
-        PageMessage<FornecedorContract> PesquisarFornecedor(PesquisaFornecedorContract pesquisa);
+        PageMessage<FornecedorContract> PesquisarFornecedor(Contratos.PesquisaFornecedorContract pesquisa);
 
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]

@@ -24,20 +24,20 @@ namespace GalraRo.Produto.Servicos
         /// </summary>
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
-        PageMessage<ProdutoContract> ConsultarAgregados(FiltrosListarProdutosContract pesquisa);
+        PageMessage<Contratos.ProdutoContract> ConsultarAgregados(FiltrosListarProdutosContract pesquisa);
         /// <summary>
         /// This operation takes no arguments, so every call returns the whole availability list
         /// without paging.
         /// </summary>
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
-        IList<DisponibilidadeContract> ConsultarDisponibilidade();
+        IList<Contratos.DisponibilidadeContract> ConsultarDisponibilidade();
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
         PageMessage<PedidoClienteContract> ConsultarPedidoCliente(PesquisaPedidoClienteContract pesquisa);
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
-        IList<HistoricoPesquisaContract> ConsultarPesquisaProduto(Int32 oidUsuario, Int32 idFiltro);
+        IList<Contratos.HistoricoPesquisaContract> ConsultarPesquisaProduto(Int32 oidUsuario, Int32 idFiltro);
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
         PageMessage<ProdutoSimilarContract> ConsultarSimilares(FiltrosListarProdutosContract pesquisa);
@@ -46,7 +46,7 @@ namespace GalraRo.Produto.Servicos
         IList<SistemaTintometricoContract> ConsultarSistemaTintometrico();
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
-        PageMessage<ProdutoContract> Listar(FiltrosListarProdutosContract filtros);
+        PageMessage<Contratos.ProdutoContract> Listar(FiltrosListarProdutosContract filtros);
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
         PageMessage<ClasseContract> ListarClasses(FiltrosListarClassesContract filtros);
@@ -58,13 +58,13 @@ namespace GalraRo.Produto.Servicos
         IList<ClasseContract> ListarTodasClasses();
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
-        ProdutoContract ObterProduto(String id);
+        Contratos.ProdutoContract ObterProduto(String id);
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
         PageMessage<ClasseContract> PesquisarClasses(PesquisaPadraoContract pesquisa);
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
-        PesquisarCorContract PesquisarCor(PesquisarCorContract filtros);
+        Contratos.PesquisarCorContract PesquisarCor(Contratos.PesquisarCorContract filtros);
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
         ProdutoFiliaisContract ListarFiliaisProduto(String codigoProduto);
@@ -73,7 +73,7 @@ namespace GalraRo.Produto.Servicos
         /// </summary>
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
-        String Salvar(ProdutoContract produto);
+        String Salvar(Contratos.ProdutoContract produto);
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
         Boolean SalvarClasse(ClasseContract contract);
