@@ -125,7 +125,7 @@ namespace GalraRo.Web
             if (Funcionalidades == null || !Funcionalidades.Any()) return true;
             var session = httpContext.Session["AuthSession"] as AuthSession;
             if (session?.UserData == null) return false;
-            if (((dynamic)session.UserData.Data)?.Administrador) return true;
+            if (session.UserData.Data?.Administrador) return true;
             if (session.UserData.Permissoes == null)
             {
                 httpContext.Session["acaoPermitida"] = false;

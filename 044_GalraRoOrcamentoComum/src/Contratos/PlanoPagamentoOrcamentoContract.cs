@@ -18,6 +18,6 @@ namespace GalraRo.Orcamento.Comum.Contratos
 
         public IList<CarenciaParcelaPlanoPagamentoContract> Carencias { get; set; }
 
-        public IList<TipoDocumentoContract> TiposDocumentoEntrada { get; set; }
+        public IList<Orcamento.TipoDocumentoContract> TiposDocumentoEntrada { get; set; }
     }
 }

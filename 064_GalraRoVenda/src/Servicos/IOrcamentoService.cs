@@ -9,22 +9,9 @@ using GalraRo.Comum;
 using GalraRo.Comum.Contratos;
 using GalraRo.Data.Pagging;
 using GalraRo.Financeiro.Contratos;
-using GalraRo.Financeiro.Tipos;
 using GalraRo.Produto.Contratos;
 using GalraRo.Produto.Contratos.Lote;
 using GalraRo.Venda.Contratos.Orcamento;
-using GalraRo.Venda.Contratos.Orcamento.Autorizado;
-using GalraRo.Venda.Contratos.Orcamento.Cliente;
-using GalraRo.Venda.Contratos.Orcamento.Endereco;
-using GalraRo.Venda.Contratos.Orcamento.Financeiro;
-using GalraRo.Venda.Contratos.Orcamento.Financeiro.Parcelamento;
-using GalraRo.Venda.Contratos.Orcamento.Financeiro.Parcelamento.FormaPagamento;
-using GalraRo.Venda.Contratos.Orcamento.Financeiro.Parcelamento.PlanoPagamento;
-using GalraRo.Venda.Contratos.Orcamento.Markup;
-using GalraRo.Venda.Contratos.Orcamento.Produto;
-using GalraRo.Venda.Contratos.Orcamento.Profissionais;
-using GalraRo.Venda.Contratos.Orcamento.Transporte;
-using GalraRo.Venda.Contratos.Orcamento.Vendedor;
 using GalraRo.Vendedor.Contratos;
 
 namespace GalraRo.Venda.Servicos
@@ -46,13 +33,13 @@ namespace GalraRo.Venda.Servicos
         [FaultContract(typeof(GenericFaultException))]
         ItensTotaisOrcamentoContract AdicionarItens(
             string identificadorOrcamento,
-            IList<ProdutoContract> produtos);
+            IList<Produto.Contratos.ProdutoContract> produtos);
 
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
         IList<ItemOrcamentoContract> AdicionarProdutosForaEstoque(
             string identificadorOrcamento,
-            IList<ProdutoForaEstoqueContract> produtos);
+            IList<Produto.Contratos.ProdutoForaEstoqueContract> produtos);
 
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
@@ -68,7 +55,7 @@ namespace GalraRo.Venda.Servicos
         [FaultContract(typeof(GenericFaultException))]
         AdicionarVendedoresContract AdicionarVendedores(
             string identificadorOrcamento,
-            IList<VendedorContract> vendedores,
+            IList<Vendedor.Contratos.VendedorContract> vendedores,
             string senhaVendedor);
 
         [OperationContract]
@@ -509,7 +496,7 @@ namespace GalraRo.Venda.Servicos
 
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
-        PageMessage<VendedorContract> ListarVendedores(FiltrosListarVendedoresContract filtros);
+        PageMessage<Vendedor.Contratos.VendedorContract> ListarVendedores(FiltrosListarVendedoresContract filtros);
 
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
@@ -637,7 +624,7 @@ namespace GalraRo.Venda.Servicos
 
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
-        RemoverVendedoresContract RemoverVendedores(string identificadorOrcamento, IList<VendedorContract> vendedores, string senhaVendedor);
+        RemoverVendedoresContract RemoverVendedores(string identificadorOrcamento, IList<Vendedor.Contratos.VendedorContract> vendedores, string senhaVendedor);
 
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]

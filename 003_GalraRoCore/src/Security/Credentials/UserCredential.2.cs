@@ -64,7 +64,7 @@ namespace GalraRo.Core.Security.Credentials
         /// Retorna os dados adicionais converitos em um objeto dinamico (ExpandoObject)
         /// </summary>
         [JsonIgnore]
-        public object Data => GetDynamicData();
+        public dynamic Data => GetDynamicData();
 
         public string Email
         {

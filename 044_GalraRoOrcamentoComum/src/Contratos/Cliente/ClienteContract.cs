@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using GalraRo.Core;
-using GalraRo.Core.Data;
 using GalraRo.Comum.Contratos;
 using GalraRo.Core.Reflection;
 

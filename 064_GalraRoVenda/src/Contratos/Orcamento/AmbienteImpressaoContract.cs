@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GalraRo.Venda.Contratos.Orcamento.Produto;
 
 namespace GalraRo.Venda.Contratos.Orcamento
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using GalraRo.Cliente.Contratos;
 using GalraRo.Comum;
 using GalraRo.Produto.Contratos;
-using GalraRo.Venda.Contratos.Orcamento.Transporte;
 
 namespace GalraRo.Venda.Contratos.Orcamento
 {

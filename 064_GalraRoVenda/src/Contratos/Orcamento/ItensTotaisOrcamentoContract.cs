@@ -1,6 +1,4 @@
 using GalraRo.Core;
-using GalraRo.Venda.Contratos.Orcamento.Produto;
-using GalraRo.Venda.Contratos.Orcamento.PerdaCotacao;
 using System;
 using System.Collections.Generic;
 

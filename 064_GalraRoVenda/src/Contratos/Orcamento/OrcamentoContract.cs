@@ -3,11 +3,6 @@ using GalraRo.Comum.Contratos;
 using GalraRo.Core;
 using GalraRo.Core.Reflection;
 using GalraRo.Financeiro.Contratos.Parcelamento;
-using GalraRo.Venda.Contratos.Orcamento.Autorizado;
-using GalraRo.Venda.Contratos.Orcamento.Cliente;
-using GalraRo.Venda.Contratos.Orcamento.Produto;
-using GalraRo.Venda.Contratos.Orcamento.Profissionais;
-using GalraRo.Venda.Contratos.Orcamento.Transporte;
 using GalraRo.Vendedor.Contratos;
 using System;
 using System.Collections.Generic;
@@ -149,8 +144,8 @@ namespace GalraRo.Venda.Contratos.Orcamento
         public double ValorTotal { get; set; }
         public double ValorTotalMercadorias { get; set; }
         public bool VendaComAutorizado { get; set; }
-        public VendedorContract Vendedor { get; set; }
-        public IList<VendedorContract> Vendedores { get; set; }
+        public Vendedor.Contratos.VendedorContract Vendedor { get; set; }
+        public IList<Vendedor.Contratos.VendedorContract> Vendedores { get; set; }
         public string ObservacaoNF { get; set; }
         public string ObservacaoOrcamento { get; set; }
         public bool UsarObservacaoTextoLivreNF { get; set; }

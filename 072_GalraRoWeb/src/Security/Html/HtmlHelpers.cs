@@ -52,7 +52,7 @@ namespace GalraRo.Web.Security.Html
 
 			var authSession = htmlHelper.ViewContext.HttpContext.Session["AuthSession"] as AuthSession;
 			if (authSession == null || authSession.UserData == null) return false;
-			if (((dynamic)authSession.UserData.Data)?.Administrador == true) return true;
+			if (authSession.UserData.Data?.Administrador == true) return true;
 
 			var permitidoAcaoFuncionalidade = false;
 			foreach (var funcionalidade in authorizeAttribute.Funcionalidades)
@@ -71,7 +71,7 @@ namespace GalraRo.Web.Security.Html
 		{
 			var authSession = htmlHelper.ViewContext.HttpContext.Session["AuthSession"] as AuthSession;
 			if (authSession == null || authSession.UserData == null) return false;
-			if (((dynamic)authSession.UserData.Data)?.Administrador == true) return true;
+			if (authSession.UserData.Data?.Administrador == true) return true;
 
 			// Se não há permissões, todos estão autorizados.
 			if (authSession.UserData.Permissoes == null || !authSession.UserData.Permissoes.Any()) return true;
@@ -83,7 +83,7 @@ namespace GalraRo.Web.Security.Html
 		{
 			var authSession = htmlHelper.ViewContext.HttpContext.Session["AuthSession"] as AuthSession;
 			if (authSession == null || authSession.UserData == null) return false;
-			if (((dynamic)authSession.UserData.Data)?.Administrador == true) return true;
+			if (authSession.UserData.Data?.Administrador == true) return true;
 
 			// Se não há permissões, todos estão autorizados.
 			if (string.IsNullOrEmpty(siglaFuncionalidade) || authSession.UserData.Permissoes == null || !authSession.UserData.Permissoes.Any()) return true;
