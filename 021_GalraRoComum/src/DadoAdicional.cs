@@ -15,7 +15,11 @@ namespace GalraRo.Comum
     {
         CodigoParaIntegracaoExternaFormaPagamento = 34755,
         CodigoParaIntegracaoExternaTipoDocumentomento = 27879,
-        CodigoParaIntegracaoExternaAdministradoraCartao = 27880
+        CodigoParaIntegracaoExternaAdministradoraCartao = 27880,
+        // Names the promotion plans read the same integration codes under.
+        FormaPagamentoParcelamento = CodigoParaIntegracaoExternaFormaPagamento,
+        TipoDocumentoPedV = CodigoParaIntegracaoExternaTipoDocumentomento,
+        TipoDocumentoPedFaturar = CodigoParaIntegracaoExternaTipoDocumentomento
     }
 
     /// <summary>

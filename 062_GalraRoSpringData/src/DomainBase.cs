@@ -11,6 +11,11 @@ namespace GalraRo.Spring.Data
         [NonSerialized]
         private static R _repository;
 
+        /// <summary>
+        /// Another object of the container, such as a gateway, for the entity to use.
+        /// </summary>
+        protected static O GetObject<O>() => ObjectFactory.GetObject<O>();
+
         public static R Repository
         {
             get

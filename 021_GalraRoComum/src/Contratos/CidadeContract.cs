@@ -8,5 +8,13 @@ namespace GalraRo.Comum.Contratos
         public int Codigo { get; set; }
 
         public string Nome { get; set; }
+
+        public string Cep { get; set; }
+
+        public string DDD { get; set; }
+
+        public EstadoContract Estado { get; set; }
+
+        public int? CodigoIntegracao { get; set; }
     }
 }

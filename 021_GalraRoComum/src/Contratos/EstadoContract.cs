@@ -12,5 +12,9 @@ namespace GalraRo.Comum.Contratos
         public String Nome { get; set; }
 
         public String Sigla { get; set; }
+
+        public PaisContract Pais { get; set; }
+
+        public int? CodigoIntegracao { get; set; }
     }
 }

@@ -9,14 +9,16 @@ namespace GalraRo.Orcamento.Comum.Enum
    public enum TipoInconsistenciaOrcamento
    {
       [StringValue(Description = "Erro")]
-      ERRO,
+      Erro,
       [StringValue(Description = "Pergunta")]
-      PERGUNTA,
+      Pergunta,
       [StringValue(Description = "Advertência")]
-      ADVERTENCIA,
+      Advertencia,
       [StringValue(Description = "Alerta")]
-      ALERTA,
+      Alerta,
       [StringValue(Description = "Pendência")]
-      PENDENCIA
+      Pendencia,
+      [StringValue(Description = "Validação")]
+      Validacao
    }
 }

@@ -1,3 +1,5 @@
+using GalraRo.Venda.Contratos.Orcamento.Produto;
+using GalraRo.Venda.Contratos.Orcamento.Cliente;
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;

@@ -32,12 +32,12 @@ namespace GalraRo.Dominio.Entidades
                 if(
                     !string.IsNullOrEmpty(_caminho)
                     &&
-                    !string.IsNullOrEmpty(FenixConfig.UrlImagensProdutos)
+                    !string.IsNullOrEmpty(GalraRo.Comum.FenixConfig.UrlImagensProdutos)
                     &&
-                    !string.IsNullOrEmpty(FenixConfig.CaminhoBaseImagensProdutos)
+                    !string.IsNullOrEmpty(GalraRo.Comum.FenixConfig.CaminhoBaseImagensProdutos)
                 )
                 {
-                    return _caminho.Replace(FenixConfig.CaminhoBaseImagensProdutos, FenixConfig.UrlImagensProdutos).Replace("\\", "/");
+                    return _caminho.Replace(GalraRo.Comum.FenixConfig.CaminhoBaseImagensProdutos, GalraRo.Comum.FenixConfig.UrlImagensProdutos).Replace("\\", "/");
                 }
                 return _caminho;
             }

@@ -10,6 +10,6 @@ namespace GalraRo.Dominio.Regras
         /// <summary>
         /// Takes the salesperson's data as a contract and returns a Vendedor entity.
         /// </summary>
-        Vendedor Autenticar(VendedorContract vendedor);
+        Entidades.Vendedor Autenticar(VendedorContract vendedor);
     }
 }

@@ -11,18 +11,18 @@ namespace GalraRo.Dominio.Repositorios
     [ObjectMapAttribute("ProdutoRepository")]
     public interface IProdutoRepository
     {
-        Produto Obter(string codigo);
+        Entidades.Produto Obter(string codigo);
 
         /// <summary>
         /// Results are paged through PageMessage. tipoDestino is optional and defaults to null.
         /// </summary>
-        PageMessage<Produto> ListarProdutos(PesquisaProdutoContract pesquisa, Type tipoDestino = null);
+        PageMessage<Entidades.Produto> ListarProdutos(PesquisaProdutoContract pesquisa, Type tipoDestino = null);
 
         PageMessage<Estoque> ConsultarEstoque(PesquisaEstoqueContract pesquisa);
 
-        PageMessage<Produto> ConsultarAgregados(PesquisaProdutoContract pesquisa);
+        PageMessage<Entidades.Produto> ConsultarAgregados(PesquisaProdutoContract pesquisa);
 
-        PageMessage<Produto> ConsultarSimilares(PesquisaProdutoContract pesquisa);
+        PageMessage<Entidades.Produto> ConsultarSimilares(PesquisaProdutoContract pesquisa);
 
         PageMessage<ReservaProduto> ConsultarReservasProduto(PesquisaProdutoContract pesquisa);
 
@@ -30,7 +30,7 @@ namespace GalraRo.Dominio.Repositorios
 
         IList<Classe> ListarClasses();
 
-        PageMessage<Fornecedor> PesquisarFornecedor(PesquisaFornecedorContract pesquisa);
+        PageMessage<Entidades.Fornecedor> PesquisarFornecedor(PesquisaFornecedorContract pesquisa);
 
         PageMessage<PedidoFornecedor> ConsultarPedidoFornecedor(PesquisaPedidoFornecedorContract pesquisa);
 
@@ -47,14 +47,14 @@ namespace GalraRo.Dominio.Repositorios
 
         IList<ProdutoForaEstoque> ListarProdutosForaEstoque();
 
-        Produto ObterProdutoForaEstoque(string codigoProduto);
+        Entidades.Produto ObterProdutoForaEstoque(string codigoProduto);
 
         PesquisarCorContract ConsultarCores(PesquisarCorContract filtros);
 
         /// <summary>
         /// Takes both a product and a product code. The overload below takes only the code.
         /// </summary>
-        IList<ImagemProduto> ListarImagens (Produto produto, string codigoProduto);
+        IList<ImagemProduto> ListarImagens (Entidades.Produto produto, string codigoProduto);
 
         IList<ImagemProduto> ListarImagens(string codigoProduto);
 

@@ -9,13 +9,13 @@ namespace GalraRo.Dominio.Repositorios
     [ObjectMapAttribute("VendedorRepository")]
     public interface IVendedorRepository
     {
-        IList<Vendedor> ListarPorFilial(string codigoFilial);
-        IList<Vendedor> ListarVendedoresRelacionados();
-        PageMessage<Vendedor> Listar(FiltrosListarVendedoresContract filtros);
+        IList<Entidades.Vendedor> ListarPorFilial(string codigoFilial);
+        IList<Entidades.Vendedor> ListarVendedoresRelacionados();
+        PageMessage<Entidades.Vendedor> Listar(FiltrosListarVendedoresContract filtros);
         /// <summary>
         /// Here the branch code is typed object, unlike the string codes used elsewhere.
         /// </summary>
-        IList<Vendedor> ListarSubordinadosVendedorPorFilial(string codigoVendedor, object codigoFilial);
-        IList<Vendedor> ListarSubordinadosVendedor(string codigoVendedor);
+        IList<Entidades.Vendedor> ListarSubordinadosVendedorPorFilial(string codigoVendedor, object codigoFilial);
+        IList<Entidades.Vendedor> ListarSubordinadosVendedor(string codigoVendedor);
     }
 }

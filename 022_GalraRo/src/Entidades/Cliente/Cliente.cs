@@ -174,7 +174,7 @@ namespace GalraRo.Entidades.Cliente
 			get
 			{
 				return !Parametro.Igual("BLOQ_END_COB_ORCAMENTO", "S", false)
-					&& (TipoPessoa == TipoPessoa.PessoaFisica ||
+					&& (TipoPessoa == TipoPessoa.Fisica ||
 						!Parametro.Igual("ORCAMENTO_ALTERACAO_ENDERECO_CLIENTE", "S", false));
 			}
 		}
@@ -231,7 +231,7 @@ namespace GalraRo.Entidades.Cliente
 		{
 			// Only code 46 means company (PessoaJuridica). Every other code, including 0, is
 			// treated as an individual (PessoaFisica).
-			get { return CodigoTipoPessoa == 46 ? TipoPessoa.PessoaJuridica : TipoPessoa.PessoaFisica; }
+			get { return CodigoTipoPessoa == 46 ? TipoPessoa.Juridica : TipoPessoa.Fisica; }
 		}
 
 		public virtual IList<GalraRo.Entidades.Vendedor.Vendedor> VendedoresRelacionados { get; set; }

@@ -19,10 +19,10 @@ namespace GalraRo.Entidades.Cliente
 		{
 			get
 			{
-				if (Cliente.TipoPessoa == TipoPessoa.PessoaJuridica &&
+				if (Cliente.TipoPessoa == TipoPessoa.Juridica &&
 					Parametro.Igual("ORCAMENTO_ALTERACAO_ENDERECO_CLIENTE", "S", false) &&
-					Classificacoes.Any(c => c == TipoClassificacaoEndereco.EnderecoFaturamento ||
-												c == TipoClassificacaoEndereco.EnderecoCobranca))
+					Classificacoes.Any(c => c == TipoClassificacaoEndereco.Faturamento ||
+												c == TipoClassificacaoEndereco.Cobranca))
 					return false;
 
 				return base.PermitirEditar;

@@ -1,6 +1,5 @@
 using GalraRo.Repositorios.Comum;
 using GalraRo.Spring.Data;
-using GalraRo.Spring.Linq;
 using GalraRo.Comum.Contratos;
 using Newtonsoft.Json;
 

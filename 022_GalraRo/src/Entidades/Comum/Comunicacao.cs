@@ -1,5 +1,4 @@
 using GalraRo.Comum;
-using GalraRo.Contratos;
 using GalraRo.Entidades.Empresa;
 using GalraRo.Repositorios.Comum;
 using GalraRo.Spring.Data;

@@ -3,7 +3,6 @@ using System.Linq;
 using GalraRo.Entidades.Empresa;
 using GalraRo.Repositorios.Comum;
 using GalraRo.Spring.Data;
-using GalraRo.Spring.Linq;
 using GalraRo.Comum.Contratos;
 
 namespace GalraRo.Entidades.Comum

@@ -1,6 +1,5 @@
 using GalraRo.Comum;
 using GalraRo.Comum.Contratos;
-using GalraRo.Comum.Contratos.Financeiro;
 using GalraRo.Repositorios.Comum;
 using GalraRo.Security;
 using GalraRo.Spring.Data;

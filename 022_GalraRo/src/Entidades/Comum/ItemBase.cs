@@ -3,7 +3,6 @@ using GalraRo.Data;
 using GalraRo.Repositorios.Comum;
 using GalraRo.Spring;
 using GalraRo.Spring.Data;
-using GalraRo.Spring.Linq;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,6 @@ namespace GalraRo.Entidades.Comum
 	using GalraRo.Core;
 	using GalraRo.Core.Enums;
 	using GalraRo.Core.Logging;
-	using GalraRo.Core.Validation;
 	using GalraRo.Entidades.Empresa;
 	using GalraRo.Repositorios.Comum;
 	using GalraRo.Spring.Data;

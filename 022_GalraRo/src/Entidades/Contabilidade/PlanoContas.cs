@@ -1,6 +1,5 @@
 using GalraRo.Repositorios.Contabilidade;
 using GalraRo.Spring.Data;
-using GalraRo.Spring.Linq;
 using System;
 
 namespace GalraRo.Entidades.Contabilidade

@@ -2,7 +2,6 @@ using GalraRo.Entidades.Empresa;
 using GalraRo.Entidades.Comum;
 using GalraRo.Repositorios.Financeiro;
 using GalraRo.Spring.Data;
-using GalraRo.Spring.Linq;
 
 namespace GalraRo.Entidades.Financeiro
 {

@@ -3,7 +3,6 @@ using GalraRo.Entidades.Comum;
 using System;
 using GalraRo.Repositorios.Financeiro;
 using GalraRo.Spring.Data;
-using GalraRo.Spring.Linq;
 using GalraRo.Comum;
 
 namespace GalraRo.Entidades.Financeiro

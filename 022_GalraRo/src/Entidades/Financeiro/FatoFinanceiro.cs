@@ -1,6 +1,5 @@
 using GalraRo.Repositorios.Financeiro;
 using GalraRo.Spring.Data;
-using GalraRo.Spring.Linq;
 using System;
 
 namespace GalraRo.Entidades.Financeiro

@@ -1,6 +1,5 @@
 using GalraRo.Repositorios.Financeiro;
 using GalraRo.Spring.Data;
-using GalraRo.Spring.Linq;
 using GalraRo.Entidades.Empresa;
 using System;
 using GalraRo.Entidades.Venda;

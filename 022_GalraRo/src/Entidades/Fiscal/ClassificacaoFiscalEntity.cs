@@ -1,4 +1,3 @@
-using GalraRo.Regras.Fiscal;
 using GalraRo.Repositorios.Fiscal;
 using GalraRo.Fiscal;
 using GalraRo.Spring.Data;

@@ -24,6 +24,7 @@ namespace GalraRo.Entidades.Produto
     /// </summary>
     public class Produto : DomainBase<Produto, Repositorios.Produto.IProdutoRepository, Regras.Produto.IProdutoRules>
     {
+        private Common.Logging.ILog _logger;
         private string _codigoProduto;
         private string _cor;
         private string _descricao;
@@ -45,6 +46,8 @@ namespace GalraRo.Entidades.Produto
         private string _texto08;
         private string _texto09;
         private string _texto10;
+
+        public virtual Common.Logging.ILog Logger => _logger ?? (_logger = Common.Logging.LogManager.GetLogger<Produto>());
 
         public Produto()
         {

@@ -28,11 +28,11 @@ namespace GalraRo.Entidades.Venda
         /// </summary>
         public virtual bool PermitidoCancelar(string codigoVendedor)
         {
-            Vendedor.Vendedor vendedor = Vendedor.Repository.Obter(codigoVendedor);
+            Vendedor.Vendedor vendedor = Entidades.Vendedor.Vendedor.Repository.Obter(codigoVendedor);
             if (vendedor != null && !vendedor.GerenciaOutrosVendedores)
                 throw new VendedorNaoPermitidoCancelarOrcamentoException();
 
-            if (Situacao == SituacaoVenda.Cancelado)
+            if (Situacao == GalraRo.Comum.SituacaoVenda.Cancelado)
                 throw new OrcamentoJaCanceladoException();
 
             return true;
@@ -148,7 +148,7 @@ namespace GalraRo.Entidades.Venda
         {
             var itensNaoCancelados = Itens.Where(i => i.SituacaoFaturamento != SituacaoDeFaturamento.Cancelado);
             if (itensNaoCancelados == null || !itensNaoCancelados.Any())
-                Situacao = SituacaoVenda.Cancelado;
+                Situacao = GalraRo.Comum.SituacaoVenda.Cancelado;
         }
 
         public virtual Pessoa Cliente { get; set; }
@@ -161,7 +161,7 @@ namespace GalraRo.Entidades.Venda
         {
             get
             {
-                return EnumHelper.GetItemDescription(typeof(SituacaoVenda), Situacao.ToString());
+                return EnumHelper.GetItemDescription(typeof(GalraRo.Comum.SituacaoVenda), Situacao.ToString());
             }
         }
 
@@ -179,7 +179,7 @@ namespace GalraRo.Entidades.Venda
 
         public virtual int NumeroPedidoGerado { get; set; }
 
-        public virtual SituacaoVenda Situacao { get; set; }
+        public virtual GalraRo.Comum.SituacaoVenda Situacao { get; set; }
 
         public virtual int SituacaoConferencia { get; set; }
 

@@ -10,7 +10,7 @@ namespace GalraRo.Regras.Cliente
         /// Only customer rule exposed; LimiteCredito and Segmento take this type as their rules
         /// parameter.
         /// </summary>
-        void Salvar(Cliente cliente);
+        void Salvar(Entidades.Cliente.Cliente cliente);
 
     }
 }

@@ -1,7 +1,6 @@
 using GalraRo.Core;
 using GalraRo.Core.Security.Credentials;
 using GalraRo.Entidades.Seguranca;
-using  GalraRo.Core.ModelBinding;
 namespace GalraRo.Regras.Seguranca
 {
     [ObjectMap("UsuarioRules")]

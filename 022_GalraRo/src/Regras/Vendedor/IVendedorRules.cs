@@ -1,5 +1,4 @@
 using GalraRo.Core;
-using GalraRo.Core.ModelBinding;
 using Contracts = GalraRo.Vendedor.Contratos;
 using GalraRo.Entidades.Vendedor;
 

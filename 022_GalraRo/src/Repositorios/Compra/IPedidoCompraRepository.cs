@@ -1,7 +1,6 @@
 using GalraRo.Core;
 using GalraRo.Entidades.Compra;
 using GalraRo.Fornecedor.Contratos;
-using GalraRo.Fornecedor.Contratos.Compra;
 using GalraRo.Data;
 
 namespace GalraRo.Repositorios.Compra

@@ -54,7 +54,7 @@ namespace GalraRo.Repositorios.Produto
         /// <summary>
         /// Takes and returns the same contract type, so the results come back in a contract.
         /// </summary>
-        PesquisarCorContract ConsultarCores(PesquisarCorContract filtros);
+        GalraRo.Produto.Contratos.PesquisarCorContract ConsultarCores(GalraRo.Produto.Contratos.PesquisarCorContract filtros);
         PageMessage<Classe> PesquisarClasses(PesquisaPadraoContract pesquisa);
         IList<OutrasReferencias> ListarOutrasReferencias(string codigo);
         /// <summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using GalraRo.Venda.Contratos.Orcamento.Produto;
 
 namespace GalraRo.Venda.Contratos.Orcamento
 {

@@ -1,4 +1,6 @@
+using GalraRo.Venda.Contratos.Orcamento.PerdaCotacao;
 using GalraRo.Core;
+using GalraRo.Venda.Contratos.Orcamento.Produto;
 using System;
 using System.Collections.Generic;
 

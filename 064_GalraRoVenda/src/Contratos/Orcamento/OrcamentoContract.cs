@@ -1,3 +1,5 @@
+using GalraRo.Venda.Contratos.Orcamento.Cliente;
+using GalraRo.Venda.Contratos.Orcamento.Produto;
 using GalraRo.Comum;
 using GalraRo.Comum.Contratos;
 using GalraRo.Core;

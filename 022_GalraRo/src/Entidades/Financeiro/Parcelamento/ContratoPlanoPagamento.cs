@@ -3,7 +3,6 @@ using GalraRo.Entidades.Empresa;
 using GalraRo.Repositorios.Comum;
 using GalraRo.Repositorios.Empresa;
 using GalraRo.Spring.Data;
-using GalraRo.Spring.Linq;
 using System.Collections.Generic;
 using static GalraRo.Entidades.Financeiro.DocumentoOrigem;
 

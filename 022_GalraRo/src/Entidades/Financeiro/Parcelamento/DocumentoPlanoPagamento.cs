@@ -1,5 +1,4 @@
 using GalraRo.Entidades.Empresa;
-using GalraRo.Entidades.Empresa.Contatos;
 using GalraRo.Entidades.Financeiro.Parcelamento;
 using GalraRo.Financeiro;
 using Newtonsoft.Json;

@@ -3,6 +3,7 @@ using Newtonsoft.Json;
 using GalraRo.Financeiro;
 using GalraRo.Core.Enums;
 using GalraRo.Spring;
+using GalraRo.Core;
 
 namespace GalraRo.Entidades.Financeiro.Parcelamento
 {

@@ -1,4 +1,3 @@
-using GalraRo.Core.Extensoes;
 using Newtonsoft.Json;
 
 namespace GalraRo.Entidades.Financeiro.Parcelamento

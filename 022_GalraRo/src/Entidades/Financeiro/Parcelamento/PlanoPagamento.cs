@@ -1,6 +1,5 @@
 using GalraRo.Repositorios.Financeiro.Parcelamento;
 using GalraRo.Spring.Data;
-using GalraRo.Spring.Propriedades;
 using Newtonsoft.Json;
 
 namespace GalraRo.Entidades.Financeiro.Parcelamento

@@ -1,6 +1,5 @@
 using GalraRo.Repositorios.Produto.Lote;
 using GalraRo.Spring.Data;
-using GalraRo.Spring.Linq;
 using GalraRo.Entidades.Empresa;
 using GalraRo.Entidades.Venda;
 using GalraRo.Entidades.Fiscal.NotaFiscal.Saida;

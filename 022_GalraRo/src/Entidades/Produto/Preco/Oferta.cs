@@ -7,7 +7,6 @@ namespace GalraRo.Entidades.Produto.Preco
     using GalraRo.Entidades.Comum;
     using GalraRo.Entidades.Empresa;
     using GalraRo.Entidades.Financeiro.Parcelamento;
-    using GalraRo.Entidades.Financeiro.Plano;
     using GalraRo.Repositorios.Produto.Preco;
     using GalraRo.Spring.Data;
 

@@ -97,7 +97,7 @@ namespace GalraRo.Entidades.Venda.Orcamento
 
                 if (filial != null && filial.Comunicacao != null && filial.Comunicacao.Count > 0)
                 {
-                    Comunicacao com = filial.Comunicacao.FirstOrDefault(i => i.Tipo == TipoComunicacao.EmailEnvioOrcamento);
+                    Comunicacao com = filial.Comunicacao.FirstOrDefault(i => i.Tipo == TipoComunicacao.EmailComunicacao);
 
                     if (com != null) return com.Valor;
                 }

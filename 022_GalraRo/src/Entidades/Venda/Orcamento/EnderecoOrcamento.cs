@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using GalraRo.Comum;
 using GalraRo.Entidades.Comum;
 using GalraRo.Entidades.Empresa;
-using GalraRo.Entidades.Fiscal.Nota;
 using GalraRo.Entidades.Transporte;
 
 namespace GalraRo.Entidades.Venda.Orcamento

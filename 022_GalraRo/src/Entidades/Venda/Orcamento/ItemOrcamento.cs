@@ -305,7 +305,7 @@ namespace GalraRo.Entidades.Venda.Orcamento {
             SetTipoEntrega(item.CodigoTipoEntrega);
             DataPrevisaoEntrega = item.DataPrevisaoEntrega;
             DataMarcadaEntrega = item.DataMarcadaEntrega;
-            TurnoEntrega = item.TurnoEntrega;
+            TurnoEntrega = (TurnosEntrega?)item.TurnoEntrega;
             EntregaPosterior = item.EntregaPosterior;
             Rules.EditarItemOrcamento(Orcamento, this);
         }

@@ -196,8 +196,8 @@ namespace GalraRo.Entidades.Venda.Orcamento
         {
             get
             {
-                if (GalraRo.Entidades.Comum.Parametro.Igual("BLOQUEAR_IMPRESSAO_ORCAMENTO_AGUARDANDO_LIBERACAO", "S") && this.Situacao == SituacaoVenda.Aguardando) return false;
-                if (GalraRo.Entidades.Comum.Parametro.Igual("BLOQUEAR_IMPRESSAO_ORCAMENTO_PENDENTE", "S") && this.Situacao == SituacaoVenda.Pendente) return false;
+                if (GalraRo.Entidades.Comum.Parametro.Igual("BLOQUEAR_IMPRESSAO_ORCAMENTO_AGUARDANDO_LIBERACAO", "S") && this.Situacao == GalraRo.Comum.SituacaoVenda.AguardandoLiberacao) return false;
+                if (GalraRo.Entidades.Comum.Parametro.Igual("BLOQUEAR_IMPRESSAO_ORCAMENTO_PENDENTE", "S") && this.Situacao == GalraRo.Comum.SituacaoVenda.Pendente) return false;
                 return true;
             }
         }
@@ -219,7 +219,7 @@ namespace GalraRo.Entidades.Venda.Orcamento
 
         public bool RequisitarFinalidadeVenda { get; set; }
 
-        public SituacaoVenda? Situacao { get; set; }
+        public GalraRo.Comum.SituacaoVenda? Situacao { get; set; }
 
         public bool SomenteLeitura { get; set; }
 
@@ -289,7 +289,7 @@ namespace GalraRo.Entidades.Venda.Orcamento
             var isAdicionado = produto.CorTinta != null ? ProdutoAdicionado(produto.Codigo, produto.CorTinta.Codigo) : ProdutoAdicionado(produto.Codigo);
 
             ItemOrcamento itemRepetido = null;
-            if (isAdicionado && produto.AcaoProdutoRepetido == AcaoProdutoRepetido.Soma)
+            if (isAdicionado && produto.AcaoProdutoRepetido == AcaoProdutoRepetido.IncrementarQuantidade)
             {
                 var itens = ItensOrcamento;
 
@@ -378,7 +378,7 @@ namespace GalraRo.Entidades.Venda.Orcamento
             foreach (GalraRo.Produto.Contratos.ProdutoForaEstoqueContract produto in produtos) AdicionarProdutoForaEstoque(produto);
         }
 
-        public void AdicionarProfissionais(IList<GalraRo.Venda.Contratos.Orcamento.Profissionais.ProfissionalContract> profissionais)
+        public void AdicionarProfissionais(IList<GalraRo.Orcamento.Comum.Contratos.ProfissionalContract> profissionais)
         {
             Rules.AdicionarProfissionais(this, profissionais);
         }
@@ -497,7 +497,7 @@ namespace GalraRo.Entidades.Venda.Orcamento
             }
         }
 
-        public ItemOrcamento AtualizarItem(GalraRo.Venda.Contratos.Orcamento.Produto.ItemOrcamentoContract item)
+        public ItemOrcamento AtualizarItem(GalraRo.Orcamento.Comum.Contratos.ItemOrcamentoContract item)
         {
             if (item == null) return null;
             var itemOrcamento = ObterItem(item.Identificador);
@@ -558,7 +558,7 @@ namespace GalraRo.Entidades.Venda.Orcamento
             return orcamento;
         }
 
-        public void DefinirAutorizado(GalraRo.Venda.Contratos.Orcamento.Autorizado.DefinirAutorizadoEntradaContract definirAutorizado)
+        public void DefinirAutorizado(GalraRo.Orcamento.Comum.Contratos.DefinirAutorizadoEntradaContract definirAutorizado)
         {
             Rules.DefinirAutorizado(this, definirAutorizado);
         }
@@ -584,12 +584,12 @@ namespace GalraRo.Entidades.Venda.Orcamento
             Rules.DefinirDocumentoEntrada(this, codigoDocumentoEntrada);
         }
 
-        public void DefinirFreteCarga(GalraRo.Venda.Contratos.Orcamento.Transporte.FreteContract frete)
+        public void DefinirFreteCarga(GalraRo.Orcamento.Comum.Contratos.FreteContract frete)
         {
             Rules.DefinirFreteCarga(this, frete);
         }
 
-        public void DefinirIndicador(GalraRo.Venda.Contratos.Orcamento.Cliente.IndicadorOrcamentoContract indicador)
+        public void DefinirIndicador(GalraRo.Orcamento.Comum.Contratos.IndicadorOrcamentoContract indicador)
         {
             Rules.DefinirIndicador(this, indicador);
         }
@@ -636,12 +636,12 @@ namespace GalraRo.Entidades.Venda.Orcamento
             Rules.DefinirPlanoPagamentoValorEntrada(this, valorEntrada);
         }
 
-        public void DefinirTipoEntregaCargaItemOrcamento(GalraRo.Venda.Contratos.Orcamento.Transporte.TipoEntregaOrcamentoContract tipoEntrega)
+        public void DefinirTipoEntregaCargaItemOrcamento(GalraRo.Orcamento.Comum.Contratos.TipoEntregaOrcamentoContract tipoEntrega)
         {
             Rules.DefinirTipoEntregaCargaItemOrcamento(this, tipoEntrega);
         }
 
-        public void DefinirTransportadora(GalraRo.Venda.Contratos.Orcamento.Transporte.TransportadoraOrcamentoContract transportadora)
+        public void DefinirTransportadora(GalraRo.Orcamento.Comum.Contratos.TransportadoraOrcamentoContract transportadora)
         {
             Rules.DefinirTransportadora(this, transportadora);
         }
@@ -686,7 +686,7 @@ namespace GalraRo.Entidades.Venda.Orcamento
             return Rules.Duplicar(numero, codigoVendedor);
         }
 
-        public void ExcluirItem(GalraRo.Venda.Contratos.Orcamento.Produto.ItemOrcamentoContract item)
+        public void ExcluirItem(GalraRo.Orcamento.Comum.Contratos.ItemOrcamentoContract item)
         {
             if (item == null) return;
             var itemOrcamento = ObterItem(item.Identificador);
@@ -701,7 +701,7 @@ namespace GalraRo.Entidades.Venda.Orcamento
             AtualizarIndicesItens();
         }
 
-        public void ExcluirItens(IList<GalraRo.Venda.Contratos.Orcamento.Produto.ItemOrcamentoContract> itens)
+        public void ExcluirItens(IList<GalraRo.Orcamento.Comum.Contratos.ItemOrcamentoContract> itens)
         {
             if (itens == null || !itens.Any()) return;
 
@@ -709,7 +709,7 @@ namespace GalraRo.Entidades.Venda.Orcamento
             // the items from the repository.
             for (var i = itens.Count - 1; i >= 0; i--)
             {
-                GalraRo.Venda.Contratos.Orcamento.Produto.ItemOrcamentoContract item =
+                GalraRo.Orcamento.Comum.Contratos.ItemOrcamentoContract item =
                     itens[i];
                 ExcluirItem(item);
             }
@@ -747,7 +747,7 @@ namespace GalraRo.Entidades.Venda.Orcamento
             Rules.GerarParcelas(this);
         }
 
-        public void GerarParcelasPlanoPagamento(GalraRo.Venda.Contratos.Orcamento.Financeiro.Parcelamento.FormaPagamento.GerarParcelasContract gerarParcelasContract)
+        public void GerarParcelasPlanoPagamento(GalraRo.Orcamento.Comum.Contratos.GerarParcelasContract gerarParcelasContract)
         {
             Rules.GerarParcelasPlanoPagamento(this, gerarParcelasContract);
             LimparParcelas();
@@ -798,7 +798,7 @@ namespace GalraRo.Entidades.Venda.Orcamento
             return Inconsistencias;
         }
 
-        public IList<GalraRo.Venda.Contratos.Orcamento.ItemOrcamento.ItemOrcamentoContract> ListarItens()
+        public IList<GalraRo.Orcamento.Comum.Contratos.ItemOrcamentoContract> ListarItens()
         {
             return Repository.ListarItensOrcamento(this);
         }
@@ -1042,7 +1042,7 @@ namespace GalraRo.Entidades.Venda.Orcamento
             Rules.RemoverPlanoPagamento(this);
         }
 
-        public void RemoverProfissionais(IList<GalraRo.Venda.Contratos.Orcamento.Profissionais.ProfissionalContract> profissionais)
+        public void RemoverProfissionais(IList<GalraRo.Orcamento.Comum.Contratos.ProfissionalContract> profissionais)
         {
             Rules.RemoverProfissionais(this, profissionais);
         }
@@ -1052,12 +1052,12 @@ namespace GalraRo.Entidades.Venda.Orcamento
             Rules.RemoverVendedores(this, vendedores, senhaVendedor);
         }
 
-        public LoteProduto ReservarLote(GalraRo.Venda.Contratos.Orcamento.Produto.LoteProdutoContract lote)
+        public LoteProduto ReservarLote(GalraRo.Orcamento.Comum.Contratos.LoteProdutoContract lote)
         {
             return Rules.ReservarLote(this, lote);
         }
 
-        public void ResponderPerguntas(IList<GalraRo.Venda.Contratos.Orcamento.TipoInconsistenciaContract> inconsistencias)
+        public void ResponderPerguntas(IList<GalraRo.Orcamento.Comum.Contratos.TipoInconsistenciaContract> inconsistencias)
         {
             if (inconsistencias == null ||
                !inconsistencias.Any(i => i.Tipo == TipoInconsistenciaOrcamento.Pergunta.ToString())) return;
@@ -1077,7 +1077,7 @@ namespace GalraRo.Entidades.Venda.Orcamento
             return salvou;
         }
 
-        public void SalvarProfissionais(IList<GalraRo.Venda.Contratos.Orcamento.Profissionais.ProfissionalContract> profissionais)
+        public void SalvarProfissionais(IList<GalraRo.Orcamento.Comum.Contratos.ProfissionalContract> profissionais)
         {
             Rules.SalvarProfissionais(this, profissionais);
         }
@@ -1178,13 +1178,13 @@ namespace GalraRo.Entidades.Venda.Orcamento
                     validarOrcamentosClienteEmAbertoContract);
         }
 
-        private void ValidarRespostas(IList<GalraRo.Venda.Contratos.Orcamento.TipoInconsistenciaContract> inconsistencias)
+        private void ValidarRespostas(IList<GalraRo.Orcamento.Comum.Contratos.TipoInconsistenciaContract> inconsistencias)
         {
             var pergunta =
                 inconsistencias.FirstOrDefault(
                     i => i.Tipo == TipoInconsistenciaOrcamento.Pergunta.ToString());
             if (pergunta == null) return;
-            GalraRo.Venda.Contratos.Orcamento.InconsistenciaContract inconsistencia =
+            GalraRo.Orcamento.Comum.Contratos.InconsistenciaContract inconsistencia =
                 pergunta.Inconsistencias.FirstOrDefault(
                     i => i.Codigo == "#ID_PERGUNTA_OCORREU_AJUDA_DE_PROFISSIONAL_INTERNO_EXTERNO#");
             if (inconsistencia == null) return;

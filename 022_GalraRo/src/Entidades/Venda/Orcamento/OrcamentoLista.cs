@@ -62,7 +62,7 @@ namespace GalraRo.Entidades.Venda.Orcamento
             {
                 // A null SituacaoVenda matches neither situation, so printing stays allowed.
                 return !(Parametro.Igual("BLOQUEAR_IMPRESSAO_ORCAMENTO_AGUARDANDO_LIBERACAO", "S") && SituacaoVenda == GalraRo.Comum.SituacaoVenda.AguardandoLiberacao) &&
-                       !(Parametro.Igual("BLOQUEAR_IMPRESSAO_ORCAMENTO_PENDENTE", "S") && SituacaoVenda == GalraRo.Comum.SituacaoVenda.FaturarFinalizar);
+                       !(Parametro.Igual("BLOQUEAR_IMPRESSAO_ORCAMENTO_PENDENTE", "S") && SituacaoVenda == GalraRo.Comum.SituacaoVenda.Pendente);
             }
         }
 

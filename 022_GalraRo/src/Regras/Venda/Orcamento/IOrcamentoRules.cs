@@ -1,7 +1,7 @@
+using GalraRo.Venda.Contratos.Orcamento.Cliente;
 using System.Collections.Generic;
 using GalraRo.Comum;
 using GalraRo.Core;
-using GalraRo.Core.ModelBinding;
 using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Financeiro.Contratos.Parcelamento;
 using GalraRo.Produto.Contratos;
@@ -9,12 +9,7 @@ using GalraRo.Venda;
 using GalraRo.Venda.Contratos.Orcamento;
 using GalraRo.Venda.Contratos.Orcamento.Produto;
 using System;
-using GalraRo.Venda.Contratos.Orcamento.Vendedor;
-using GalraRo.Venda.Contratos.Orcamento.Cliente;
 using GalraRo.Vendedor.Contratos;
-using GalraRo.Venda.Contratos.Orcamento.Autorizado;
-using GalraRo.Venda.Contratos.Orcamento.Transporte;
-using GalraRo.Venda.Contratos.Orcamento.Profissionais;
 using GalraRo.Entidades.Produto.Lote;
 using GalraRo.Fornecedor.Contratos;
 
@@ -103,7 +98,7 @@ namespace GalraRo.Regras.Venda.Orcamento
         /// </summary>
         void GerarParcelas(Entidades.Venda.Orcamento.Orcamento orcamento);
 
-        void GerarParcelasPlanoPagamento(Entidades.Venda.Orcamento.Orcamento orcamento, GalraRo.Venda.Contratos.Orcamento.Financeiro.Parcelamento.FormaPagamento.GerarParcelasContract gerarParcelasContract);
+        void GerarParcelasPlanoPagamento(Entidades.Venda.Orcamento.Orcamento orcamento, GalraRo.Orcamento.Comum.Contratos.GerarParcelasContract gerarParcelasContract);
 
         void ExcluirItemOrcamento(Entidades.Venda.Orcamento.Orcamento orcamento, ItemOrcamento item);
 

@@ -1,7 +1,6 @@
 using GalraRo.Core;
 using GalraRo.Data.Pagging;
 using GalraRo.Entidades.Venda.Orcamento;
-using GalraRo.Venda.Contratos.Orcamento.Autorizado;
 
 namespace GalraRo.Repositorios.Venda.Orcamento
 {

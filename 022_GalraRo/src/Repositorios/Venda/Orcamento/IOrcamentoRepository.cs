@@ -1,3 +1,4 @@
+using GalraRo.Venda.Contratos.Orcamento.Produto;
 using GalraRo.Core;
 using GalraRo.Data.Pagging;
 using GalraRo.Entidades.Financeiro;
@@ -6,8 +7,6 @@ using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Entidades.Vendedor;
 using GalraRo.Financeiro;
 using GalraRo.Venda.Contratos.Orcamento;
-using GalraRo.Venda.Contratos.Orcamento.ItemOrcamento;
-using GalraRo.Venda.Contratos.Orcamento.Produto;
 using System.Collections.Generic;
 
 namespace GalraRo.Repositorios.Venda.Orcamento

@@ -1,7 +1,7 @@
 using GalraRo.Core;
 using System;
 
-namespace GalraRo.Venda.Contratos.Orcamento
+namespace GalraRo.Venda.Contratos.Orcamento.PerdaCotacao
 {
     /// <summary>
     /// A lost quote item, transformed from the PerdaCotacao entity.

@@ -1,6 +1,6 @@
 using GalraRo.Core;
 
-namespace GalraRo.Venda.Contratos.Orcamento
+namespace GalraRo.Venda.Contratos.Orcamento.Produto
 {
     /// <summary>
     /// A price or a discount for a quote item, and the other one derived from the table price.
