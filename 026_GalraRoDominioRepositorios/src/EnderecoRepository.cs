@@ -15,7 +15,7 @@ namespace GalraRo.Dominio.Repositorios
 	/// <summary>
 	/// Repositório de classe de domínio Endereco 
 	/// </summary>
-	public class EnderecoRepository : IEnderecoRepository
+	public class EnderecoRepository : GalraRo.Repositorios.Comum.IEnderecoRepository
 	{
 		#region Constantes
 		

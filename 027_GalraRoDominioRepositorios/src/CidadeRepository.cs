@@ -12,7 +12,7 @@ using Spring.Caching;
 
 namespace GalraRo.Dominio.Repositorios
 {
-    public class CidadeRepository : RepositoryBase<Cidade>, ICidadeRepository
+    public class CidadeRepository : RepositoryBase<Cidade>, GalraRo.Repositorios.Comum.ICidadeRepository
     {
         #region ICidadeRepository Members
 

@@ -9,7 +9,7 @@ using Spring.Caching;
 
 namespace GalraRo.Dominio.Repositorios
 {
-    public class EstadoRepository : RepositoryBase<Estado>, IEstadoRepository
+    public class EstadoRepository : RepositoryBase<Estado>, GalraRo.Repositorios.Comum.IEstadoRepository
     {
         /// <summary>
         /// Lista todos os Estados

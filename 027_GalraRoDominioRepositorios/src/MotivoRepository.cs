@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GalraRo.Dominio.Converters;
 using GalraRo.Entidades.Comum;
 using GalraRo.Spring.Data.NHibernate;
 using GalraRo.Repositorios.Comum;

@@ -11,11 +11,10 @@ using Spring.Caching;
 using NHibernate;
 using NHibernate.Linq;
 using NHibernate.Criterion;
-using GalraRo.Dominio.Converters;
 
 namespace GalraRo.Dominio.Repositorios
 {
-    public class ParametroRepository : RepositoryBase<Parametro>, IParametroRepository
+    public class ParametroRepository : RepositoryBase<Parametro>, GalraRo.Repositorios.Comum.IParametroRepository
     {
         private const string ParametroClasse = "ParametroFenix";
 
@@ -45,7 +44,7 @@ namespace GalraRo.Dominio.Repositorios
 
             switch (tipoParametro)
             {
-                case TipoParametro.Sistema:
+                case TipoParametro.Gerais:
                     // System-wide parameters are stored on item 1.
                     oid = 1;
                     break;

@@ -28,7 +28,7 @@ namespace GalraRo.Dominio.Repositorios
             object valorNumerico = Session.QueryOver(() => pessoaAlias)
                 .JoinAlias(() => pessoaAlias.Aditivos, () => aditivoAlias)
                 .Where(() => pessoaAlias.CpfCnpj == cnpjFranquia)
-                .Where(() => aditivoAlias.DadoAdicional.Codigo == CodigosDadoAdicional.AreaDeVendaFranquia.ToInt32())
+                .Where(() => aditivoAlias.DadoAdicional.Codigo == CodigosDadoAdicional.AreaVendaPrecoCompraFranquia.ToInt32())
                 .Select(Projections.Property(() => aditivoAlias.ValorNumerico))
                 .SingleOrDefault<object>();
 

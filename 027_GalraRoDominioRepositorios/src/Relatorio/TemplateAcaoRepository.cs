@@ -3,7 +3,6 @@ using System.Text;
 using GalraRo.Core;
 using GalraRo.Entidades.Comum;
 using GalraRo.Entidades.Comum.Relatorio;
-using GalraRo.Entidades.Filtros;
 using GalraRo.Spring.Data.NHibernate;
 using GalraRo.Repositorios.Comum.Relatorio;
 using NHibernate;

@@ -1,0 +1,15 @@
+using GalraRo.Core;
+using GalraRo.Data;
+using GalraRo.Entidades.Comum;
+
+namespace GalraRo.Repositorios.Comum
+{
+    /// <summary>
+    /// Resolved through the container by the name given in ObjectMap; adds nothing to the base
+    /// repository.
+    /// </summary>
+    [ObjectMap("ComunicacaoRepository")]
+    public interface IComunicacaoRepository : IRepositoryBase<Comunicacao>
+    {
+    }
+}
