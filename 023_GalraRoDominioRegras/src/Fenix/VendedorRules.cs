@@ -18,7 +18,7 @@ namespace GalraRo.Dominio.Regras.Fenix
         
         #region Métodos
 
-        public Vendedor Autenticar(VendedorContract vendedor) {
+        public Entidades.Vendedor Autenticar(VendedorContract vendedor) {
             // Errors are not thrown during the calls, so EfetuarLogin can run and all errors are
             // raised together afterwards.
             using (var context = new InvokeContext(FenixSession.GetCurrent(), VendedorClasse, throwErrorIfExists: false)) {
@@ -31,7 +31,7 @@ namespace GalraRo.Dominio.Regras.Fenix
                 context.ThrowUserMessageIfExists();
                 // A null login result means no salesperson; otherwise each field is read from the
                 // same context before it is disposed.
-                return result == null ? null : new Vendedor
+                return result == null ? null : new Entidades.Vendedor
                                                    {
                                                        Codigo = (string) context.Read(i => i.ObterCodigo()),
                                                        CodigoFilial = (string)context.Read(i => i.ObterFilial()),
