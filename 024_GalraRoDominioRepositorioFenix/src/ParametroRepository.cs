@@ -36,16 +36,16 @@ namespace GalraRo.Dominio.Repositorio.Fenix
 
             switch (tipoParametro)
             {
-                case TipoParametro.ParametroGeral:
+                case TipoParametro.Gerais:
                     idAssociado = 1;
                     break;
-                case TipoParametro.ParametroEmpresa:
+                case TipoParametro.Empresa:
                     idAssociado = empresa;
                     break;
-                case TipoParametro.ParametroFilial:
+                case TipoParametro.Filial:
                     idAssociado = filial;
                     break;
-                case TipoParametro.ParametroUsuario:
+                case TipoParametro.Usuario:
                     idAssociado = usuarioLogado;
                     break;
             }

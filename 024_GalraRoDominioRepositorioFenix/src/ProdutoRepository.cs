@@ -11,9 +11,7 @@ using NHibernate.Criterion;
 using NHibernate.Transform;
 using GalraRo.Data.Pagging;
 using GalraRo.Core.Exceptions;
-using GalraRo.Data.NHibernate.Cache;
 using GalraRo.Data.NHibernate.Transform;
-using GalraRo.Dominio.ContractMappers;
 using GalraRo.Core;
 using GalraRo.Integracao.Fenix;
 using Spring.Caching;
@@ -23,11 +21,10 @@ using NHibernate.Type;
 using GalraRo.Dominio.Regras;
 using GalraRo.Comum.Enum;
 using Newtonsoft.Json;
-using Spring.Util;
 
 namespace GalraRo.Dominio.Repositorio.Fenix
 {
-    public class ProdutoRepository : RepositoryBase<Produto>, IProdutoRepository
+    public class ProdutoRepository : RepositoryBase<Entidades.Produto>, IProdutoRepository
     {
         #region Const
         private const string ConsultarProdutosClasse = "CtrClassConsultaProdutos";
@@ -53,7 +50,7 @@ namespace GalraRo.Dominio.Repositorio.Fenix
         /// Returns null only for a null or empty code. A code that matches nothing ends in the
         /// DomainLayerException from ListarProdutos.
         /// </summary>
-        public Produto Obter(string codigo)
+        public Entidades.Produto Obter(string codigo)
         {
             if (string.IsNullOrEmpty(codigo))
                 return null;
@@ -76,7 +73,7 @@ namespace GalraRo.Dominio.Repositorio.Fenix
 
         #region ListarProdutos
 
-        public virtual PageMessage<Produto> ListarProdutos(PesquisaProdutoContract pesquisa, Type tipoDestino = null)
+        public virtual PageMessage<Entidades.Produto> ListarProdutos(PesquisaProdutoContract pesquisa, Type tipoDestino = null)
         {
             // The branch used for the distribution centre stock is the user's priority branch when
             // there is one, otherwise the user's own CodigoFilial.
@@ -90,15 +87,15 @@ namespace GalraRo.Dominio.Repositorio.Fenix
             GravarHistoricoFiltro(pesquisa);
 
             // PREENCHIMENTO DO RESULTADO
-            Produto produto = null;
-            Produto produtoAlias = null;
+            Entidades.Produto produto = null;
+            Entidades.Produto produtoAlias = null;
             AreaVenda areaVendaAlias = null;
             EstoqueProdutoFilial estoqueCDAlias = null;
             EstoqueProdutoFilial estoqueOutrasFiliaisAlias = null;
             EstoqueProdutoFilial estoqueFilialAlias = null;
             EstoqueProdutoFilial quantidadeMinimaVendaFilialAlias = null;
             EstoqueProdutoFilial produtoEmTransitoAlias = null;
-            Fornecedor fornecedorAlias = null;
+            Entidades.Fornecedor fornecedorAlias = null;
             Categoria disponibilidadeAlias = null;
             Classe classeAlias = null;
 
@@ -328,13 +325,13 @@ namespace GalraRo.Dominio.Repositorio.Fenix
 
                 return projecoes;
             })
-            .TransformUsing(new DeepTransformer(tipoDestino ?? typeof(Produto)));
+            .TransformUsing(new DeepTransformer(tipoDestino ?? typeof(Entidades.Produto)));
 
             #endregion
 
             // EXECUTANDO A CONSULTA
 
-            PageMessage<Produto> pageResultProdutos = queryProduto.Page(new PageMessage
+            PageMessage<Entidades.Produto> pageResultProdutos = queryProduto.Page(new PageMessage
             {
                 ActualPage = pesquisa.NumeroPagina,
                 PageSize = pesquisa.TamanhoPagina
@@ -375,11 +372,11 @@ namespace GalraRo.Dominio.Repositorio.Fenix
 
         #region ConsultarAgregados
 
-        public PageMessage<Produto> ConsultarAgregados(PesquisaProdutoContract pesquisa)
+        public PageMessage<Entidades.Produto> ConsultarAgregados(PesquisaProdutoContract pesquisa)
         {
             using (var context = new InvokeContext(FenixSession.GetCurrent(), ConsultarAgregadosClasse))
             {
-                var page = context.List<Produto>(o =>
+                var page = context.List<Entidades.Produto>(o =>
                 {
                     return o.ConsultaAgregados(pesquisa.Codigo);
                 }, pesquisa.TamanhoPagina, pesquisa.NumeroPagina);
@@ -391,11 +388,11 @@ namespace GalraRo.Dominio.Repositorio.Fenix
 
         #region ConsultarSimilares
 
-        public PageMessage<Produto> ConsultarSimilares(PesquisaProdutoContract pesquisa)
+        public PageMessage<Entidades.Produto> ConsultarSimilares(PesquisaProdutoContract pesquisa)
         {
             using (var context = new InvokeContext(FenixSession.GetCurrent(), ConsultarSimilaresClasse))
             {
-                var page = context.List<Produto>(o =>
+                var page = context.List<Entidades.Produto>(o =>
                 {
                     return o.ConsultaSimilares(pesquisa.Codigo);
                 }, pesquisa.TamanhoPagina, pesquisa.NumeroPagina);
@@ -454,11 +451,11 @@ namespace GalraRo.Dominio.Repositorio.Fenix
         #endregion
 
         #region Fornecedores
-        public PageMessage<Fornecedor> PesquisarFornecedor(PesquisaFornecedorContract pesquisa)
+        public PageMessage<Entidades.Fornecedor> PesquisarFornecedor(PesquisaFornecedorContract pesquisa)
         {
             using (var context = new InvokeContext(FenixSession.GetCurrent(), ConsultarFornecedorClasse))
             {
-                var page = context.List<Fornecedor>(o => o.ConsultaFornecedor(pesquisa.Codigo, pesquisa.Nome, pesquisa.CnpjCpf, pesquisa.InscricaoEstadual, pesquisa.RazaoSocial, pesquisa.PrestadorDeServicos, pesquisa.CategoriaPrestadorDeServicos),
+                var page = context.List<Entidades.Fornecedor>(o => o.ConsultaFornecedor(pesquisa.Codigo, pesquisa.Nome, pesquisa.CnpjCpf, pesquisa.InscricaoEstadual, pesquisa.RazaoSocial, pesquisa.PrestadorDeServicos, pesquisa.CategoriaPrestadorDeServicos),
                     pesquisa.TamanhoPagina, pesquisa.NumeroPagina
                     );
 
@@ -567,7 +564,7 @@ namespace GalraRo.Dominio.Repositorio.Fenix
         /// Looks up a single service by code and maps it to a Produto; returns null when the ERP
         /// finds none.
         /// </summary>
-        public Produto ObterProdutoForaEstoque(string codigoProduto)
+        public Entidades.Produto ObterProdutoForaEstoque(string codigoProduto)
         {
             using (var context = new InvokeContext(FenixSession.GetCurrent(), ConsultarProdutosForaEstoqueClasse))
             {
@@ -583,7 +580,7 @@ namespace GalraRo.Dominio.Repositorio.Fenix
 
                 // Services have no separate reference, so the code fills both CodigoProduto and
                 // Referencia.
-                return servico != null ? new Produto()
+                return servico != null ? new Entidades.Produto()
                 {
                     CodigoProduto = servico.Codigo,
                     Referencia = servico.Codigo,
@@ -620,7 +617,7 @@ namespace GalraRo.Dominio.Repositorio.Fenix
 
         #region Imagem
 
-        public IList<ImagemProduto> ListarImagens(Produto produto, string codigoProduto)
+        public IList<ImagemProduto> ListarImagens(Entidades.Produto produto, string codigoProduto)
         {
             // Products loaded without an ERP instance fall back to the image rows in the database.
             if (produto.DynamicInstance == null)
@@ -669,7 +666,7 @@ namespace GalraRo.Dominio.Repositorio.Fenix
             var json = JsonConvert.SerializeObject(pesquisa);
 
             if (pesquisa.NumeroPagina == 1)
-                DomainBaseRepository<HistoricoPesquisa, IHistoricoPesquisaRepository>.Repository.GravarPesquisa(pesquisa.OidUsuario, TipoPesquisa.PESQUISA_PRODUTO.ToInt32(), json);
+                DomainBaseRepository<HistoricoPesquisa, IHistoricoPesquisaRepository>.Repository.GravarPesquisa(pesquisa.OidUsuario, GalraRo.Comum.Enum.TipoPesquisa.Produto.ToInt32(), json);
         }
 
         #endregion

@@ -13,7 +13,7 @@ namespace GalraRo.Dominio.Repositorio.Fenix
     /// <summary>
     /// Reads salespeople through the ERP integration, opening one invoke context per query.
     /// </summary>
-    public class VendedorRepository : RepositoryBase<Vendedor>, IVendedorRepository
+    public class VendedorRepository : RepositoryBase<Entidades.Vendedor>, IVendedorRepository
     {
         private const string VendedorClasse = "Vendedor";
         private const string VendedorRelacionadoClasse = "VendedorRelacionado";
@@ -21,11 +21,11 @@ namespace GalraRo.Dominio.Repositorio.Fenix
         /// <summary>
         /// Lista vendedores por filil
         /// </summary>
-        public IList<Vendedor> ListarPorFilial(string codigoFilial)
+        public IList<Entidades.Vendedor> ListarPorFilial(string codigoFilial)
         {
             using (var d = new InvokeContext(FenixSession.GetCurrent(), VendedorClasse))
             {
-                var result = d.List<Vendedor>((o, c) =>
+                var result = d.List<Entidades.Vendedor>((o, c) =>
                 {
                     o.LimparFiltro();
                     o.AdicionarFiltro(o.oEnum.Enum_CodigoFilial(), codigoFilial);
@@ -42,12 +42,12 @@ namespace GalraRo.Dominio.Repositorio.Fenix
         /// seen before then.
         /// </summary>
         [CacheResult("ListarVendedoresRelacionadosCache", "'ListarVendedoresRelacionados'")]
-        public IList<Vendedor> ListarVendedoresRelacionados()
+        public IList<Entidades.Vendedor> ListarVendedoresRelacionados()
         {
             // Unlike the other queries, this one clears no filters and adds none.
             using (var d = new InvokeContext(FenixSession.GetCurrent(), VendedorRelacionadoClasse))
             {
-                var result = d.List<Vendedor>((o, c) =>
+                var result = d.List<Entidades.Vendedor>((o, c) =>
                 {
                     return o.BuscarLista();
                 });
@@ -58,7 +58,7 @@ namespace GalraRo.Dominio.Repositorio.Fenix
         /// <summary>
         /// Método responsavel por efetuar a pesquisa paginada
         /// </summary>
-        public PageMessage<Vendedor> Listar(FiltrosListarVendedoresContract filtros)
+        public PageMessage<Entidades.Vendedor> Listar(FiltrosListarVendedoresContract filtros)
         {
             using (var d = new InvokeContext(FenixSession.GetCurrent(), VendedorClasse))
             {
@@ -80,15 +80,15 @@ namespace GalraRo.Dominio.Repositorio.Fenix
 
                 // Paging is passed through here, and the page is returned without the null check
                 // the other methods use.
-                return d.List<Vendedor>((o, c) => o.BuscarLista(), filtros.TamanhoPagina, filtros.NumeroPagina);
+                return d.List<Entidades.Vendedor>((o, c) => o.BuscarLista(), filtros.TamanhoPagina, filtros.NumeroPagina);
             }
         }
 
-        public IList<Vendedor> ListarSubordinadosVendedorPorFilial(string codigoVendedor, object codigoFilial)
+        public IList<Entidades.Vendedor> ListarSubordinadosVendedorPorFilial(string codigoVendedor, object codigoFilial)
         {
             using (var d = new InvokeContext(FenixSession.GetCurrent(), VendedorClasse))
             {
-                var result = d.List<Vendedor>((o, c) =>
+                var result = d.List<Entidades.Vendedor>((o, c) =>
                 {
                     o.LimparFiltro();
 
@@ -108,11 +108,11 @@ namespace GalraRo.Dominio.Repositorio.Fenix
         /// <summary>
         /// Pesquisa vendedores com codigo do vendedor do gerente
         /// </summary>
-        public IList<Vendedor> ListarSubordinadosVendedor(string codigoVendedor)
+        public IList<Entidades.Vendedor> ListarSubordinadosVendedor(string codigoVendedor)
         {
             using (var d = new InvokeContext(FenixSession.GetCurrent(), VendedorClasse))
             {
-                var result = d.List<Vendedor>((o, c) =>
+                var result = d.List<Entidades.Vendedor>((o, c) =>
                 {
                     o.LimparFiltro();
 
