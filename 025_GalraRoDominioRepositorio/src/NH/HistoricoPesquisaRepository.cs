@@ -115,7 +115,7 @@ namespace GalraRo.Dominio.Repositorio.NH
 				if (pesquisa.CodigoFabricante != null) { item.FiltroFormatado += " - Código do Fabricante: " + pesquisa.CodigoFabricante; }
 				// "0" means no tint system was chosen; the description is looked up among all
 				// systems on each item.
-				if (pesquisa.SistemaTintometrico != "0") { var descricaoSistema = DomainBase<Produto, IProdutoRepository, IProdutoRules>.Repository.ConsultarSistemaTintometrico().Where(o => o.Codigo.ToString() == pesquisa.SistemaTintometrico).FirstOrDefault(); if (descricaoSistema != null) { item.FiltroFormatado += " - Sistema Tintométrico: " + descricaoSistema.Descricao; } }
+				if (pesquisa.SistemaTintometrico != "0") { var descricaoSistema = DomainBase<Entidades.Produto, IProdutoRepository, IProdutoRules>.Repository.ConsultarSistemaTintometrico().Where(o => o.Codigo.ToString() == pesquisa.SistemaTintometrico).FirstOrDefault(); if (descricaoSistema != null) { item.FiltroFormatado += " - Sistema Tintométrico: " + descricaoSistema.Descricao; } }
 				if (pesquisa.TextoTecnico != null) { item.FiltroFormatado += " - Texto técnico: " + pesquisa.TextoTecnico; }
 				if (pesquisa.ModeloProduto != null) { item.FiltroFormatado += " - Modelo: " + pesquisa.ModeloProduto; }
 				if (pesquisa.ProdutoEmTransito) { item.FiltroFormatado += " - Apenas produto em trânsito: Sim"; }
@@ -126,7 +126,7 @@ namespace GalraRo.Dominio.Repositorio.NH
 				{
 					// A single availability code is shown by name; if the code is unknown,
 					// descricaoDisp is null and the Nome access throws.
-					if (pesquisa.Disponibilidade.Count == 1) { var descricaoDisp = DomainBase<Produto, IProdutoRepository, IProdutoRules>.Repository.ConsultarDisponibilidade().Where(o => o.Codigo.ToString() == pesquisa.Disponibilidade[0].ToString()).FirstOrDefault(); item.FiltroFormatado += " - Disponibilidade: " + descricaoDisp.Nome.ToString(); }
+					if (pesquisa.Disponibilidade.Count == 1) { var descricaoDisp = DomainBase<Entidades.Produto, IProdutoRepository, IProdutoRules>.Repository.ConsultarDisponibilidade().Where(o => o.Codigo.ToString() == pesquisa.Disponibilidade[0].ToString()).FirstOrDefault(); item.FiltroFormatado += " - Disponibilidade: " + descricaoDisp.Nome.ToString(); }
 					else if (pesquisa.Disponibilidade.Count > 1) { item.FiltroFormatado += " - Disponibilidade: Várias "; }
 				}
 

@@ -164,12 +164,12 @@ namespace GalraRo.Dominio.Repositorio.NH
 			{
 				query.JoinAlias(() => ofertaAlias.OfertasFiliais, () => ofertaFilialAlias)
 				.Where(() => ofertaFilialAlias.CodigoFilial == codigoFilial && ofertaFilialAlias.Preco > 0)
-				.Select(() => ofertaFilialAlias.Preco);
+				.Select(Projections.Property(() => ofertaFilialAlias.Preco));
 			}
 			else
 			{
                 query.Where(() => ofertaAlias.Preco > 0)
-                    .Select(() => ofertaAlias.Preco);
+                    .Select(Projections.Property(() => ofertaAlias.Preco));
 			}
 
 			// Join applied after the projection; it still narrows rows to offers having a payment

@@ -9,13 +9,13 @@ public class AgrupamentoMap : ClassMap<Agrupamento>
     {
         Table("AGRUPAMENTO");
 
-        // The key is assigned by the application and written through the backing field "codigo",
+        // The key is assigned by the application and written through the property's backing field,
         // so the property can stay read-only.
-        Id(m => m.Codigo).Access.AsPascalCaseField("codigo").GeneratedBy.Assigned().Column("OID");
+        Id(m => m.Codigo).Access.BackingField().GeneratedBy.Assigned().Column("OID");
 
-        Map(m => m.Grupo).CustomType("Int64").Access.NoSetterOrIsReadOnly().Column("RGRUPO");
-        Map(m => m.Papel).Access.NoSetterOrIsReadOnly().Column("RPAPEL");
-        Map(m => m.Valor).Access.NoSetterOrIsReadOnly().Column("VALOR");
+        Map(m => m.Grupo).CustomType("Int64").Access.BackingField().Column("RGRUPO");
+        Map(m => m.Papel).Access.BackingField().Column("RPAPEL");
+        Map(m => m.Valor).Access.BackingField().Column("VALOR");
 
         // Item is matched on its Codigo property rather than its identifier, and is loaded by its
         // own select only when first used.

@@ -9,11 +9,11 @@ namespace GalraRo.Dominio.Repositorio.NH.Mapeamentos
         {
             Table("FORMADEPAGAR_R");
 
-            // The identifier is assigned by the application and written into the "codigo" field.
-            // Nome is read and written through its field, not a setter.
-            Id(m => m.Codigo).Access.AsPascalCaseField("codigo").GeneratedBy.Assigned().Column("OID");
+            // The identifier is assigned by the application and written into its backing field.
+            // Nome is read and written through its backing field, not a setter.
+            Id(m => m.Codigo).Access.BackingField().GeneratedBy.Assigned().Column("OID");
 
-            Map(m => m.Nome).Access.NoSetterOrIsReadOnly().Column("NOME");
+            Map(m => m.Nome).Access.BackingField().Column("NOME");
         }
     }
 }

@@ -13,9 +13,9 @@ namespace GalraRo.Dominio.Repositorio.NH.Mapeamentos
             // backing fields, not setters.
             Cache.ReadWrite();
 
-            Id(m => m.Codigo).Access.AsPascalCaseField("codigo").GeneratedBy.Assigned().Column("OID");
+            Id(m => m.Codigo).Access.BackingField().GeneratedBy.Assigned().Column("OID");
 
-            Map(m => m.Nome).Access.NoSetterOrIsReadOnly().Column("NOME");
+            Map(m => m.Nome).Access.BackingField().Column("NOME");
         }
     }
 }

@@ -24,11 +24,12 @@ namespace GalraRo.Dominio.Repositorio.NH.Mapeamentos
             References(m => m.Produto).LazyLoad().Column("CODPRO").Fetch.Select();
 
             // The sales area is matched on the two columns AREAVENDA and CODPRO, which mirror its
-            // key of area code plus product.
+            // key of area code plus product; CODPRO is written through Produto, so this reference
+            // only reads.
             References(m => m.AreaVenda)
-                .PropertyRef("Codigo")
                 .LazyLoad()
                 .Columns("AREAVENDA", "CODPRO")
+                .Not.Insert().Not.Update()
                 .Fetch.Select();
 
             References(m => m.Item).LazyLoad().Fetch.Select().PropertyRef("Codigo").Column("ITEM");

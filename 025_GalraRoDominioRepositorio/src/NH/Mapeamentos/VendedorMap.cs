@@ -2,7 +2,7 @@ using GalraRo.Dominio.Entidades;
 
 namespace GalraRo.Dominio.Repositorio.NH.Mapeamentos
 {
-    public class VendedorMap : FluentNHibernate.Mapping.ClassMap<Vendedor>
+    public class VendedorMap : FluentNHibernate.Mapping.ClassMap<Entidades.Vendedor>
     {
         public VendedorMap()
         {
