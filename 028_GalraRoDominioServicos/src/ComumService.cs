@@ -3,7 +3,6 @@ using GalraRo.Comum.Contratos;
 using GalraRo.Comum.Servicos;
 using GalraRo.Core;
 using GalraRo.Core.Exceptions;
-using GalraRo.Dominio.Contratos.Comum;
 using GalraRo.Entidades.Comum;
 using GalraRo.Regras.Comum;
 using GalraRo.Repositorios.Comum;

@@ -9,7 +9,6 @@ using GalraRo.Data.Pagging;
 using GalraRo.Entidades.Comum;
 using GalraRo.Entidades.Comum.Relatorio;
 using GalraRo.Entidades.Seguranca;
-using GalraRo.Entidades.Seguranca.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 using Template = GalraRo.Entidades.Comum.Relatorio.Template;
