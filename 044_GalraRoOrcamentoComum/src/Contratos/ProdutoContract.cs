@@ -67,5 +67,12 @@ namespace GalraRo.Orcamento.Comum.Contratos
         public decimal FatorConversao { get; set; } //Campos Auxiliar
 
         public string FatorConversaoFormatado { get; set; } //Campos Auxiliar
+
+        public string Ambiente { get; set; }
+
+        /// <summary>
+        /// Cor da tinta; nula quando o produto não é tinta.
+        /// </summary>
+        public GalraRo.Comum.Contratos.CorProdutoContract CorTinta { get; set; }
     }
 }

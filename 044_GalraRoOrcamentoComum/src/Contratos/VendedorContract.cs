@@ -16,6 +16,8 @@ namespace GalraRo.Orcamento.Comum.Contratos
 
         public string Filial { get; set; }
 
+        public int OidFilial { get; set; }
+
         public string FilialOrcamento { get; set; }
 
         public string NomeVendedor { get; set; }
@@ -24,5 +26,7 @@ namespace GalraRo.Orcamento.Comum.Contratos
         /// UltimoPedido is an int with no attributes, so zero is its default when it is not set.
         /// </summary>
         public int UltimoPedido { get; set; }
+
+        public string FilialUltimoPedido { get; set; }
     }
 }

@@ -21,6 +21,18 @@ namespace GalraRo.Orcamento.Comum.Enum
             EXIBIR_QUANTIDADE_MINIMA_VENDA_CONSULTA_PRODUTOS,
 
             CHAVE_MOVIMENTACAO,
+
+            SistemaOrigem,
+
+            CodigoReferencia,
+
+            ModeloPrint,
+
+            UrlFormulario,
+
+            EnderecoLogo,
+
+            TipoParceiro,
         }
 
         /// <summary>
