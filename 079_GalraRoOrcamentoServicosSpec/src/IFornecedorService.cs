@@ -2,8 +2,7 @@ using System.ServiceModel;
 using GalraRo.Core;
 using GalraRo.Core.Services.Exceptions;
 using GalraRo.Data.Pagging;
-using GalraRo.Orcamento.Comum.Contratos;
-using GalraRo.Orcamento.Comum.Pesquisa;
+using GalraRo.Comum.Contratos;
 
 namespace GalraRo.Orcamento.Servicos.Spec
 {
@@ -16,10 +15,10 @@ namespace GalraRo.Orcamento.Servicos.Spec
     {
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
-        PageMessage<FornecedorContract> PesquisarFornecedor(PesquisaFornecedorContract pesquisa);
+        PageMessage<Orcamento.Comum.Contratos.FornecedorContract> PesquisarFornecedor(PesquisaFornecedorContract pesquisa);
 
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
-        PageMessage<PedidoFornecedorContract> ConsultarPedidoFornecedor(PesquisaPedidoFornecedorContract pesquisa);
+        PageMessage<Orcamento.Comum.Contratos.PedidoFornecedorContract> ConsultarPedidoFornecedor(PesquisaPedidoFornecedorContract pesquisa);
     }
 }

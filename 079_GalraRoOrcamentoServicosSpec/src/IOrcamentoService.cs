@@ -37,7 +37,7 @@ namespace GalraRo.Orcamento.Servicos.Spec
 
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
-        ItensTotaisOrcamentoContract AdicionarItens(string identificadorOrcamento, IList<ProdutoContract> produtos);
+        ItensTotaisOrcamentoContract AdicionarItens(string identificadorOrcamento, IList<GalraRo.Orcamento.Comum.Contratos.ProdutoContract> produtos);
 
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]

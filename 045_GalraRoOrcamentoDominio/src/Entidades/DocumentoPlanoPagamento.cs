@@ -1,6 +1,5 @@
 using System;
 using GalraRo.Dominio.Regras;
-using GalraRo.Orcamento.Dominio.Regras;
 using GalraRo.Spring.Data;
 using GalraRo.Orcamento.Dominio.Repositorios;
 

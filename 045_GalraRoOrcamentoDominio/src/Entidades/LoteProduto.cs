@@ -3,7 +3,6 @@ using System;
 
 using GalraRo.Core;
 using GalraRo.Dominio.Regras;
-using GalraRo.Orcamento.Dominio.Regras;
 using GalraRo.Spring.Data;
 using GalraRo.Orcamento.Dominio.Repositorios;
 

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 
 namespace GalraRo.Orcamento.Dominio.Entidades
 {
-    public class ProdutoOrcamento : Produto
+    public class ProdutoOrcamento : GalraRo.Dominio.Entidades.Produto
     {
         /// <summary>
         /// Lazily resolved from the Spring container on first access. The static "new" member hides

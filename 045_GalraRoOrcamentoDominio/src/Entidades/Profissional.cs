@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 
 
 using GalraRo.Dominio.Regras;
-using GalraRo.Orcamento.Dominio.Regras;
 using GalraRo.Spring.Data;
 using GalraRo.Orcamento.Dominio.Repositorios;
 

@@ -16,6 +16,6 @@ namespace GalraRo.Orcamento.Dominio.MotorRegras
         RegrasClienteContract ObterRegrasCadastroCliente(string parametroEmail, string parametroTelefone);
 
         /// <summary>Salvars the specified cliente.</summary>
-        void Salvar(Cliente cliente);
+        void Salvar(Entidades.Clientes.Cliente cliente);
     }
 }

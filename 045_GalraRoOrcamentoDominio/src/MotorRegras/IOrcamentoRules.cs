@@ -49,12 +49,12 @@ namespace GalraRo.Orcamento.Dominio.MotorRegras
         /// atualizarTotais defaults to true. Passing false leaves the quote totals as they were, so
         /// the caller must later call AtualizarTotaisOrcamento.
         /// </summary>
-        ItemOrcamento AdicionarItem(Entidades.Orcamento.Orcamento orcamento, ProdutoContract produto, bool atualizarTotais = true);
+        ItemOrcamento AdicionarItem(Entidades.Orcamento.Orcamento orcamento, GalraRo.Orcamento.Comum.Contratos.ProdutoContract produto, bool atualizarTotais = true);
 
         /// <summary>
         /// Paint products have their own entry point.
         /// </summary>
-        ItemOrcamento AdicionarItemTinta(Entidades.Orcamento.Orcamento orcamento, ProdutoContract produto);
+        ItemOrcamento AdicionarItemTinta(Entidades.Orcamento.Orcamento orcamento, GalraRo.Orcamento.Comum.Contratos.ProdutoContract produto);
 
         /// <summary>
         /// Takes a ProdutoForaEstoqueContract rather than a ProdutoContract, for products added
@@ -203,9 +203,9 @@ namespace GalraRo.Orcamento.Dominio.MotorRegras
         /// Adding or removing sellers requires a seller password, but adding or removing
         /// professionals does not.
         /// </summary>
-        void AdicionarVendedores(Entidades.Orcamento.Orcamento orcamento, IList<VendedorContract> vendedores, string senhaVendedor);
+        void AdicionarVendedores(Entidades.Orcamento.Orcamento orcamento, IList<GalraRo.Comum.Contratos.VendedorContract> vendedores, string senhaVendedor);
 
-        void RemoverVendedores(Entidades.Orcamento.Orcamento orcamento, IList<VendedorContract> vendedores, string senhaVendedor);
+        void RemoverVendedores(Entidades.Orcamento.Orcamento orcamento, IList<GalraRo.Comum.Contratos.VendedorContract> vendedores, string senhaVendedor);
 
         void AdicionarProfissionais(Entidades.Orcamento.Orcamento orcamento, IList<ProfissionalContract> profissionais);
 
@@ -242,7 +242,7 @@ namespace GalraRo.Orcamento.Dominio.MotorRegras
 
         void AtualizarEnderecos(Entidades.Orcamento.Orcamento orcamento);
 
-        void AdicionarItens(Entidades.Orcamento.Orcamento orcamento, IList<ProdutoContract> produtos);
+        void AdicionarItens(Entidades.Orcamento.Orcamento orcamento, IList<GalraRo.Orcamento.Comum.Contratos.ProdutoContract> produtos);
 
         void GerarParcelas(Entidades.Orcamento.Orcamento orcamento);
 

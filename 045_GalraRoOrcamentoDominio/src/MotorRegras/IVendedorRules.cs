@@ -13,6 +13,6 @@ namespace GalraRo.Orcamento.Dominio.MotorRegras
         /// <summary>
         /// Autenticar vendedor
         /// </summary>
-        Vendedor Autenticar(VendedorContract vendedor);
+        Entidades.Vendedor Autenticar(VendedorContract vendedor);
     }
 }

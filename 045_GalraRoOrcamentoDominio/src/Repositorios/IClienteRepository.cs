@@ -63,7 +63,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorios
         /// <summary>
         /// The credit record items depend on the TipoPessoa given.
         /// </summary>
-        IList<FichaCrediario> ListarItensFichaCrediario(TipoPessoa tipoPessoa);
+        IList<FichaCrediario> ListarItensFichaCrediario(GalraRo.Comum.TipoPessoa tipoPessoa);
 
         #endregion
     }

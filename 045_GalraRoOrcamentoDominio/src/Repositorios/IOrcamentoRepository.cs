@@ -63,7 +63,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorios
         #region FormaPagamento
 
         [OperationContract]
-        IList<FormaPagamento> ListarFormasPagamento(Entidades.Orcamento.Orcamento orcamento);
+        IList<GalraRo.Dominio.Entidades.FormaPagamento> ListarFormasPagamento(Entidades.Orcamento.Orcamento orcamento);
 
         #endregion
 
@@ -74,7 +74,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorios
         /// the context of this quote.
         /// </summary>
         [OperationContract]
-        IList<TipoDocumento> ListarTiposDocumento(Entidades.Orcamento.Orcamento orcamento, int codigoFormaPagamento);
+        IList<GalraRo.Dominio.Entidades.TipoDocumento> ListarTiposDocumento(Entidades.Orcamento.Orcamento orcamento, int codigoFormaPagamento);
 
         #endregion
 
@@ -87,21 +87,21 @@ namespace GalraRo.Orcamento.Dominio.Repositorios
         /// This overload has no OperationContract, so it does not clash with the exposed
         /// ListarTiposDocumento operation. A null installment type is a valid argument.
         /// </summary>
-        IList<TipoDocumento> ListarTiposDocumento(TipoParcela? tipoParcela);
+        IList<GalraRo.Dominio.Entidades.TipoDocumento> ListarTiposDocumento(TipoParcela? tipoParcela);
 
         #endregion
 
         #region FormaPagamento
 
         [OperationContract]
-        FormaPagamento ObterFormaPagamento(Entidades.Orcamento.Orcamento orcamento);
+        GalraRo.Dominio.Entidades.FormaPagamento ObterFormaPagamento(Entidades.Orcamento.Orcamento orcamento);
 
         #endregion
 
         #region TipoDocumento
 
         [OperationContract]
-        TipoDocumento ObterTipoDocumento(Entidades.Orcamento.Orcamento orcamento);
+        GalraRo.Dominio.Entidades.TipoDocumento ObterTipoDocumento(Entidades.Orcamento.Orcamento orcamento);
 
         #endregion
 
@@ -150,7 +150,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorios
         #region TipoDocumentoEntrada
 
         [OperationContract]
-        IList<TipoDocumento> ListarTiposDocumentoEntrada(Entidades.Orcamento.Orcamento orcamento);
+        IList<GalraRo.Dominio.Entidades.TipoDocumento> ListarTiposDocumentoEntrada(Entidades.Orcamento.Orcamento orcamento);
 
         #endregion
 

@@ -9,11 +9,11 @@ namespace GalraRo.Orcamento.Dominio.Repositorios
     /// Extends the general product repository with a lookup driven by a quote item.
     /// </summary>
     [ObjectMap("ProdutoOrcamentoRepository")]
-    public interface IProdutoOrcamentoRepository : IProdutoRepository
+    public interface IProdutoOrcamentoRepository : GalraRo.Dominio.Repositorios.IProdutoRepository
     {
         /// <summary>
         /// Resolves the product that a single quote line refers to.
         /// </summary>
-        Produto Obter(ItemOrcamento itemOrcamento);
+        GalraRo.Dominio.Entidades.Produto Obter(ItemOrcamento itemOrcamento);
     }
 }

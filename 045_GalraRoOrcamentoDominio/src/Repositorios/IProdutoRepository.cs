@@ -13,21 +13,21 @@ namespace GalraRo.Orcamento.Dominio.Repositorios
     [ObjectMap("ProdutoRepository")]
     public interface IProdutoRepository
     {
-        Produto Obter(string codigo);
+        Entidades.Produto Obter(string codigo);
 
-        PageMessage<Produto> PesquisarProdutos(PesquisaProdutoContract pesquisa);
+        PageMessage<Entidades.Produto> PesquisarProdutos(PesquisaProdutoContract pesquisa);
 
         PageMessage<Estoque> ConsultarEstoque(PesquisaEstoqueContract pesquisa);
 
-        PageMessage<Produto> ConsultarAgregados(PesquisaProdutoContract pesquisa);
+        PageMessage<Entidades.Produto> ConsultarAgregados(PesquisaProdutoContract pesquisa);
 
-        PageMessage<Produto> ConsultarSimilares(PesquisaProdutoContract pesquisa);
+        PageMessage<Entidades.Produto> ConsultarSimilares(PesquisaProdutoContract pesquisa);
 
         PageMessage<ReservaProduto> ConsultarReservasProduto(PesquisaProdutoContract pesquisa);
 
         PageMessage<Classe> PesquisarClasses(PesquisaPadraoContract pesquisa);
 
-        PageMessage<Fornecedor> PesquisarFornecedor(PesquisaFornecedorContract pesquisa);
+        PageMessage<Entidades.Fornecedor> PesquisarFornecedor(PesquisaFornecedorContract pesquisa);
 
         PageMessage<PedidoFornecedor> ConsultarPedidoFornecedor(PesquisaPedidoFornecedorContract pesquisa);
 

@@ -22,7 +22,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         public RegrasClienteContract ObterRegrasCadastroCliente
             (string parametroEmail, string parametroTelefone)
         {
-            return Cliente.Rules.ObterRegrasCadastroCliente
+            return Entidades.Clientes.Cliente.Rules.ObterRegrasCadastroCliente
                 (parametroEmail, parametroTelefone);
         }
 
@@ -32,14 +32,14 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         /// </summary>
         public ClienteContract ObterCliente(int codigoCliente, bool criarInstanciaSeNaoExistir = false)
         {
-            var cliente = Cliente.Repository.ObterCliente(codigoCliente) ?? new Cliente();
+            var cliente = Entidades.Clientes.Cliente.Repository.ObterCliente(codigoCliente) ?? new Entidades.Clientes.Cliente();
 
             return cliente.Transform<ClienteContract>();
         }
 
         public ClienteContract CriarCliente()
         {
-            return new Cliente().Transform<ClienteContract>();
+            return new Entidades.Clientes.Cliente().Transform<ClienteContract>();
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         /// </summary>
         public PageMessage<ClienteContract> PesquisarClientes(PesquisaClienteContract pesquisa)
         {
-            var pageMessage = Cliente.Repository.PesquisarClientes(pesquisa);
+            var pageMessage = Entidades.Clientes.Cliente.Repository.PesquisarClientes(pesquisa);
             if (pageMessage == null)
                 return null;
 
@@ -58,7 +58,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         public PageMessage<DocumentoContract>
             PesquisarDocumentos(PesquisaClienteConsultasPadraoContract pesquisa)
         {
-            var pageMessage = Cliente.Repository.PesquisarDocumentos(pesquisa);
+            var pageMessage = Entidades.Clientes.Cliente.Repository.PesquisarDocumentos(pesquisa);
             if (pageMessage == null)
                 return null;
 
@@ -68,7 +68,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         public PageMessage<FichaCrediarioContract> ConsultarFichaCrediario
             (PesquisaClienteConsultasPadraoContract pesquisa)
         {
-            var pageMessage = Cliente.Repository.ConsultarFichaCrediario(pesquisa);
+            var pageMessage = Entidades.Clientes.Cliente.Repository.ConsultarFichaCrediario(pesquisa);
             if (pageMessage == null)
                 return null;
 
@@ -78,7 +78,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         public PageMessage<CreditoContract> ConsultarCreditos
             (PesquisaClienteConsultasPadraoContract pesquisa)
         {
-            var pageMessage = Cliente.Repository.ConsultarCreditos(pesquisa);
+            var pageMessage = Entidades.Clientes.Cliente.Repository.ConsultarCreditos(pesquisa);
             if (pageMessage == null)
                 return null;
 
@@ -88,7 +88,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         public PageMessage<OrcamentoAbertoContract> ConsultarOrcamentosEmAberto
             (Comum.Pesquisa.Orcamento.PesquisaOrcamentoAbertoContract pesquisa)
         {
-            var pageMessage = Cliente.Repository.ConsultarOrcamentosEmAberto(pesquisa);
+            var pageMessage = Entidades.Clientes.Cliente.Repository.ConsultarOrcamentosEmAberto(pesquisa);
             if (pageMessage == null)
                 return null;
 
@@ -98,7 +98,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         public PageMessage<AcompanhamentoContract> ConsultarAcompanhamento
             (PesquisaClienteConsultasPadraoContract pesquisa)
         {
-            var pageMessage = Cliente.Repository.ConsultarAcompanhamento(pesquisa);
+            var pageMessage = Entidades.Clientes.Cliente.Repository.ConsultarAcompanhamento(pesquisa);
             if (pageMessage == null)
                 return null;
 
@@ -108,7 +108,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         public LimiteCreditoContract ConsultarLimiteCredito
             (PesquisaClienteConsultasPadraoContract pesquisa)
         {
-            var response = Cliente.Repository.ConsultarLimiteCredito(pesquisa);
+            var response = Entidades.Clientes.Cliente.Repository.ConsultarLimiteCredito(pesquisa);
             if (response == null)
                 return null;
 
@@ -118,7 +118,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         public FichaFinanceiraContract ConsultarFichaFinanceira
             (PesquisaClienteConsultasPadraoContract pesquisa)
         {
-            var response = Cliente.Repository.ConsultarFichaFinanceira(pesquisa);
+            var response = Entidades.Clientes.Cliente.Repository.ConsultarFichaFinanceira(pesquisa);
             if (response == null)
                 return null;
 
@@ -131,11 +131,11 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         /// </summary>
         public ClienteContract Salvar(ClienteContract clienteContract)
         {
-            var cliente = Cliente.Repository.ObterCliente(clienteContract.Codigo) ?? new Cliente();
+            var cliente = Entidades.Clientes.Cliente.Repository.ObterCliente(clienteContract.Codigo) ?? new Entidades.Clientes.Cliente();
             cliente.Salvar(clienteContract);
             // Reads the customer again after saving so the returned contract holds what was
             // stored, including a code set during the save.
-            cliente = Cliente.Repository .ObterCliente(cliente.Codigo);
+            cliente = Entidades.Clientes.Cliente.Repository .ObterCliente(cliente.Codigo);
             return cliente.Transform<ClienteContract>();
         }
 
@@ -157,7 +157,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
             var tipoPessoa = cpfCnpj.ToTipoPessoa() ;
             if (tipoPessoa == null)
                 return null;
-            var itens = Cliente.Repository.ListarItensFichaCrediario(tipoPessoa.Value);
+            var itens = Entidades.Clientes.Cliente.Repository.ListarItensFichaCrediario(tipoPessoa.Value);
 
             if (itens == null)
                 return null;

@@ -27,7 +27,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         /// </summary>
         public FilialContract ObterFilial(int oidFilial)
         {
-            var filial = DomainBase<Filial, IFilialRepository, IFilialRules>.Repository.ObterFilial(oidFilial);
+            var filial = DomainBase<GalraRo.Dominio.Entidades.Filial, GalraRo.Dominio.Repositorios.IFilialRepository, IFilialRules>.Repository.ObterFilial(oidFilial);
 
             if (filial == null)
                 return null;
@@ -37,7 +37,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
 
         public FilialContract ObterFilial(string codigoFilial)
         {
-            var filial = DomainBase<Filial, IFilialRepository, IFilialRules>.Repository.ObterFilial(codigoFilial);
+            var filial = DomainBase<GalraRo.Dominio.Entidades.Filial, GalraRo.Dominio.Repositorios.IFilialRepository, IFilialRules>.Repository.ObterFilial(codigoFilial);
             if (filial == null)
                 return null;
             return TransformHelper.Transform<FilialContract>(filial);
@@ -49,7 +49,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         /// </summary>
         public IList<FilialContract> ListarFiliais()
         {
-            var filiais = DomainBase<Filial, IFilialRepository, IFilialRules>.Repository.ListarFiliais();
+            var filiais = DomainBase<GalraRo.Dominio.Entidades.Filial, GalraRo.Dominio.Repositorios.IFilialRepository, IFilialRules>.Repository.ListarFiliais();
             if (filiais == null) return null;
             return TransformHelper.TransformList<FilialContract>(filiais.OrderBy(f => f.Nome));
         }
@@ -60,7 +60,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         [Transaction(ReadOnly = true)]
         public ConfiguracaoFilialContract ObterConfiguracao(string codigoFilial)
         {
-            var configuracao = DomainBaseRepository<ConfiguracaoFilial, IConfiguracaoFilialRepository>.Repository.Get(codigoFilial);
+            var configuracao = DomainBaseRepository<Entidades.ConfiguracaoFilial, IConfiguracaoFilialRepository>.Repository.Get(codigoFilial);
 
             if (configuracao == null) return null;
 
@@ -72,8 +72,8 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         {
             // Upsert keyed by branch code. It reuses the stored configuration or starts a new one
             // for that code. The argument must not be null.
-            var config = DomainBaseRepository<ConfiguracaoFilial, IConfiguracaoFilialRepository>.Repository.Get(configuracaoFilial.CodigoFilial) ??
-                         new ConfiguracaoFilial(configuracaoFilial.CodigoFilial);
+            var config = DomainBaseRepository<Entidades.ConfiguracaoFilial, IConfiguracaoFilialRepository>.Repository.Get(configuracaoFilial.CodigoFilial) ??
+                         new Entidades.ConfiguracaoFilial(configuracaoFilial.CodigoFilial);
 
             // Logo and color are set on the entity before SaveOrUpdate persists it. The returned
             // contract reflects the saved state.

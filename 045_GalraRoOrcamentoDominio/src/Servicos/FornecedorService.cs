@@ -14,7 +14,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
     {
         public PageMessage<Comum.Contratos.FornecedorContract> PesquisarFornecedor(PesquisaFornecedorContract pesquisa)
         {
-            var pageMessage = Produto.Repository.PesquisarFornecedor(pesquisa);
+            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.PesquisarFornecedor(pesquisa);
             if (pageMessage == null)
                 return null;
 
@@ -27,7 +27,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         /// </summary>
         public PageMessage<Comum.Contratos.PedidoFornecedorContract> ConsultarPedidoFornecedor(PesquisaPedidoFornecedorContract pesquisa)
         {
-            var pageMessage = Produto.Repository.ConsultarPedidoFornecedor(pesquisa);
+            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarPedidoFornecedor(pesquisa);
             if (pageMessage == null)
                 return null;
 

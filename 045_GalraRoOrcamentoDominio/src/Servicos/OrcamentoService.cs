@@ -7,7 +7,6 @@ using GalraRo.Comum.Enum;
 using GalraRo.Orcamento.Comum.Pesquisa;
 using System.Collections.Generic;
 using System.Linq;
-using GalraRo.Orcamento.Dominio.Helpers;
 using System.ServiceModel;
 using GalraRo.Data.Pagging;
 using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
@@ -43,16 +42,16 @@ namespace GalraRo.Orcamento.Dominio.Servicos
             return orcamento.Transform<AtualizaClienteOrcamentoContract>();
         }
 
-        public System.Collections.Generic.IList<FormaPagamentoContract> ListarFormasPagamento(string identificadorOrcamento)
+        public System.Collections.Generic.IList<Comum.Contratos.Orcamento.FormaPagamentoContract> ListarFormasPagamento(string identificadorOrcamento)
         {
             var formas = Entidades.Orcamento.Orcamento.Obter(identificadorOrcamento).ListarFormasPagamento();
-            return formas == null ? null : formas.TransformList<FormaPagamentoContract>();
+            return formas == null ? null : formas.TransformList<Comum.Contratos.Orcamento.FormaPagamentoContract>();
         }
 
-        public FormaPagamentoContract ObterFormaPagamento(string identificadorOrcamento)
+        public Comum.Contratos.Orcamento.FormaPagamentoContract ObterFormaPagamento(string identificadorOrcamento)
         {
             var forma = Entidades.Orcamento.Orcamento.Obter(identificadorOrcamento).ObterFormaPagamento();
-            return forma == null ? null : forma.Transform<FormaPagamentoContract>();
+            return forma == null ? null : forma.Transform<Comum.Contratos.Orcamento.FormaPagamentoContract>();
         }
 
 
@@ -70,7 +69,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
             return DomainBase<ItemOrcamento, IOrcamentoRepository, IOrcamentoRules>.Rules.ObterDescricaoTemporaria(orcamento, item);
         }
 
-        public ItensTotaisOrcamentoContract AdicionarItens(string identificadorOrcamento, IList<ProdutoContract> produtos)
+        public ItensTotaisOrcamentoContract AdicionarItens(string identificadorOrcamento, IList<GalraRo.Orcamento.Comum.Contratos.ProdutoContract> produtos)
         {
             var orcamento = Entidades.Orcamento.Orcamento.Obter(identificadorOrcamento);
             orcamento.AdicionarItens(produtos);
@@ -128,11 +127,11 @@ namespace GalraRo.Orcamento.Dominio.Servicos
             if (orcamento == null)
                 return null;
 
-            PageMessage<Cliente> clientesDuplicados = null;
+            PageMessage<Entidades.Clientes.Cliente> clientesDuplicados = null;
 
             try
             {
-                clientesDuplicados = DomainBase<Cliente, IClienteRepository, IClienteRules>.Repository.PesquisarClientes(new PesquisaClienteContract() { CpfCnpj = orcamentoContract.Cliente.CpfCnpj.Replace(".", string.Empty).Replace("-", string.Empty).Replace("_", string.Empty).Replace("/", string.Empty) });
+                clientesDuplicados = DomainBase<Entidades.Clientes.Cliente, IClienteRepository, IClienteRules>.Repository.PesquisarClientes(new PesquisaClienteContract() { CpfCnpj = orcamentoContract.Cliente.CpfCnpj.Replace(".", string.Empty).Replace("-", string.Empty).Replace("_", string.Empty).Replace("/", string.Empty) });
             }
             catch
             {
@@ -722,7 +721,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
             var orcamento = Entidades.Orcamento.Orcamento.Obter(identificadorOrcamento);
             var cliente = orcamento.Cliente != null && orcamento.Cliente.Codigo != 0 ? orcamento.Cliente
                 : (clienteContract.Codigo != 0
-                    ? DomainBase<Cliente, IClienteRepository, IClienteRules>.Repository.ObterCliente(clienteContract.Codigo) : new Cliente());
+                    ? DomainBase<Entidades.Clientes.Cliente, IClienteRepository, IClienteRules>.Repository.ObterCliente(clienteContract.Codigo) : new Entidades.Clientes.Cliente());
 
             cliente.Salvar(clienteContract);
             orcamento.AtualizarCliente(cliente.Codigo);
@@ -870,13 +869,13 @@ namespace GalraRo.Orcamento.Dominio.Servicos
             return orcamento.Transform<ParcelasItensTotaisOrcamentoContract>();
         }
 
-        public PageMessage<VendedorContract> ListarVendedores(FiltrosListarVendedoresContract filtros)
+        public PageMessage<GalraRo.Comum.Contratos.VendedorContract> ListarVendedores(FiltrosListarVendedoresContract filtros)
         {
-            var vendedores = DomainBase<Vendedor, IVendedorRepository, IVendedorRules>.Repository.Listar(filtros);
-            return vendedores == null ? null : vendedores.Transform<PageMessage<VendedorContract>>();
+            var vendedores = DomainBase<GalraRo.Dominio.Entidades.Vendedor, GalraRo.Dominio.Repositorios.IVendedorRepository, GalraRo.Dominio.Regras.IVendedorRules>.Repository.Listar(filtros);
+            return vendedores == null ? null : vendedores.Transform<PageMessage<GalraRo.Comum.Contratos.VendedorContract>>();
         }
 
-        public AdicionarVendedoresContract AdicionarVendedores(string identificadorOrcamento, IList<VendedorContract> vendedores,
+        public AdicionarVendedoresContract AdicionarVendedores(string identificadorOrcamento, IList<GalraRo.Comum.Contratos.VendedorContract> vendedores,
             string senhaVendedor)
         {
             var orcamento = Entidades.Orcamento.Orcamento.Obter(identificadorOrcamento);
@@ -884,7 +883,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
             return orcamento.Transform<AdicionarVendedoresContract>();
         }
 
-        public RemoverVendedoresContract RemoverVendedores(string identificadorOrcamento, IList<VendedorContract> vendedores,
+        public RemoverVendedoresContract RemoverVendedores(string identificadorOrcamento, IList<GalraRo.Comum.Contratos.VendedorContract> vendedores,
             string senhaVendedor)
         {
             var orcamento = Entidades.Orcamento.Orcamento.Obter(identificadorOrcamento);
@@ -975,7 +974,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
 
             if (planoPagamento.ComEntrada)
                 planoPagamento.TiposDocumentoEntrada =
-                    orcamento.ListarTiposDocumentoEntrada()?.TransformList<TipoDocumentoContract>();
+                    orcamento.ListarTiposDocumentoEntrada()?.TransformList<Comum.Contratos.Orcamento.TipoDocumentoContract>();
 
             return planoPagamento;
         }
@@ -1039,10 +1038,10 @@ namespace GalraRo.Orcamento.Dominio.Servicos
             return orcamento.Transform<DefinirPlanoPagamentoComEntradaContract>();
         }
 
-        public IList<TipoDocumentoContract> ListarTiposDocumento(TipoParcela? tipoParcela = null)
+        public IList<Comum.Contratos.Orcamento.TipoDocumentoContract> ListarTiposDocumento(TipoParcela? tipoParcela = null)
         {
-            var tipos = DomainBaseNoRules<TipoDocumento, ITipoDocumentoRepository>.Repository.ListarTiposDocumento(tipoParcela);
-            return tipos == null ? null : tipos.TransformList<TipoDocumentoContract>();
+            var tipos = DomainBaseNoRules<GalraRo.Dominio.Entidades.TipoDocumento, ITipoDocumentoRepository>.Repository.ListarTiposDocumento(tipoParcela);
+            return tipos == null ? null : tipos.TransformList<Comum.Contratos.Orcamento.TipoDocumentoContract>();
         }
 
         public IList<ParcelaContract> ObterParcelas(string identificadorOrcamento)
@@ -1051,23 +1050,23 @@ namespace GalraRo.Orcamento.Dominio.Servicos
             return parcelas == null ? null : parcelas.TransformList<ParcelaContract>();
         }
 
-        public IList<TipoDocumentoContract> ListarTiposDocumento(string identificadorOrcamento, int codigoFormaPagamento)
+        public IList<Comum.Contratos.Orcamento.TipoDocumentoContract> ListarTiposDocumento(string identificadorOrcamento, int codigoFormaPagamento)
         {
             var tipos = Entidades.Orcamento.Orcamento.Obter(identificadorOrcamento).ListarTiposDocumento(codigoFormaPagamento);
-            return tipos == null ? null : tipos.TransformList<TipoDocumentoContract>();
+            return tipos == null ? null : tipos.TransformList<Comum.Contratos.Orcamento.TipoDocumentoContract>();
 
         }
 
-        public TipoDocumentoContract ObterTipoDocumento(string identificadorOrcamento)
+        public Comum.Contratos.Orcamento.TipoDocumentoContract ObterTipoDocumento(string identificadorOrcamento)
         {
             var tipo = Entidades.Orcamento.Orcamento.Obter(identificadorOrcamento).ObterTipoDocumento();
-            return tipo == null ? null : tipo.Transform<TipoDocumentoContract>();
+            return tipo == null ? null : tipo.Transform<Comum.Contratos.Orcamento.TipoDocumentoContract>();
         }
 
-        public IList<TipoDocumentoContract> ListarTiposDocumentoEntrada(string identificadorOrcamento)
+        public IList<Comum.Contratos.Orcamento.TipoDocumentoContract> ListarTiposDocumentoEntrada(string identificadorOrcamento)
         {
             var tipos = Entidades.Orcamento.Orcamento.Obter(identificadorOrcamento).ListarTiposDocumentoEntrada();
-            return tipos == null ? null : tipos.TransformList<TipoDocumentoContract>();
+            return tipos == null ? null : tipos.TransformList<Comum.Contratos.Orcamento.TipoDocumentoContract>();
         }
 
         public DefinirDocumentoEntradaContract DefinirDocumentoEntrada(string identificadorOrcamento,

@@ -23,17 +23,17 @@ namespace GalraRo.Orcamento.Dominio.Servicos
     public class ProdutoService :  IProdutoService
     {
 
-        public ProdutoContract ObterProduto(string id)
+        public Comum.Contratos.ProdutoContract ObterProduto(string id)
         {
-            var response = Produto.Repository.Obter(id);
+            var response = GalraRo.Dominio.Entidades.Produto.Repository.Obter(id);
             if (response == null)
                 return null;
 
-            return response.Transform<ProdutoContract>();
+            return response.Transform<Comum.Contratos.ProdutoContract>();
         }
 
 
-        public PageMessage<ProdutoContract> PesquisarProdutos
+        public PageMessage<Comum.Contratos.ProdutoContract> PesquisarProdutos
             (PesquisaProdutoContract pesquisa)
         {
             // When a quote identifier is given, the search is limited to that quote's branch by
@@ -48,7 +48,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
             if (pageMessage == null)
                 return null;
 
-            return pageMessage.Transform<PageMessage<ProdutoContract>>();
+            return pageMessage.Transform<PageMessage<Comum.Contratos.ProdutoContract>>();
 
         }
 
@@ -58,7 +58,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         public PageMessage<Comum.Contratos.EstoqueContract> ConsultarEstoque
             (PesquisaEstoqueContract pesquisa)
         {
-            var pageMessage = Produto.Repository.ConsultarEstoque(pesquisa);
+            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarEstoque(pesquisa);
 
             if (pageMessage.Entities.Any())
             {
@@ -76,22 +76,22 @@ namespace GalraRo.Orcamento.Dominio.Servicos
 
         }
 
-        public PageMessage<ProdutoContract> ConsultarAgregados(PesquisaProdutoContract pesquisa)
+        public PageMessage<Comum.Contratos.ProdutoContract> ConsultarAgregados(PesquisaProdutoContract pesquisa)
         {
-            var pageMessage = Produto.Repository.ConsultarAgregados(pesquisa);
+            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarAgregados(pesquisa);
             if (pageMessage == null)
                 return null;
-            return pageMessage.Transform<PageMessage<ProdutoContract>>();
+            return pageMessage.Transform<PageMessage<Comum.Contratos.ProdutoContract>>();
         }
 
-        public PageMessage<ProdutoContract> ConsultarSimilares(PesquisaProdutoContract pesquisa)
+        public PageMessage<Comum.Contratos.ProdutoContract> ConsultarSimilares(PesquisaProdutoContract pesquisa)
         {
-            var pageMessage = Produto.Repository.ConsultarSimilares(pesquisa);
+            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarSimilares(pesquisa);
 
             if (pageMessage == null)
                 return null;
 
-            return pageMessage.Transform<PageMessage<ProdutoContract>>();
+            return pageMessage.Transform<PageMessage<Comum.Contratos.ProdutoContract>>();
 
         }
 
@@ -101,8 +101,8 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         /// </summary>
         public PageMessage<ReservaProdutoContract> ConsultarReservasProduto(PesquisaProdutoContract pesquisa)
         {
-            var pageMessage = Produto.Repository.ConsultarReservasProduto(pesquisa);
-            var disponivel =Produto.Repository
+            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarReservasProduto(pesquisa);
+            var disponivel =GalraRo.Dominio.Entidades.Produto.Repository
                 .ConsultarEstoqueDeposito(pesquisa.Codigo, pesquisa.CodigoFilial);
 
             foreach (var reservaProdutoContract in pageMessage.Entities)
@@ -115,7 +115,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
 
         public PageMessage<Comum.Contratos.ClasseContract> PesquisarClasses(PesquisaPadraoContract pesquisa)
         {
-            var pageMessage = Produto.Repository.PesquisarClasses(pesquisa);
+            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.PesquisarClasses(pesquisa);
             if (pageMessage == null)
                 return null;
 
@@ -125,7 +125,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
 
         public IList<Comum.Contratos.ClasseContract> ListarTodasClasses()
         {
-            var classes = Produto.Repository.ListarClasses();
+            var classes = GalraRo.Dominio.Entidades.Produto.Repository.ListarClasses();
             if (classes == null)
                 return null;
 
@@ -134,7 +134,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
 
         public PageMessage<Comum.Contratos.FornecedorContract> PesquisarFornecedor(PesquisaFornecedorContract pesquisa)
         {
-            var pageMessage = Produto.Repository.PesquisarFornecedor(pesquisa);
+            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.PesquisarFornecedor(pesquisa);
             if (pageMessage == null)
                 return null;
 
@@ -143,14 +143,14 @@ namespace GalraRo.Orcamento.Dominio.Servicos
 
         public PageMessage<Comum.Contratos.PedidoFornecedorContract> ConsultarPedidoFornecedor(PesquisaPedidoFornecedorContract pesquisa)
         {
-            var pageMessage = Produto.Repository.ConsultarPedidoFornecedor(pesquisa);
+            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarPedidoFornecedor(pesquisa);
             if (pageMessage == null)
                 return null;
             return pageMessage.Transform<PageMessage<Comum.Contratos.PedidoFornecedorContract>>();
         }
         public PageMessage<Comum.Contratos.PedidoClienteContract> ConsultarPedidoCliente(PesquisaPedidoClienteContract pesquisa)
         {
-            var pageMessage = Produto.Repository.ConsultarPedidoCliente(pesquisa);
+            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarPedidoCliente(pesquisa);
             if (pageMessage == null)
                 return null;
 
@@ -163,12 +163,12 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         /// </summary>
         public double ConsultarEstoqueDeposito(string codigoProduto, string codigoFilial)
         {
-            return Produto.Repository.ConsultarEstoqueDeposito(codigoProduto, codigoFilial);
+            return GalraRo.Dominio.Entidades.Produto.Repository.ConsultarEstoqueDeposito(codigoProduto, codigoFilial);
         }
 
         public IList<Comum.Contratos.SistemaTintometricoContract> ConsultarSistemaTintometrico()
         {
-            var pageMessage = Produto.Repository.ConsultarSistemaTintometrico();
+            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarSistemaTintometrico();
 
             if (pageMessage == null)
                 return null;
@@ -176,29 +176,29 @@ namespace GalraRo.Orcamento.Dominio.Servicos
             return pageMessage.TransformList<Comum.Contratos.SistemaTintometricoContract>();
         }
 
-        public IList<DisponibilidadeContract> ConsultarDisponibilidade()
+        public IList<Comum.Contratos.DisponibilidadeContract> ConsultarDisponibilidade()
         {
-            var disponibilidades = Produto.Repository.ConsultarDisponibilidade();
+            var disponibilidades = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarDisponibilidade();
 
             if (disponibilidades == null)
                 return null;
 
-            return disponibilidades.TransformList<DisponibilidadeContract>();
+            return disponibilidades.TransformList<Comum.Contratos.DisponibilidadeContract>();
         }
 
         /// <summary>
         /// The user's product-search history is updated with this filter first and only then read,
         /// so the list returned already includes it.
         /// </summary>
-        public IList<HistoricoPesquisaContract> ConsultarPesquisaProduto(int oidUsuario, int idFiltro)
+        public IList<Comum.Contratos.HistoricoPesquisaContract> ConsultarPesquisaProduto(int oidUsuario, int idFiltro)
         {
-            HistoricoPesquisa.Repository.AtualizaPesquisaProduto(oidUsuario, ((int) TipoPesquisa.Produto), idFiltro);
-            var response = HistoricoPesquisa.Repository.ConsultarPesquisaProduto(oidUsuario, ((int) TipoPesquisa.Produto));
+            GalraRo.Dominio.Entidades.HistoricoPesquisa.Repository.AtualizaPesquisaProduto(oidUsuario, ((int) TipoPesquisa.Produto), idFiltro);
+            var response = GalraRo.Dominio.Entidades.HistoricoPesquisa.Repository.ConsultarPesquisaProduto(oidUsuario, ((int) TipoPesquisa.Produto));
             
             if (response == null)
                 return null;
 
-            return response.TransformList<HistoricoPesquisaContract>();
+            return response.TransformList<Comum.Contratos.HistoricoPesquisaContract>();
         }
 
         public IList<ProdutoForaEstoqueContract> ListarProdutosForaEstoque()

@@ -21,19 +21,19 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         /// Credential checking lies in Rules.Autenticar. The contract is built field by field here
         /// rather than through TransformHelper.
         /// </summary>
-        public VendedorContract Autenticar(VendedorContract vendedor)
+        public Orcamento.Comum.Contratos.VendedorContract Autenticar(Orcamento.Comum.Contratos.VendedorContract vendedor)
         {
-            var usuario = DomainBase<Vendedor, IVendedorRepository, IVendedorRules>.Rules.Autenticar(vendedor);
+            var usuario = DomainBase<GalraRo.Dominio.Entidades.Vendedor, IVendedorRepository, IVendedorRules>.Rules.Autenticar(new VendedorContract { Codigo = vendedor.Codigo, SenhaVendedor = vendedor.SenhaVendedor, CodigoFilial = vendedor.CodigoFilial });
 
-            return new VendedorContract
+            return new Orcamento.Comum.Contratos.VendedorContract
             {
                 Codigo = usuario.Codigo,
                 CodigoFilial = usuario.CodigoFilial,
                 Filial = usuario.Filial?.Nome,
                 OidFilial = usuario.Filial?.Oid ?? 0,
-                Nome = usuario.Nome,
+                NomeVendedor = usuario.Nome,
                 SenhaVendedor = usuario.SenhaVendedor,
-                UltimoPedido = usuario.UltimoPedido,
+                UltimoPedido = usuario.UltimoPedido ?? 0,
                 FilialUltimoPedido = usuario.FilialUltimoPedido
             };
         }
@@ -44,7 +44,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         /// </summary>
         public IList<VendedorContract> ListarPorFilial(string codigoFilial)
         {
-            var vendedores = DomainBase<Vendedor, IVendedorRepository, IVendedorRules>.Repository.ListarPorFilial(codigoFilial);
+            var vendedores = DomainBase<GalraRo.Dominio.Entidades.Vendedor, IVendedorRepository, IVendedorRules>.Repository.ListarPorFilial(codigoFilial);
 
             if (vendedores == null)
                 return null;
@@ -54,7 +54,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
 
         public IList<VendedorContract> ListarVendedoresRelacionados()
         {
-            var vendedores = DomainBase<Vendedor, IVendedorRepository, IVendedorRules>.Repository.ListarVendedoresRelacionados();
+            var vendedores = DomainBase<GalraRo.Dominio.Entidades.Vendedor, IVendedorRepository, IVendedorRules>.Repository.ListarVendedoresRelacionados();
 
             if (vendedores == null)
                 return null;
@@ -68,7 +68,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         /// </summary>
         public IList<VendedorContract> ListarSubordinadosVendedorPorFilial(string codigoVendedor, string codigoFilial)
         {
-            var vendedores = DomainBase<Vendedor, IVendedorRepository, IVendedorRules>.Repository.ListarSubordinadosVendedorPorFilial(codigoVendedor, codigoFilial);
+            var vendedores = DomainBase<GalraRo.Dominio.Entidades.Vendedor, IVendedorRepository, IVendedorRules>.Repository.ListarSubordinadosVendedorPorFilial(codigoVendedor, codigoFilial);
 
             if (vendedores == null)
                 return null;
@@ -78,7 +78,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
 
         public IList<VendedorContract> ListarSubordinadosVendedor(string codigoVendedor)
         {
-            var vendedores = DomainBase<Vendedor, IVendedorRepository, IVendedorRules>.Repository.ListarSubordinadosVendedor(codigoVendedor);
+            var vendedores = DomainBase<GalraRo.Dominio.Entidades.Vendedor, IVendedorRepository, IVendedorRules>.Repository.ListarSubordinadosVendedor(codigoVendedor);
 
             if (vendedores == null)
                 return null;

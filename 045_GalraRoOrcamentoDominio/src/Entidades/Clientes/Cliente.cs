@@ -37,7 +37,7 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Clientes
         /// Passes the dynamic source to the base; Salvar later hands DynamicInstance back to the
         /// repository to reload this customer.
         /// </summary>
-        public Cliente(dynamic dynamicInstance) : base(dynamicInstance)
+        public Cliente(dynamic dynamicInstance) : base((object)dynamicInstance)
         {
         }
 
@@ -280,7 +280,7 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Clientes
                     Enderecos.Add(enderecoBanco);
                 }
 
-                enderecoBanco.SetClassificacoes(enderecoContract.Classificacoes)
+                enderecoBanco.SetClassificacoes(enderecoContract.Classificacoes?.Select(c => (GalraRo.Comum.Enum.TipoClassificacaoEndereco)c).ToList())
                     .SetCep(enderecoContract.Cep)
                     .SetLogradouro(enderecoContract.Logradouro)
                     .SetNumero(enderecoContract.Numero)

@@ -1,5 +1,4 @@
 using GalraRo.Comum.Enum;
-using GalraRo.Core.Entities;
 using GalraRo.Dominio.Entidades;
 using Newtonsoft.Json;
 using System;

@@ -2,7 +2,6 @@ using GalraRo.Dominio.Entidades;
 using GalraRo.Orcamento.Comum.Contratos;
 using GalraRo.Orcamento.Dominio.MotorRegras;
 using GalraRo.Orcamento.Dominio.Repositorios;
-using GalraRo.Orcamento.Dominio.Utils;
 using GalraRo.Spring.Data;
 using System;
 using System.Collections.Generic;

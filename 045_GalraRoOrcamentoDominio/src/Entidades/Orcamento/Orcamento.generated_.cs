@@ -132,7 +132,7 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
 
 		public DateTime? DataValidade { get; set; }
 
-		public TurnosEntrega? TurnoEntrega { get; set; }
+		public GalraRo.Comum.Enum.TurnosEntrega? TurnoEntrega { get; set; }
 
 		public string CodigoDAV { get; set; }
 
@@ -140,7 +140,7 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
 		{
 			get 
             {
-                return this.TurnoEntrega == null ? null : EnumHelper.GetItemDescription(typeof(TurnosEntrega), this.TurnoEntrega.ToString());
+                return this.TurnoEntrega == null ? null : EnumHelper.GetItemDescription(typeof(GalraRo.Comum.Enum.TurnosEntrega), this.TurnoEntrega.ToString());
             }
 		}
 
@@ -152,14 +152,14 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
 
 		public IList<TipoInconsistencia> Inconsistencias { get; set; }
 
-        public FormaPagamento FormaPagamento
+        public GalraRo.Dominio.Entidades.FormaPagamento FormaPagamento
         {
             get { return DomainBase<Orcamento, IOrcamentoRepository, IOrcamentoRules>.Repository.ObterFormaPagamento(this); }
         }
 
         public int? CodigoTipoDocumento { get; set; }
 
-        public TipoDocumento TipoDocumento
+        public GalraRo.Dominio.Entidades.TipoDocumento TipoDocumento
         {
             get { return DomainBase<Orcamento, IOrcamentoRepository, IOrcamentoRules>.Repository.ObterTipoDocumento(this); }
         }
@@ -174,7 +174,7 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
 	        }
 	    }
 
-	    public IList<Vendedor> Vendedores
+	    public IList<GalraRo.Dominio.Entidades.Vendedor> Vendedores
 	    {
 	        get { return DomainBase<Orcamento, IOrcamentoRepository, IOrcamentoRules>.Repository.ListarVendedores(this); }
 	    }
@@ -307,7 +307,7 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
             _parcelasFormaPagamento = null;
         }
 
-		public void AdicionarItens(IList<ProdutoContract> produtos)
+		public void AdicionarItens(IList<GalraRo.Orcamento.Comum.Contratos.ProdutoContract> produtos)
 		{
 			if (produtos == null || !produtos.Any())
 				return;
@@ -331,7 +331,7 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
                 DomainLayerException.Throw<ItensTotaisOrcamentoContract>(erros.ToString(), this);
         }
 
-		public void AdicionarItem(ProdutoContract produto, bool atualizarTotais, bool atualizarIndices = true)
+		public void AdicionarItem(GalraRo.Orcamento.Comum.Contratos.ProdutoContract produto, bool atualizarTotais, bool atualizarIndices = true)
 		{
 			if (produto == null)
 				return;
@@ -520,12 +520,12 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
 			return DomainBase<Orcamento, IOrcamentoRepository, IOrcamentoRules>.Repository.ObterParcelas(this);
 		}
 
-		public FormaPagamento ObterFormaPagamento()
+		public GalraRo.Dominio.Entidades.FormaPagamento ObterFormaPagamento()
 		{
 			return DomainBase<Orcamento, IOrcamentoRepository, IOrcamentoRules>.Repository.ObterFormaPagamento(this);
 		}
 
-        public TipoDocumento ObterTipoDocumento()
+        public GalraRo.Dominio.Entidades.TipoDocumento ObterTipoDocumento()
         {
             return DomainBase<Orcamento, IOrcamentoRepository, IOrcamentoRules>.Repository.ObterTipoDocumento(this);
         }
@@ -538,12 +538,12 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
 		#endregion
 
 		#region Métodos ref. a Forma de Pagamento
-		public IList<FormaPagamento> ListarFormasPagamento()
+		public IList<GalraRo.Dominio.Entidades.FormaPagamento> ListarFormasPagamento()
 		{
 			return DomainBase<Orcamento, IOrcamentoRepository, IOrcamentoRules>.Repository.ListarFormasPagamento(this);
 		}
 
-        public IList<TipoDocumento> ListarTiposDocumento(int codigoFormaPagamento)
+        public IList<GalraRo.Dominio.Entidades.TipoDocumento> ListarTiposDocumento(int codigoFormaPagamento)
         {
             return DomainBase<Orcamento, IOrcamentoRepository, IOrcamentoRules>.Repository.ListarTiposDocumento(this, codigoFormaPagamento);
         }
@@ -672,7 +672,7 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
 			LimparParcelas();
 		}
 
-        public IList<TipoDocumento> ListarTiposDocumentoEntrada()
+        public IList<GalraRo.Dominio.Entidades.TipoDocumento> ListarTiposDocumentoEntrada()
         {
             return DomainBase<Orcamento, IOrcamentoRepository, IOrcamentoRules>.Repository.ListarTiposDocumentoEntrada(this);
         }
@@ -700,7 +700,7 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
 			_parcelamento = DomainBase<Orcamento, IOrcamentoRepository, IOrcamentoRules>.Repository.ObterParcelamento(this);
 		}
 
-        public void AtualizarEntrega(DateTime? dataPrevisaoEntrega, DateTime? dataMarcadaEntrega, TurnosEntrega? turnoEntrega, bool entregaPosterior)
+        public void AtualizarEntrega(DateTime? dataPrevisaoEntrega, DateTime? dataMarcadaEntrega, GalraRo.Comum.Enum.TurnosEntrega? turnoEntrega, bool entregaPosterior)
         {
             var hoje = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
 
@@ -885,12 +885,12 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
 		/// </summary>
 		/// <param name="vendedores">Lista de vendedores a serem vinculados</param>
 		/// <param name="senhaVendedor">Senha do Vendedor (obrigatório se excedido limite de vendedores)</param>
-		public void AdicionarVendedores(IList<VendedorContract> vendedores, string senhaVendedor)
+		public void AdicionarVendedores(IList<GalraRo.Comum.Contratos.VendedorContract> vendedores, string senhaVendedor)
 		{
 			DomainBase<Orcamento, IOrcamentoRepository, IOrcamentoRules>.Rules.AdicionarVendedores(this, vendedores, senhaVendedor);
 		}
 
-		public void RemoverVendedores(IList<VendedorContract> vendedores, string senhaVendedor)
+		public void RemoverVendedores(IList<GalraRo.Comum.Contratos.VendedorContract> vendedores, string senhaVendedor)
 		{
 			DomainBase<Orcamento, IOrcamentoRepository, IOrcamentoRules>.Rules.RemoverVendedores(this, vendedores, senhaVendedor);
 		}

@@ -1,5 +1,4 @@
 using GalraRo.Core;
-using GalraRo.Core.Entities;
 using Newtonsoft.Json;
 using System;
 

@@ -21,7 +21,7 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
         /// <summary>
         /// Nullable: null means no freight type chosen yet.
         /// </summary>
-        public TipoFrete? TipoFrete { get; set; }
+        public Comum.Enum.TipoFrete? TipoFrete { get; set; }
         public string CodigoRoteiroEntrega { get; set; }
         public string ObservacaoNF { get; set; }
         public string ObservacaoOrcamento { get; set; }

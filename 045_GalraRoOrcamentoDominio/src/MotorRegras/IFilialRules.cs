@@ -1,0 +1,12 @@
+using GalraRo.Core;
+
+namespace GalraRo.Orcamento.Dominio.MotorRegras
+{
+    /// <summary>
+    /// Regras de Filial (046 FilialRules); a entidade Filial a nomeia e não chama nenhum membro.
+    /// </summary>
+    [ObjectMap("FilialRules")]
+    public interface IFilialRules
+    {
+    }
+}
