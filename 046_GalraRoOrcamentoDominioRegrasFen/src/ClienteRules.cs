@@ -5,7 +5,6 @@ using GalraRo.Integracao.Fenix;
 using GalraRo.Orcamento.Dominio.Entidades.Clientes;
 using GalraRo.Orcamento.Dominio.MotorRegras;
 using Spring.Caching;
-using Spring.Collections;
 using System.Linq;
 
 namespace GalraRo.Orcamento.Dominio.Regras.Fenix
@@ -75,7 +74,7 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
         }
 
         [InvalidateCache("ObterClienteCache", Keys = "'codigoCliente=' + #cliente.Codigo")]
-        public void Salvar(Cliente cliente)
+        public void Salvar(Entidades.Clientes.Cliente cliente)
         {
             // An ERP instance already held by the customer is reused and stored back on it, so
             // repeated saves of the same object work on one ERP record.

@@ -1,7 +1,5 @@
-using GalraRo.Integracao.Fenix.Services.LEF;
 using GalraRo.Orcamento.Dominio;
 using GalraRo.Orcamento.Dominio.MotorRegras;
-using GalraRo.Orcamento.Dominio.Repositorio;
 using GalraRo.Core;
 
 namespace GalraRo.Orcamento.Dominio.Regras.Fenix

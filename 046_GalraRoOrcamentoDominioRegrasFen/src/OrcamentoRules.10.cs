@@ -1,10 +1,7 @@
-using GalraRo.Comum.Enumeradores;
 using GalraRo.Integracao;
 using GalraRo.Integracao.Fenix;
 using Spring.Data;
 using GalraRo.Orcamento.Dominio.MotorRegras;
-using Spring.Data.Core;
-using Spring.Data.Types;
 
 namespace GalraRo.Orcamento.Dominio.Regras.Fenix
 {

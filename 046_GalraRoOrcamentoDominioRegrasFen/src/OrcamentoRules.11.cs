@@ -5,7 +5,6 @@ using GalraRo.Orcamento.Comum.Contratos;
 using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
 using GalraRo.Orcamento.Dominio.MotorRegras;
 using GalraRo.Orcamento.Dominio.Repositorios;
-using GalraRo.Orcamento.Dominio.Repositorios.Fenix;
 using GalraRo.Spring.Data;
 using Spring.Context;
 using Spring.Context.Support;

@@ -25,7 +25,7 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
 				// Shifts other than morning and afternoon are sent as an empty string; a null
 				// shift is not sent at all and leaves the current value in the sales system.
 				if (turnoEntrega != null)
-					context.Call(i => i.cTurnoEntrega = turnoEntrega.Value == TurnosEntrega.Manha ? "M" : turnoEntrega.Value == TurnosEntrega.Tarde ? "T" : string.Empty);
+					context.Call(i => i.cTurnoEntrega = turnoEntrega.Value == TurnosEntrega.Manhã ? "M" : turnoEntrega.Value == TurnosEntrega.Tarde ? "T" : string.Empty);
 
                 //DefinirEntregaPosterior
                 context.Call(i => i.DefinirEntregaPosterior(entregaPosterior ? 1 : 0, string.Empty));
@@ -36,7 +36,7 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
                 orcamento.DataMarcadaEntrega = context.Read(i => i.dEntregaMarcada);
                 // A shift code other than "M" or "T" reads back as null, so an unrecognized value
                 // from the sales system clears the shift rather than failing.
-                orcamento.TurnoEntrega = context.Read(i => i.cTurnoEntrega == "M" ? TurnosEntrega.Manha : i.cTurnoEntrega == "T" ? TurnosEntrega.Tarde : (TurnosEntrega?)null);
+                orcamento.TurnoEntrega = context.Read(i => i.cTurnoEntrega == "M" ? TurnosEntrega.Manhã : i.cTurnoEntrega == "T" ? TurnosEntrega.Tarde : (TurnosEntrega?)null);
 
                 // User messages are raised before errors, so a call that produced both surfaces
                 // the message.

@@ -4,11 +4,8 @@ using GalraRo.Orcamento.Comum.Contratos;
 using GalraRo.Orcamento.Comum.Contratos.Orcamento;
 using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
 using GalraRo.Orcamento.Dominio.MotorRegras;
-using GalraRo.Dominio.Contextual;
-using GalraRo.Dominio.Fabricas;
 using GalraRo.Dominio.Repositorios;
 using GalraRo.Integracao.Fenix;
-using GalraRo.Spring.Data.Repositorios;
 
 namespace GalraRo.Orcamento.Dominio.Regras.Fenix
 {

@@ -10,7 +10,7 @@ using GalraRo.Spring.Data;
 using System.Linq;
 
 namespace GalraRo.Orcamento.Dominio.Regras.Fenix { 
-    public class OrcamentoRules : IOrcamentoRules
+    public partial class OrcamentoRules : IOrcamentoRules
     {
         public void AdicionarParcela(Orcamento.Dominio.Entidades.Orcamento.Orcamento orcamento, ParcelaContract parcela)
         {

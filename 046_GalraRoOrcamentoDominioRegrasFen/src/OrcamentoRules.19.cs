@@ -30,7 +30,7 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
             }
         }
 
-        public void AdicionarVendedores(Entidades.Orcamento.Orcamento orcamento, IList<VendedorContract> vendedores, string senhaVendedor)
+        public void AdicionarVendedores(Entidades.Orcamento.Orcamento orcamento, IList<GalraRo.Comum.Contratos.VendedorContract> vendedores, string senhaVendedor)
         {
             // A null or empty list returns before any engine context is opened, so no messages or
             // errors are raised.
@@ -39,7 +39,7 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
 
             using (var context = new InvokeContext(orcamento))
             {
-                foreach (VendedorContract vendedor in vendedores)
+                foreach (GalraRo.Comum.Contratos.VendedorContract vendedor in vendedores)
                 {
                     // Every salesperson is added with the same password; the loop does not stop on
                     // a failed call, and problems surface only after all entries are tried.
@@ -52,14 +52,14 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
             }
         }
 
-        public void RemoverVendedores(Entidades.Orcamento.Orcamento orcamento, IList<VendedorContract> vendedores, string senhaVendedor)
+        public void RemoverVendedores(Entidades.Orcamento.Orcamento orcamento, IList<GalraRo.Comum.Contratos.VendedorContract> vendedores, string senhaVendedor)
         {
             if (vendedores == null || !vendedores.Any())
                 return;
 
             using (var context = new InvokeContext(orcamento))
             {
-                foreach (VendedorContract vendedor in vendedores)
+                foreach (GalraRo.Comum.Contratos.VendedorContract vendedor in vendedores)
                 {
                     // Removal goes by Codigo, while adding goes by CodigoVendedor, so the two
                     // lists passed by callers must carry the matching field.

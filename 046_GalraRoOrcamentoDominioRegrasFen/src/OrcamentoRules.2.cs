@@ -4,20 +4,9 @@ using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
 using GalraRo.Orcamento.Dominio.MotorRegras;
 using GalraRo.Core.Exceptions;
 using GalraRo.Orcamento.Dominio.Repositorios;
-using GalraRo.Core.Data;
-using GalraRo.Orcamento.Integracao.ServiceAgents.Parametro;
 using GalraRo.Comum.Contratos;
 using GalraRo.Spring.Data;
-using Spring.Aspects.Exceptions;
-using GalraRo.Orcamento.Integracao.ServiceAgents.Importacao;
 using GalraRo.Orcamento.Comum.Contratos;
-using GalraRo.Orcamento.Dominio.Helpers;
-using GalraRo.Orcamento.Comum.Conectores;
-using GalraRo.Orcamento.Dominio.Entidades.Cliente;
-using GalraRo.Orcamento.Dominio.Entidades.ComidaDiaria;
-using GalraRo.Integracao.Fenix.Constantes;
-using GalraRo.Orcamento.Dominio.Entidades.Orcamento.ContratoLocacao;
-using GalraRo.Orcamento.Dominio.Interfaces.Adicionais;
 using System.Dynamic;
 
 namespace GalraRo.Orcamento.Dominio.Regras.Fenix
@@ -72,7 +61,7 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
             }
         }
 
-		public ItemOrcamento AdicionarItem(Entidades.Orcamento.Orcamento orcamento, ProdutoContract produto, bool atualizarTotais = true)
+		public ItemOrcamento AdicionarItem(Entidades.Orcamento.Orcamento orcamento, GalraRo.Orcamento.Comum.Contratos.ProdutoContract produto, bool atualizarTotais = true)
         {
             InvokeContext informacoesDoFenix = new InvokeContext(orcamento);
 

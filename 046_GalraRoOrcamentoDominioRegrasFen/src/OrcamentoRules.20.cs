@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using GalraRo.Comum.BaseClasses;
 using GalraRo.Comum.Enum;
 using GalraRo.Core;
 using GalraRo.Core.Exceptions;
@@ -9,9 +8,7 @@ using GalraRo.Orcamento.Comum.Contratos;
 using GalraRo.Orcamento.Comum.Enum;
 using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
 using GalraRo.Orcamento.Dominio.MotorRegras;
-using GalraRo.Orcamento.Dominio.Regras.GeradorOrcamento;
 using GalraRo.Orcamento.Dominio.Repositorios;
-using GalraRo.Orcamento.Dominio.Validadores;
 using GalraRo.Spring.Data;
 namespace GalraRo.Orcamento.Dominio.Regras.Fenix
 {
@@ -30,12 +27,12 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
 
 				// Manha maps to "M" and Tarde to "T". A null shift, or any other enum value, is
 				// written as an empty string, which clears the shift on the item.
-				invokeContext.Call(i => i.cTurnoEntrega = turnoEntrega.HasValue ? turnoEntrega.Value == TurnosEntrega.Manha ? "M" : turnoEntrega.Value == TurnosEntrega.Tarde ? "T" : string.Empty : string.Empty, i => oItem);
+				invokeContext.Call(i => i.cTurnoEntrega = turnoEntrega.HasValue ? turnoEntrega.Value == TurnosEntrega.Manhã ? "M" : turnoEntrega.Value == TurnosEntrega.Tarde ? "T" : string.Empty : string.Empty, i => oItem);
                 // The shift is read back from the item instead of copying the argument, so the
                 // entity holds whatever value the back-end item kept. Any code other than "M" or
                 // "T" becomes null.
                 itemOrcamento.TurnoEntrega = invokeContext.Read(
-                    i => i.cTurnoEntrega == ("M") ? TurnosEntrega.Manha : i.cTurnoEntrega == "T" ? TurnosEntrega.Tarde : (TurnosEntrega?)null,
+                    i => i.cTurnoEntrega == ("M") ? TurnosEntrega.Manhã : i.cTurnoEntrega == "T" ? TurnosEntrega.Tarde : (TurnosEntrega?)null,
                     i => oItem);
                 // The marked and forecast delivery dates are read only after the shift has been
                 // written, so they reflect the new shift.

@@ -47,10 +47,10 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
 
                 if (string.IsNullOrEmpty(codigoFilialRetirada))
                 {
-                    // An empty or null pickup branch falls back to KIT billing; this nested rule
+                    // An empty or null pickup branch falls back to direct billing; this nested rule
                     // runs its own context and recalculates totals before this method recalculates
                     // them again.
-                    DefinirTipoFaturamentoItemOrcamento(orcamento, itemOrcamento, TiposFaturamentoItemOrcamento.KIT);
+                    DefinirTipoFaturamentoItemOrcamento(orcamento, itemOrcamento, TiposFaturamentoItemOrcamento.DiretoCliente);
                 }
 
                 // Totals are recalculated after the branch change and before any message or error

@@ -1,8 +1,5 @@
 using GalraRo.Core;
 using GalraRo.Dominio;
-using GalraRo.Dominio.Contratos;
-using GalraRo.Dominio.Rule;
-using GalraRo.Global;
 using GalraRo.Integracao.Fenix;
 using GalraRo.Orcamento.Comum.Contratos;
 using GalraRo.Orcamento.Dominio.Entidades.Orcamento;

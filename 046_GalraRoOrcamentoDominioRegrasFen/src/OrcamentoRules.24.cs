@@ -1,9 +1,6 @@
 using System;
 using System.Dynamic;
 using GalraRo.Comum;
-using GalraRo.Comum.Auxiliar;
-using GalraRo.Comum.ComHttpContext;
-using GalraRo.Comum.Exceptions;
 using GalraRo.Core;
 using GalraRo.Dominio;
 using GalraRo.Integracao.Fenix;

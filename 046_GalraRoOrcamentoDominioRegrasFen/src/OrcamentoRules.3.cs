@@ -7,7 +7,7 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
 {
     public partial class OrcamentoRules : IOrcamentoRules
     {
-        public ItemOrcamento AdicionarItemTinta(Entidades.Orcamento.Orcamento orcamento, ProdutoContract produto)
+        public ItemOrcamento AdicionarItemTinta(Entidades.Orcamento.Orcamento orcamento, GalraRo.Orcamento.Comum.Contratos.ProdutoContract produto)
         {
             using (var Context = new InvokeContext(orcamento))
             {

@@ -3,12 +3,6 @@ using GalraRo.Orcamento.Dominio.MotorRegras;
 using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
 using GalraRo.Integracao.Fenix;
 using GalraRo.Core.Exceptions;
-using GalraRo.Core.Entidade;
-using GalraRo.Comum.Enums;
-using GalraRo.Comum.Extensions;
-using GalraRo.Orcamento.Comum.Enums;
-using GalraRo.Comum.Contratos.Planejamento;
-using GalraRo.Dominio.Entidades.CRM;
 using GalraRo.Comum.Contratos;
 using GalraRo.Dominio;
 

@@ -3,7 +3,6 @@ using GalraRo.Integracao.Fenix;
 using GalraRo.Orcamento.Comum;
 using GalraRo.Orcamento.Comum.Contratos;
 using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
-using GalraRo.Orcamento.Dominio.Entidades.Proposta;
 using GalraRo.Orcamento.Dominio.MotorRegras;
 
 namespace GalraRo.Orcamento.Dominio.Regras.Fenix

@@ -33,7 +33,7 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
                 if (item.DataPrevisaoEntrega.HasValue) motorFenix.Call(i => i.dPrevisaoEntrega = item.DataPrevisaoEntrega.Value, i => oItem, true);
                 if (item.DataMarcadaEntrega.HasValue) motorFenix.Call(i => i.dEntregaMarcada = item.DataMarcadaEntrega.Value, i => oItem, true);
                 // Any shift other than morning or afternoon is sent as an empty code.
-                if (item.TurnoEntrega.HasValue) motorFenix.Call(i => i.cTurnoEntrega = item.TurnoEntrega.Value == TurnosEntrega.Manha ? "M" : item.TurnoEntrega.Value == TurnosEntrega.Tarde ? "T" : string.Empty, i => oItem, true);
+                if (item.TurnoEntrega.HasValue) motorFenix.Call(i => i.cTurnoEntrega = item.TurnoEntrega.Value == TurnosEntrega.Manhã ? "M" : item.TurnoEntrega.Value == TurnosEntrega.Tarde ? "T" : string.Empty, i => oItem, true);
                 
                 motorFenix.Call(i => i.DefinirEntregaPosterior(item.EntregaPosterior ? 1 : 0), i => oItem, true);
                 
@@ -61,7 +61,7 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
                 item.DataPrevisaoEntrega = (DateTime?)motorFenix.Read(i => i.dPrevisaoEntrega, i => oItem);
                 item.DataMarcadaEntrega = (DateTime?)motorFenix.Read(i => i.dEntregaMarcada, i => oItem);
                 // An unknown shift code comes back as null.
-                item.TurnoEntrega = (TurnosEntrega?)motorFenix.Read(i => i.cTurnoEntrega == "M" ? TurnosEntrega.Manha : i.cTurnoEntrega == "T" ? TurnosEntrega.Tarde : (TurnosEntrega?)null, i => oItem);
+                item.TurnoEntrega = (TurnosEntrega?)motorFenix.Read(i => i.cTurnoEntrega == "M" ? TurnosEntrega.Manhã : i.cTurnoEntrega == "T" ? TurnosEntrega.Tarde : (TurnosEntrega?)null, i => oItem);
 
                 return item;
             }

@@ -1,19 +1,9 @@
 using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
 using Spring.Context.Support;
-using GalraRo.Orcamento.Dominio.Servicos.Bases;
 using GalraRo.Orcamento.Comum.Contratos;
-using GalraRo.Orcamento.Dominio.Entidades.Orcamento.Servicos;
 using GalraRo.Orcamento.Dominio.MotorRegras;
 using GalraRo.Integracao.Fenix;
-using GalraRo.Orcamento.Dominio.Entidades.Orcamento.UsuariosECaixas;
-using GalraRo.Orcamento.Dominio.Entidades.Orcamento.Produtos;
-using GalraRo.Orcamento.Dominio.Entidades.Orcamento.ClientesEletronico;
-using GalraRo.Orcamento.Dominio.Entidades.Orcamento.ClientesCPF;
-using GalraRo.Orcamento.Dominio.Entidades.Orcamento.ClientesCNPJ;
-using GalraRo.Orcamento.Comum.ValoresPadroesGalraRo;
 using GalraRo.Orcamento.Comum;
-using GalraRo.Orcamento.Dominio.Entidades.Orcamento.Empresas;
-using GalraRo.Orcamento.Dominio.Entidades.Orcamento.NumeroOrcamento;
 
 namespace GalraRo.Orcamento.Dominio.Regras.Fenix
 {

@@ -1,28 +1,13 @@
-using GalraRo.Comum.Entidades.Interface;
 using GalraRo.Core;
 using GalraRo.Orcamento.Comum;
 using GalraRo.Orcamento.Comum.Contratos;
-using GalraRo.Orcamento.Comum.Contratos.Entradas;
-using GalraRo.Orcamento.Comum.ContratosCache;
-using GalraRo.Orcamento.Comum.Extensoes;
-using GalraRo.Orcamento.Dominio.Eventos.Produto;
-using GalraRo.Orcamento.Dominio.Entidades.Desconto;
 using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
-using GalraRo.Orcamento.Dominio.Entidades.Produto;
-using GalraRo.Orcamento.Dominio.Entidades.TabelaComissao;
-using GalraRo.Orcamento.Dominio.Entidades.TipoOrcamento;
-using GalraRo.Orcamento.Dominio.Entidades.Versao;
 using GalraRo.Orcamento.Dominio.MotorRegras;
-using GalraRo.Orcamento.Dominio.Preco;
-using GalraRo.Orcamento.Dominio.Regras.Fenix.Validacao;
 using GalraRo.Orcamento.Dominio.Repositorios;
-using GalraRo.Orcamento.Dominio.Repositorios.Unico;
-using GalraRo.Orcamento.Dominio.Repositorios.Unico.TabelaComissao;
 using GalraRo.Orcamento.Dominio.Servicos;
 using System;
 using System.Linq;
 using GalraRo.Integracao.Fenix;
-using GalraRo.Orcamento.Dominio.Entidades.FormaPagamentoOrcamento;
 
 namespace GalraRo.Orcamento.Dominio.Regras.Fenix
 {

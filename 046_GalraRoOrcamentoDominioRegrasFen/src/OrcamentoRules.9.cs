@@ -1,25 +1,11 @@
 using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
 using GalraRo.Orcamento.Dominio.MotorRegras;
-using GalraRo.Comum.Solucao;
-using GalraRo.Orcamento.Comum.Solucao;
-using GalraRo.Orcamento.Dominio.Entidades.Cadastros;
 using GalraRo.Orcamento.Comum.Contratos;
 using GalraRo.Integracao.Fenix;
 using Spring.Transaction;
 using GalraRo.Comum;
-using GalraRo.Orcamento.Dominio.Interfaces.Repositorios;
-using GalraRo.Orcamento.Comum.Enumeradores;
 using Spring.Context;
-using GalraRo.Orcamento.Dominio.Entidades.Producao;
-using GalraRo.Orcamento.Comum.ClassesNegocio;
-using GalraRo.Dominio.Entidades.Cadastros;
-using GalraRo.Dominio.Interfaces.Repositorios;
-using GalraRo.Orcamento.Dominio.Consultas.Cadastros;
-using GalraRo.Dominio.Consultas.Cadastros;
 using GalraRo.Core;
-using GalraRo.Orcamento.Dominio.Regras.Dll;
-using GalraRo.Orcamento.Comum.Classes;
-using GalraRo.Orcamento.Comum.ClassesNegocio.ProducaoProducao;
 
 
 namespace GalraRo.Orcamento.Dominio.Regras.Fenix

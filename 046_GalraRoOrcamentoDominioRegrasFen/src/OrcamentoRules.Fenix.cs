@@ -1,13 +1,9 @@
 using System;
 using System.Linq;
-using GalraRo.Comum.Validacoes;
 using GalraRo.Integracao.Fenix;
 using GalraRo.Orcamento.Comum;
-using GalraRo.Orcamento.Comum.Configuracoes;
 using GalraRo.Orcamento.Comum.Contratos;
 using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
-using GalraRo.Orcamento.Dominio.Entidades.Parceiros;
-using GalraRo.Orcamento.Dominio.Entidades.Produtos;
 using GalraRo.Orcamento.Dominio.MotorRegras;
 
 namespace GalraRo.Orcamento.Dominio.Regras.Fenix

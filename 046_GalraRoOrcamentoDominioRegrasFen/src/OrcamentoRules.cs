@@ -103,9 +103,9 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
             }
         }
 
-        public void AdicionarItens(Entidades.Orcamento.Orcamento orcamento, IList<ProdutoContract> produtos)
+        public void AdicionarItens(Entidades.Orcamento.Orcamento orcamento, IList<GalraRo.Orcamento.Comum.Contratos.ProdutoContract> produtos)
         {
-            foreach (ProdutoContract produto in produtos)
+            foreach (GalraRo.Orcamento.Comum.Contratos.ProdutoContract produto in produtos)
             {
                 if (produto == null)
                 {

@@ -10,7 +10,7 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
     {
         private const string OrcamentoClasse = "Orcamento";
 
-        public Vendedor Autenticar ( VendedorContract vendedor )
+        public Entidades.Vendedor Autenticar ( VendedorContract vendedor )
         {
             FenixContext fenixContext = FenixSession.GetCurrent();
 
@@ -36,7 +36,7 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
                 throw new DomainLayerException(orcamento.oVendedor.LogUsuario);
             }
 
-            var retorno = new Vendedor
+            var retorno = new Entidades.Vendedor
             {
                 Codigo              = orcamento.oVendedor.ObterCodigo(),
                 CodigoFilial        = orcamento.oVendedor.ObterFilial(),
