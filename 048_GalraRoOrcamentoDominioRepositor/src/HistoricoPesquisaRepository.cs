@@ -141,7 +141,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.NH
                 // "0" means no tint system was chosen; an unknown code adds nothing.
                 if (filtro.SistemaTintometrico != "0")
                 {
-                    IList<SistemaTintometrico> listaDropdown = Produto.Repository.ConsultarSistemaTintometrico();
+                    IList<SistemaTintometrico> listaDropdown = Entidades.Produto.Repository.ConsultarSistemaTintometrico();
                     SistemaTintometrico item = listaDropdown.Where(o => o.Codigo.ToString() == filtro.SistemaTintometrico).FirstOrDefault();
                     if (item != null)
                     {
@@ -176,7 +176,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.NH
                 // Disponibilidade is never null.
                 if (filtro.Disponibilidade.Count == 1)
                 {
-                    IList<Disponibilidade> listaDropdown = Produto.Repository.ConsultarDisponibilidade();
+                    IList<Disponibilidade> listaDropdown = Entidades.Produto.Repository.ConsultarDisponibilidade();
                     Disponibilidade item = listaDropdown.Where(o => o.Codigo.ToString() == filtro.Disponibilidade[0].ToString()).FirstOrDefault();
                     if (item != null)
                     {

@@ -7,7 +7,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.NH.Mapeamentos
     /// <summary>
     /// Maps branch display settings to web.ConfiguracaoFilial.
     /// </summary>
-    public class ConfiguracaoFilialMap : ClassMap<Entidades.Orcamento.ConfiguracaoFilial>
+    public class ConfiguracaoFilialMap : ClassMap<Entidades.ConfiguracaoFilial>
     {
         public ConfiguracaoFilialMap()
         {
