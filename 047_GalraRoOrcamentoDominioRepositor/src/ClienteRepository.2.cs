@@ -1,25 +1,71 @@
 using GalraRo.Comum.Enum;
-using GalraRo.Core.Utils;
 using GalraRo.Dominio.Entidades;
 using GalraRo.Orcamento.Dominio.Entidades.Clientes;
-using GalraRo.Orcamento.Dominio.Info;
 using GalraRo.Orcamento.Dominio.Repositorios;
 using GalraRo.Integracao.Fenix;
-using GalraRo.Orcamento.Dominio.Criterios;
-using GalraRo.Orcamento.Comum.Consultas.Informacoes;
-using GalraRo.Orcamento.Dominio.Repositorios.QueryBuilder;
 
 namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
 {
     public partial class ClienteRepository : RepositoryBase, IClienteRepository
     {
+        /// <summary>
+        /// Realiza o de/para entre o objeto Cliente do Fenix e a entidade (de 019 ClienteRepository.2).
+        /// </summary>
+        public Entidades.Clientes.Cliente CarregarCliente(dynamic clienteDynamic, Entidades.Clientes.Cliente cliente = null)
+        {
+            using (var ctx = new InvokeContext(FenixSession.GetCurrent(true), (object)clienteDynamic))
+            {
+                cliente = cliente ?? new Entidades.Clientes.Cliente((object)clienteDynamic);
+                cliente.Codigo = ctx.Read(i => i.ObterOid(), i => clienteDynamic);
+                cliente.Nome = ctx.Read(i => i.ObterNome(), i => clienteDynamic);
+                cliente.RazaoSocial = ctx.Read(i => i.cRazaoSocial, i => clienteDynamic);
+                cliente.Email = ctx.Read(i => i.cEmailNfe, i => clienteDynamic);
+                cliente.DataNascimento = ctx.Read(i => i.dDataNascimento, i => clienteDynamic);
+                cliente.CpfCnpj = ctx.Read(i => i.ObterIdentificador(), i => clienteDynamic);
+                cliente.Bairro = ctx.Read(i => i.oEndereco.cBairro, i => clienteDynamic);
+                cliente.CodigoEndereco = ctx.Read(i => i.oEndereco.ObterOIDEndereco());
+                cliente.Endereco = ctx.Read(i => i.oEndereco.cRua, i => clienteDynamic);
+                cliente.Logradouro = ctx.Read(i => i.oEndereco.cRua, i => clienteDynamic);
+                cliente.NumeroEndereco = ctx.Read(i => i.oEndereco.cNumero, i => clienteDynamic);
+                cliente.ComplementoEndereco = ctx.Read(i => i.oEndereco.cComplemento, i => clienteDynamic);
+                cliente.Referencia = ctx.Read(i => i.oEndereco.cReferencia, i => clienteDynamic);
+                cliente.Contribuinte = ctx.Read(i => i.lContribuinte, i => clienteDynamic);
+                cliente.Representante = ctx.Read(i => i.lRepresentante, i => clienteDynamic);
+                cliente.Cep = ctx.Read(i => i.oEndereco.cCep, i => clienteDynamic);
+                cliente.Telefone = ctx.Read(i => i.cTelefone, i => clienteDynamic);
+                cliente.InscricaoEstadual = ctx.Read(i => i.cInscrEstadual, i => clienteDynamic);
+                cliente.InscricaoSuframa = ctx.Read(i => i.cInscrSuframa, i => clienteDynamic);
+                cliente.CodigoVendedorRelacionado = ctx.Read(i => i.ObterOIDVendedorRelacionado(), i => clienteDynamic);
+                cliente.VendedorRelacionado = ctx.Read(i => i.cVendedorRelacionado, i => clienteDynamic);
+                cliente.Contato = ctx.Read(i => i.cNomeContato, i => clienteDynamic);
+                cliente.Apelido = ctx.Read(i => i.cApelido, i => clienteDynamic);
+                cliente.Celular = ctx.Read(i => i.cCelular, i => clienteDynamic);
+
+                // Códigos 0 e 7 de estado, cidade e segmento deixam o valor que o cliente já tinha.
+                int estadoCliente = ctx.Read(i => i.oEndereco.ObterOidProvincia(), i => clienteDynamic);
+                if (estadoCliente != 0 && estadoCliente != 7)
+                    cliente.SetEstado(estadoCliente, ctx.Read(i => i.oEndereco.cUF, i => clienteDynamic));
+
+                int cidadeCliente = ctx.Read(i => i.oEndereco.ObterOIDCidade(), i => clienteDynamic);
+                if (cidadeCliente != 0 && cidadeCliente != 7)
+                    cliente.SetCidade(cidadeCliente, ctx.Read(i => i.oEndereco.cCidade, i => clienteDynamic));
+
+                double segmentoCliente = ctx.Read(i => i.ObterOIDSegmento(), i => clienteDynamic);
+                if (segmentoCliente != 0 && segmentoCliente != 7)
+                    cliente.SetSegmento(segmentoCliente);
+
+                ObterEnderecos(ctx, cliente);
+                return cliente;
+            }
+        }
+
         #region Metodos Privados
 
         /// <summary>
         /// Rebuilds the client's address list from the back-office address cursor, reading each
         /// address and then its classifications before moving on to the next one.
         /// </summary>
-        private void ObterEnderecos(InvokeContext context, Cliente cliente)
+        private void ObterEnderecos(InvokeContext context, Entidades.Clientes.Cliente cliente)
         {
             // Clearing first means repeated loads replace the list rather than appending
             // duplicates; with no addresses the client ends up empty.

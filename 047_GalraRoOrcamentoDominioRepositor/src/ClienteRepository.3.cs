@@ -1,4 +1,3 @@
-using GalraRo.Comum.Constantes;
 using GalraRo.Core;
 using GalraRo.Core.Exceptions;
 using GalraRo.Data.Pagging;
@@ -6,9 +5,9 @@ using GalraRo.Integracao.Fenix;
 using GalraRo.Orcamento.Comum.Pesquisa.Cliente;
 using GalraRo.Orcamento.Dominio.Entidades.Clientes;
 using GalraRo.Orcamento.Dominio.Repositorios;
-using Spring.Stereotype;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
 {
@@ -20,18 +19,18 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         /// <summary>
         /// Pesquisa clientes de acordo com os filtros informados.
         /// </summary>
-        public PageMessage<Cliente> PesquisarClientes(PesquisaClienteContract pesquisa)
+        public PageMessage<Entidades.Clientes.Cliente> PesquisarClientes(PesquisaClienteContract pesquisa)
         {
             // A non-empty code bypasses every other filter and the back-office search; the result
             // is a single-entry page built locally.
             if (!String.IsNullOrEmpty(pesquisa.Codigo))
             {
-                var ls = new List<Cliente>();
+                var ls = new List<Entidades.Clientes.Cliente>();
                 // ToInt32 on a non-numeric code is expected to fail here rather than fall through
                 // to the filtered search.
                 ls.Add(ObterCliente(pesquisa.Codigo.ToInt32()));
 
-                var page = new PageMessage<Cliente>();
+                var page = new PageMessage<Entidades.Clientes.Cliente>();
                 page.RowsCount = ls.Count;
                 // Fixed values, independent of the requested page size and number, since the page
                 // never holds more than one entry.
@@ -44,7 +43,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
 
             using (InvokeContext context = new InvokeContext(FenixSession.GetCurrent(), ConsultarClientesClasse))
             {
-                return context.List<Cliente>(delegate(dynamic o, FenixContext c)
+                return context.List<Entidades.Clientes.Cliente>(delegate(dynamic o, FenixContext c)
                 {
                     // All filters are reset to null first so that only the filters filled in this
                     // request reach the search.
@@ -111,11 +110,11 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
                     // Overdue takes precedence: a protested document that is also late is marked
                     // Atrasado, and Protestado applies only when Atraso is zero or less.
                     if (documento.Atraso > 0)
-                        documento.TipoDocumento = (int)TipoDocumento.Atrasado;
+                        documento.TipoDocumento = (int)GalraRo.Orcamento.Comum.Enum.TipoDocumentoAberto.TituloVencido;
                     else if (!String.IsNullOrEmpty(documento.CartorioProtesto))
-                        documento.TipoDocumento = (int)TipoDocumento.Protestado;
+                        documento.TipoDocumento = (int)GalraRo.Orcamento.Comum.Enum.TipoDocumentoAberto.EmProtesto;
                     else 
-                        documento.TipoDocumento = (int)TipoDocumento.EmAberto;
+                        documento.TipoDocumento = (int)GalraRo.Orcamento.Comum.Enum.TipoDocumentoAberto.ApenasAberto;
                 }
 
                 return page;
@@ -135,6 +134,81 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
                     o.nOidCliente = pesquisa.CodigoCliente;
                     return o.Consultar(0);
                 }, pesquisa.TamanhoPagina, pesquisa.NumeroPagina, true);
+            }
+        }
+
+        public PageMessage<Credito> ConsultarCreditos(PesquisaClienteConsultasPadraoContract pesquisa)
+        {
+            using (var inv = new InvokeContext(FenixSession.GetCurrent(), ConsultarCreditosClasse))
+            {
+                return inv.List<Credito>((o, c) =>
+                {
+                    o.nOidCliente = pesquisa.CodigoCliente;
+                    return (string)o.Consultar();
+                }, pesquisa.TamanhoPagina, pesquisa.NumeroPagina);
+            }
+        }
+
+        public PageMessage<Acompanhamento> ConsultarAcompanhamento(PesquisaClienteConsultasPadraoContract pesquisa)
+        {
+            using (var inv = new InvokeContext(FenixSession.GetCurrent(), ConsultarAcompanhamentoClasse))
+            {
+                return inv.List<Acompanhamento>((o, c) =>
+                {
+                    o.nIdConsultar = pesquisa.CodigoCliente;
+                    return (string)o.Consultar();
+                }, pesquisa.TamanhoPagina, pesquisa.NumeroPagina);
+            }
+        }
+
+        /// <summary>
+        /// Resumo financeiro do cliente, numa página de uma linha; null quando o Fenix não devolve nenhum.
+        /// </summary>
+        public FichaFinanceira ConsultarFichaFinanceira(PesquisaClienteConsultasPadraoContract pesquisa)
+        {
+            using (var inv = new InvokeContext(FenixSession.GetCurrent(), ConsultarFichaFinanceiraClasse))
+            {
+                var pm = inv.List<FichaFinanceira>((o, c) =>
+                {
+                    o.nIDCliente = pesquisa.CodigoCliente;
+                    return (string)o.ConsultarFichaResumida();
+                }, 1, 0);
+
+                return pm?.Entities?.FirstOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// Mesma classe do Fenix da ficha financeira, com a data de referência.
+        /// </summary>
+        public LimiteCredito ConsultarLimiteCredito(PesquisaClienteConsultasPadraoContract pesquisa)
+        {
+            using (var inv = new InvokeContext(FenixSession.GetCurrent(), ConsultarFichaFinanceiraClasse))
+            {
+                var pm = inv.List<LimiteCredito>((o, c) =>
+                {
+                    o.nIDCliente = pesquisa.CodigoCliente;
+                    o.dDataReferencia = pesquisa.DataReferencia;
+                    return (string)o.ObterLimiteCredito();
+                }, 1, 0);
+
+                return pm?.Entities?.FirstOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// Itens da ficha de crediário do tipo de pessoa ("F" ou "J", como Cliente.TipoPessoa), pela classe
+        /// de ficha de crédito do Fenix sem cliente (019 lê os mesmos itens do banco).
+        /// </summary>
+        public IList<FichaCrediario> ListarItensFichaCrediario(GalraRo.Comum.TipoPessoa tipoPessoa)
+        {
+            using (InvokeContext context = new InvokeContext(FenixSession.GetCurrent(), ConsultarFichaCreditoClasse, false))
+            {
+                return context.List<FichaCrediario>(delegate(dynamic o, FenixContext c)
+                {
+                    o.cTipoPessoa = tipoPessoa == GalraRo.Comum.TipoPessoa.Fisica ? "F" : "J";
+                    return o.Consultar(0);
+                }, false)?.Entities?.ToList();
             }
         }
     }

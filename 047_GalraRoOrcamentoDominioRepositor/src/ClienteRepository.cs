@@ -1,10 +1,5 @@
 using GalraRo.Integracao.Fenix;
-using GalraRo.Orcamento.Comum.ValueObjects;
-using GalraRo.Orcamento.Dominio.Comandos;
 using GalraRo.Orcamento.Dominio.Entidades.Clientes;
-using GalraRo.Orcamento.Dominio.Entidades.Creditos;
-using GalraRo.Orcamento.Dominio.Entidades.Documentos;
-using GalraRo.Orcamento.Dominio.Entidades.FichasCredito;
 using GalraRo.Orcamento.Dominio.Repositorios;
 using Spring.Caching;
 
@@ -16,6 +11,8 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         private const string ConsultarDocumentosClasse = "ctrClassConsultarContaAReceber";
         private const string ConsultarFichaCreditoClasse = "ctrClassConsultarFichaCredito";
         private const string ConsultarCreditosClasse = "ctrClassConsultarCreditosCliente";
+        private const string ConsultarAcompanhamentoClasse = "ctrClassConsultarAcompanhamento";
+        private const string ConsultarFichaFinanceiraClasse = "ctrClassConsultarFichaFinanceira";
         private const string OrcamentoAbertoClasse = "ctrClassConsultarOrcamentosEmAberto";
         private const string SegmentoClasse = "Segmento";
         private const string ClienteClasse = "Cliente";
@@ -25,7 +22,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         /// first loaded Cliente, including a null result, until the cache entry is evicted.
         /// </summary>
         [CacheResult("ObterClienteCache", "'codigoCliente=' + #codigoCliente")]
-        public Cliente ObterCliente(int codigoCliente)
+        public Entidades.Clientes.Cliente ObterCliente(int codigoCliente)
         {
             // Zero is treated as "no customer": return null without opening a back-office session.
             if (codigoCliente == default(int))

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 using GalraRo.Integracao.Fenix;
 using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
@@ -50,7 +51,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
             if (result == null)
                 return null;
 
-            return result.Entities;
+            return result.Entities.ToList();
         }
 
     }

@@ -1,23 +1,15 @@
 using System;
 using System.Collections.Generic;
 using GalraRo.Comum;
-using GalraRo.Comum.Converter;
-using GalraRo.Comum.Dominio;
-using GalraRo.Comum.Helper;
-using GalraRo.Data.Library;
 using GalraRo.Data.Pagging;
 using GalraRo.Dominio;
-using GalraRo.Dominio.Contrato;
-using GalraRo.Dominio.Entidade;
 using GalraRo.Dominio.Repositorio;
 using GalraRo.Integracao.Fenix;
 using GalraRo.Orcamento.Comum.Contratos;
 using GalraRo.Orcamento.Comum.Enum;
-using GalraRo.Orcamento.Comum.Helper;
 using GalraRo.Orcamento.Dominio.Entidades;
 using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
 using GalraRo.Orcamento.Dominio.Repositorios;
-using CollectionsPack = GalraRo.Orcamento.Dominio.Entidades.CollectionsPack;
 
 namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
 {

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GalraRo.Comum.Converter;
 using GalraRo.Comum.Enum;
-using GalraRo.Comum.Helper;
-using GalraRo.Data.Library;
 using GalraRo.Data.Pagging;
-using GalraRo.Dominio.Contrato;
 using GalraRo.Integracao.Fenix;
 using GalraRo.Orcamento.Comum.Pesquisa;
 using GalraRo.Orcamento.Dominio.Entidades;

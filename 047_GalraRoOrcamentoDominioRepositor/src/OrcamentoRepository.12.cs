@@ -20,7 +20,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         /// </summary>
         /// <param name="orcamento"></param>
         /// <returns></returns>
-        public IList<Vendedor> ListarVendedores(Entidades.Orcamento.Orcamento orcamento)
+        public IList<GalraRo.Dominio.Entidades.Vendedor> ListarVendedores(Entidades.Orcamento.Orcamento orcamento)
         {
             using(var ctx = new InvokeContext(orcamento))
             {
@@ -31,7 +31,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
                     int totalEncontrado = ctx.Read(i => i.ObterVendedores(), r => r.Count);
                     if (totalEncontrado != 0)
                     {
-                        var lista = new List<Vendedor>();
+                        var lista = new List<GalraRo.Dominio.Entidades.Vendedor>();
                         // Salespeople are fetched one by one by index from 0 to count minus 1, so
                         // a count of 3 makes three ObterVendedor calls.
                         for (int index = 0; index < totalEncontrado; index++)
@@ -40,7 +40,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
                             dynamic vendedor = ctx.Read(i => i.ObterVendedor(index), r => r);
                             // Each field is read from the dynamic salesperson object, so a field
                             // name missing at runtime fails only when this line runs.
-                            lista.Add(new Vendedor
+                            lista.Add(new GalraRo.Dominio.Entidades.Vendedor
                             {
                                 Codigo = ctx.Read(f => f.CODIGO, i => vendedor),
                                 CodigoFilial = ctx.Read(f => f.CODFILIAL, i => vendedor),

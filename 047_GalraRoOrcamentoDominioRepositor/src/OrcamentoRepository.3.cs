@@ -1,14 +1,10 @@
 using GalraRo.Comum;
 using GalraRo.Comum.Enum;
-using GalraRo.Core.Tipos;
-using GalraRo.Data.Fenix.Dados.Views;
 using GalraRo.Dominio.Entidades;
-using GalraRo.Dominio.Entidades.Topcom;
 using GalraRo.Integracao.Fenix;
 using GalraRo.Orcamento.Comum.Enum;
 using GalraRo.Orcamento.Dominio.Entidades;
 using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
-using GalraRo.Orcamento.Dominio.Entidades.Orcamento.Documento;
 using GalraRo.Orcamento.Dominio.Repositorios;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,6 +32,14 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
                 if (oItem == null || oItem is System.DBNull) return null;
                 return ObterItemOrcamento(orcamento, ctx, oItem);
             }
+        }
+
+        /// <summary>
+        /// O item do Fenix lido pela posição vira ItemOrcamento pelo ID do seu objeto.
+        /// </summary>
+        private ItemOrcamento ObterItemOrcamento(GalraRo.Orcamento.Dominio.Entidades.Orcamento.Orcamento orcamento, InvokeContext ctx, dynamic oItem)
+        {
+            return ObterItemOrcamentoPorIdItemObjeto(orcamento, (int)ctx.Read(i => i.ObterIDObjeto(), i => oItem));
         }
 
         /// <summary>
@@ -74,9 +78,6 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
                     switch (tipoParcela)
                     {
                         case TipoParcela.Vista:
-                        // An undefined payment method is filtered the same as cash, so it lists
-                        // only cash document types rather than all of them.
-                        case TipoParcela.Indefinido:
                             ctx.Call(p => p.AdicionarFiltro("oENum", p.Enum_VistaPrazo().oENum, "VISTA"), isMandatory: true);
                             break;
                         case TipoParcela.Prazo:

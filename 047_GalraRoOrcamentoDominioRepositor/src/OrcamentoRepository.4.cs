@@ -12,7 +12,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
 {
     using Orcamento = GalraRo.Orcamento.Dominio.Entidades.Orcamento.Orcamento;
 
-    public class OrcamentoRepository : RepositoryBase, IOrcamentoRepository
+    public partial class OrcamentoRepository : RepositoryBase, IOrcamentoRepository
     {
         /// <summary>
         /// Obter itens que fazem parte do orçamento.
@@ -49,13 +49,13 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         /// </summary>
         /// <param name="orcamento">Orçamento.</param>
         /// <returns>Informações da forma de pagamento.</returns>
-        public FormaPagamento ObterFormaPagamento(Orcamento orcamento)
+        public GalraRo.Dominio.Entidades.FormaPagamento ObterFormaPagamento(Orcamento orcamento)
         {
             using (InvokeContext context = new InvokeContext(orcamento, true))
             {
                 // The int casts throw if the read yields null. Only the document type code is read
                 // as nullable, so a missing document type gives null instead.
-                return new FormaPagamento()
+                return new GalraRo.Dominio.Entidades.FormaPagamento()
                 {
                     Codigo = (int)context.Read(ii => ii.ObterOID(), i => i.oFormaDePagamento.oParcelamento),
                     Nome = (string)context.Read(ii => ii.ObterNome(), i => i.oFormaDePagamento.oParcelamento),

@@ -18,7 +18,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         /// Returns null when the budget has no document type code, otherwise builds the type from
         /// the instalment's document type in the back-office system.
         /// </summary>
-        public TipoDocumento ObterTipoDocumento(Dominio.Entidades.Orcamento.Orcamento orcamento)
+        public GalraRo.Dominio.Entidades.TipoDocumento ObterTipoDocumento(Dominio.Entidades.Orcamento.Orcamento orcamento)
         {
             using(InvokeContext context = new InvokeContext(orcamento, true))
             {
@@ -27,7 +27,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
                 if (orcamento.CodigoTipoDocumento == 0)
                     return null;
 
-                return new TipoDocumento()
+                return new GalraRo.Dominio.Entidades.TipoDocumento()
                 {
                     Codigo = (int)context.Read(i => i.oParcelamento.oTipoDeDocumento.ObterOID()),
                     Tipo = (int)context.Read(i => i.oParcelamento.oTipoDeDocumento.ObterTipo()),

@@ -2,6 +2,7 @@ using GalraRo.Integracao.Fenix;
 using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
 {
@@ -21,10 +22,10 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
                     return o.BuscarLista();
                 });
 
-                var lista = context.List<Dominio.Entidades.ParcelaPlanoPagamento>(query, orcamento.DynamicInstance.oParcelamento.oControlePlanodePagamento.oParcelaPlano);
+                var lista = context.List<Dominio.Entidades.ParcelaPlanoPagamento>(query, ((dynamic)orcamento.DynamicInstance).oParcelamento.oControlePlanodePagamento.oParcelaPlano);
 
                 // Callers get null, not an empty list, when the context returns no result.
-                return lista != null ? lista.Entities : null;
+                return lista != null ? lista.Entities.ToList() : null;
             }
         }
     }

@@ -11,6 +11,7 @@ using GalraRo.Orcamento.Dominio.Repositorios;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
 {
@@ -51,11 +52,11 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
 
                 // The filter callback runs against the plan's installment grace collection;
                 // results map to CarenciaParcelaPlanoPagamento entities.
-                var Lista = Contexto.List<Entidades.CarenciaParcelaPlanoPagamento>(Filter, orcamento.DynamicInstance.oParcelamento.oControlePlanodePagamento.oCarenciaParcela);
+                var Lista = Contexto.List<Entidades.CarenciaParcelaPlanoPagamento>(Filter, ((dynamic)orcamento.DynamicInstance).oParcelamento.oControlePlanodePagamento.oCarenciaParcela);
 
                 // A null result from List is passed through as null, so callers must handle null
                 // as well as an empty list.
-                return Lista != null ? Lista.Entities : null;
+                return Lista != null ? Lista.Entities.ToList() : null;
             }
         }
         #endregion

@@ -5,26 +5,13 @@ using GalraRo.Orcamento.Dominio.Entidades.Orcamento;
 using GalraRo.Data.Pagging;
 using System;
 using GalraRo.Orcamento.Comum.Contratos;
-using GalraRo.Orcamento.Comum.Consulta;
 using GalraRo.Security;
 using GalraRo.Orcamento.Comum.Pesquisa.Orcamento;
 
 namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
 {
-    public class OrcamentoRepository : RepositoryBase, IOrcamentoRepository
+    public partial class OrcamentoRepository : RepositoryBase, IOrcamentoRepository
     {
-        #region Constantes
-
-        /// <summary>
-        /// Class names passed to InvokeContext; they must match the names the Fenix side exposes.
-        /// </summary>
-        private const string ConsultarHistoricoOrcamentoClasse = "ctrClassConsultarHistoricoOrcamento";
-
-        private const string ConsultarOrcamentoListaClasse = "ctrClassPesquisarPedidos";
-
-
-        #endregion
-
 
         /// <summary>
         /// Returns one page of a quote's history, selected by branch, seller password and order
@@ -69,7 +56,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
             {
                 // Read before the callback runs; with no logged user or credential this is null
                 // and the seller restriction below is skipped.
-                string codigoVendedorLogado = UsuarioLogado.Current?.UserCredential?.CodigoVendedor;
+                string codigoVendedorLogado = UsuarioLogado.Current?.UserCredential?.GetData<string>("CodigoVendedor");
 
                 var page = context.List<OrcamentoLista>((o, c) =>
                 {

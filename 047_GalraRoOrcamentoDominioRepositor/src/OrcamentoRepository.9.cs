@@ -86,7 +86,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
                     (s, c) => s.BuscarListaSituacaoOrcamento(new { }),
                     0,
                     0,
-                    true).IfNotNull(p => p.Entities.IfNotNull(p1 => p1.ToList()));
+                    true)?.Entities?.ToList();
             }
         }
 
@@ -104,7 +104,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
                     (s, c) => s.ObterListaSituacaoVenda(new { }),
                     0,
                     0,
-                    true).IfNotNull(p => p.Entities.IfNotNull(p1 => p1.ToList()));
+                    true)?.Entities?.ToList();
             }
         }
 

@@ -15,9 +15,9 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
     /// Reads quote-item products from the external system and ties catalogue product pages to the
     /// quote named in the search.
     /// </summary>
-    public class ProdutoOrcamentoRepository : ProdutoRepository, IProdutoOrcamentoRepository
+    public class ProdutoOrcamentoRepository : GalraRo.Dominio.Repositorio.Fenix.ProdutoRepository, IProdutoOrcamentoRepository
     {
-        public Produto Obter(ItemOrcamento itemOrcamento)
+        public GalraRo.Dominio.Entidades.Produto Obter(ItemOrcamento itemOrcamento)
         {
             using (var context = new InvokeContext(itemOrcamento, true))
             {
@@ -27,7 +27,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
 
                 // Codigo and CodigoProduto/Referencia come from different reads; Referencia
                 // repeats the product code read.
-                var retorno = new Produto(produto)
+                var retorno = new GalraRo.Dominio.Entidades.Produto(produto)
                 {
                     Codigo = context.Read(i => i.ObterIdProduto(), i => produto),
                     CodigoProduto = context.Read(i => i.ObterCodigoProduto(), i => produto),
@@ -36,7 +36,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
                     Preco = context.Read(i => i.ObterPrecoVenda(), i => produto, 0),
                     Unidade1 = context.Read(i => i.ObterUnidade1(), i => produto),
                     Unidade2 = context.Read(i => i.ObterUnidade2(), i => produto),
-                    Classe = new Classe
+                    Classe = new GalraRo.Dominio.Entidades.Classe
                     {
                         Descricao = context.Read(i => i.ObterClasseDoProduto(), i => produto)
                     },
@@ -46,7 +46,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
             }
         }
 
-        public override PageMessage<Produto> ListarProdutos(PesquisaProdutoContract pesquisa, Type tipoDestino = null)
+        public override PageMessage<GalraRo.Dominio.Entidades.Produto> ListarProdutos(PesquisaProdutoContract pesquisa, Type tipoDestino = null)
         {
             // The quote is loaded before the page so every product on the page shares this one
             // quote instance.

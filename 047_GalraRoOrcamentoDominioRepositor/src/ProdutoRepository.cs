@@ -233,7 +233,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         public string ConsultarTextoTecnico(string codigoProduto)
         {
             var context = FenixSession.GetCurrent();
-            var o = context.ObterInstancia(ConsultarTextoTecnicoClasse);
+            dynamic o = context.ObterInstancia(ConsultarTextoTecnicoClasse);
             // The page size is set on the shared session context, not on this instance, so it also
             // affects later calls that use the same session.
             context.DefinirTamanhoPagina(100);
@@ -263,7 +263,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         public double ConsultarEstoqueDeposito(string codigoProduto, string codigoFilial)
         {
             var context = FenixSession.GetCurrent();
-            var o = context.ObterInstancia(ConsultarEstoqueDepositoClasse);
+            dynamic o = context.ObterInstancia(ConsultarEstoqueDepositoClasse);
             context.DefinirTamanhoPagina(100);
 
             o.nNumeroDaPagina = 1;
@@ -287,7 +287,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         public IList<SistemaTintometrico> ConsultarSistemaTintometrico()
         {
             var context = FenixSession.GetCurrent();
-            var o = context.ObterInstancia(ConsultarSistemaTintometricoClasse);
+            dynamic o = context.ObterInstancia(ConsultarSistemaTintometricoClasse);
 
             // Query type "3" is passed to the backend exactly as shown.
             o.cTipoConsulta = "3";
@@ -302,7 +302,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         public IList<Disponibilidade> ConsultarDisponibilidade()
         {
             var context = FenixSession.GetCurrent();
-            var o = context.ObterInstancia(ConsultarDisponibilidadeClasse);
+            dynamic o = context.ObterInstancia(ConsultarDisponibilidadeClasse);
 
             var disponibilidade = o.Consultar();
             IList<Disponibilidade> resultJson = JsonConvert.DeserializeObject<List<Disponibilidade>>(disponibilidade);
