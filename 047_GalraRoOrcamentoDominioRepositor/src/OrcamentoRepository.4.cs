@@ -57,9 +57,9 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
                 // as nullable, so a missing document type gives null instead.
                 return new GalraRo.Dominio.Entidades.FormaPagamento()
                 {
-                    Codigo = (int)context.Read(ii => ii.ObterOID(), i => i.oFormaDePagamento.oParcelamento),
-                    Nome = (string)context.Read(ii => ii.ObterNome(), i => i.oFormaDePagamento.oParcelamento),
-                    QuantidadeParcelasPrazo = (int)context.Read(ii => ii.ObterParcelasAPrazo(), i => i.oFormaDePagamento.oParcelamento),
+                    Codigo = (int)context.Read(ii => ii.ObterOID(), i => i.oParcelamento.oFormaDePagamento),
+                    Nome = (string)context.Read(ii => ii.ObterNome(), i => i.oParcelamento.oFormaDePagamento),
+                    QuantidadeParcelasPrazo = (int)context.Read(ii => ii.ObterParcelasAPrazo(), i => i.oParcelamento.oFormaDePagamento),
                     CodigoTipoDocumento = (int?)context.Read(ii => ii.ObterOID(), i => i.oParcelamento.oTipoDeDocumento)
                 };
             }
