@@ -215,6 +215,15 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
             return this.List<Classe>((o, context) => o.Pesquisar(), ConsultarClasseProdutoClasse, pesquisa.TamanhoPagina, pesquisa.NumeroPagina, true);
         }
 
+        /// <summary>
+        /// Todas as classes de produto: a pesquisa de classes com a página que 024 ProdutoRepository.ListarClasses pede.
+        /// </summary>
+        [global::Spring.Caching.CacheResult("ListarClassesCache", "'ListarClassesCache'")]
+        public IList<Classe> ListarClasses()
+        {
+            return PesquisarClasses(new PesquisaPadraoContract { NumeroPagina = 0, TamanhoPagina = 1 })?.Entities?.ToList();
+        }
+
         public PageMessage<Fornecedor> PesquisarFornecedor(PesquisaFornecedorContract pesquisa)
         {
             return this.List<Fornecedor>((o, context) => o.ConsultaFornecedor(pesquisa.Codigo, pesquisa.Nome, pesquisa.CnpjCpf, pesquisa.InscricaoEstadual, pesquisa.RazaoSocial, pesquisa.PrestadorDeServicos, pesquisa.CategoriaPrestadorDeServicos), ConsultarFornecedorClasse, pesquisa.TamanhoPagina, pesquisa.NumeroPagina, true);

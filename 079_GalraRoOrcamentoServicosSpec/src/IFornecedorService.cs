@@ -2,7 +2,8 @@ using System.ServiceModel;
 using GalraRo.Core;
 using GalraRo.Core.Services.Exceptions;
 using GalraRo.Data.Pagging;
-using GalraRo.Comum.Contratos;
+using GalraRo.Orcamento.Comum.Contratos;
+using GalraRo.Orcamento.Comum.Pesquisa;
 
 namespace GalraRo.Orcamento.Servicos.Spec
 {
@@ -15,10 +16,10 @@ namespace GalraRo.Orcamento.Servicos.Spec
     {
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
-        PageMessage<Orcamento.Comum.Contratos.FornecedorContract> PesquisarFornecedor(PesquisaFornecedorContract pesquisa);
+        PageMessage<FornecedorContract> PesquisarFornecedor(PesquisaFornecedorContract pesquisa);
 
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
-        PageMessage<Orcamento.Comum.Contratos.PedidoFornecedorContract> ConsultarPedidoFornecedor(PesquisaPedidoFornecedorContract pesquisa);
+        PageMessage<PedidoFornecedorContract> ConsultarPedidoFornecedor(PesquisaPedidoFornecedorContract pesquisa);
     }
 }

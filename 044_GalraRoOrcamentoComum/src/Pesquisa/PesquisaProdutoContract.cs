@@ -33,6 +33,11 @@ namespace GalraRo.Orcamento.Comum.Pesquisa
 
         public string IdentificadorOrcamento { get; set; }
 
+        /// <summary>
+        /// Filial do orçamento (IdentificadorOrcamento), que ProdutoService põe aqui antes de pesquisar.
+        /// </summary>
+        public string CodigosFilialOrcamento { get; set; }
+
         public string CodigoFabricante { get; set; }
 
         public string SistemaTintometrico { get; set; }

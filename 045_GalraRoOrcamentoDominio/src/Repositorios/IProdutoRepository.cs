@@ -27,6 +27,8 @@ namespace GalraRo.Orcamento.Dominio.Repositorios
 
         PageMessage<Classe> PesquisarClasses(PesquisaPadraoContract pesquisa);
 
+        IList<Classe> ListarClasses();
+
         PageMessage<Entidades.Fornecedor> PesquisarFornecedor(PesquisaFornecedorContract pesquisa);
 
         PageMessage<PedidoFornecedor> ConsultarPedidoFornecedor(PesquisaPedidoFornecedorContract pesquisa);

@@ -12,9 +12,9 @@ namespace GalraRo.Orcamento.Dominio.Servicos
     /// </summary>
     public class FornecedorService : IFornecedorService
     {
-        public PageMessage<Comum.Contratos.FornecedorContract> PesquisarFornecedor(PesquisaFornecedorContract pesquisa)
+        public PageMessage<Comum.Contratos.FornecedorContract> PesquisarFornecedor(Comum.Pesquisa.PesquisaFornecedorContract pesquisa)
         {
-            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.PesquisarFornecedor(pesquisa);
+            var pageMessage = Entidades.Produto.Repository.PesquisarFornecedor(pesquisa);
             if (pageMessage == null)
                 return null;
 
@@ -25,9 +25,9 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         /// Returns null when the repository gives no page; otherwise the page is transformed to
         /// supplier order contracts.
         /// </summary>
-        public PageMessage<Comum.Contratos.PedidoFornecedorContract> ConsultarPedidoFornecedor(PesquisaPedidoFornecedorContract pesquisa)
+        public PageMessage<Comum.Contratos.PedidoFornecedorContract> ConsultarPedidoFornecedor(Comum.Pesquisa.PesquisaPedidoFornecedorContract pesquisa)
         {
-            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarPedidoFornecedor(pesquisa);
+            var pageMessage = Entidades.Produto.Repository.ConsultarPedidoFornecedor(pesquisa);
             if (pageMessage == null)
                 return null;
 

@@ -25,7 +25,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
 
         public Comum.Contratos.ProdutoContract ObterProduto(string id)
         {
-            var response = GalraRo.Dominio.Entidades.Produto.Repository.Obter(id);
+            var response = Entidades.Produto.Repository.Obter(id);
             if (response == null)
                 return null;
 
@@ -34,7 +34,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
 
 
         public PageMessage<Comum.Contratos.ProdutoContract> PesquisarProdutos
-            (PesquisaProdutoContract pesquisa)
+            (Comum.Pesquisa.PesquisaProdutoContract pesquisa)
         {
             // When a quote identifier is given, the search is limited to that quote's branch by
             // writing it into the request object. The caller's pesquisa is changed.
@@ -44,7 +44,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
                 pesquisa.CodigosFilialOrcamento = orcamento.CodigoFilial;
             }
 
-            var pageMessage = Entidades.ProdutoOrcamento.Repository.ListarProdutos(pesquisa);
+            var pageMessage = Entidades.ProdutoOrcamento.Repository.ListarProdutos(pesquisa.Transform<GalraRo.Comum.Contratos.PesquisaProdutoContract>());
             if (pageMessage == null)
                 return null;
 
@@ -56,9 +56,9 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         /// Unlike the other queries, the page is not checked for null before Entities is read.
         /// </summary>
         public PageMessage<Comum.Contratos.EstoqueContract> ConsultarEstoque
-            (PesquisaEstoqueContract pesquisa)
+            (Comum.Pesquisa.PesquisaEstoqueContract pesquisa)
         {
-            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarEstoque(pesquisa);
+            var pageMessage = Entidades.Produto.Repository.ConsultarEstoque(pesquisa);
 
             if (pageMessage.Entities.Any())
             {
@@ -76,17 +76,17 @@ namespace GalraRo.Orcamento.Dominio.Servicos
 
         }
 
-        public PageMessage<Comum.Contratos.ProdutoContract> ConsultarAgregados(PesquisaProdutoContract pesquisa)
+        public PageMessage<Comum.Contratos.ProdutoContract> ConsultarAgregados(Comum.Pesquisa.PesquisaProdutoContract pesquisa)
         {
-            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarAgregados(pesquisa);
+            var pageMessage = Entidades.Produto.Repository.ConsultarAgregados(pesquisa);
             if (pageMessage == null)
                 return null;
             return pageMessage.Transform<PageMessage<Comum.Contratos.ProdutoContract>>();
         }
 
-        public PageMessage<Comum.Contratos.ProdutoContract> ConsultarSimilares(PesquisaProdutoContract pesquisa)
+        public PageMessage<Comum.Contratos.ProdutoContract> ConsultarSimilares(Comum.Pesquisa.PesquisaProdutoContract pesquisa)
         {
-            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarSimilares(pesquisa);
+            var pageMessage = Entidades.Produto.Repository.ConsultarSimilares(pesquisa);
 
             if (pageMessage == null)
                 return null;
@@ -99,10 +99,10 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         /// The repository returns one deposit quantity for the product and branch, and every
         /// reservation row is given that same value.
         /// </summary>
-        public PageMessage<ReservaProdutoContract> ConsultarReservasProduto(PesquisaProdutoContract pesquisa)
+        public PageMessage<ReservaProdutoContract> ConsultarReservasProduto(Comum.Pesquisa.PesquisaProdutoContract pesquisa)
         {
-            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarReservasProduto(pesquisa);
-            var disponivel =GalraRo.Dominio.Entidades.Produto.Repository
+            var pageMessage = Entidades.Produto.Repository.ConsultarReservasProduto(pesquisa);
+            var disponivel =Entidades.Produto.Repository
                 .ConsultarEstoqueDeposito(pesquisa.Codigo, pesquisa.CodigoFilial);
 
             foreach (var reservaProdutoContract in pageMessage.Entities)
@@ -113,9 +113,9 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         }
 
 
-        public PageMessage<Comum.Contratos.ClasseContract> PesquisarClasses(PesquisaPadraoContract pesquisa)
+        public PageMessage<Comum.Contratos.ClasseContract> PesquisarClasses(Comum.Pesquisa.PesquisaPadraoContract pesquisa)
         {
-            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.PesquisarClasses(pesquisa);
+            var pageMessage = Entidades.Produto.Repository.PesquisarClasses(pesquisa);
             if (pageMessage == null)
                 return null;
 
@@ -125,32 +125,32 @@ namespace GalraRo.Orcamento.Dominio.Servicos
 
         public IList<Comum.Contratos.ClasseContract> ListarTodasClasses()
         {
-            var classes = GalraRo.Dominio.Entidades.Produto.Repository.ListarClasses();
+            var classes = Entidades.Produto.Repository.ListarClasses();
             if (classes == null)
                 return null;
 
             return classes.TransformList<Comum.Contratos.ClasseContract>();
         }
 
-        public PageMessage<Comum.Contratos.FornecedorContract> PesquisarFornecedor(PesquisaFornecedorContract pesquisa)
+        public PageMessage<Comum.Contratos.FornecedorContract> PesquisarFornecedor(Comum.Pesquisa.PesquisaFornecedorContract pesquisa)
         {
-            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.PesquisarFornecedor(pesquisa);
+            var pageMessage = Entidades.Produto.Repository.PesquisarFornecedor(pesquisa);
             if (pageMessage == null)
                 return null;
 
             return pageMessage.Transform<PageMessage<Comum.Contratos.FornecedorContract>>();
         }
 
-        public PageMessage<Comum.Contratos.PedidoFornecedorContract> ConsultarPedidoFornecedor(PesquisaPedidoFornecedorContract pesquisa)
+        public PageMessage<Comum.Contratos.PedidoFornecedorContract> ConsultarPedidoFornecedor(Comum.Pesquisa.PesquisaPedidoFornecedorContract pesquisa)
         {
-            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarPedidoFornecedor(pesquisa);
+            var pageMessage = Entidades.Produto.Repository.ConsultarPedidoFornecedor(pesquisa);
             if (pageMessage == null)
                 return null;
             return pageMessage.Transform<PageMessage<Comum.Contratos.PedidoFornecedorContract>>();
         }
-        public PageMessage<Comum.Contratos.PedidoClienteContract> ConsultarPedidoCliente(PesquisaPedidoClienteContract pesquisa)
+        public PageMessage<Comum.Contratos.PedidoClienteContract> ConsultarPedidoCliente(Comum.Pesquisa.PesquisaPedidoClienteContract pesquisa)
         {
-            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarPedidoCliente(pesquisa);
+            var pageMessage = Entidades.Produto.Repository.ConsultarPedidoCliente(pesquisa);
             if (pageMessage == null)
                 return null;
 
@@ -163,12 +163,12 @@ namespace GalraRo.Orcamento.Dominio.Servicos
         /// </summary>
         public double ConsultarEstoqueDeposito(string codigoProduto, string codigoFilial)
         {
-            return GalraRo.Dominio.Entidades.Produto.Repository.ConsultarEstoqueDeposito(codigoProduto, codigoFilial);
+            return Entidades.Produto.Repository.ConsultarEstoqueDeposito(codigoProduto, codigoFilial);
         }
 
         public IList<Comum.Contratos.SistemaTintometricoContract> ConsultarSistemaTintometrico()
         {
-            var pageMessage = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarSistemaTintometrico();
+            var pageMessage = Entidades.Produto.Repository.ConsultarSistemaTintometrico();
 
             if (pageMessage == null)
                 return null;
@@ -178,7 +178,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
 
         public IList<Comum.Contratos.DisponibilidadeContract> ConsultarDisponibilidade()
         {
-            var disponibilidades = GalraRo.Dominio.Entidades.Produto.Repository.ConsultarDisponibilidade();
+            var disponibilidades = Entidades.Produto.Repository.ConsultarDisponibilidade();
 
             if (disponibilidades == null)
                 return null;
