@@ -1,5 +1,4 @@
 using System.ServiceModel;
-using GalraRo.Core;
 using GalraRo.Core.Services.Exceptions;
 using GalraRo.Data.Pagging;
 using GalraRo.Orcamento.Comum.Contratos.Cliente;
@@ -12,7 +11,6 @@ namespace GalraRo.Orcamento.Servicos.Spec
     /// Serviço de clientes do orçamento (049 ClienteController, RelatorioController; 045 ClienteService).
     /// </summary>
     [ServiceContract]
-    [ObjectMap("ClienteService")]
     public interface IClienteService
     {
         [OperationContract]

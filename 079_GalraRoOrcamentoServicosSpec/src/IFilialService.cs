@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ServiceModel;
-using GalraRo.Core;
 using GalraRo.Core.Services.Exceptions;
 using GalraRo.Orcamento.Comum.Contratos;
 using GalraRo.Orcamento.Comum.Contratos.Orcamento;
@@ -11,7 +10,6 @@ namespace GalraRo.Orcamento.Servicos.Spec
     /// Serviço de filiais do orçamento (049 ConfiguracoesController, RelatorioController; 045 FilialService).
     /// </summary>
     [ServiceContract]
-    [ObjectMap("FilialService")]
     public interface IFilialService
     {
         [OperationContract]

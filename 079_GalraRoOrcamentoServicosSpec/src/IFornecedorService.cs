@@ -1,5 +1,4 @@
 using System.ServiceModel;
-using GalraRo.Core;
 using GalraRo.Core.Services.Exceptions;
 using GalraRo.Data.Pagging;
 using GalraRo.Orcamento.Comum.Contratos;
@@ -11,7 +10,6 @@ namespace GalraRo.Orcamento.Servicos.Spec
     /// Serviço de fornecedores do orçamento (045 FornecedorService).
     /// </summary>
     [ServiceContract]
-    [ObjectMap("FornecedorService")]
     public interface IFornecedorService
     {
         [OperationContract]

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ServiceModel;
-using GalraRo.Core;
 using GalraRo.Core.Services.Exceptions;
 using GalraRo.Orcamento.Comum.Contratos;
 using GalraRo.Orcamento.Comum.Contratos.Orcamento;
@@ -12,7 +11,6 @@ namespace GalraRo.Orcamento.Servicos.Spec
     /// Cada operação depois de IniciarOrcamento recebe o identificador do orçamento na sessão do Fenix.
     /// </summary>
     [ServiceContract]
-    [ObjectMap("OrcamentoService")]
     public interface IOrcamentoService
     {
         [OperationContract]

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ServiceModel;
-using GalraRo.Core;
 using GalraRo.Core.Services.Exceptions;
 using GalraRo.Data.Pagging;
 using GalraRo.Orcamento.Comum.Contratos;
@@ -12,7 +11,6 @@ namespace GalraRo.Orcamento.Servicos.Spec
     /// Serviço de produtos do orçamento (049 ProdutoController, FornecedorController; 045 ProdutoService).
     /// </summary>
     [ServiceContract]
-    [ObjectMap("ProdutoService")]
     public interface IProdutoService
     {
         [OperationContract]

@@ -1,5 +1,4 @@
 using System.ServiceModel;
-using GalraRo.Core;
 using GalraRo.Core.Services.Exceptions;
 using GalraRo.Orcamento.Comum.Contratos;
 
@@ -9,7 +8,6 @@ namespace GalraRo.Orcamento.Servicos.Spec
     /// Serviço de usuário do orçamento (049 UsuarioController; 045 UsuarioService).
     /// </summary>
     [ServiceContract]
-    [ObjectMap("UsuarioService")]
     public interface IUsuarioService
     {
         /// <summary>

@@ -1,5 +1,4 @@
 using System.ServiceModel;
-using GalraRo.Core;
 using GalraRo.Core.Services.Exceptions;
 using GalraRo.Orcamento.Comum.Contratos;
 
@@ -9,7 +8,6 @@ namespace GalraRo.Orcamento.Servicos.Spec
     /// Serviço de vendedor do orçamento (049 VendedorController; 045 VendedorService).
     /// </summary>
     [ServiceContract]
-    [ObjectMap("VendedorService")]
     public interface IVendedorService
     {
         /// <summary>
