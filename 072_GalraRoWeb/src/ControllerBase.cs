@@ -21,6 +21,12 @@ namespace GalraRo.Web
                 var authSession = Session["AuthSession"] as AuthSession;
                 return authSession?.UserData;
             }
+            // The log-in (049 UsuarioController) keeps the credential where this getter, [Authorize]
+            // and UsuarioLogado.Current read it.
+            set
+            {
+                Session["AuthSession"] = value == null ? null : new AuthSession { UserData = value };
+            }
         }
 
         public ActionResult ExecuteResult(Action action)

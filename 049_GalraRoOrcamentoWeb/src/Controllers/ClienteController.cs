@@ -2,7 +2,6 @@ using System.Web.Mvc;
 using GalraRo.Orcamento.Comum.Pesquisa.Cliente;
 using GalraRo.Orcamento.Servicos.Spec;
 using GalraRo.Orcamento.Web.Base;
-using GalraRo.Security.Infra.Entidades;
 using GalraRo.Spring.Services;
 using GalraRo.Web;
 using GalraRo.Orcamento.Comum.Contratos.Cliente;

@@ -4,7 +4,6 @@ using System.Web.Mvc;
 using GalraRo.Orcamento.Comum.Contratos;
 using GalraRo.Orcamento.Servicos.Spec;
 using GalraRo.Orcamento.Web.Base;
-using GalraRo.Security.Infra.Entidades;
 using GalraRo.Spring.Services;
 using RazorEngine;
 using GalraRo.Web.Exceptions;

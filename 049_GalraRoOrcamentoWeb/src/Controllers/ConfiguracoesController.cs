@@ -1,10 +1,8 @@
 using GalraRo.Orcamento.Comum.Contratos;
 using GalraRo.Orcamento.Comum.Contratos.Orcamento;
 using GalraRo.Orcamento.Comum.Pesquisa;
-using GalraRo.Orcamento.Comum.ViewModel.Consulta.Produto;
 using GalraRo.Orcamento.Servicos.Spec;
 using GalraRo.Orcamento.Web.Base;
-using GalraRo.Security.Infra.Entidades;
 using GalraRo.Spring.Services;
 using System;
 using System.IO;

@@ -4,7 +4,6 @@ using GalraRo.Orcamento.Comum.Contratos;
 using GalraRo.Orcamento.Comum.Pesquisa;
 using GalraRo.Orcamento.Servicos.Spec;
 using GalraRo.Orcamento.Web.Base;
-using GalraRo.Security.Infra.Entidades;
 using GalraRo.Spring.Services;
 using GalraRo.Web;
 using AuthorizeAttribute = GalraRo.Web.AuthorizeAttribute;

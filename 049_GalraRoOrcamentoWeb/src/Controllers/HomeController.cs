@@ -1,5 +1,4 @@
 using System.Web.Mvc;
-using GalraRo.Security.Infra.Entidades;
 using GalraRo.Web;
 using AuthorizeAttribute = GalraRo.Web.AuthorizeAttribute;
 

@@ -35,7 +35,7 @@ namespace GalraRo.Orcamento.Web.Controllers
             // view is returned inside it.
             using (ServiceContext<IOrcamentoService> contexto = new ServiceContext<IOrcamentoService>(UsuarioLogado))
             {
-                OrcamentoContract orcamento = contexto.Service.IniciarOrcamento(VendedorLogado.CodigoFilial, VendedorLogado.Codigo);
+                OrcamentoContract orcamento = contexto.Service.IniciarOrcamento(VendedorLogado.OidFilial, VendedorLogado.Codigo);
 
                 // Keeps the branch the quote was opened for on the logged-in salesperson, so later
                 // requests in the session see the same branch.
@@ -85,7 +85,7 @@ namespace GalraRo.Orcamento.Web.Controllers
 			{
 				using (ServiceContext<IOrcamentoService> contexto = new ServiceContext<IOrcamentoService>(UsuarioLogado))
 				{
-					return contexto.Service.AtualizaFormaPagamentoOrcamento(identificadorOrcamento, codigoFormaPagamento, codigoTipoDocumento);
+					return contexto.Service.AtualizarFormaPagamentoOrcamento(identificadorOrcamento, codigoFormaPagamento, codigoTipoDocumento);
 				}
 			});
         }
@@ -162,7 +162,7 @@ namespace GalraRo.Orcamento.Web.Controllers
 
 				using (ServiceContext<IOrcamentoService> contexto = new ServiceContext<IOrcamentoService>(UsuarioLogado))
 				{
-					return contexto.Service.IniciarOrcamento(VendedorLogado.CodigoFilial, VendedorLogado.Codigo);
+					return contexto.Service.IniciarOrcamento(VendedorLogado.OidFilial, VendedorLogado.Codigo);
 				}
 			});
         }
@@ -253,7 +253,7 @@ namespace GalraRo.Orcamento.Web.Controllers
 			{
 				using (ServiceContext<IOrcamentoService> contexto = new ServiceContext<IOrcamentoService>(UsuarioLogado))
 				{
-					return contexto.Service.SalvarOrcamento(identificadorOrcamento);
+					return contexto.Service.SalvarOrcamento(new OrcamentoContract { IdentificadorOrcamento = identificadorOrcamento });
 				}
 			});
         }

@@ -1,4 +1,3 @@
-using GalraRo.Contratos;
 using GalraRo.Core;
 using GalraRo.Data.Pagging;
 using GalraRo.Orcamento.Comum.Contratos;

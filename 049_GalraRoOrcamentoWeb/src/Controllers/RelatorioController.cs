@@ -2,7 +2,6 @@ using GalraRo.Core;
 using GalraRo.Orcamento.Comum.Contratos;
 using GalraRo.Orcamento.Comum.Contratos.Cliente;
 using GalraRo.Orcamento.Comum.Contratos.Orcamento;
-using GalraRo.Orcamento.Comum.Contratos.Pedido;
 using GalraRo.Orcamento.Comum.Pesquisa;
 using GalraRo.Orcamento.Servicos.Spec;
 using GalraRo.Orcamento.Web.Report;
@@ -61,7 +60,7 @@ namespace GalraRo.Orcamento.Web.Controllers
                 informacoes["NomeCliente"] = orcamento.NomeCliente;
                 if (filialAtual != null)
                 {
-                    informacoes["NomeFilial"] = filialAtual.Descricao;
+                    informacoes["NomeFilial"] = filialAtual.Nome;
                 }
                 informacoes["Usuario"] = "Usuário: " + UsuarioLogado.Name;
                 if (filialAtual != null)
@@ -105,7 +104,7 @@ namespace GalraRo.Orcamento.Web.Controllers
                     var row = dataSet.Parcelas.NewRow();
                     row["Documento"] = parcela.Documento;
                     row["Valor"] = parcela.Valor.ToString("c");
-                    row["Vencimento"] = parcela.Vencimento.ToShortDateString();
+                    row["Vencimento"] = parcela.Vencimento?.ToShortDateString();
                     dataSet.Parcelas.Rows.Add(row);
                 }
 

@@ -7,7 +7,6 @@ using System;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Security;
-using GalraRo.Orcamento.Web.Models;
 using GalraRo.Web;
 using GalraRo.Core;
 using GalraRo.Orcamento.Web.Base;
