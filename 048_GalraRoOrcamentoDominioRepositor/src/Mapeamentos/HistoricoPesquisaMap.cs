@@ -12,6 +12,9 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.NH.Mapeamentos
         public HistoricoPesquisaMap()
         {
             Table("web.HistoricoPesquisa");
+            // 025 maps GalraRo.Dominio.Entidades.HistoricoPesquisa to the same table: without this the
+            // session factory that loads both assemblies stops on the duplicate name.
+            HibernateMapping.Not.AutoImport();
 
             Id(m => m.Id);
             Map(m => m.TipoPesquisa);
