@@ -215,6 +215,15 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
             return this.List<Classe>((o, context) => o.Pesquisar(), ConsultarClasseProdutoClasse, pesquisa.TamanhoPagina, pesquisa.NumeroPagina, true);
         }
 
+        /// <summary>
+        /// Todas as classes de produto: a pesquisa de classes com a página que 024 ProdutoRepository.ListarClasses pede.
+        /// </summary>
+        [global::Spring.Caching.CacheResult("ListarClassesCache", "'ListarClassesCache'")]
+        public IList<Classe> ListarClasses()
+        {
+            return PesquisarClasses(new PesquisaPadraoContract { NumeroPagina = 0, TamanhoPagina = 1 })?.Entities?.ToList();
+        }
+
         public PageMessage<Fornecedor> PesquisarFornecedor(PesquisaFornecedorContract pesquisa)
         {
             return this.List<Fornecedor>((o, context) => o.ConsultaFornecedor(pesquisa.Codigo, pesquisa.Nome, pesquisa.CnpjCpf, pesquisa.InscricaoEstadual, pesquisa.RazaoSocial, pesquisa.PrestadorDeServicos, pesquisa.CategoriaPrestadorDeServicos), ConsultarFornecedorClasse, pesquisa.TamanhoPagina, pesquisa.NumeroPagina, true);
@@ -233,7 +242,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         public string ConsultarTextoTecnico(string codigoProduto)
         {
             var context = FenixSession.GetCurrent();
-            var o = context.ObterInstancia(ConsultarTextoTecnicoClasse);
+            dynamic o = context.ObterInstancia(ConsultarTextoTecnicoClasse);
             // The page size is set on the shared session context, not on this instance, so it also
             // affects later calls that use the same session.
             context.DefinirTamanhoPagina(100);
@@ -263,7 +272,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         public double ConsultarEstoqueDeposito(string codigoProduto, string codigoFilial)
         {
             var context = FenixSession.GetCurrent();
-            var o = context.ObterInstancia(ConsultarEstoqueDepositoClasse);
+            dynamic o = context.ObterInstancia(ConsultarEstoqueDepositoClasse);
             context.DefinirTamanhoPagina(100);
 
             o.nNumeroDaPagina = 1;
@@ -287,7 +296,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         public IList<SistemaTintometrico> ConsultarSistemaTintometrico()
         {
             var context = FenixSession.GetCurrent();
-            var o = context.ObterInstancia(ConsultarSistemaTintometricoClasse);
+            dynamic o = context.ObterInstancia(ConsultarSistemaTintometricoClasse);
 
             // Query type "3" is passed to the backend exactly as shown.
             o.cTipoConsulta = "3";
@@ -302,7 +311,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         public IList<Disponibilidade> ConsultarDisponibilidade()
         {
             var context = FenixSession.GetCurrent();
-            var o = context.ObterInstancia(ConsultarDisponibilidadeClasse);
+            dynamic o = context.ObterInstancia(ConsultarDisponibilidadeClasse);
 
             var disponibilidade = o.Consultar();
             IList<Disponibilidade> resultJson = JsonConvert.DeserializeObject<List<Disponibilidade>>(disponibilidade);
