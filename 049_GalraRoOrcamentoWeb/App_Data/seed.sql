@@ -1,0 +1,71 @@
+-- A small seed for the quote web app: the branches of the Fenix stand-in's data file
+-- (stubs/Fenix/fenix-dados.json: same OIDs and codes), their look, the distribution centre's flags
+-- that 024 FilialRepository.ObterFilialPrioritariaUsuario reads, and a few products with class,
+-- supplier, price by sales area and stock per branch for 024 ProdutoRepository.ListarProdutos.
+-- Rows that already exist are left as they are: start-web.sh applies it on every start.
+
+insert into FILIALCAD (OID, FILIAL, NOME) values
+    (8, '01', 'Loja Centro'),
+    (9, '02', 'Loja Norte'),
+    (10, '03', 'Loja Sul'),
+    (11, '90', 'Centro de Distribuição')
+on conflict do nothing;
+
+-- Distribution centre (data 26804 = 'S') and pickup order (data 32002), on branch 90.
+insert into ADITIVO (OID, SVALOR, NVALOR, RITEM, RDEFINICAO) values
+    (1, 'S', null, 11, 26804),
+    (2, null, 1, 11, 32002)
+on conflict do nothing;
+
+insert into web.ConfiguracaoFilial (CodigoFilial, Cor, ExtensaoLogo) values
+    ('01', '#1f5fa8', null),
+    ('02', '#2e7d32', null),
+    ('03', '#c62828', null),
+    ('90', '#5d4037', null)
+on conflict do nothing;
+
+insert into CLASSIFCAD (CLASPROD, DESCR) values
+    ('01', 'TINTAS'),
+    ('02', 'CIMENTOS E ARGAMASSAS'),
+    ('03', 'PISOS E REVESTIMENTOS')
+on conflict do nothing;
+
+insert into FORNECEDOR_R (OID, NOME) values
+    (501, 'TINTAS DO SUL LTDA'),
+    (502, 'CIMENTEIRA NACIONAL SA'),
+    (503, 'CERAMICA SERRA LTDA')
+on conflict do nothing;
+
+insert into PRODUTOCAD (CODPRO, CODINTERNO, DESCR, UNID1, UNID2, PRECOVEN, MODELO, STATUS, PRECOCOMP, FACONV, COMISVENDA, CODFOR, CLASPROD) values
+    ('1001', 'TA18B', 'TINTA ACRILICA BRANCA 18L', 'LT', 'LT', 289.90, null, 'A', 180.00, 1, 2, 501, '01'),
+    ('1002', 'MC25', 'MASSA CORRIDA 25KG', 'BD', 'BD', 89.50, null, 'A', 52.00, 1, 2, 501, '01'),
+    ('2001', 'CP2-50', 'CIMENTO CP II 50KG', 'SC', 'SC', 38.90, null, 'A', 29.00, 1, 1, 502, '02'),
+    ('3001', 'PC4545', 'PISO CERAMICO 45X45', 'M2', 'CX', 42.00, null, 'A', 25.00, 2.5, 3, 503, '03')
+on conflict do nothing;
+
+insert into COMPLEMENTOPRODUTO (CODPRO, CODPROFABRICANTE, VENDAMINIMA, TIPOCOMPONENTE, DESCRICAOLONGA) values
+    ('1001', 'TS-AC-18-BR', 1, 'P', 'TINTA ACRILICA FOSCA BRANCA LATA 18 LITROS'),
+    ('1002', 'TS-MC-25', 1, 'P', 'MASSA CORRIDA PVA BALDE 25 KG'),
+    ('2001', 'CN-CP2-50', 1, 'P', 'CIMENTO PORTLAND CP II SACO 50 KG'),
+    ('3001', 'CS-4545', 2.5, 'P', 'PISO CERAMICO 45X45 CAIXA 2,5 M2')
+on conflict do nothing;
+
+insert into AREAPRECAD (AREAVEND, CODPRO, DESCR, PRECOVEN, PRECOMINIMO) values
+    (1, '1001', 'VAREJO', 289.90, 275.00),
+    (1, '1002', 'VAREJO', 89.50, 85.00),
+    (1, '2001', 'VAREJO', 38.90, 36.90),
+    (1, '3001', 'VAREJO', 42.00, 39.90)
+on conflict do nothing;
+
+insert into ITEMFILEST (CODPRO, FILIAL, QUANT, QTDERESERV, VENDAMINIMA, QTDETRANSITO) values
+    ('1001', '01', 12, 2, 1, 0),
+    ('1001', '02', 5, 0, 1, 0),
+    ('1001', '90', 120, 10, 1, 24),
+    ('1002', '01', 30, 0, 1, 0),
+    ('1002', '03', 8, 1, 1, 0),
+    ('2001', '01', 200, 40, 1, 0),
+    ('2001', '02', 150, 0, 1, 0),
+    ('2001', '90', 2000, 300, 1, 500),
+    ('3001', '01', 75, 12.5, 2.5, 0),
+    ('3001', '90', 900, 0, 2.5, 0)
+on conflict do nothing;
