@@ -35,7 +35,7 @@ nohup fastcgi-mono-server4 --applications=/:"$site" --socket=tcp:127.0.0.1:"$por
   --logfile="$run/fastcgi.log" --loglevels=Standard >"$run/fastcgi.out" 2>&1 &
 echo $! >"$run/fastcgi.pid"
 
-# nginx on 127.0.0.1, every other request to the FastCGI server.
+# nginx on 127.0.0.1, passing the requests to the FastCGI server.
 cat >"$run/nginx.conf" <<EOF
 pid $run/nginx.pid;
 error_log $run/nginx-error.log;
@@ -50,7 +50,7 @@ http {
   server {
     listen 127.0.0.1:$porta;
     root $site;
-    # The folders IIS keeps hidden (the site's dlls and data), and the project's build folders.
+    # Not served: the folders IIS keeps hidden (the dlls, the data) and the project's source and build folders.
     location ~ ^/(bin|App_Data|obj|src)/ { return 404; }
     location / {
       fastcgi_pass 127.0.0.1:$porta_fastcgi;
