@@ -30,9 +30,10 @@ PGPASSWORD=galraro PGOPTIONS="-c client_min_messages=warning" \
 
 ./stop-web.sh >/dev/null 2>&1 || true
 
-# Mono's FastCGI server on the site.
-nohup fastcgi-mono-server4 --applications=/:"$site" --socket=tcp:127.0.0.1:"$porta_fastcgi" \
-  --logfile="$run/fastcgi.log" --loglevels=Standard >"$run/fastcgi.out" 2>&1 &
+# Mono's FastCGI server on the site, working in the run folder (062 DBProviderFactory writes a file
+# in the current folder).
+(cd "$run" && exec nohup fastcgi-mono-server4 --applications=/:"$site" --socket=tcp:127.0.0.1:"$porta_fastcgi" \
+  --logfile="$run/fastcgi.log" --loglevels=Standard >"$run/fastcgi.out" 2>&1) &
 echo $! >"$run/fastcgi.pid"
 
 # nginx on 127.0.0.1, passing the requests to the FastCGI server.
