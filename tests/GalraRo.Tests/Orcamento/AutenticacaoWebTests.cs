@@ -12,7 +12,7 @@ namespace GalraRo.Tests.Orcamento
     /// <summary>
     /// O site de orçamento como o README o inicia (start-web.sh: PostgreSQL, FastCGI do Mono e nginx,
     /// numa porta só dos testes), com o Web.config do site e o substituto do Fenix: log in, senha
-    /// errada, [Authorize] e log out pelo navegador.
+    /// errada, [Authorize], log out e o vendedor pelo navegador.
     /// </summary>
     public class AutenticacaoWebTests : IClassFixture<AutenticacaoWebTests.Site>
     {
@@ -79,6 +79,17 @@ namespace GalraRo.Tests.Orcamento
 
             Assert.Equal(HttpStatusCode.OK, resposta.StatusCode);
             Assert.Contains("Usu&#225;rio ou senha inv&#225;lidos.", await resposta.Content.ReadAsStringAsync());
+        }
+
+        [Fact]
+        public async Task VendedorAutenticadoObtemParametroDoFenix()
+        {
+            await Autenticar("VENDAS", "vendas123");
+            var vendedor = await _navegador.PostAsync("/Vendedor/Autenticar", new FormUrlEncodedContent(new Dictionary<string, string> { ["SenhaVendedor"] = "1234" }));
+            Assert.Equal("/Vendedor/Informacao", vendedor.Headers.Location.OriginalString);
+
+            var parametro = await _navegador.PostAsync("/Usuario/_ObterParametro", new FormUrlEncodedContent(new Dictionary<string, string> { ["NomeInterno"] = "SistemaOrigem" }));
+            Assert.Equal("\"ORCAMENTO\"", await parametro.Content.ReadAsStringAsync());
         }
     }
 }

@@ -1,0 +1,36 @@
+// A plain stand-in for a host program, written for GalraRo: the legacy ERP "Fenix", class
+// "Vendedor": the salespeople of the database; EfetuarLogin finds the one of the password given and
+// the object is read.
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace fenix
+{
+    public class Vendedor : ObjetoNegocio
+    {
+        private JObject _vendedor;
+
+        public bool LimparPropriedades()
+        {
+            _vendedor = null;
+            return true;
+        }
+
+        public bool EfetuarLogin(string senha)
+        {
+            _vendedor = Dados.Linhas("vendedores").FirstOrDefault(v => (string)v["senha"] == senha);
+            return _vendedor != null || Recusar("Senha do vendedor inválida.");
+        }
+
+        public string ObterCodigo() => (string)_vendedor?["codigo"];
+
+        /// <summary>Code of the salesperson's branch.</summary>
+        public string ObterFilial() => (string)_vendedor?["filial"];
+
+        public string ObterNome() => (string)_vendedor?["nome"];
+
+        public int? ObterUltimoPedido() => (int?)_vendedor?["ultimoPedido"];
+
+        public string ObterFilialUltimoPedido() => (string)_vendedor?["filialUltimoPedido"];
+    }
+}
