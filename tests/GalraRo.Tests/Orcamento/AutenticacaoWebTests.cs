@@ -12,13 +12,20 @@ namespace GalraRo.Tests.Orcamento
     /// <summary>
     /// O site de orçamento como o README o inicia (start-web.sh: PostgreSQL, FastCGI do Mono e nginx,
     /// numa porta só dos testes), com o Web.config do site e o substituto do Fenix: log in, senha
-    /// errada, [Authorize], log out e o vendedor pelo navegador.
+    /// errada, [Authorize], log out e o vendedor pelo navegador. Um site só para todas as classes da
+    /// coleção "Site"; as portas e a pasta de execução vêm de GALRARO_PORT, GALRARO_FASTCGI_PORT e
+    /// GALRARO_RUN, quando definidas.
     /// </summary>
-    public class AutenticacaoWebTests : IClassFixture<AutenticacaoWebTests.Site>
+    [Collection("Site")]
+    public class AutenticacaoWebTests
     {
+        [CollectionDefinition("Site")]
+        public class Colecao : ICollectionFixture<Site> { }
+
         public class Site : IDisposable
         {
-            public const string Endereco = "http://127.0.0.1:18080";
+            private static string Variavel(string nome, string padrao) => Environment.GetEnvironmentVariable(nome) ?? padrao;
+            public static readonly string Endereco = "http://127.0.0.1:" + Variavel("GALRARO_PORT", "18080");
             private readonly string _raiz;
 
             public Site()
@@ -30,9 +37,9 @@ namespace GalraRo.Tests.Orcamento
             private void Executar(string script)
             {
                 var inicio = new ProcessStartInfo("bash", script) { WorkingDirectory = _raiz, UseShellExecute = false };
-                inicio.EnvironmentVariables["GALRARO_PORT"] = "18080";
-                inicio.EnvironmentVariables["GALRARO_FASTCGI_PORT"] = "19080";
-                inicio.EnvironmentVariables["GALRARO_RUN"] = "/tmp/galraro-web-testes";
+                inicio.EnvironmentVariables["GALRARO_PORT"] = Variavel("GALRARO_PORT", "18080");
+                inicio.EnvironmentVariables["GALRARO_FASTCGI_PORT"] = Variavel("GALRARO_FASTCGI_PORT", "19080");
+                inicio.EnvironmentVariables["GALRARO_RUN"] = Variavel("GALRARO_RUN", "/tmp/galraro-web-testes");
                 using (var processo = Process.Start(inicio))
                 {
                     processo.WaitForExit();
