@@ -104,6 +104,13 @@ namespace GalraRo.Instalador.Annotations {
     public sealed class NotNullAttribute : Attribute {
     }
 
+    /// <summary>
+    /// Indicates that the method raises PropertyChanged for the property named by its argument.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class NotifyPropertyChangedInvocatorAttribute : Attribute {
+    }
+
     [Flags]
     public enum CollectionAccessType {
 		/// <summary>Indicating that target collection is not accessed in any manner.</summary>

@@ -54,7 +54,7 @@ namespace GalraRo.Instalador.Entities
             if (CommandsAfterCopy == null || !CommandsAfterCopy.Any())
                 return;
 
-            var plarform = System.Environment.Is64BitOperatingSystem ? Platform.X64 : Platform.X86;
+            var plarform = System.Environment.Is64BitOperatingSystem ? Platform.x64 : Platform.x86;
             foreach (var command in CommandsAfterCopy.Where(c => !c.TargetPlatform.HasValue || c.TargetPlatform.Value == plarform))
             {
                 var result = command.Cmd

@@ -12,5 +12,7 @@ namespace GalraRo.Instalador.Entities
             // Creates any missing parent folders and does nothing if the folder already exists.
             System.IO.Directory.CreateDirectory(this.Directory);
 		}
+
+        public override string GetInstalledFolder() => this.Directory;
     }
 }

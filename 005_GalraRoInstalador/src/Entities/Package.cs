@@ -199,7 +199,7 @@ namespace GalraRo.Instalador.Entities
             if (Commands == null || !Commands.Any())
                 return;
 
-            var plarform = Environment.Is64BitOperatingSystem ? Platform.X64 : Platform.X86;
+            var plarform = Environment.Is64BitOperatingSystem ? Platform.x64 : Platform.x86;
             foreach (var command in Commands.Where(c => !c.TargetPlatform.HasValue || c.TargetPlatform.Value == plarform))
             {
                 var workFolder = !string.IsNullOrEmpty(DestinationFolder) ? DestinationFolder : null;

@@ -102,7 +102,7 @@ namespace GalraRo.Instalador.Entities
                 return;
             }
 
-            var log = new LogMU(nameof(PythonInstallerMaintenance), nameof(RemoverInstalacaoOrfaSeNecessario));
+            var log = new LogMU(new[] { nameof(PythonInstallerMaintenance), nameof(RemoverInstalacaoOrfaSeNecessario) });
             var expectedVersion = GetExpectedRuntimeVersion(package);
             if (expectedVersion == null)
             {
@@ -170,7 +170,7 @@ namespace GalraRo.Instalador.Entities
                 return;
             }
 
-            var log = new LogMU(nameof(PythonInstallerMaintenance), nameof(ValidarPythonInstaladoSeNecessario));
+            var log = new LogMU(new[] { nameof(PythonInstallerMaintenance), nameof(ValidarPythonInstaladoSeNecessario) });
             if (!File.Exists(TargetPythonPath))
             {
                 throw new Exception("O instalador do Python terminou sem erro, mas " + TargetPythonPath + " nao existe. " +

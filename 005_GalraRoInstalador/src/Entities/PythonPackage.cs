@@ -12,7 +12,7 @@ namespace GalraRo.Instalador.Entities
 
         public override void Execute()
 		{
-            var log = new LogMU("PythonPackage.Execute");
+            var log = new LogMU(new[] { "PythonPackage.Execute" });
             log.Debug($"instalando pacote {Name} versao {Version}");
 
 			// --force-reinstall reinstalls even when that exact version is present. Name and
@@ -24,5 +24,8 @@ namespace GalraRo.Instalador.Entities
 				throw new System.Exception($"Falha ao instalar pacote python {Name}=={Version}. Codigo de saida: {exitCode}");
 			}
 		}
+
+        // O pacote fica no python de PythonInstallerMaintenance.TargetPythonPath.
+        public override string GetInstalledFolder() => System.IO.Path.GetDirectoryName(PythonInstallerMaintenance.TargetPythonPath);
 	}
 }

@@ -27,7 +27,7 @@ namespace GalraRo.Instalador.UseCases
         // para que uma falha de limpeza nao derrube uma instalacao que ja terminou.
         public void LimparDepoisDeInstalarComSucesso()
         {
-            var log = new LogMU(nameof(DeletePackagesFolder), nameof(LimparDepoisDeInstalarComSucesso));
+            var log = new LogMU(new[] { nameof(DeletePackagesFolder), nameof(LimparDepoisDeInstalarComSucesso) });
             try
             {
                 if (!Directory.Exists(WORKING_FOLDER))

@@ -33,7 +33,7 @@ namespace GalraRo.Instalador.UseCases
 
         public void _()
         {
-            var log = new LogMU(nameof(InstallWindowsResources));
+            var log = new LogMU(new[] { nameof(InstallWindowsResources) });
 
             var scriptPath = ObterScriptPath();
 

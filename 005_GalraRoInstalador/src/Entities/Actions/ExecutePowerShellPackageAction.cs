@@ -29,16 +29,18 @@ namespace GalraRo.Instalador.Entities.Actions
 
             runspace.Open();
 
-            var invoker = new RunspaceInvoke(runspace);
-            invoker.Invoke("Set-ExecutionPolicy Unrestricted");
+            // PowerShell Standard (the served reference) has no RunspaceInvoke nor Pipeline: the
+            // PowerShell class runs the same commands in this runspace.
+            var invoker = PowerShell.Create(); invoker.Runspace = runspace;
+            invoker.AddScript("Set-ExecutionPolicy Unrestricted").Invoke();
 
-            var pipelineObject = runspace.CreatePipeline();
+            var pipelineObject = PowerShell.Create(); pipelineObject.Runspace = runspace;
 
-            var command = new Command(string.IsNullOrEmpty(DestinationFolder)
+            var command = new System.Management.Automation.Runspaces.Command(string.IsNullOrEmpty(DestinationFolder)
                 ? Path.Combine(Path.GetDirectoryName(FilePath), Command)
                 : Path.Combine(DestinationFolder, Command));
 
-            pipelineObject.Commands.Add(command);
+            pipelineObject.Commands.AddCommand(command);
 
             pipelineObject.Invoke();
 
