@@ -279,7 +279,7 @@ namespace SelsaTro {
                 // warns and never closes the application.
                 foreach (var item in result) {
 
-                    if(item.Value == RespostaVerificacaoVersaoSoftware.NÃO_INSTALADO) {
+                    if(item.Value == RespostaVerificacaoVersaoSoftware.NAO_FOI_POSSIVEL_DETERMINAR) {
                         new MessageBoxComLink().Show(
                             $"Não foi possível determinar versão instalada do {item.Key}. Baixe e execute o instalador no link abaixo",
                             linkInstalador,

@@ -12,7 +12,7 @@ namespace SelsaTro.Comum
                 Erro = new ErroSistema()
                 {
                     CodigoErro = "E0000",
-                    Mensagem = Comum.ObterStackTraceCompleta.Obter(ex)
+                    Mensagem = CasosDeUso.ObterStackTraceCompleta.Obter(ex)
                 }
             };
             var log = new Log("ObterResultadoOperacaoParaExcecao");

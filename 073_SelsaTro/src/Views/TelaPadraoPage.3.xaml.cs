@@ -7,6 +7,7 @@ using System.Security.Cryptography;
 using Microsoft.Win32;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Management.Automation;
 using Newtonsoft.Json;
@@ -14,8 +15,6 @@ using Newtonsoft.Json.Linq;
 using SelsaTro.Comum;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using static SelsaTro.Comum.FiltroArquivosPersistencia;
-using SelsaTro.Utilitarios;
 
 namespace SelsaTro.Views
 {
@@ -59,7 +58,7 @@ namespace SelsaTro.Views
                 }
                 // Runs before the settings are read, so the settings loaded below reflect whatever
                 // that step changed.
-                new CasosDeUso.ExecutarACPs().EXECUTAR();
+                new CasosDeUso.ExecutarACPs().Executar();
                 this.ConfiguracoesInstalacao = new CasosDeUso.ArquivoDeConfiguracao.ObterConfiguracoes().obter(ConfiguracoesAtualizador.enderecoScriptConfiguracoes(), ConfiguracoesAtualizador.enderecoArquivoConfiguracao(), senha());
 
                 CasosDeUso.ArquivoDeConfiguracao.GerenciarVersoes gerenciarVersoes = new CasosDeUso.ArquivoDeConfiguracao.GerenciarVersoes();
@@ -74,7 +73,7 @@ namespace SelsaTro.Views
                 // fields have been filled.
                 this.Dispatcher.Invoke(() =>
                 {
-                    this.carregarDadosConfiguracoes();
+                    this.CarregarConfiguracoesNaTela();
                     this.carregarMultiplasLinhas();
                     OnLiberarEsperaBloqueante();
                 });
@@ -92,6 +91,19 @@ namespace SelsaTro.Views
                 }
             };
             this.worker.RunWorkerAsync();
+        }
+
+        /// <summary>
+        /// Text boxes whose loaded value has more than one line accept and show every line.
+        /// </summary>
+        private void carregarMultiplasLinhas()
+        {
+            foreach (var caixa in GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Select(campo => campo.GetValue(this)).OfType<TextBox>().Where(caixa => caixa.Text?.Contains("\n") == true))
+            {
+                caixa.AcceptsReturn = true;
+                caixa.TextWrapping = TextWrapping.Wrap;
+            }
         }
 
         private void btnAcessoGalraro_Click(object sender, RoutedEventArgs e)
@@ -127,31 +139,31 @@ namespace SelsaTro.Views
 
         private void btnListarVersoesEnterprise_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesEnterprise().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesEnterprise().Listar(this.senha()));
             gerarLogErrorLogView.Show();
         }
 
         private void btnListarVersoesIntercompany_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesIntercompany().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesIntercompany()._(this.senha()));
             gerarLogErrorLogView.Show();
         }
 
         private void btnListarVersoesStorybookIntercompany_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesStorybookIntercompany().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesStorybookIntercompany()._(this.senha()));
             gerarLogErrorLogView.Show();
         }
 
         private void btnListarVersoesWhatsappBot_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesWhatsappBot().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesWhatsappBot()._(this.senha()));
             gerarLogErrorLogView.Show();
         }
 
         private void btnListarVersoesCentralDeCadastros_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesCentralDeCadastros().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesCentralDeCadastros()._(this.senha()));
             gerarLogErrorLogView.Show();
         }
 
@@ -161,79 +173,79 @@ namespace SelsaTro.Views
 
         private void btnListarVersoesStorybookVendas_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesStorybookVendas().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesStorybookVendas()._(this.senha()));
             gerarLogErrorLogView.Show();
         }
 
         private void btnListarVersoesStorybookCentralDeCadastros_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesStorybookCentralDecadastros().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesStorybookCentralDecadastros()._(this.senha()));
             gerarLogErrorLogView.Show();
         }
 
         private void btnListarVersoesColetaDePreco_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesColetaDePreco().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesColetaDePreco()._(this.senha()));
             gerarLogErrorLogView.Show();
         }
 
         private void btnListarVersoesStorybookColetaDePreco_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesStorybookColetaDePreco().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesStorybookColetaDePreco()._(this.senha()));
             gerarLogErrorLogView.Show();
         }
 
         private void btnListarVersoesReleaseWeb_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesReleaseWeb().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesReleaseWeb()._(this.senha()));
             gerarLogErrorLogView.Show();
         }
 
         private void btnListarVersoesMicroKafka_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesMicrokafka().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesMicrokafka()._(this.senha()));
             gerarLogErrorLogView.Show();
         }
 
         private void btnListarVersoesConfigurarMicroKafka_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesConfigurarMicrokafka().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesConfigurarMicrokafka()._(this.senha()));
             gerarLogErrorLogView.Show();
         }
 
         private void btnListarVersoesSrvcusto_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesSrvcusto().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesSrvcusto()._(this.senha()));
             gerarLogErrorLogView.Show();
         }
 
         private void btnListarVersoesFensaRa_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesFensaRa().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesFensaRa()._(this.senha()));
             gerarLogErrorLogView.Show();
         }
 
         private void btnListarVersoesStorybookPesquisaDeProduto_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesPesquisaProduto().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesPesquisaProduto()._(this.senha()));
             gerarLogErrorLogView.Show();
         }
 
         private void btnListarVersoesPesquisaProduto_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesPesquisaProduto().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesPesquisaProduto()._(this.senha()));
             gerarLogErrorLogView.Show();
         }
 
         private void btnListarVersoesCentralDeRelatorios_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesCentralDeRelatorios().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesCentralDeRelatorios().Listar(this.senha()));
             gerarLogErrorLogView.Show();
         }
 
         private void btnListarVersoesLorlaVo_Click(object sender, RoutedEventArgs e)
         {
-            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesLorlaVo().EXECUTAR(this.senha()));
+            LogWindow gerarLogErrorLogView = new LogWindow(new CasosDeUso.ListarVersoesLorlaVo()._(this.senha()));
             gerarLogErrorLogView.Show();
         }
 

@@ -3,14 +3,8 @@ using System;
 using System.Linq;
 using System.Management.Automation;
 using System.Net.NetworkInformation;
-using SelsaTro.Powershell;
 using System.Windows;
 using System.Windows.Controls;
-using SelsaTro.Model;
-using SelsaTro.Util.ConfiguracoesPowershellUtil;
-using SelsaTro.Views.Commons;
-using SelsaTro.Views.RodarAtualizador;
-using static SelsaTro.Util.TaskUtil;
 
 namespace SelsaTro.Views
 {
@@ -159,12 +153,12 @@ namespace SelsaTro.Views
 			txtSenhaBancoWMS.Password = ((ConfiguracoesInstalacao.Properties["monitorWMS"]?.Value as PSObject)?.Properties["banco"]?.Value as PSObject)?.Properties["senha"].Value as string;
 			// Host and port for the WMS REST API come from helper methods, not straight from a
 			// single property.
-			txtEnderecoHostRestMonitorWMS.Text = ObterEnderecoHostRestMonitorWMS();
-			txtPortaRestMonitorWMS.Text = ObterPortaRestMonitorWMS();
+			txtEnderecoHostRestMonitorWMS.Text = ObterHostApiWms();
+			txtPortaRestMonitorWMS.Text = ObterPortaApiWms();
 			txtUsuarioApiRestMonitorWMS.Text = ((ConfiguracoesInstalacao.Properties["monitorWMS"]?.Value as PSObject)?.Properties["apiRest"]?.Value as PSObject)?.Properties["usuario"].Value as string;
 			// The API password is also copied as stored, with no decryption.
 			txtSenhaApiRestMonitorWMS.Password = ((ConfiguracoesInstalacao.Properties["monitorWMS"]?.Value as PSObject)?.Properties["apiRest"]?.Value as PSObject)?.Properties["senha"].Value as string;
-			txtEnderecoHostApiEnterpriseMonitorWMS.Text = ObterEnderecoHostApiEnterpriseMonitorWMS();
+			txtEnderecoHostApiEnterpriseMonitorWMS.Text = ObterHostEnterpriseWms();
 
 			// Microkafka
 			chkConfigurarMicroKafka.IsChecked = (ConfiguracoesInstalacao.Properties["microkafka"]?.Value as PSObject)?.Properties["configurar"]?.Value as bool? ?? false;
@@ -260,7 +254,7 @@ namespace SelsaTro.Views
 			lblAjudaHostServidorLinux.Visibility = usarConexaoWSL ? Visibility.Visible : Visibility.Collapsed;
 
 			// Monitor frete rapido
-			var (apiMonitorFreteRapidoEhHttps, hostFreteRapido, portaFreteRapido) = ObterApiMonitorFreteRapido();
+			var (apiMonitorFreteRapidoEhHttps, hostFreteRapido, portaFreteRapido) = ObterDadosEnderecoMonitorFreteRapido();
 			chkApiMonitorFreteRapidoEhHTTPS.IsChecked = apiMonitorFreteRapidoEhHttps;
 			txtHostFreteRapido.Text = hostFreteRapido;
 			txtPortaFreteRapido.Text = portaFreteRapido;
@@ -296,7 +290,7 @@ namespace SelsaTro.Views
 
 			// The company domain comes from its own helper. Only the subdomains are cut from the
 			// stored full DNS addresses.
-			txtLBVendasDominioEmpresa.Text = ObterDominioEmpresaLBVendas();
+			txtLBVendasDominioEmpresa.Text = ObterSubdominioOrcamentoWeb();
 			var enderecoDnsOrcamentoWeb = (ConfiguracoesInstalacao.Properties["orcamentoWebLoadBalancerAWS"]?.Value as PSObject)?.Properties["enderecoDnsOrcamentoWeb"]?.Value as string;
 			var enderecoDnsRest = (ConfiguracoesInstalacao.Properties["orcamentoWebLoadBalancerAWS"]?.Value as PSObject)?.Properties["enderecoDnsRest"]?.Value as string;
 			var enderecoDnsSegurancaWeb = (ConfiguracoesInstalacao.Properties["orcamentoWebLoadBalancerAWS"]?.Value as PSObject)?.Properties["enderecoDnsSegurancaWeb"]?.Value as string;
