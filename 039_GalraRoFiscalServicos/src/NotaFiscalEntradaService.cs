@@ -32,9 +32,9 @@ namespace GalraRo.Fiscal.Servicos
             // of their own; each mode gets its own message instead of a generic not-found error.
             switch (ef?.SituacaoDevolucao)
             {
-                case SituacaoDevolucao.AbaterDuplicataExistente:
+                case SituacaoDevolucao.AbaterDuplicata:
                     throw new DomainLayerException("Forma de crédito escolhida: Abater em duplicata existente.");
-                case SituacaoDevolucao.NaoAlterarFinanceiro:
+                case SituacaoDevolucao.NaoAlterarfinanceiro:
                     throw new DomainLayerException("Forma de crédito escolhida: Não alterar o financeiro.");
             }
 

@@ -48,7 +48,7 @@ namespace GalraRo.Produto.Repositorios
             }
         }
 
-        public PesquisarCorContract ConsultarCores(PesquisarCorContract filtros)
+        public GalraRo.Produto.Contratos.PesquisarCorContract ConsultarCores(GalraRo.Produto.Contratos.PesquisarCorContract filtros)
         {
             using (var contexto = new InvokeContext(FenixSession.GetCurrent(true), ProdutoTintaClasse, false))
             {
@@ -60,7 +60,7 @@ namespace GalraRo.Produto.Repositorios
 
                 var loui_retorno = contexto.List<CorProduto>((x, c) => x.ConsultarCor(filtros.CodigoCorFabricante, filtros.DescricaoCor), filtros.TamanhoPagina, filtros.NumeroPagina, true);
                 // A null page from the remote call stays null rather than becoming an empty page.
-                filtros.CoresProduto = loui_retorno == null ? null : loui_retorno.Transform<PageMessage<CorProdutoContract>>();
+                filtros.CoresProduto = loui_retorno == null ? null : loui_retorno.Transform<PageMessage<GalraRo.Produto.Contratos.CorProdutoContract>>();
 
                 // The incoming filter object is mutated and returned, carrying both the legend and
                 // the colour page.
@@ -81,11 +81,11 @@ namespace GalraRo.Produto.Repositorios
             }
         }
 
-        public PageMessage<Estoque> ConsultarEstoque(FiltrosConsultarEstoqueContract pesquisa)
+        public PageMessage<Entidades.Produto.Estoque.Estoque> ConsultarEstoque(FiltrosConsultarEstoqueContract pesquisa)
         {
             using (var contexto = new InvokeContext(FenixSession.GetCurrent(true), ConsultarEstoqueClasse, false))
             {
-                var retorno = contexto.List<Estoque>((x, c) =>
+                var retorno = contexto.List<Entidades.Produto.Estoque.Estoque>((x, c) =>
                 {
                     // The branch filter is always assigned, even when empty; product code filters
                     // are only assigned when non-empty so the remote defaults stay untouched.

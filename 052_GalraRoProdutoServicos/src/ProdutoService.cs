@@ -45,16 +45,16 @@ namespace GalraRo.Produto.Servicos
         private static IFilialRepository FilialRepository => DomainBaseNoRules<Filial, IFilialRepository>.Repository;
         private static IControlaOIDRepository ControlaOIDRepository => DomainBaseRepository<ControlaOID, IControlaOIDRepository>.Repository;
 
-        public PageMessage<ProdutoContract> ConsultarAgregados(FiltrosListarProdutosContract pesquisa)
+        public PageMessage<Contratos.ProdutoContract> ConsultarAgregados(FiltrosListarProdutosContract pesquisa)
         {
             var ret = Repository.ConsultarAgregados(pesquisa);
-            return ret?.Transform<PageMessage<ProdutoContract>>();
+            return ret?.Transform<PageMessage<Contratos.ProdutoContract>>();
         }
 
-        public IList<DisponibilidadeContract> ConsultarDisponibilidade()
+        public IList<Contratos.DisponibilidadeContract> ConsultarDisponibilidade()
         {
             var ret = Repository.ConsultarDisponibilidade();
-            return ret?.TransformList<DisponibilidadeContract>();
+            return ret?.TransformList<Contratos.DisponibilidadeContract>();
         }
 
         public PageMessage<PedidoClienteContract> ConsultarPedidoCliente(PesquisaPedidoClienteContract pesquisa)
@@ -63,11 +63,11 @@ namespace GalraRo.Produto.Servicos
             return ret?.Transform<PageMessage<PedidoClienteContract>>();
         }
 
-        public IList<HistoricoPesquisaContract> ConsultarPesquisaProduto(int oidUsuario, int idFiltro)
+        public IList<Contratos.HistoricoPesquisaContract> ConsultarPesquisaProduto(int oidUsuario, int idFiltro)
         {
             HistoricoPesquisaRepository.AtualizaPesquisaProduto(oidUsuario, (int)TipoPesquisa.Produto, idFiltro);
             var ret = HistoricoPesquisaRepository.Listar(oidUsuario, (int)TipoPesquisa.Produto);
-            return ret?.TransformList<HistoricoPesquisaContract>();
+            return ret?.TransformList<Contratos.HistoricoPesquisaContract>();
         }
 
         public PageMessage<ProdutoSimilarContract> ConsultarSimilares(FiltrosListarProdutosContract pesquisa)
@@ -83,10 +83,10 @@ namespace GalraRo.Produto.Servicos
         }
 
         [Transaction]
-        public PageMessage<ProdutoContract> Listar(FiltrosListarProdutosContract filtros)
+        public PageMessage<Contratos.ProdutoContract> Listar(FiltrosListarProdutosContract filtros)
         {
             var entities = Repository.Listar(filtros);
-            return entities?.Transform<PageMessage<ProdutoContract>>();
+            return entities?.Transform<PageMessage<Contratos.ProdutoContract>>();
         }
 
         [Transaction(ReadOnly = true)]
@@ -109,10 +109,10 @@ namespace GalraRo.Produto.Servicos
         }
 
         [Transaction(ReadOnly = true)]
-        public ProdutoContract ObterProduto(string id)
+        public Contratos.ProdutoContract ObterProduto(string id)
         {
             var entity = Repository.Obter(id);
-            return entity?.Transform<ProdutoContract>();
+            return entity?.Transform<Contratos.ProdutoContract>();
         }
 
         public PageMessage<ClasseContract> PesquisarClasses(PesquisaPadraoContract pesquisa)
@@ -121,7 +121,7 @@ namespace GalraRo.Produto.Servicos
             return listagem?.Transform<PageMessage<ClasseContract>>();
         }
 
-        public PesquisarCorContract PesquisarCor(PesquisarCorContract filtros)
+        public Contratos.PesquisarCorContract PesquisarCor(Contratos.PesquisarCorContract filtros)
         {
             return DomainBaseNoRules<CorProduto, IProdutoRepository>.Repository.ConsultarCores(filtros);
         }
@@ -134,7 +134,7 @@ namespace GalraRo.Produto.Servicos
         }
 
         [Transaction]
-        public string Salvar(ProdutoContract contract)
+        public string Salvar(Contratos.ProdutoContract contract)
         {
             Entidades.Produto.Produto entity;
             // An empty or null Codigo means a new product; any other value must name an existing

@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using GalraRo.Comum;
 using GalraRo.Core;
 using GalraRo.Data;
-using GalraRo.Data.Comum;
-using GalraRo.Data.Criteria;
 using GalraRo.Data.Pagging;
 using GalraRo.Data.NHibernate;
 using GalraRo.Data.NHibernate.Projections;
@@ -23,7 +22,6 @@ using NHibernate.Criterion;
 using GalraRo.Repositorios.Seguranca;
 using GalraRo.Produto.Contratos.Lote;
 using GalraRo.Entidades.Produto;
-using GalraRo.Integracao.Fenix.Entidades;
 using GalraRo.Entidades.Produto.Estoque;
 using GalraRo.Entidades.Empresa;
 using GalraRo.Entidades.Vendedor;
@@ -78,7 +76,7 @@ namespace GalraRo.Produto.Repositorios.Lote
 
             ItemPedido itemPedidoAlias = null;
             Pedido pedidoAlias = null;
-            Vendedor vendedorAlias = null;
+            Entidades.Vendedor.Vendedor vendedorAlias = null;
             GalraRo.Entidades.Produto.Produto produtoAlias = null;
             LoteProduto loteProdutoAlias = null;
             ReservaLoteProduto reservaLoteProdutoAlias = null;
@@ -106,7 +104,7 @@ namespace GalraRo.Produto.Repositorios.Lote
                 .JoinAlias(() => itemPedidoAlias.Filial, () => filialItemPedidoAlias, JoinType.LeftOuterJoin)
                 .JoinAlias(() => itemPedidoAlias.FilialRetirada, () => filialRetiradaItemPedidoAlias, JoinType.LeftOuterJoin)
                 .JoinAlias(() => itemPedidoAlias.FilialTransferencia, () => filialTransferenciaItemPedidoAlias)
-                .Where(() => itemPedidoAlias.SituacaoFaturamento == SituacaoFaturamentoItemPedido.NaoFaturado)
+                .Where(() => itemPedidoAlias.SituacaoFaturamento == SituacaoDeFaturamento.NaoFaturado)
                 .WithSubquery
                     .WhereExists(QueryOver.Of(() => saidaLoteProdutoAlias)
                         .JoinAlias(() => saidaLoteProdutoAlias.Filial, () => filialSaidaLoteAlias)
@@ -193,7 +191,7 @@ namespace GalraRo.Produto.Repositorios.Lote
 
             ItemPedido itemPedidoAlias = null;
             Pedido pedidoAlias = null;
-            Vendedor vendedorAlias = null;
+            Entidades.Vendedor.Vendedor vendedorAlias = null;
             GalraRo.Entidades.Produto.Produto produtoAlias = null;
             LoteProduto loteProdutoAlias = null;
             ReservaLoteProduto reservaLoteProdutoAlias = null;
@@ -216,7 +214,7 @@ namespace GalraRo.Produto.Repositorios.Lote
                 .JoinAlias(() => itemPedidoAlias.Filial, () => filialItemPedidoAlias, JoinType.LeftOuterJoin)
                 .JoinAlias(() => itemPedidoAlias.FilialRetirada, () => filialRetiradaItemPedidoAlias, JoinType.LeftOuterJoin)
                 .JoinAlias(() => itemPedidoAlias.FilialTransferencia, () => filialTransferenciaItemPedidoAlias)
-                .Where(() => itemPedidoAlias.SituacaoFaturamento == SituacaoFaturamentoItemPedido.NaoFaturado)
+                .Where(() => itemPedidoAlias.SituacaoFaturamento == SituacaoDeFaturamento.NaoFaturado)
                 .WithSubquery
                     .WhereExists(QueryOver.Of(() => saidaLoteProdutoAlias)
                         .JoinAlias(() => saidaLoteProdutoAlias.Filial, () => filialSaidaLoteAlias)
@@ -253,7 +251,7 @@ namespace GalraRo.Produto.Repositorios.Lote
                 .JoinAlias(() => loteProdutoAlias.Filial, () => filialAlias)
                 .JoinAlias(() => loteProdutoAlias.Saidas, () => saidaAlias)
                 .Where(() => saidaAlias.Atualizado == 1)
-                .Where(() => loteProdutoAlias.Situacao == SituacaoLoteProduto.Bloqueado);
+                .Where(() => loteProdutoAlias.Situacao == SituacaoLote.Bloqueado);
 
             if (!string.IsNullOrEmpty(filtros.Filial))
                 query.Where(() => filialAlias.Codigo == filtros.Filial);
@@ -274,7 +272,7 @@ namespace GalraRo.Produto.Repositorios.Lote
 
             ItemPedido itemPedidoAlias = null;
             Pedido pedidoAlias = null;
-            Vendedor vendedorAlias = null;
+            Entidades.Vendedor.Vendedor vendedorAlias = null;
             GalraRo.Entidades.Produto.Produto produtoAlias = null;
             LoteProduto loteProdutoAlias = null;
             ReservaLoteProduto reservaLoteProdutoAlias = null;
@@ -295,7 +293,7 @@ namespace GalraRo.Produto.Repositorios.Lote
                 .JoinAlias(() => itemPedidoAlias.Filial, () => filialItemPedidoAlias, JoinType.LeftOuterJoin)
                 .JoinAlias(() => itemPedidoAlias.FilialRetirada, () => filialRetiradaItemPedidoAlias, JoinType.LeftOuterJoin)
                 .JoinAlias(() => itemPedidoAlias.FilialTransferencia, () => filialTransferenciaItemPedidoAlias)
-                .Where(() => itemPedidoAlias.SituacaoFaturamento == SituacaoFaturamentoItemPedido.NaoFaturado)
+                .Where(() => itemPedidoAlias.SituacaoFaturamento == SituacaoDeFaturamento.NaoFaturado)
                 .WhereRestrictionOn(() => filialAlias.Oid).IsInG(filiaisIds)
                 .Where(() => reservaLoteProdutoAlias.Quantidade > 0);
 
@@ -330,7 +328,7 @@ namespace GalraRo.Produto.Repositorios.Lote
             var query = this.Session.QueryOver(() => loteProdutoAlias)
                 .JoinAlias(() => loteProdutoAlias.Filial, () => filialAlias)
                 .JoinAlias(() => loteProdutoAlias.Reservas, () => reservaAlias)
-                .Where(() => loteProdutoAlias.Situacao == SituacaoLoteProduto.Aberto);
+                .Where(() => loteProdutoAlias.Situacao == SituacaoLote.Liberado);
 
             if (!string.IsNullOrEmpty(filtros.Filial))
                 query.Where(() => filialAlias.Codigo == filtros.Filial);
@@ -349,7 +347,7 @@ namespace GalraRo.Produto.Repositorios.Lote
 
             ItemPedido itemPedidoAlias = null;
             Pedido pedidoAlias = null;
-            Vendedor vendedorAlias = null;
+            Entidades.Vendedor.Vendedor vendedorAlias = null;
             GalraRo.Entidades.Produto.Produto produtoAlias = null;
             LoteProduto loteProdutoAlias = null;
             ReservaLoteProduto reservaLoteProdutoAlias = null;
@@ -368,7 +366,7 @@ namespace GalraRo.Produto.Repositorios.Lote
                 .JoinAlias(() => itemPedidoAlias.Filial, () => filialItemPedidoAlias, JoinType.LeftOuterJoin)
                 .JoinAlias(() => itemPedidoAlias.FilialRetirada, () => filialRetiradaItemPedidoAlias, JoinType.LeftOuterJoin)
                 .JoinAlias(() => itemPedidoAlias.FilialTransferencia, () => filialTransferenciaItemPedidoAlias)
-                .Where(() => itemPedidoAlias.SituacaoFaturamento == SituacaoFaturamentoItemPedido.NaoFaturado)
+                .Where(() => itemPedidoAlias.SituacaoFaturamento == SituacaoDeFaturamento.NaoFaturado)
                 .WhereRestrictionOn(() => filialAlias.Oid).IsInG(filiaisIds)
                 .Where(() => reservaLoteProdutoAlias.Quantidade > 0);
 
@@ -411,7 +409,7 @@ namespace GalraRo.Produto.Repositorios.Lote
 
             ItemPedido itemPedidoAlias = null;
             Pedido pedidoAlias = null;
-            Vendedor vendedorAlias = null;
+            Entidades.Vendedor.Vendedor vendedorAlias = null;
             GalraRo.Entidades.Produto.Produto produtoAlias = null;
             LoteProduto loteProdutoAlias = null;
             ReservaLoteProduto reservaLoteProdutoAlias = null;
@@ -432,7 +430,7 @@ namespace GalraRo.Produto.Repositorios.Lote
                 .JoinAlias(() => loteProdutoAlias.Saidas, () => saidaLoteProdutoAlias, JoinType.LeftOuterJoin)
                 .JoinAlias(() => itemPedidoAlias.FilialRetirada, () => filialRetiradaItemPedidoAlias, JoinType.LeftOuterJoin)
                 .JoinAlias(() => itemPedidoAlias.FilialTransferencia, () => filialTransferenciaItemPedidoAlias)
-                .Where(() => itemPedidoAlias.SituacaoFaturamento == SituacaoFaturamentoItemPedido.NaoFaturado)
+                .Where(() => itemPedidoAlias.SituacaoFaturamento == SituacaoDeFaturamento.NaoFaturado)
                 .WhereRestrictionOn(() => filialAlias.Oid).IsInG(filiaisIds)
                 .Where(() => reservaLoteProdutoAlias.Quantidade > 0);
 
@@ -458,7 +456,7 @@ namespace GalraRo.Produto.Repositorios.Lote
 
             ItemPedido itemPedidoAlias = null;
             Pedido pedidoAlias = null;
-            Vendedor vendedorAlias = null;
+            Entidades.Vendedor.Vendedor vendedorAlias = null;
             GalraRo.Entidades.Produto.Produto produtoAlias = null;
             LoteProduto loteProdutoAlias = null;
             ReservaLoteProduto reservaLoteProdutoAlias = null;
@@ -486,7 +484,7 @@ namespace GalraRo.Produto.Repositorios.Lote
                 .JoinAlias(() => itemPedidoAlias.Filial, () => filialItemPedidoAlias, JoinType.LeftOuterJoin)
                 .JoinAlias(() => itemPedidoAlias.FilialRetirada, () => filialRetiradaItemPedidoAlias, JoinType.LeftOuterJoin)
                 .JoinAlias(() => itemPedidoAlias.FilialTransferencia, () => filialTransferenciaItemPedidoAlias)
-                .Where(() => itemPedidoAlias.SituacaoFaturamento == SituacaoFaturamentoItemPedido.NaoFaturado)
+                .Where(() => itemPedidoAlias.SituacaoFaturamento == SituacaoDeFaturamento.NaoFaturado)
                 .WithSubquery
                     .WhereExists(QueryOver.Of(() => saidaLoteProdutoAlias)
                         .JoinAlias(() => saidaLoteProdutoAlias.Filial, () => filialSaidaLoteAlias)

@@ -1,3 +1,4 @@
+using FluentNHibernate;
 using FluentNHibernate.Mapping;
 using GalraRo.Core;
 using GalraRo.Entidades.Comum;

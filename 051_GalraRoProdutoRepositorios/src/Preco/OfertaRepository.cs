@@ -1,6 +1,5 @@
 using GalraRo.Comum.Contratos;
 using GalraRo.Core;
-using GalraRo.Core.Excecoes;
 using GalraRo.Data.Pagging;
 using GalraRo.Entidades.Comum;
 using GalraRo.Entidades.Empresa;

@@ -1,5 +1,4 @@
 using FluentNHibernate.Mapping;
-using GalraRo.Arquitetura.Enum;
 using GalraRo.Comum;
 using GalraRo.Data.NHibernate.Mapping.EnumMapper;
 using GalraRo.Entidades.Comum;

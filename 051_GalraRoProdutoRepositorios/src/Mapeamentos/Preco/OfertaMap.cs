@@ -1,4 +1,5 @@
 using FluentNHibernate.Mapping;
+using GalraRo.Comum;
 using GalraRo.Entidades.Comum;
 using GalraRo.Entidades.Financeiro.Parcelamento;
 using GalraRo.Entidades.Produto.Preco;
@@ -52,7 +53,7 @@ namespace GalraRo.Produto.Repositorios.Mapeamentos.Preco
                .ParentKeyColumn("RGRUPO")
                .PropertyRef("CodigoItem")
                .ChildKeyColumn("RITEM")
-               .Where(string.Format("RPAPEL = {0}", (int)Item.Papel.OfertaFormaPagamento))
+               .Where(string.Format("RPAPEL = {0}", Constantes.PapelCondicaoParaOferta))
                .LazyLoad()
                .Fetch.Select()
                .Cascade.AllDeleteOrphan();
