@@ -31,7 +31,7 @@ namespace GalraRo.Financeiro.Repositorios
         }
 
         /// <summary>
-        /// A null tipoParcela lists every document type. APista filters to cash (VISTA) and APrazo
+        /// A null tipoParcela lists every document type. Vista filters to cash (VISTA) and Prazo
         /// to instalment (PRAZO). Any other value adds no filter.
         /// </summary>
         public IList<TipoDocumento> ListarTiposDocumento(TipoParcela? tipoParcela)
@@ -46,10 +46,10 @@ namespace GalraRo.Financeiro.Repositorios
                 {
                     switch (tipoParcela)
                     {
-                        case (TipoParcela.APista):
+                        case (TipoParcela.Vista):
                             context.Call(t => t.AdicionarFiltro(t.Enum_VistaPrazo, oENum.VISTA));
                             break;
-                        case (TipoParcela.APrazo):
+                        case (TipoParcela.Prazo):
                             context.Call(t => t.AdicionarFiltro(t.Enum_VistaPrazo, oENum.PRAZO));
                             break;
                     }
