@@ -25,7 +25,7 @@ namespace GalraRo.Fiscal.Repositorios
             NotaFiscalEntrada notaFiscalEntradaAlias = null;
             ItemNotaFiscalEntrada itemNotaFiscalEntradaAlias = null;
             NotaFiscalSaida notaFiscalSaidaAlias = null;
-            Cliente clienteAlias = null;
+            Entidades.Cliente.Cliente clienteAlias = null;
             Pedido pedidoAlias = null;
 
             // The inner joins on items, returned invoice, order and customer drop any return
