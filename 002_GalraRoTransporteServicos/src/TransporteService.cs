@@ -3,16 +3,11 @@ using GalraRo.Entidades.Transporte;
 using GalraRo.Repositorios.Transporte;
 using GalraRo.Spring.Data;
 using GalraRo.Transporte.Contratos.ConhecimentoTransporte;
-using GalraRo.Transporte.Contratos.Devolucao;
-using GalraRo.Transporte.Contratos.MotivoPendencia;
-using GalraRo.Transporte.Contratos.Mtr;
-using GalraRo.Transporte.Resources.Strings;
 using Spring.Transaction.Interceptor;
 using System.Collections;
 using System.Collections.Generic;
 using static GalraRo.Core.TransformHelper;
 using GalraRo.Transporte.Contratos;
-using GalraRo.Transporte.Contratos.Frete.Folhas;
 
 namespace GalraRo.Transporte.Servicos
 {
