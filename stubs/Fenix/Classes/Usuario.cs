@@ -24,6 +24,9 @@ namespace fenix
 
         public string cNome => (string)_usuario?["nome"];
 
+        /// <summary>OIDs of the branches the user may work on, comma-separated; the user's own branch when the row names none.</summary>
+        public string cOidFiliaisAutorizadas => (string)_usuario?["filiaisAutorizadas"] ?? OIDFilial.ToString();
+
         /// <summary>Code of the user's branch.</summary>
         public string ObterIDFilialUsuario() => (string)FilialUsuario()?["filial"];
 
