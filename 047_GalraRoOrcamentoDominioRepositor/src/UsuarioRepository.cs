@@ -6,9 +6,11 @@ using GalraRo.Orcamento.Dominio.Repositorios;
 namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
 {
     /// <summary>
-    /// Reads user identity and configuration values from the current host session.
+    /// Reads user identity and configuration values from the current host session. It is also
+    /// 024's UsuarioRepository, since both generations name the Spring object "UsuarioRepository"
+    /// (024 ProdutoRepository reads the logged-in user through the 022 interface).
     /// </summary>
-    public class UsuarioRepository : RepositoryBase, IUsuarioRepository
+    public class UsuarioRepository : GalraRo.Dominio.Repositorio.Fenix.UsuarioRepository, IUsuarioRepository
     {
          
         private const string UsuarioClasse = "Usuario";
@@ -18,7 +20,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         /// Builds the current user from the host session instance; members are resolved at run time
         /// through dynamic, so a missing member fails only when called.
         /// </summary>
-        public Usuario Obter()
+        public new Usuario Obter()
         {
             FenixContext fenixContext = FenixSession.GetCurrent();
             dynamic usuarioSessao = fenixContext.ObterInstancia(UsuarioClasse);
