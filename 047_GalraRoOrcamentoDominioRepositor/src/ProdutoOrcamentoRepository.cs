@@ -49,11 +49,11 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         public override PageMessage<GalraRo.Dominio.Entidades.Produto> ListarProdutos(PesquisaProdutoContract pesquisa, Type tipoDestino = null)
         {
             // The quote is loaded before the page so every product on the page shares this one
-            // quote instance.
-            var orcamento = Entidades.Orcamento.Orcamento.Obter(pesquisa.IdentificadorOrcamento);
+            // quote instance; a search without a quote (as ProdutoService allows) carries none.
+            var orcamento = string.IsNullOrEmpty(pesquisa.IdentificadorOrcamento) ? null : Entidades.Orcamento.Orcamento.Obter(pesquisa.IdentificadorOrcamento);
             // Without a target type, entities are built as ProdutoOrcamento so they can carry the
-            // quote.
-            var pagina = base.ListarProdutos(pesquisa, tipoDestino ?? typeof(ProdutoOrcamento));
+            // quote (its prices are the quote's); without a quote, as plain products.
+            var pagina = base.ListarProdutos(pesquisa, tipoDestino ?? (orcamento != null ? typeof(ProdutoOrcamento) : null));
             if (pagina?.Entities != null && pagina.Entities.Any())
             {
                 foreach (var o in pagina.Entities)

@@ -69,3 +69,40 @@ insert into ITEMFILEST (CODPRO, FILIAL, QUANT, QTDERESERV, VENDAMINIMA, QTDETRAN
     ('3001', '01', 75, 12.5, 2.5, 0),
     ('3001', '90', 900, 0, 2.5, 0)
 on conflict do nothing;
+
+-- Product lookup: a second paint (so a search by "TINTA" finds two) with its availability and tint
+-- system (categories, as the Fenix stand-in lists them), price, stock and a technical text for 1001
+-- (the stand-in's "textosTecnicos"); the general parameter EXIBIR_ESTOQUE_OUTRAS_FILIAIS (category
+-- under item 2023, TipoParametro.Gerais) that makes 024 ListarProdutos show the stock of the user's
+-- branch and of the others.
+insert into CATEGORIA_R (OID, NOME, NOMEINTERNO, RSUPER) values
+    (1301, 'ENCOMENDA', 'DISPONIBILIDADE_DE_COMPRA_ENCOMENDA', null),
+    (1302, 'TINTAS DO SUL COLOR', 'TINTAS_DO_SUL_COLOR', null),
+    (1303, 'Exibir estoque de outras filiais', 'EXIBIR_ESTOQUE_OUTRAS_FILIAIS', 2023)
+on conflict do nothing;
+
+insert into DADOADICIONAL (OID, VALOR, RTIPO) values (1303, null, 1303) on conflict do nothing;
+
+insert into ADITIVO (OID, SVALOR, NVALOR, RITEM, RDEFINICAO) values (1303, 'S', null, 1, 1303) on conflict do nothing;
+
+insert into PRODUTOCAD (CODPRO, CODINTERNO, DESCR, UNID1, UNID2, PRECOVEN, MODELO, STATUS, PRECOCOMP, FACONV, COMISVENDA, DISPONIBILIDADE, CODFOR, CLASPROD) values
+    ('1003', 'TE36AZ', 'TINTA ESMALTE SINTETICO AZUL 3,6L', 'GL', 'GL', 79.90, null, 'A', 48.00, 1, 2, 1301, 501, '01')
+on conflict do nothing;
+
+insert into COMPLEMENTOPRODUTO (CODPRO, CODPROFABRICANTE, VENDAMINIMA, TIPOCOMPONENTE, DESCRICAOLONGA, SISTEMATINTOMETRICO) values
+    ('1003', 'TS-ES-36-AZ', 1, 'P', 'TINTA ESMALTE SINTETICO BRILHANTE AZUL GALAO 3,6 L', 1302)
+on conflict do nothing;
+
+insert into AREAPRECAD (AREAVEND, CODPRO, DESCR, PRECOVEN, PRECOMINIMO) values
+    (1, '1003', 'VAREJO', 79.90, 75.00)
+on conflict do nothing;
+
+insert into ITEMFILEST (CODPRO, FILIAL, QUANT, QTDERESERV, VENDAMINIMA, QTDETRANSITO) values
+    ('1003', '01', 20, 4, 1, 0),
+    ('1003', '90', 60, 0, 1, 0)
+on conflict do nothing;
+
+-- All ten slices are filled, as ProdutoMap's formula joins them with + (null if any is null).
+insert into PRODGESCAD (CODPRO, TEXTO01, TEXTO02, TEXTO03, TEXTO04, TEXTO05, TEXTO06, TEXTO07, TEXTO08, TEXTO09, TEXTO10) values
+    ('1001', 'Rendimento: ate 380 m2 por demao. Secagem: 4 horas.', '', '', '', '', '', '', '', '', '')
+on conflict do nothing;

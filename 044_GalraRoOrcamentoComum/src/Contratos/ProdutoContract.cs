@@ -1,3 +1,5 @@
+using GalraRo.Core.Reflection;
+
 namespace GalraRo.Orcamento.Comum.Contratos
 {
     public class ProdutoContract
@@ -22,10 +24,13 @@ namespace GalraRo.Orcamento.Comum.Contratos
 
         public string Modelo { get; set; }
 
+        [Map("Fornecedor.Codigo")]
         public string CodigoFornecedor { get; set; }
 
+        [Map("Fornecedor.Nome")]
         public string Fornecedor { get; set; }
 
+        [Map("Classe.Descricao")]
         public string Classe { get; set; }
 
         public string Status { get; set; }
@@ -38,6 +43,7 @@ namespace GalraRo.Orcamento.Comum.Contratos
 
         public int Quantidade { get; set; } //Campos Auxiliar
 
+        [Map("Disponibilidade.Nome")]
         public string DescricaoDisponibilidade { get; set; }
 
         public string CodigoFabricante { get; set; }
@@ -74,5 +80,15 @@ namespace GalraRo.Orcamento.Comum.Contratos
         /// Cor da tinta; nula quando o produto não é tinta.
         /// </summary>
         public GalraRo.Comum.Contratos.CorProdutoContract CorTinta { get; set; }
+
+        /// <summary>
+        /// Stock available (stock less reserved) at the user's priority branch, at the other branches
+        /// and at the quote's branch, as 024 ProdutoRepository.ListarProdutos projects them.
+        /// </summary>
+        public double QuantidadeEstoqueCD { get; set; }
+
+        public double QuantidadeEstoqueOutraFilial { get; set; }
+
+        public double QuantidadeEstoqueFilial { get; set; }
     }
 }
