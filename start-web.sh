@@ -30,6 +30,10 @@ PGPASSWORD=galraro PGOPTIONS="-c client_min_messages=warning" \
 
 ./stop-web.sh >/dev/null 2>&1 || true
 
+# jQuery (Debian's libjs-jquery, not committed) where BundleConfig's ~/Scripts/jquery-{version}.js finds it.
+mkdir -p "$site/Scripts"
+cp /usr/share/javascript/jquery/jquery.js "$site/Scripts/jquery-$(dpkg-query -W -f='${Version}' libjs-jquery | cut -d+ -f1).js"
+
 # Mono's FastCGI server on the site, working in the run folder (062 DBProviderFactory writes a file
 # in the current folder).
 (cd "$run" && exec nohup fastcgi-mono-server4 --applications=/:"$site" --socket=tcp:127.0.0.1:"$porta_fastcgi" \
