@@ -1,6 +1,7 @@
 // A plain stand-in for a host program, written for GalraRo: the legacy ERP "Fenix". ConstrutorFenix
 // makes a business object by its Fenix class name: the class of this assembly with that name (any
-// case) that derives from ObjetoNegocio. A new Fenix class is one more such class.
+// case) that derives from ObjetoNegocio, not nested in another (those are sub-objects, such as the
+// quote's oItens). A new Fenix class is one more such class.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,7 +11,7 @@ namespace fenix
     public class ConstrutorFenix
     {
         private static readonly Dictionary<string, Type> _classes = typeof(ConstrutorFenix).Assembly.GetTypes()
-            .Where(t => typeof(ObjetoNegocio).IsAssignableFrom(t) && !t.IsAbstract)
+            .Where(t => typeof(ObjetoNegocio).IsAssignableFrom(t) && !t.IsAbstract && !t.IsNested)
             .ToDictionary(t => t.Name, StringComparer.OrdinalIgnoreCase);
 
         /// <summary>Connection string given to every object made here.</summary>

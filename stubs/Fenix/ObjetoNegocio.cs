@@ -85,5 +85,16 @@ namespace fenix
 
             return resposta.ToString(Formatting.None);
         }
+
+        /// <summary>
+        /// A sub-object of this one (the quote's oItens, oCliente...), on the same database and session.
+        /// </summary>
+        protected T Filho<T>(T filho) where T : ObjetoNegocio
+        {
+            ObjetoNegocio objeto = filho;
+            objeto._stringConexao = _stringConexao;
+            objeto.Sessao = Sessao;
+            return filho;
+        }
     }
 }

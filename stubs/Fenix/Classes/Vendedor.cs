@@ -1,6 +1,6 @@
 // A plain stand-in for a host program, written for GalraRo: the legacy ERP "Fenix", class
-// "Vendedor": the salespeople of the database; EfetuarLogin finds the one of the password given and
-// the object is read.
+// "Vendedor": the salespeople of the database; EfetuarLogin finds the one of the password given (or
+// DefinirValor the one of a code, as the quote's oVendedor) and the object is read.
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
@@ -20,6 +20,12 @@ namespace fenix
         {
             _vendedor = Dados.Linhas("vendedores").FirstOrDefault(v => (string)v["senha"] == senha);
             return _vendedor != null || Recusar("Senha do vendedor inválida.");
+        }
+
+        public bool DefinirValor(string codigo)
+        {
+            _vendedor = Dados.Linhas("vendedores").FirstOrDefault(v => (string)v["codigo"] == codigo);
+            return _vendedor != null || Recusar(string.Format("Vendedor {0} não encontrado.", codigo));
         }
 
         public string ObterCodigo() => (string)_vendedor?["codigo"];

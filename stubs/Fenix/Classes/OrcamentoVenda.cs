@@ -1,0 +1,556 @@
+// A plain stand-in for a host program, written for GalraRo: the legacy ERP "Fenix", class
+// "OrcamentoVenda": a sales quote kept in memory by the object itself (the session holds it while
+// the salesperson works), with its sub-objects: salesperson (oVendedor), branch (oFilial), client
+// (oCliente) and its address (oEndereco), items (oItens, tint items through oItens.oControleTinta),
+// payment (oParcelamento with oFormaDePagamento and oTipoDeDocumento), and the parties this stand-in
+// never sets (authorised client, carriers, freight). Totals and instalments are computed from the
+// items; Gravar gives the quote the next order number of the database (section "contadores") and
+// keeps it in the process, where Buscar and BuscarSomenteLeitura find it by that number.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace fenix
+{
+    public class OrcamentoVenda : ObjetoNegocio
+    {
+        private const string FormatoData = "dd/MM/yyyy";
+        private static int _ultimoId;
+        private static readonly ConcurrentDictionary<int, OrcamentoVenda> _gravados = new ConcurrentDictionary<int, OrcamentoVenda>();
+        private static readonly object _numeracao = new object();
+
+        private int _idObjeto;
+        private int? _numero;
+        private bool _somenteLeitura;
+
+        public override bool Inicializar(int idSessao)
+        {
+            base.Inicializar(idSessao);
+            _idObjeto = Interlocked.Increment(ref _ultimoId);
+            oVendedor = Filho(new Vendedor());
+            oFilial = Filho(new Filial());
+            oCliente = Filho(new Cliente());
+            oEndereco = Filho(new Endereco(this));
+            oItens = Filho(new Itens());
+            oItens.oControleTinta = Filho(new ControleTinta(oItens));
+            oParcelamento = Filho(new Parcelamento(this));
+            oParcelamento.oFormaDePagamento = Filho(new FormaDePagamento());
+            oParcelamento.oTipoDeDocumento = Filho(new TipoDeDocumento { FormaDePagamento = oParcelamento.oFormaDePagamento });
+            return true;
+        }
+
+        #region Sub-objetos
+
+        public Vendedor oVendedor { get; private set; }
+
+        public Filial oFilial { get; private set; }
+
+        public Cliente oCliente { get; private set; }
+
+        public Endereco oEndereco { get; private set; }
+
+        public Itens oItens { get; private set; }
+
+        public Parcelamento oParcelamento { get; private set; }
+
+        public Participante oClienteAutorizado { get; } = new Participante();
+
+        public Participante oTransportadora { get; } = new Participante();
+
+        public Participante oTransportadoraRedespacho { get; } = new Participante();
+
+        public Frete oFrete { get; } = new Frete();
+
+        #endregion
+
+        #region Cabeçalho
+
+        public string cTipoOrcamento { get; set; }
+
+        public string cObservacaoNF { get; set; }
+
+        public string cObservacaoOrcamento { get; set; }
+
+        public bool lUsaObservacaoTextoLivreNF { get; set; }
+
+        public int ObterOID() => _idObjeto;
+
+        /// <summary>The one sales area of the database's prices (049's seed, AREAVEND 1).</summary>
+        public int ObterAreaDeVenda() => 1;
+
+        public string ObterOrcamento()
+        {
+            return JsonConvert.SerializeObject(new
+            {
+                IdObjeto = _idObjeto,
+                Numero = _numero,
+                SomenteLeitura = _somenteLeitura,
+                DescricaoSituacao = ObterDescricaoSituacao(),
+                TipoOperacaoDescricao = cTipoOrcamento,
+                CodigoFormaPagamento = oParcelamento.oFormaDePagamento.ObterOID(),
+                CodigoTipoDocumento = oParcelamento.oTipoDeDocumento.Linha == null ? (int?)null : oParcelamento.oTipoDeDocumento.ObterOID(),
+                Vendedor = new { Codigo = oVendedor.ObterCodigo(), NomeVendedor = oVendedor.ObterNome(), CodigoFilial = oVendedor.ObterFilial() }
+            });
+        }
+
+        public string ObterTotais()
+        {
+            var mercadorias = ValorTotal();
+            return JsonConvert.SerializeObject(new { ValorTotalMercadorias = mercadorias, SubTotal = mercadorias, ValorTotal = mercadorias });
+        }
+
+        internal double ValorTotal() => Math.Round(oItens.Lista.Sum(i => i.ObterValorTotal()), 2);
+
+        public IList<VendedorOrcamento> ObterVendedores()
+        {
+            return oVendedor.ObterCodigo() == null ? new List<VendedorOrcamento>() : new List<VendedorOrcamento> { new VendedorOrcamento(oVendedor) };
+        }
+
+        public VendedorOrcamento ObterVendedor(int indice) => ObterVendedores()[indice];
+
+        /// <summary>Professionals (architects, painters...) related to the quote: this stand-in relates none.</summary>
+        public IList<object> ObterProfissionaisRelacionados() => new List<object>();
+
+        #endregion
+
+        #region Cliente
+
+        public bool DefinirCliente(int codigo, string senha)
+        {
+            if (oCliente.DefinirValor("cdCliente", codigo))
+                return true;
+
+            var recusa = oCliente.LogUsuario;
+            oCliente.LimparLogErro();
+            return Recusar(recusa);
+        }
+
+        /// <summary>The quote's client, "null" when there is none.</summary>
+        public string ObterCliente()
+        {
+            var c = oCliente.Linha;
+            if (c == null)
+                return "null";
+
+            return new JObject
+            {
+                ["Codigo"] = c["codigo"],
+                ["Nome"] = c["razsoc"],
+                ["razsoc"] = c["razsoc"],
+                ["cgc"] = c["cgc"],
+                ["inscricao_estadual"] = c["inscricao_estadual"],
+                ["Telefone"] = c["telefone"],
+                ["Email"] = c["email"],
+                ["Endereco"] = c["endereco"],
+                ["Bairro"] = c["bairro"],
+                ["Cep"] = c["cep"],
+                ["NomeCidade"] = c["cidade"],
+                ["SiglaUf"] = c["uf"]
+            }.ToString(Formatting.None);
+        }
+
+        #endregion
+
+        #region Gravação
+
+        public bool Gravar()
+        {
+            if (_somenteLeitura)
+                return Recusar("O orçamento foi aberto somente para leitura.");
+
+            if (oCliente.Linha == null)
+                return Recusar("Informe o cliente do orçamento antes de gravá-lo.");
+
+            if (!oItens.Lista.Any())
+                return Recusar("O orçamento não tem itens.");
+
+            if (!_numero.HasValue)
+                _numero = ProximoNumero();
+
+            _gravados[_numero.Value] = this;
+            return true;
+        }
+
+        public int? ObterNumeroPedido() => _numero;
+
+        public string ObterDescricaoSituacao() => _numero.HasValue ? "Gravado" : "Em digitação";
+
+        /// <summary>This stand-in issues no DAV (documento auxiliar de venda).</summary>
+        public bool VerificarSeUtilizaDav() => false;
+
+        /// <summary>This stand-in asks no validation questions, so there is none to answer.</summary>
+        public bool ResponderPerguntaValidacacao(int codigo, bool resposta) => Recusar(string.Format("Pergunta {0} não encontrada.", codigo));
+
+        public bool Buscar(int numero, string senhaVendedor) => Carregar(numero, false);
+
+        public bool BuscarSomenteLeitura(int numero) => Carregar(numero, true);
+
+        private bool Carregar(int numero, bool somenteLeitura)
+        {
+            OrcamentoVenda gravado;
+            if (!_gravados.TryGetValue(numero, out gravado))
+                return Recusar(string.Format("Orçamento {0} não encontrado.", numero));
+
+            _idObjeto = gravado._idObjeto;
+            _numero = gravado._numero;
+            _somenteLeitura = somenteLeitura;
+            cTipoOrcamento = gravado.cTipoOrcamento;
+            oVendedor = gravado.oVendedor;
+            oFilial = gravado.oFilial;
+            oCliente = gravado.oCliente;
+            oEndereco = gravado.oEndereco;
+            oItens = gravado.oItens;
+            oParcelamento = gravado.oParcelamento;
+            return true;
+        }
+
+        private int ProximoNumero()
+        {
+            lock (_numeracao)
+            {
+                var contador = Dados.Linhas("contadores").First(c => (string)c["nome"] == "pedido");
+                var numero = (int)contador["ultimo"] + 1;
+                contador["ultimo"] = numero;
+                return numero;
+            }
+        }
+
+        #endregion
+
+        #region Classes dos sub-objetos
+
+        /// <summary>The quote's addresses: those of its client.</summary>
+        public class Endereco : ObjetoNegocio
+        {
+            private readonly OrcamentoVenda _orcamento;
+
+            internal Endereco(OrcamentoVenda orcamento)
+            {
+                _orcamento = orcamento;
+            }
+
+            public string ObterListaEndereco()
+            {
+                var c = _orcamento.oCliente.Linha;
+                if (c == null)
+                    return Listar(new JObject[0]);
+
+                return Listar(new[]
+                {
+                    new JObject
+                    {
+                        ["Logradouro"] = c["endereco"], ["Bairro"] = c["bairro"], ["Cep"] = c["cep"], ["cidade"] = c["cidade"], ["uf"] = c["uf"],
+                        ["cobranca"] = true, ["faturamento"] = true, ["entrega"] = true,
+                        ["SelecionadoCobranca"] = true, ["SelecionadoEntrega"] = true, ["SelecionadoFaturamento"] = true
+                    }
+                });
+            }
+
+            /// <summary>Delivery route of the address: this stand-in keeps none.</summary>
+            public string ObterRoteiroEntrega() => null;
+        }
+
+        /// <summary>The items, in the order they were added; positions (Obter) count from 1.</summary>
+        public class Itens : ObjetoNegocio
+        {
+            private static int _ultimoId;
+
+            internal List<Item> Lista { get; } = new List<Item>();
+
+            public ControleTinta oControleTinta { get; internal set; }
+
+            public Item Adicionar(string codigo)
+            {
+                Item item;
+                var recusa = Incluir(codigo, null, out item);
+                if (recusa != null)
+                    Recusar(recusa);
+
+                return item;
+            }
+
+            /// <summary>Adds an item of a product of the database (with a tint colour or not); answers the refusal, if any.</summary>
+            internal string Incluir(string codigo, JObject cor, out Item item)
+            {
+                item = null;
+                var produto = Dados.Linhas("produtos").FirstOrDefault(p => (string)p["codpro"] == codigo);
+                if (produto == null)
+                    return string.Format("Produto {0} não encontrado.", codigo);
+
+                var tipoEntrega = (string)Dados.Linhas("tiposEntrega").FirstOrDefault()?["codigo"];
+                item = new Item(Interlocked.Increment(ref _ultimoId), produto, cor, tipoEntrega);
+                Lista.Add(item);
+                return null;
+            }
+
+            public Item Obter(int indice) => indice >= 1 && indice <= Lista.Count ? Lista[indice - 1] : null;
+
+            public bool RemoverPorID(int idObjeto)
+            {
+                return Lista.RemoveAll(i => i.ObterIDObjeto() == idObjeto) > 0 || Recusar(string.Format("Item {0} não encontrado no orçamento.", idObjeto));
+            }
+
+            /// <summary>The items (the one of idObjeto, when not 0); the stand-in's items have no sub-items, so the flag changes nothing.</summary>
+            public string ObterListaItens(bool subItens, int idObjeto)
+            {
+                return Listar(Lista.Select((item, i) => item.Linha(i + 1)).Where(l => idObjeto == 0 || (int)l["Identificador"] == idObjeto));
+            }
+
+            public string ExecuteScript(string metodo, params object[] parametros)
+            {
+                if (metodo == "ObterListaItens")
+                    return ObterListaItens((bool)parametros[0], 0);
+
+                throw Falha(string.Format("Script {0} desconhecido.", metodo), "ExecuteScript");
+            }
+        }
+
+        /// <summary>Tint items: a product in a colour of the tinting system (section "coresTinta"), priced with the colour.</summary>
+        public class ControleTinta : ObjetoNegocio
+        {
+            private readonly Itens _itens;
+
+            internal ControleTinta(Itens itens)
+            {
+                _itens = itens;
+            }
+
+            public Item Adicionar(string codigo, string corExterna)
+            {
+                var cor = Dados.Linhas("coresTinta").FirstOrDefault(c => (string)c["codigoExterno"] == corExterna);
+                if (cor == null)
+                {
+                    Recusar(string.Format("Cor {0} não encontrada no sistema tintométrico.", corExterna));
+                    return null;
+                }
+
+                Item item;
+                var recusa = _itens.Incluir(codigo, cor, out item);
+                if (recusa != null)
+                    Recusar(recusa);
+
+                return item;
+            }
+        }
+
+        public class Item : ObjetoFenix
+        {
+            private readonly int _id;
+            private readonly JObject _produto;
+            private readonly JObject _cor;
+            private double _quantidade;
+            private bool _entregaPosterior;
+
+            internal Item(int id, JObject produto, JObject cor, string tipoEntrega)
+            {
+                _id = id;
+                _produto = produto;
+                _cor = cor;
+                _quantidade = (double?)produto["qtdminimavenda"] ?? 1;
+                nPreco = (double)produto["precoven"] + ((double?)cor?["preco"] ?? 0);
+                cTipoEntrega = tipoEntrega;
+                oProduto = new Produto(produto, cor);
+            }
+
+            public Produto oProduto { get; }
+
+            /// <summary>A quantity of zero or less is refused and the item keeps its quantity.</summary>
+            public double nQuantidade
+            {
+                get { return _quantidade; }
+                set
+                {
+                    if (value > 0)
+                        _quantidade = value;
+                    else
+                        Recusar("A quantidade do item deve ser maior que zero.");
+                }
+            }
+
+            public double nPreco { get; set; }
+
+            public double nQtdeDisponivel => (double?)_produto["quantidade"] ?? 0;
+
+            public bool lRatearOutrasDespesas { get; set; }
+
+            public string cTipoEntrega { get; set; }
+
+            public string cAmbiente { get; set; }
+
+            public DateTime? dPrevisaoEntrega { get; set; }
+
+            public DateTime? dEntregaMarcada { get; set; }
+
+            /// <summary>"M" (morning) or "T" (afternoon).</summary>
+            public string cTurnoEntrega { get; set; }
+
+            public bool DefinirEntregaPosterior(int entregaPosterior)
+            {
+                _entregaPosterior = entregaPosterior == 1;
+                return true;
+            }
+
+            public int ObterIDObjeto() => _id;
+
+            public double ObterValorTotal() => Math.Round(nPreco * nQuantidade, 2);
+
+            /// <summary>The item as the quote lists it, at its position (from 1).</summary>
+            internal JObject Linha(int indice)
+            {
+                return new JObject
+                {
+                    ["Identificador"] = _id,
+                    ["CodigoItemOrcamento"] = _id,
+                    ["Index"] = indice,
+                    ["CodigoProduto"] = oProduto.ObterIdProduto(),
+                    ["DescricaoProduto"] = oProduto.ObterDescricaoProduto(),
+                    ["Produto"] = new JObject(_produto) { ["descr"] = oProduto.ObterDescricaoProduto() },
+                    ["Unidade"] = _produto["unid1"],
+                    ["Quantidade"] = nQuantidade,
+                    ["QuantidadeEstoque"] = nQtdeDisponivel,
+                    ["PrecoProduto"] = nPreco,
+                    ["ValorTotal"] = ObterValorTotal(),
+                    ["DespesasInclusas"] = lRatearOutrasDespesas,
+                    ["CodigoTipoEntrega"] = cTipoEntrega,
+                    ["Ambiente"] = cAmbiente,
+                    ["DataPrevisaoEntrega"] = dPrevisaoEntrega?.ToString(FormatoData, CultureInfo.InvariantCulture),
+                    ["DataMarcadaEntrega"] = dEntregaMarcada?.ToString(FormatoData, CultureInfo.InvariantCulture),
+                    ["TurnoEntrega"] = cTurnoEntrega == "M" ? 0 : cTurnoEntrega == "T" ? 1 : (int?)null,
+                    ["EntregaPosterior"] = _entregaPosterior,
+                    ["Cor"] = _cor?["descricao"]
+                };
+            }
+        }
+
+        public class Produto
+        {
+            private readonly JObject _produto;
+            private readonly JObject _cor;
+
+            internal Produto(JObject produto, JObject cor)
+            {
+                _produto = produto;
+                _cor = cor;
+            }
+
+            public string ObterIdProduto() => (string)_produto["codpro"];
+
+            public string ObterDescricaoProduto() => _cor == null ? (string)_produto["descr"] : (string)_produto["descr"] + " - " + (string)_cor["descricao"];
+        }
+
+        /// <summary>
+        /// The payment of the quote: its method and document type, and the total split into the method's
+        /// instalments (the down payment, "entrada", and the instalments 30 days apart; one in cash when
+        /// the method has none).
+        /// </summary>
+        public class Parcelamento : ObjetoNegocio
+        {
+            private readonly OrcamentoVenda _orcamento;
+
+            internal Parcelamento(OrcamentoVenda orcamento)
+            {
+                _orcamento = orcamento;
+            }
+
+            public FormaDePagamento oFormaDePagamento { get; internal set; }
+
+            public TipoDeDocumento oTipoDeDocumento { get; internal set; }
+
+            public bool lUsarPlanoDePagamento { get; set; }
+
+            public bool Validar()
+            {
+                var forma = oFormaDePagamento.Linha;
+                if (forma == null)
+                    return Recusar("Informe a forma de pagamento.");
+
+                if (oTipoDeDocumento.Linha == null || !forma["tiposDocumento"].Values<int>().Contains(oTipoDeDocumento.ObterOID()))
+                    return Recusar(string.Format("O tipo de documento {0} não é aceito na forma de pagamento {1}.", oTipoDeDocumento.ObterNome(), oFormaDePagamento.ObterNome()));
+
+                return true;
+            }
+
+            /// <summary>The instalments without a payment plan (plan code 0).</summary>
+            public string ObterParcelamento()
+            {
+                var parcelas = Parcelas();
+                return JsonConvert.SerializeObject(new { CodigoPlanoPagamento = 0, QuantidadeParcelas = parcelas.Count, Parcelas = parcelas });
+            }
+
+            public string ObterParcelas() => Listar(Parcelas());
+
+            private List<JObject> Parcelas()
+            {
+                var parcelas = new List<JObject>();
+                var forma = oFormaDePagamento.Linha;
+                if (forma == null)
+                    return parcelas;
+
+                var entrada = (int?)forma["entrada"] ?? 0;
+                var quantidade = Math.Max(entrada + ((int?)forma["quantparcelasaprazo"] ?? 0), 1);
+                var total = _orcamento.ValorTotal();
+                var valor = Math.Round(total / quantidade, 2);
+
+                for (var i = 1; i <= quantidade; i++)
+                {
+                    // TipoParcela: 0 à vista, 1 entrada, 2 a prazo.
+                    var tipo = quantidade == 1 && entrada == 0 ? 0 : i <= entrada ? 1 : 2;
+                    parcelas.Add(new JObject
+                    {
+                        ["Codigo"] = i,
+                        ["Index"] = i,
+                        ["Tipo"] = tipo,
+                        ["IdTipoDocumento"] = oTipoDeDocumento.ObterOID(),
+                        ["Documento"] = oTipoDeDocumento.ObterNome(),
+                        ["Valor"] = i < quantidade ? valor : Math.Round(total - valor * (quantidade - 1), 2),
+                        ["Vencimento"] = DateTime.Today.AddDays(tipo == 2 ? 30 * (i - entrada) : 0).ToString(FormatoData, CultureInfo.InvariantCulture)
+                    });
+                }
+
+                return parcelas;
+            }
+        }
+
+        /// <summary>A salesperson of the quote, as ObterVendedor answers it.</summary>
+        public class VendedorOrcamento : ObjetoFenix
+        {
+            internal VendedorOrcamento(Vendedor vendedor)
+            {
+                CODIGO = vendedor.ObterCodigo();
+                CODFILIAL = vendedor.ObterFilial();
+                NOME = vendedor.ObterNome();
+                ULTPEDIDO = vendedor.ObterUltimoPedido();
+                FILIAL = vendedor.ObterFilialUltimoPedido();
+            }
+
+            public string CODIGO { get; }
+            public string CODFILIAL { get; }
+            public string NOME { get; }
+            public int? ULTPEDIDO { get; }
+            public string FILIAL { get; }
+        }
+
+        /// <summary>A party of the quote (authorised client, carrier): none is set in this stand-in.</summary>
+        public class Participante : ObjetoFenix
+        {
+            public string ObterCodigo() => null;
+
+            public string ObterNome() => null;
+
+            public string ObterObservacao() => null;
+        }
+
+        /// <summary>The quote's freight: none in this stand-in (type 9, "sem frete").</summary>
+        public class Frete : ObjetoFenix
+        {
+            public string ObterTipo() => "9";
+        }
+
+        #endregion
+    }
+}
