@@ -18,9 +18,10 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
                 item = Context.Call(
                 x => x.Adicionar(produto.Codigo, produto.CorTinta.CodigoExterno),
                 x => itens.oControleTinta, true, false, null);
-                // Raise any errors reported by the call before reading fields, so no quote line is
-                // built from a failed addition.
+                // Raise any errors and refusals reported by the call before reading fields, so no
+                // quote line is built from a failed addition.
                 Context.ThrowErrorsIfExists();
+                Context.ThrowUserMessageIfExists();
                 // Batch is never read from the external system and always holds fixed text.
                 ItemOrcamento itemAdicionado = new ItemOrcamento(orcamento)
                 {

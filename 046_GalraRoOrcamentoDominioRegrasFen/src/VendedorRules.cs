@@ -8,7 +8,7 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
 {
     public class VendedorRules : IVendedorRules
     {
-        private const string OrcamentoClasse = "Orcamento";
+        private const string OrcamentoClasse = "OrcamentoVenda";
 
         public Entidades.Vendedor Autenticar ( VendedorContract vendedor )
         {

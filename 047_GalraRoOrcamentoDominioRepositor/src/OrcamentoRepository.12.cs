@@ -28,7 +28,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
                 // is read and the method returns null.
                 if (!(ctx.Read(i => i.ObterOID()) is DBNull))
                 {
-                    int totalEncontrado = ctx.Read(i => i.ObterVendedores(), r => r.Count);
+                    int totalEncontrado = ctx.Read(i => i.ObterVendedores().Count);
                     if (totalEncontrado != 0)
                     {
                         var lista = new List<GalraRo.Dominio.Entidades.Vendedor>();
@@ -69,7 +69,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
             {
                 if (!(ctx.Read(i => i.ObterOID()) is DBNull))
                 {
-                    int totalEncontrado = ctx.Read(i => i.ObterProfissionaisRelacionados(), r => r.Count);
+                    int totalEncontrado = ctx.Read(i => i.ObterProfissionaisRelacionados().Count);
 
                     if (totalEncontrado != 0)
                     {

@@ -1,4 +1,5 @@
 using System.ComponentModel.DataAnnotations;
+using GalraRo.Core.Reflection;
 
 namespace GalraRo.Orcamento.Comum.Contratos
 {
@@ -20,6 +21,10 @@ namespace GalraRo.Orcamento.Comum.Contratos
 
         public string FilialOrcamento { get; set; }
 
+        /// <summary>
+        /// The quote's salespeople (022 Vendedor) carry the name as Nome; other sources as NomeVendedor.
+        /// </summary>
+        [Map("Nome")]
         public string NomeVendedor { get; set; }
 
         /// <summary>
