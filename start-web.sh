@@ -18,6 +18,10 @@ sql=049_GalraRoOrcamentoWeb/App_Data
   echo "O site não está compilado em $site/bin (veja o README)." >&2; exit 1; }
 mkdir -p "$run"
 
+# jQuery: Debian's libjs-jquery, where the bundles look for ~/Scripts/jquery-{version}.js.
+jquery=/usr/share/javascript/jquery/jquery.js
+[ -f "$jquery" ] && mkdir -p "$site/Scripts" && cp "$jquery" "$site/Scripts/jquery-$(dpkg-query -W -f='${Version}' libjs-jquery | cut -d+ -f1).js"
+
 # PostgreSQL, as .ci/run starts it.
 pg=$(ls /usr/lib/postgresql | sort -V | tail -1)
 pg_lsclusters -h | grep -q "^$pg main " || pg_createcluster "$pg" main >/dev/null
