@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace GalraRo.Tests.Orcamento
+{
+    /// <summary>
+    /// O orçamento pelo site (o mesmo da coleção "Site"), com o substituto do Fenix: o vendedor abre
+    /// /Orcamento, define o cliente, adiciona, edita e exclui itens e lê os totais.
+    /// </summary>
+    [Collection("Site")]
+    public class OrcamentoWebTests
+    {
+        private readonly HttpClient _navegador = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = new CookieContainer() })
+        {
+            BaseAddress = new Uri(AutenticacaoWebTests.Site.Endereco)
+        };
+
+        private string _orcamento;
+        private string _pagina;
+
+        private async Task IniciarOrcamento()
+        {
+            await Postar("/autenticar", ("Usuario", "VENDAS"), ("Senha", "vendas123"), ("ReturnUrl", ""));
+            await Postar("/Vendedor/Autenticar", ("SenhaVendedor", "1234"));
+            _pagina = await _navegador.GetStringAsync("/Orcamento");
+            _orcamento = Regex.Match(_pagina, "id=\"identificadorOrcamento\" value=\"([^\"]+)\"").Groups[1].Value;
+        }
+
+        private async Task<string> Postar(string url, params (string, string)[] campos)
+        {
+            var dados = campos.Select(c => new KeyValuePair<string, string>(c.Item1, c.Item2));
+            if (_orcamento != null)
+                dados = dados.Concat(new[] { new KeyValuePair<string, string>("identificadorOrcamento", _orcamento) });
+
+            var resposta = await _navegador.PostAsync(url, new FormUrlEncodedContent(dados));
+            return await resposta.Content.ReadAsStringAsync();
+        }
+
+        [Fact]
+        public async Task OrcamentoComDoisProdutosEditadoEExcluidoTemOsTotaisDosItens()
+        {
+            await IniciarOrcamento();
+            Assert.StartsWith("orcamento#", _orcamento);
+            Assert.Contains("Loja Centro", _pagina);
+            Assert.Contains("000101 - Ana Souza", _pagina);
+
+            Assert.Equal("OK", await Postar("/Orcamento/AtualizarCliente", ("codigoCliente", "1001")));
+            await Postar("/Orcamento/AdicionarItens", ("produtos[0].Codigo", "2001"));
+            var itens = JObject.Parse(await Postar("/Orcamento/AdicionarItens", ("produtos[0].Codigo", "1001"), ("produtos[0].CorTinta.CodigoExterno", "AZ-120")))["ItensOrcamento"];
+            Assert.Equal(352.9, (double)JObject.Parse(await Postar("/Orcamento/ObterTotaisOrcamento"))["ValorTotal"]);
+
+            var cimento = (string)itens[0]["Identificador"];
+            var tinta = (string)itens[1]["Identificador"];
+            Assert.Equal("TINTA ACRILICA BRANCA 18L - AZUL SERENO", (string)itens[1]["DescricaoProduto"]);
+            Assert.Equal(389.0, (double)JObject.Parse(await Postar("/Orcamento/EditarItem", ("item.Identificador", cimento), ("item.Quantidade", "10")))["ValorTotal"]);
+            Assert.Equal("OK", await Postar("/Orcamento/ExcluirItem", ("item.Identificador", tinta)));
+
+            var totais = JObject.Parse(await Postar("/Orcamento/ObterTotaisOrcamento"));
+            Assert.Equal(389.0, (double)totais["ValorTotalMercadorias"]);
+            Assert.Equal(389.0, (double)totais["ValorTotal"]);
+            var lista = await _navegador.GetStringAsync("/Orcamento/_ItensOrcamento?identificadorOrcamento=" + Uri.EscapeDataString(_orcamento));
+            Assert.Contains("CIMENTO CP II 50KG", lista);
+            Assert.DoesNotContain("AZUL SERENO", lista);
+            Assert.Contains("MARIA APARECIDA DA SILVA", await _navegador.GetStringAsync("/Orcamento/_FinalizarOrcamento?identificadorOrcamento=" + Uri.EscapeDataString(_orcamento)));
+        }
+
+        [Fact]
+        public async Task ClienteDesconhecidoDaARecusaDoFenix()
+        {
+            await IniciarOrcamento();
+
+            var resposta = JObject.Parse(await Postar("/Orcamento/AtualizarCliente", ("codigoCliente", "9999")));
+
+            Assert.Equal("Cliente 9999 não encontrado.", ((string)resposta["message"]).Trim());
+        }
+    }
+}
