@@ -1,6 +1,6 @@
-// Página do orçamento (Orcamento/Index): cada formulário "orcamento" vai à ação do seu action; depois
-// de uma resposta boa a página recarrega os parciais (data-parcial) e os totais; uma
-// resposta de erro ({ message }) aparece em #mensagem.
+// Página do orçamento (Orcamento/Index): cada formulário "orcamento" vai, com o identificador do
+// orçamento, à ação do seu action; depois de uma resposta boa a página recarrega os parciais
+// (data-parcial), os totais e as parcelas; uma resposta de erro ({ message }) aparece em #mensagem.
 $(function () {
     var id = $('#identificadorOrcamento').val();
 
@@ -20,6 +20,12 @@ $(function () {
         $.post($('#totais').data('url'), { identificadorOrcamento: id }, function (totais) {
             if (!erro(totais)) $.each(totais, function (nome, valor) { $('#totais .' + nome).text(valor.toFixed(2)); });
         });
+        $.get($('#parcelas').data('url'), { identificadorOrcamento: id }, function (parcelas) {
+            if (!erro(parcelas)) $('#parcelas tbody').html($.map(parcelas, function (p) {
+                var vencimento = (p.Vencimento || '').substr(0, 10).split('-').reverse().join('/');
+                return '<tr><td>' + p.Codigo + '</td><td>' + (p.Documento || '') + '</td><td>' + p.Valor.toFixed(2) + '</td><td>' + vencimento + '</td></tr>';
+            }).join(''));
+        });
     }
 
     function enviar(url, dados) {
@@ -30,6 +36,7 @@ $(function () {
 
     // Campos vazios não vão: uma cor vazia pediria um item de tinta.
     $(document).on('submit', 'form.orcamento', function () {
+        $(this).find('[name=identificadorOrcamento]').val(id);
         enviar(this.action, $(this).find(':input').filter(function () { return this.value !== ''; }).serialize());
         return false;
     });
@@ -37,9 +44,18 @@ $(function () {
     $(document).on('click', '.itens .editar', function () {
         var linha = $(this).closest('tr');
         $('#editarItem').load($('#editarItem').data('url'), function () {
-            $('#editarItem [name=identificadorOrcamento]').val(id);
             $('#editarItem [name="item.Identificador"]').val(linha.data('identificador'));
             $('#editarItem [name="item.Quantidade"]').val(linha.data('quantidade'));
+        });
+    });
+
+    // A forma de pagamento escolhida lista os seus tipos de documento.
+    $(document).on('change', '#codigoFormaPagamento', function () {
+        if (!$(this).val()) return;
+        $.post($(this).data('url'), { identificadorOrcamento: id, codigoFormaPagamento: $(this).val() }, function (tipos) {
+            if (!erro(tipos)) $('#codigoTipoDocumento').html('<option value=""></option>' + $.map(tipos, function (t) {
+                return '<option value="' + t.Codigo + '">' + t.Descricao + '</option>';
+            }).join(''));
         });
     });
 

@@ -52,9 +52,9 @@ namespace GalraRo.Orcamento.Web.Controllers
                     informacoes["Endereco"] = clienteOrcamento.Endereco;
                     informacoes["TelefoneFax"] = clienteOrcamento.Telefone;
                     informacoes["Bairro"] = clienteOrcamento.Bairro;
-                    informacoes["Cidade"] = clienteOrcamento.Cidade;
+                    informacoes["Cidade"] = clienteOrcamento.NomeCidade;
                     informacoes["Cep"] = clienteOrcamento.Cep;
-                    informacoes["EnderecoEntrega"] = clienteOrcamento.Endereco +" "+ clienteOrcamento.Bairro+" "+ clienteOrcamento.Cidade+" "+ clienteOrcamento.Cep;
+                    informacoes["EnderecoEntrega"] = clienteOrcamento.Endereco +" "+ clienteOrcamento.Bairro+" "+ clienteOrcamento.NomeCidade+" "+ clienteOrcamento.Cep;
                 }
 
                 informacoes["NomeCliente"] = orcamento.NomeCliente;
