@@ -12,7 +12,8 @@ namespace GalraRo.Tests.Orcamento
 {
     /// <summary>
     /// O orçamento pelo site (o mesmo da coleção "Site"), com o substituto do Fenix: o vendedor abre
-    /// /Orcamento, define o cliente, adiciona, edita e exclui itens e lê os totais.
+    /// /Orcamento, define o cliente, adiciona, edita e exclui itens, lê os totais, escolhe a forma de
+    /// pagamento, salva e imprime o orçamento.
     /// </summary>
     [Collection("Site")]
     public class OrcamentoWebTests
@@ -79,6 +80,55 @@ namespace GalraRo.Tests.Orcamento
             var resposta = JObject.Parse(await Postar("/Orcamento/AtualizarCliente", ("codigoCliente", "9999")));
 
             Assert.Equal("Cliente 9999 não encontrado.", ((string)resposta["message"]).Trim());
+        }
+
+        /// <summary>Um orçamento do cliente 1001 com dois itens (128,40) em 30/60/90 dias no boleto, salvo: o seu número.</summary>
+        private async Task<int> SalvarOrcamento()
+        {
+            await IniciarOrcamento();
+            await Postar("/Orcamento/AtualizarCliente", ("codigoCliente", "1001"));
+            await Postar("/Orcamento/AdicionarItens", ("produtos[0].Codigo", "2001"), ("produtos[1].Codigo", "1002"));
+            await Postar("/Orcamento/AtualizaFormaPagamento", ("codigoFormaPagamento", "12"), ("codigoTipoDocumento", "23"));
+            return (int)JObject.Parse(await Postar("/Orcamento/Salvar"))["Numero"];
+        }
+
+        [Fact]
+        public async Task OrcamentoSalvoComFormaDePagamentoRecebeONumero()
+        {
+            var numero = await SalvarOrcamento();
+
+            Assert.True(numero > 15300);
+            var parcelas = JArray.Parse(await _navegador.GetStringAsync("/Orcamento/Parcelas?identificadorOrcamento=" + Uri.EscapeDataString(_orcamento)));
+            Assert.Equal(new[] { 42.8, 42.8, 42.8 }, parcelas.Select(p => (double)p["Valor"]));
+            Assert.All(parcelas, p => Assert.Equal("BOLETO BANCARIO", (string)p["Documento"]));
+            Assert.Contains("Número: " + numero, await _navegador.GetStringAsync("/Orcamento/_FinalizarOrcamento?identificadorOrcamento=" + Uri.EscapeDataString(_orcamento)));
+        }
+
+        [Fact]
+        public async Task OrcamentoImpressoTrazItensTotaisEParcelas()
+        {
+            var numero = await SalvarOrcamento();
+
+            var resposta = await _navegador.GetAsync("/Relatorio/Orcamento/" + numero);
+            Assert.Equal("application/pdf", resposta.Content.Headers.ContentType.MediaType);
+            var pdf = System.Text.Encoding.GetEncoding("iso-8859-1").GetString(await resposta.Content.ReadAsByteArrayAsync());
+            Assert.StartsWith("%PDF", pdf);
+            Assert.Contains("NumeroOrcamento: " + numero, pdf);
+            Assert.Contains("Descricao: CIMENTO CP II 50KG; Codigo: 2001", pdf);
+            Assert.Contains("Descricao: MASSA CORRIDA 25KG; Codigo: 1002", pdf);
+            Assert.Contains("ValorTotal: " + 128.4.ToString("C"), pdf);
+            Assert.Contains("Documento: BOLETO BANCARIO; Valor: " + 42.8.ToString("C"), pdf);
+        }
+
+        [Fact]
+        public async Task OrcamentoSemItensNaoESalvo()
+        {
+            await IniciarOrcamento();
+            await Postar("/Orcamento/AtualizarCliente", ("codigoCliente", "1001"));
+
+            var resposta = JObject.Parse(await Postar("/Orcamento/Salvar"));
+
+            Assert.Equal("O orçamento não tem itens.", ((string)resposta["message"]).Trim());
         }
     }
 }
