@@ -46,12 +46,12 @@ namespace GalraRo.Cliente.Regras
             if (cliente.DataNascimento.HasValue)
                 context.Call(i => i.dDataNascimento = cliente.DataNascimento.Value);
 
-            // The main address always carries the single correspondence/delivery/billing kind, so
+            // The main address always carries the correspondence, delivery and billing kinds, so
             // any other kind it had is removed in the call below.
             var endereco = new Endereco
             {
                 Codigo = cliente.CodigoEndereco,
-                Classificacoes = new System.Collections.Generic.List<TipoClassificacaoEndereco>{TipoClassificacaoEndereco.CorrespondenciaEntregaCobranca},
+                Classificacoes = new System.Collections.Generic.List<TipoClassificacaoEndereco>{TipoClassificacaoEndereco.Correspondencia, TipoClassificacaoEndereco.Entrega, TipoClassificacaoEndereco.Cobranca},
                 Cidade = cliente.Cidade,
                 Bairro = cliente.Bairro,
                 Cep = cliente.Cep,

@@ -14,8 +14,6 @@ namespace GalraRo.Cliente.Repositorios
 {
     public partial class ClienteRepository : RepositoryBase<Entidades.Cliente.Cliente>, GalraRo.Repositorios.Cliente.IClienteRepository
     {
-        private const string ConsultarFichaCreditoClasse = "ctrClassConsultarFichaCredito";
-        private const string ConsultarCreditosClasse = "ctrClassConsultarCreditosCliente";
 
         #region Métodos Públicos
 
@@ -119,7 +117,7 @@ namespace GalraRo.Cliente.Repositorios
             // customer without e-mails yields an empty list.
             return Session.QueryOver(() => comunicacaoAlias)
                 .Where(() => comunicacaoAlias.Item.Codigo == codigoCliente)
-                .WhereRestrictionOn(() => comunicacaoAlias.Tipo).IsInG(new List<TipoComunicacao> { TipoComunicacao.EMAIL_PESSOAL, TipoComunicacao.EMAIL_COMERCIAL })
+                .WhereRestrictionOn(() => comunicacaoAlias.Tipo).IsInG(new List<TipoComunicacao> { TipoComunicacao.EmailComunicacaoNFe, TipoComunicacao.EmailComunicacao })
                 .Select(Projections.Property(() => comunicacaoAlias.Valor))
                 .OrderBy(() => comunicacaoAlias.Tipo).Asc
                 .OrderBy(() => comunicacaoAlias.Codigo).Asc

@@ -5,10 +5,7 @@ using GalraRo.Dominio;
 using GalraRo.Entidades;
 using GalraRo.Entidades.Cliente;
 using GalraRo.Entidades.Comum;
-using GalraRo.Entidades.Pessoa;
 using GalraRo.Integracao.Fenix;
-using GalraRo.Integracao.Fenix.Tokens;
-using GalraRo.Integracao.Fenix.Tokens.Comandos;
 using GalraRo.Repositorios.Cliente;
 using GalraRo.Repositorios.Comum;
 using GalraRo.Spring.Data.NHibernate;
@@ -24,8 +21,6 @@ namespace GalraRo.Cliente.Repositorios
 {
     public partial class ClienteRepository : RepositoryBase<Entidades.Cliente.Cliente>, IClienteRepository
     {
-        const string SegmentoClasse = "Segmento";
-        const string ClienteClasse = "Cliente";
 
         public IList<FichaCrediario> ListarItensFichaCrediario(int codigoCliente, TipoPessoa tipoPessoa)
         {

@@ -10,7 +10,7 @@ namespace GalraRo.Cliente.Repositorios
     using Entidades.Vendedor;
     using Integracao.Fenix;
     using GalraRo.Data.Pagging;
-    using Repositorios.Cliente;
+    using GalraRo.Repositorios.Cliente;
     using Cliente.Contratos;
     using NHibernate.Criterion;
     using NHibernate.Linq;
@@ -19,12 +19,6 @@ namespace GalraRo.Cliente.Repositorios
     using Spring.Data.NHibernate;
     public partial class ClienteRepository : RepositoryBase<Cliente>, IClienteRepository
     {
-        // Constante para a classe de pesquisar clientes
-        private const string ConsultarClientesClasse = "ctrClassPesquisarClientes";
-
-        // Constante para a classe de pesquisar documentos
-        private const string ConsultarDocumentosClasse = "ctrClassConsultarContaAReceber";
-
         public PageMessage<Cliente> PesquisarClientes(PesquisaClienteContract pesquisa)
         {
             PageMessage<Cliente> result;
@@ -158,15 +152,15 @@ namespace GalraRo.Cliente.Repositorios
                     // EmAberto.
                     if (!string.IsNullOrEmpty(item.CartorioProtesto))
                     {
-                        item.TipoDocumento = (int)TipoDocumento.Protestado;
+                        item.TipoDocumento = (int)GalraRo.Comum.TipoDocumentoAberto.EmProtesto;
                     }
                     else if (item.Atraso > 0)
                     {
-                        item.TipoDocumento = (int)TipoDocumento.Vencido;
+                        item.TipoDocumento = (int)GalraRo.Comum.TipoDocumentoAberto.TituloVencido;
                     }
                     else
                     {
-                        item.TipoDocumento = (int)TipoDocumento.EmAberto;
+                        item.TipoDocumento = (int)GalraRo.Comum.TipoDocumentoAberto.ApenasAberto;
                     }
                 }
 

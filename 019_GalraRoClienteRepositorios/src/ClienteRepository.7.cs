@@ -3,13 +3,9 @@ using System.Dynamic;
 using GalraRo.Cliente.Contratos;
 using GalraRo.Dominio;
 using GalraRo.Dominio.Entidades;
-using GalraRo.Dominio.Entidades.Cliente;
-using GalraRo.Dominio.Enumeradores;
-using GalraRo.Dominio.Interfaces.Operador;
 using GalraRo.Entidades.Cliente;
 using GalraRo.Integracao.Fenix;
 using GalraRo.Repositorios.Cliente;
-using GalraRo.Repositorios.Operador;
 using GalraRo.Spring.Data.NHibernate;
 using GalraRo.Utils;
 

@@ -1,15 +1,7 @@
 using System.Data.SqlClient;
 using FluentNHibernate.MappingModel;
-using GalraRo.Cliente.Repositorios.Transporte;
-using GalraRo.Dominio.Comum.Atributos;
-using GalraRo.Dominio.Comum.Seguranca.ObjetoConsulta;
-using GalraRo.Dominio.Comum.Seguranca.ObjetoConsulta.Fenix;
-using GalraRo.Dominio.Comum.Seguranca.ObjetoConsulta.Fenix.Classes;
 using GalraRo.Repositorios.Cliente;
 using GalraRo.Spring.Data.NHibernate;
-using GalraRo.Transporte.Parametros.Cliente;
-using GalraRo.Transporte.Parametros.Financeiro;
-using GalraRo.Transporte.Retornos.Fenix;
 using NHibernate.Criterion;
 using NHibernate.Transform;
 

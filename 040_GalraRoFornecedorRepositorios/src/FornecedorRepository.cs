@@ -1,7 +1,7 @@
 using GalraRo.Data.Pagging;
 using GalraRo.Entidades.Fornecedor;
 using GalraRo.Fornecedor.Contratos;
-using GalraRo.Integracao.Sylania;
+using GalraRo.Integracao.Fenix;
 using GalraRo.Repositorios.Fornecedor;
 using GalraRo.Spring.Data.NHibernate;
 using System.Collections.Generic;
@@ -22,7 +22,7 @@ namespace GalraRo.Fornecedor.Repositorios
             // Each call opens its own invoke context on the current integration session and
             // disposes it before returning, so the paged result must be fully built inside the
             // using block.
-            using (var contexto = new InvokeContext(SylaniaSession.GetCurrent(true),
+            using (var contexto = new InvokeContext(FenixSession.GetCurrent(true),
                 ConsultarPedidoFornecedorClasse, false))
             {
                 return contexto.List<PedidoFornecedor>
@@ -32,7 +32,7 @@ namespace GalraRo.Fornecedor.Repositorios
 
         public PageMessage<Entidades.Fornecedor.Fornecedor> PesquisarFornecedor(PesquisaFornecedorContract pesquisa)
         {
-            using (var contexto = new InvokeContext(SylaniaSession.GetCurrent(true),
+            using (var contexto = new InvokeContext(FenixSession.GetCurrent(true),
                 ConsultarFornecedorClasse, false))
             {
                 // The seven filters are passed by position, so their order must match the remote

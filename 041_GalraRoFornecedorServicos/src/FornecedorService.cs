@@ -21,14 +21,14 @@ namespace GalraRo.Fornecedor.Servicos
         /// <summary>
         /// Runs with no Transaction attribute, unlike the lookups below it.
         /// </summary>
-        public PageMessage<PedidoFornecedorContract> ConsultarPedidoFornecedor(PesquisaPedidoFornecedorContract pesquisa)
+        public PageMessage<PedidoFornecedorContract> ConsultarPedidoFornecedor(Contratos.PesquisaPedidoFornecedorContract pesquisa)
         {
             var resultado = ModuleFornecedor::Fornecedor.Repository.ConsultarPedidoFornecedor(pesquisa);
             return (resultado!=null) ? resultado.Transform<PageMessage< PedidoFornecedorContract>>(): null;
 
         }
 
-        public PageMessage<FornecedorContract> PesquisarFornecedor(PesquisaFornecedorContract pesquisa)
+        public PageMessage<FornecedorContract> PesquisarFornecedor(Contratos.PesquisaFornecedorContract pesquisa)
         {
             var resultado = ModuleFornecedor::Fornecedor.Repository.PesquisarFornecedor(pesquisa);
             return (resultado != null) ? resultado.Transform<PageMessage<FornecedorContract>>() : null;

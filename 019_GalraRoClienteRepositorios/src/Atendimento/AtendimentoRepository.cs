@@ -57,7 +57,7 @@ namespace GalraRo.Cliente.Repositorios.Atendimento
             {
                 switch (filtros.Ordenacao.Value)
                 {
-                    case OrdenacaoAtendimento.DataCriacao:
+                    case OrdenacaoAtendimento.Data:
                         // OrderBy returns a new builder, so the result must be assigned back.
                         queryWhere = queryWhere.OrderBy(() => atendimento.Data).Desc;
                         break;
