@@ -18,6 +18,11 @@ sql=049_GalraRoOrcamentoWeb/App_Data
   echo "O site não está compilado em $site/bin (veja o README)." >&2; exit 1; }
 mkdir -p "$run"
 
+# jQuery: Debian's libjs-jquery, where the bundles' ~/Scripts/jquery-{version}.js finds it.
+jquery=/usr/share/javascript/jquery/jquery.js
+mkdir -p "$site/Scripts"
+cp "$jquery" "$site/Scripts/jquery-$(sed -n 's/.*jQuery JavaScript Library v\([0-9.]*\).*/\1/p' "$jquery" | head -1).js"
+
 # PostgreSQL, as .ci/run starts it.
 pg=$(ls /usr/lib/postgresql | sort -V | tail -1)
 pg_lsclusters -h | grep -q "^$pg main " || pg_createcluster "$pg" main >/dev/null
