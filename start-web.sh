@@ -35,6 +35,7 @@ PGPASSWORD=galraro PGOPTIONS="-c client_min_messages=warning" \
 
 ./stop-web.sh >/dev/null 2>&1 || true
 
+
 # Mono's FastCGI server on the site, working in the run folder (062 DBProviderFactory writes a file
 # in the current folder).
 (cd "$run" && exec nohup fastcgi-mono-server4 --applications=/:"$site" --socket=tcp:127.0.0.1:"$porta_fastcgi" \
