@@ -18,6 +18,11 @@ sql=049_GalraRoOrcamentoWeb/App_Data
   echo "O site não está compilado em $site/bin (veja o README)." >&2; exit 1; }
 mkdir -p "$run"
 
+# jQuery: Debian's libjs-jquery, where the bundles' ~/Scripts/jquery-{version}.js finds it.
+jquery=/usr/share/javascript/jquery/jquery.js
+mkdir -p "$site/Scripts"
+cp "$jquery" "$site/Scripts/jquery-$(sed -n 's/.*jQuery JavaScript Library v\([0-9.]*\).*/\1/p' "$jquery" | head -1).js"
+
 # PostgreSQL, as .ci/run starts it.
 pg=$(ls /usr/lib/postgresql | sort -V | tail -1)
 pg_lsclusters -h | grep -q "^$pg main " || pg_createcluster "$pg" main >/dev/null
@@ -29,6 +34,7 @@ PGPASSWORD=galraro PGOPTIONS="-c client_min_messages=warning" \
   psql -qX -v ON_ERROR_STOP=1 -h 127.0.0.1 -U galraro -d galraro -f "$sql/schema.sql" -f "$sql/seed.sql"
 
 ./stop-web.sh >/dev/null 2>&1 || true
+
 
 # Mono's FastCGI server on the site, working in the run folder (062 DBProviderFactory writes a file
 # in the current folder).
