@@ -5,14 +5,10 @@ using GalraRo.Spring.Data.NHibernate;
 using Spring.Data.NHibernate;
 using GalraRo.Repositorios.Venda.Orcamento;
 using GalraRo.Entidades.Venda.Orcamento;
-using GalraRo.Constantes;
-using GalraRo.Enums;
 using GalraRo.Integracao.Fenix;
-using GalraRo.Entidades.Venda.Parametro;
 using GalraRo.Entidades.Comum;
 using GalraRo.Entidades.Fiscal.NotaFiscal.Saida;
 using GalraRo.Entidades.Venda.Faturamento;
-using GalraRo.Handlings.Comum;
 
 namespace GalraRo.Venda.Repositorios
 {

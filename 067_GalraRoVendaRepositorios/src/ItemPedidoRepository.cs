@@ -35,9 +35,9 @@ namespace GalraRo.Venda.Repositorios
             ItemPedidoContract itemPedido = null;
             ItemPedido itemPedidoAlias = null;
             Pedido pedidoAlias = null;
-            Vendedor vendedorAlias = null;
+            Entidades.Vendedor.Vendedor vendedorAlias = null;
             Entidades.Venda.Venda vendaAlias = null;
-            Produto produtoAlias = null;
+            Entidades.Produto.Produto produtoAlias = null;
 
 
             // Separate lot and item aliases per side are needed because reserve and output both
@@ -70,7 +70,7 @@ namespace GalraRo.Venda.Repositorios
                 .Left.JoinAlias(() => loteProdutoSaidaAlias.Tonalidade, () => tonalidadeLoteSaidaAlias)
                 .Left.JoinAlias(() => loteProdutoSaidaAlias.Bitola, () => bitolaLoteSaidaAlias)
                 .Where(() => pedidoAlias.Cliente.Codigo == filtros.CodigoCliente)
-                .Where(() => pedidoAlias.Situacao == SituacaoPedidoEnum.SELECIONADO)
+                .Where(() => pedidoAlias.Situacao == GalraRo.Comum.SituacaoVenda.AguardandoFaturamento)
                 .OrderBy(() => vendaAlias.Data).Desc
                 .OrderBy(() => pedidoAlias.Numero).Asc;
 
@@ -124,15 +124,15 @@ namespace GalraRo.Venda.Repositorios
         {
             Pedido p = null;
             ItemPedido ip = null;
-            Produto prod = null;
+            Entidades.Produto.Produto prod = null;
             Comum.TipoOperacao tpo = null;
 
             return Session.QueryOver(() => ip)
                 .JoinAlias(() => ip.Pedido, () => p)
                 .JoinAlias(() => p.TipoOperacao, () => tpo)
                 .JoinAlias(() => ip.Produto, () => prod)
-                .Where(() => ip.SituacaoFaturamento == SituacaoFaturamento.Pendente)
-                .Where(() => p.Situacao == SituacaoPedidoEnum.SELECIONADO)
+                .Where(() => ip.SituacaoFaturamento == GalraRo.Comum.SituacaoDeFaturamento.NaoFaturado)
+                .Where(() => p.Situacao == GalraRo.Comum.SituacaoVenda.AguardandoFaturamento)
                 .WhereRestrictionOn(() => tpo.HierarquiaNumero).IsInsensitiveLike("2", MatchMode.Start)
                 .Where(() => p.Cliente.Codigo == codigoCliente)
                 .WhereRestrictionOn(()=> ip.Produto.Codigo).IsInG(codigosProdutos)
@@ -159,7 +159,7 @@ namespace GalraRo.Venda.Repositorios
         {
             ItemPedido itemPedidoAlias = null;
             Pedido pedidoAlias = null;
-            Produto produtoAlias = null;
+            Entidades.Produto.Produto produtoAlias = null;
             Filial filialAlias = null;
             Filial filialRetirada = null;
             Filial filialTransferencia = null;

@@ -1,4 +1,5 @@
 using GalraRo.Comum;
+using GalraRo.Data.NHibernate;
 using GalraRo.Comum.Contratos;
 using GalraRo.Repositorios.Venda.Orcamento;
 using GalraRo.Spring.Data.NHibernate;
@@ -43,9 +44,9 @@ namespace GalraRo.Venda.Repositorios
                           .WhereRestrictionOn(() => pedidoAlias.Situacao)
                           .Not.IsInG(new List<SituacaoVenda>()
                 {
-                    SituacaoVenda.Cotacao,
-                    SituacaoVenda.Perdida,
-                    SituacaoVenda.TotalmenteFaturado
+                    SituacaoVenda.ApenasOrcandoNaoFazReservaEstoque,
+                    SituacaoVenda.NaoAprovado,
+                    SituacaoVenda.Faturado
                 })
                 .WithSubquery.WhereExists(
                     QueryOver.Of<ItemPedido>(() => itemPedidoAlias)
@@ -82,9 +83,9 @@ namespace GalraRo.Venda.Repositorios
                           .WhereRestrictionOn(() => pedidoAlias.Situacao)
                           .Not.IsInG(new List<SituacaoVenda>()
                 {
-                    SituacaoVenda.Cotacao,
-                    SituacaoVenda.Perdida,
-                    SituacaoVenda.TotalmenteFaturado
+                    SituacaoVenda.ApenasOrcandoNaoFazReservaEstoque,
+                    SituacaoVenda.NaoAprovado,
+                    SituacaoVenda.Faturado
                 }).WithSubquery.WhereExists(
                     QueryOver.Of<ItemPedido>(() => itemPedidoAlias)
                             .Where(() => itemPedidoAlias.Pedido.Numero == pedidoAlias.Numero)
@@ -136,8 +137,8 @@ namespace GalraRo.Venda.Repositorios
                           .WhereRestrictionOn(() => pedidoAlias.Situacao)
                           .Not.IsInG(new List<SituacaoVenda>()
                             {
-                                SituacaoVenda.Cotacao,
-                                SituacaoVenda.Perdida
+                                SituacaoVenda.ApenasOrcandoNaoFazReservaEstoque,
+                                SituacaoVenda.NaoAprovado
                             })
                         .WithSubquery.WhereExists(
                             QueryOver.Of<ItemPedido>(() => itemPedidoAlias)

@@ -1,6 +1,7 @@
 using GalraRo.Core.Exceptions;
 using GalraRo.Repositorios.Venda.Orcamento;
 using GalraRo.Spring.Data.NHibernate;
+using GalraRo.Data.NHibernate;
 using GalraRo.Data.Pagging;
 using GalraRo.Entidades.Empresa;
 using GalraRo.Entidades.Seguranca;
@@ -26,7 +27,7 @@ namespace GalraRo.Venda.Repositorios
         public PageMessage<PerdaCotacao> Listar(FiltrosCotacaoPerdidaContract filtrosCotacaoPerdidaContract)
         {
             PerdaCotacao cotacaoPerdidaAlias = null;
-            var usuario = DomainRules<Usuario>.Repository.ObterUsuarioLogado();
+            var usuario = Usuario.Repository.ObterUsuarioLogado();
 
             var queryCotacaoPerdida = Session.QueryOver(() => cotacaoPerdidaAlias);
 

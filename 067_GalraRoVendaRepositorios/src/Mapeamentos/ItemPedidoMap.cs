@@ -29,7 +29,7 @@ namespace GalraRo.Venda.Repositorios.Mapeamentos
 			Map(m => m.DataPrevisaoEntrega, "DTPREVENT");
 			Map(m => m.Reserva, "RESERVA");
 
-			Map(m => m.TipoFaturamento, "FATURAMENTODIRETO").CustomType<TiposFaturamentoItemOrcamento>();
+			Map(m => m.TipoFaturamento, "FATURAMENTODIRETO").CustomType<GalraRo.Orcamento.Comum.Enum.TiposFaturamentoItemOrcamento>();
 
 			References(m => m.Pedido, "NUMPED").LazyLoad().Fetch.Select();
 			References(m => m.Produto, "CODPRO").LazyLoad().Fetch.Select();

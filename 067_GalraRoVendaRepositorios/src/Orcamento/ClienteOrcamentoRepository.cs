@@ -6,7 +6,7 @@ using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Integracao.Fenix;
 using System.Linq.Expressions;
 using GalraRo.Entidades.Cliente;
-using GalraRo.Venda.Contratos.Orcamento;
+using GalraRo.Orcamento.Comum.Pesquisa.Orcamento;
 using GalraRo.Entidades.Venda;
 using System.Linq;
 
