@@ -18,9 +18,10 @@ sql=049_GalraRoOrcamentoWeb/App_Data
   echo "O site não está compilado em $site/bin (veja o README)." >&2; exit 1; }
 mkdir -p "$run"
 
-# jQuery: Debian's libjs-jquery, where the bundles look for ~/Scripts/jquery-{version}.js.
+# jQuery: Debian's libjs-jquery, where the bundles' ~/Scripts/jquery-{version}.js finds it.
 jquery=/usr/share/javascript/jquery/jquery.js
-[ -f "$jquery" ] && mkdir -p "$site/Scripts" && cp "$jquery" "$site/Scripts/jquery-$(dpkg-query -W -f='${Version}' libjs-jquery | cut -d+ -f1).js"
+mkdir -p "$site/Scripts"
+cp "$jquery" "$site/Scripts/jquery-$(sed -n 's/.*jQuery JavaScript Library v\([0-9.]*\).*/\1/p' "$jquery" | head -1).js"
 
 # PostgreSQL, as .ci/run starts it.
 pg=$(ls /usr/lib/postgresql | sort -V | tail -1)
@@ -34,9 +35,6 @@ PGPASSWORD=galraro PGOPTIONS="-c client_min_messages=warning" \
 
 ./stop-web.sh >/dev/null 2>&1 || true
 
-# jQuery (Debian's libjs-jquery, not committed) where BundleConfig's ~/Scripts/jquery-{version}.js finds it.
-mkdir -p "$site/Scripts"
-cp /usr/share/javascript/jquery/jquery.js "$site/Scripts/jquery-$(dpkg-query -W -f='${Version}' libjs-jquery | cut -d+ -f1).js"
 
 # Mono's FastCGI server on the site, working in the run folder (062 DBProviderFactory writes a file
 # in the current folder).
