@@ -108,7 +108,7 @@ namespace GalraRo.Seguranca.Repositorios
             // Only this overload fills OidGrupoPrincipal; the no-argument Obter fills
             // FiliaisAutorizadas instead.
             usuario.OidGrupoPrincipal = context.Read(d => d.ObterGrupoPrincipal());
-            usuario.Empresa = new Empresa()
+            usuario.Empresa = new Entidades.Empresa.Empresa()
             {
                 Codigo = context.Read(d => d.CodigoEmpresa),
                 Oid = context.Read(d => d.OIDEmpresa),
@@ -161,7 +161,7 @@ namespace GalraRo.Seguranca.Repositorios
                 usuario.Nome = context.Read(d => d.cNome);
                 // Filled only on this path; users from Obter(int) leave FiliaisAutorizadas unset.
                 usuario.FiliaisAutorizadas = context.Read(d => d.cOidFiliaisAutorizadas);
-                usuario.Empresa = new Empresa()
+                usuario.Empresa = new Entidades.Empresa.Empresa()
                 {
                     Codigo = context.Read(d => d.CodigoEmpresa),
                     Oid = context.Read(d => d.OIDEmpresa),

@@ -7,7 +7,6 @@ using GalraRo.Spring.Data;
 using GalraRo.Core;
 using GalraRo.Data;
 using GalraRo.Data.Pagging;
-using GalraRo.Core.Data;
 using GalraRo.Core.Security.Credentials;
 using GalraRo.Core.Security;
 using GalraRo.Repositorios.Seguranca;

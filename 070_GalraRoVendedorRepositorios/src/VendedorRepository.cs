@@ -61,7 +61,7 @@ namespace GalraRo.Vendedor.Repositorios
                     ctx.Call((i) => i.AdicionarFiltro(i.Enum_NomeVendedor.oEnum, filtros.Nome));
 
                 /** Integração com fenix */
-                return ctx.List((o, c) => o.BuscarLista(), filtros.TamanhoPagina, filtros.NumeroPagina);
+                return ctx.List<GalraRo.Entidades.Vendedor.Vendedor>((o, c) => o.BuscarLista(), filtros.TamanhoPagina, filtros.NumeroPagina);
             }
         }
 
@@ -70,7 +70,7 @@ namespace GalraRo.Vendedor.Repositorios
             using (Fenix.InvokeContext ctx = new Fenix.InvokeContext(Fenix.FenixSession.GetCurrent(),
                                                                      VendedorClasse))
             {
-                var page = ctx.List((o, c) =>
+                var page = ctx.List<GalraRo.Entidades.Vendedor.Vendedor>((o, c) =>
                 {
                     o.LimparFiltro();
                     /** Filtro */
@@ -101,7 +101,7 @@ namespace GalraRo.Vendedor.Repositorios
             using (Fenix.InvokeContext ctx = new Fenix.InvokeContext(Fenix.FenixSession.GetCurrent(),
                                                                      VendedorClasse))
             {
-                var page = ctx.List((o, c) =>
+                var page = ctx.List<GalraRo.Entidades.Vendedor.Vendedor>((o, c) =>
                     {
                         o.LimparFiltro();
 
@@ -123,7 +123,7 @@ namespace GalraRo.Vendedor.Repositorios
             using (Fenix.InvokeContext ctx = new Fenix.InvokeContext(Fenix.FenixSession.GetCurrent(),
                                                                      VendedorClasse))
             {
-                var page = ctx.List((o, c) =>
+                var page = ctx.List<GalraRo.Entidades.Vendedor.Vendedor>((o, c) =>
                 {
                     o.LimparFiltro();
                     /** Filtro */
@@ -148,7 +148,7 @@ namespace GalraRo.Vendedor.Repositorios
             using (Fenix.InvokeContext ctx = new Fenix.InvokeContext(Fenix.FenixSession.GetCurrent(),
                                                                      VendedorRelacionadoClasse))
             {
-                var page = ctx.List((o, c) => o.BuscarLista(), 0, 0);
+                var page = ctx.List<GalraRo.Entidades.Vendedor.Vendedor>((o, c) => o.BuscarLista(), 0, 0);
 
                 return (page != null) ? page.Entities.ToList() : null;
             }
@@ -175,8 +175,8 @@ namespace GalraRo.Vendedor.Repositorios
             List<TipoComunicacao> tiposComunicacao
                          = new List<TipoComunicacao>() 
                         { 
-                            TipoComunicacao.TC_Profissional_eMail, //TC_Profissional_eMail = 1073
-                            TipoComunicacao.TC_eMail //TC_eMail = 32979
+                            TipoComunicacao.EmailComunicacao, //TC_Profissional_eMail = 1073
+                            TipoComunicacao.EmailComunicacaoNFe //TC_eMail = 32979
                         };
 
             return Session.QueryOver<GalraRo.Entidades.Vendedor.Vendedor>(() => vendedorAlias)

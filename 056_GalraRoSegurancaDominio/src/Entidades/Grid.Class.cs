@@ -2,8 +2,6 @@ namespace GalraRo.Seguranca.Dominio.Entidades
 {
 	using System.Linq;
 	using System.Collections.Generic;
-	using GalraRo.Core.Validation;
-	using GalraRo.Comum.Exception;
 	using GalraRo.Spring.Data;
 	using GalraRo.Seguranca.Dominio.Repositorios;
 	using GalraRo.Seguranca.Comum.Contratos;
