@@ -13,6 +13,9 @@ using GalraRo.Dominio.Entidades;
 using GalraRo.Dominio.Regras;
 using GalraRo.Dominio.Repositorios;
 using Spring.Transaction.Interceptor;
+using EmpresaContratos = GalraRo.Empresa.Contratos;
+using FilialEmpresa = GalraRo.Entidades.Empresa.Filial;
+using ConfiguracaoFilialEmpresa = GalraRo.Entidades.Empresa.ConfiguracaoFilial;
 
 namespace GalraRo.Orcamento.Dominio.Servicos
 {
@@ -20,7 +23,7 @@ namespace GalraRo.Orcamento.Dominio.Servicos
    /// Holds no instance state; every call goes through the static repositories on DomainBase.
    /// </summary>
    [Serializable]
-    public class FilialService : IFilialService
+    public class FilialService : IFilialService, GalraRo.Empresa.Servicos.IFilialService
     {
         /// <summary>
         /// Returns null when no branch has this id, so callers must check before use.
@@ -83,5 +86,51 @@ namespace GalraRo.Orcamento.Dominio.Servicos
 
             return TransformHelper.Transform<ConfiguracaoFilialContract>(config);
         }
+
+        #region GalraRo.Empresa.Servicos.IFilialService
+
+        // Os mesmos cinco métodos para a camada de serviços (029): as entidades de GalraRo.Entidades.Empresa,
+        // os repositórios que o seu Spring nomeia (032) e os contratos de GalraRo.Empresa.Contratos.
+
+        EmpresaContratos.FilialContract GalraRo.Empresa.Servicos.IFilialService.ObterFilial(int oidFilial)
+        {
+            var filial = FilialEmpresa.Repository.ObterFilial(oidFilial);
+            return filial == null ? null : TransformHelper.Transform<EmpresaContratos.FilialContract>(filial);
+        }
+
+        EmpresaContratos.FilialContract GalraRo.Empresa.Servicos.IFilialService.ObterFilial(string codigoFilial)
+        {
+            var filial = FilialEmpresa.Repository.ObterFilial(codigoFilial);
+            return filial == null ? null : TransformHelper.Transform<EmpresaContratos.FilialContract>(filial);
+        }
+
+        IList<EmpresaContratos.FilialContract> GalraRo.Empresa.Servicos.IFilialService.ListarFiliais()
+        {
+            var filiais = FilialEmpresa.Repository.ListarFiliais();
+            if (filiais == null) return null;
+            return TransformHelper.TransformList<EmpresaContratos.FilialContract>(filiais.OrderBy(f => f.Nome));
+        }
+
+        [Transaction(ReadOnly = true)]
+        EmpresaContratos.ConfiguracaoFilialContract GalraRo.Empresa.Servicos.IFilialService.ObterConfiguracao(string codigoFilial)
+        {
+            var configuracao = ConfiguracaoFilialEmpresa.Repository.Get(codigoFilial);
+            return configuracao == null ? null : TransformHelper.Transform<EmpresaContratos.ConfiguracaoFilialContract>(configuracao);
+        }
+
+        [Transaction]
+        EmpresaContratos.ConfiguracaoFilialContract GalraRo.Empresa.Servicos.IFilialService.SalvarConfiguracao(EmpresaContratos.ConfiguracaoFilialContract configuracaoFilial)
+        {
+            var config = ConfiguracaoFilialEmpresa.Repository.Get(configuracaoFilial.CodigoFilial) ??
+                         new ConfiguracaoFilialEmpresa(configuracaoFilial.CodigoFilial);
+
+            config.Upload(configuracaoFilial.ExtensaoLogo, configuracaoFilial.Logo)
+                .SetCor(configuracaoFilial.Cor)
+                .SaveOrUpdate();
+
+            return TransformHelper.Transform<EmpresaContratos.ConfiguracaoFilialContract>(config);
+        }
+
+        #endregion
     }
 }

@@ -42,7 +42,7 @@ namespace GalraRo.Entidades.Seguranca
             set { _ip = value == "::1" ? "127.0.0.1" : value; }
         }
 
-        public virtual int SessaoAplicativo { get; private set; }
+        public virtual int SessaoAplicativo { get; protected set; }
 
         public virtual string Login { get; set; }
 
