@@ -22,8 +22,12 @@ namespace GalraRo.Financeiro.Repositorios
         {
             using (var context = new InvokeContext(FenixSession.GetCurrent(), TipoDocumentoClasse))
             {
+                // Only the document types of the given payment method.
+                context.Call(t => t.LimparFiltro());
+                context.Call(t => t.AdicionarFiltro(t.ENum_FormaDePagamento.oEnum, codigoFormaPagamento));
+
                 var igateTipoDocumento = context.List<TipoDocumento>(
-                    o => o.BuscarLista
+                    o => o.BuscarLista()
                 );
 
                 return igateTipoDocumento?.Entities?.ToList();
@@ -56,7 +60,7 @@ namespace GalraRo.Financeiro.Repositorios
                 }
 
                 var igateTipoDocumento = context.List<TipoDocumento>(
-                    o => o.BuscarLista
+                    o => o.BuscarLista()
                 );
 
                 // Returns null, not an empty list, when the call yields no result or no entities,

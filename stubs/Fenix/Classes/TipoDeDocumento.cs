@@ -1,12 +1,14 @@
 // A plain stand-in for a host program, written for GalraRo: the legacy ERP "Fenix", class
 // "TipoDeDocumento": the document types of the database (section "tiposDocumento"). The one of a
-// quote's instalments (oParcelamento.oTipoDeDocumento) lists only the types its payment method takes.
+// quote's instalments (oParcelamento.oTipoDeDocumento) lists only the types its payment method takes,
+// as does a list filtered by payment method (ENum_FormaDePagamento). A locked one (lPodeAlterar
+// false, the down payment's type of ControlePlanoDePagamento) refuses a new value.
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
 namespace fenix
 {
-    public class TipoDeDocumento : ObjetoNegocio
+    public class TipoDeDocumento : ObjetoComFiltro
     {
         private JObject _tipo;
 
@@ -15,14 +17,25 @@ namespace fenix
 
         internal JObject Linha => _tipo;
 
+        public CampoFenix ENum_FormaDePagamento { get; } = new CampoFenix("formadepagamento");
+
+        public bool lPodeAlterar { get; set; } = true;
+
         public string BuscarLista()
         {
-            var forma = FormaDePagamento?.Linha;
-            return Listar(Dados.Linhas("tiposDocumento").Where(t => forma == null || forma["tiposDocumento"].Values<int>().Contains((int)t["oid"])));
+            string oidForma;
+            var tipos = FormaDePagamento?.Linha?["tiposDocumento"].Values<int>()
+                ?? (Filtros.TryGetValue(ENum_FormaDePagamento.oEnum, out oidForma)
+                    ? Dados.Linhas("formasPagamento").Where(f => (string)f["oid"] == oidForma).SelectMany(f => f["tiposDocumento"].Values<int>())
+                    : null);
+            return Listar(Dados.Linhas("tiposDocumento").Where(t => tipos == null || tipos.Contains((int)t["oid"])));
         }
 
         public bool DefinirValor(int oid)
         {
+            if (!lPodeAlterar)
+                return Recusar("O tipo de documento não pode ser alterado.");
+
             var tipo = Dados.Linhas("tiposDocumento").FirstOrDefault(t => (int)t["oid"] == oid);
             if (tipo == null)
                 return Recusar(string.Format("Tipo de documento {0} não encontrado.", oid));
