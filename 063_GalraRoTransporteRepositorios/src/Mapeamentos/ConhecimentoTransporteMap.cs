@@ -18,7 +18,7 @@ namespace GalraRo.Transporte.Repositorios.Mapeamentos
             References(m => m.Filial, "FILIALCADASTRO").PropertyRef("Codigo").LazyLoad().Fetch.Select();
             // Links to the item whose NumeroConhecimento equals this bill's number. Several items
             // with the same number would not fit this single reference.
-            References(m => m.ItemConhecimentoTransporte, "NUMEROCONHECIMENTO").PropertyRef("NumeroConhecimento").LazyLoad().Fetch.Select();
+            References(m => m.ItemConhecimentoTransporte, "NUMEROCONHECIMENTO").PropertyRef("NumeroConhecimento").Not.Insert().Not.Update().LazyLoad().Fetch.Select();
             References(m => m.Transportadora, "TRANSPORTADORA").LazyLoad().Fetch.Select();
         }
     }

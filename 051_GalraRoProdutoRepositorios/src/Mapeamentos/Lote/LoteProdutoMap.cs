@@ -35,7 +35,7 @@ namespace GalraRo.Produto.Repositorios.Mapeamentos.Lote
 
             References(m => m.Bitola, "BITOLA").LazyLoad().Fetch.Select();
             References(m => m.Tonalidade, "TONALIDADE").LazyLoad().Fetch.Select();
-            References(m => m.Filial, "FILIAL").PropertyRef("Codigo").LazyLoad().Fetch.Select();
+            References(m => m.Filial, "FILIAL").PropertyRef("Codigo").Not.Insert().Not.Update().LazyLoad().Fetch.Select();
 
             // Reservations and exits join on all three key columns in the same order as the
             // composite id.

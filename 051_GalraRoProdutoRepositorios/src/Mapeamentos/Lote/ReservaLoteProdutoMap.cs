@@ -20,11 +20,11 @@ namespace GalraRo.Produto.Repositorios.Mapeamentos.Lote
             this.References<LoteProduto>((Expression<Func<ReservaLoteProduto, LoteProduto>>)(m => m.LoteProduto)).Columns("FILIAL", "CODPRO", "LOTEINTERNO").LazyLoad().Fetch.Select();
             this.References<ItemPedido>((Expression<Func<ReservaLoteProduto, ItemPedido>>)(m => m.ItemPedido), "RITEM").LazyLoad().Fetch.Select();
             // FILIAL joins on Filial.Codigo via PropertyRef rather than on Filial's id, and the
-            // same column also feeds the lot and stock keys.
-            this.References<Filial>((Expression<Func<ReservaLoteProduto, Filial>>)(m => m.Filial), "FILIAL").PropertyRef("Codigo").LazyLoad().Fetch.Select();
+            // same column also feeds the lot and stock keys; the lot reference writes it.
+            this.References<Filial>((Expression<Func<ReservaLoteProduto, Filial>>)(m => m.Filial), "FILIAL").PropertyRef("Codigo").Not.Insert().Not.Update().LazyLoad().Fetch.Select();
             // Stock rows are keyed by product then branch, matching the composite id order in
             // EstoqueProdutoFilialMap.
-            this.References<EstoqueProdutoFilial>((Expression<Func<ReservaLoteProduto, EstoqueProdutoFilial>>)(m => m.Estoque)).Columns("CODPRO", "FILIAL").LazyLoad().Fetch.Select();
+            this.References<EstoqueProdutoFilial>((Expression<Func<ReservaLoteProduto, EstoqueProdutoFilial>>)(m => m.Estoque)).Columns("CODPRO", "FILIAL").Not.Insert().Not.Update().LazyLoad().Fetch.Select();
         }
     }
 }

@@ -17,9 +17,10 @@ namespace GalraRo.Produto.Repositorios.Mapeamentos.Lote
             this.Map((Expression<Func<SaidaLoteProduto, object>>)(m => m.Quantidade), "QUANT");
             this.Map((Expression<Func<SaidaLoteProduto, object>>)(m => m.Atualizado), "ATUALIZADO");
             // LOTEINTERNO is also the last column of the LoteProduto reference, so both mappings
-            // read the same value.
+            // read the same value; the reference, whose columns the other properties write, is
+            // read-only.
             this.Map((Expression<Func<SaidaLoteProduto, object>>)(m => m.LoteInterno), "LOTEINTERNO");
-            this.References<LoteProduto>((Expression<Func<SaidaLoteProduto, LoteProduto>>)(m => m.LoteProduto)).Columns("FILIAL", "CODPRO", "LOTEINTERNO").LazyLoad().Fetch.Select();
+            this.References<LoteProduto>((Expression<Func<SaidaLoteProduto, LoteProduto>>)(m => m.LoteProduto)).Columns("FILIAL", "CODPRO", "LOTEINTERNO").Not.Insert().Not.Update().LazyLoad().Fetch.Select();
             this.References<global::GalraRo.Entidades.Produto.Produto>((Expression<Func<SaidaLoteProduto, global::GalraRo.Entidades.Produto.Produto>>)(m => m.Produto), "CODPRO").LazyLoad().Fetch.Select();
             this.References<ItemPedido>((Expression<Func<SaidaLoteProduto, ItemPedido>>)(m => m.ItemPedido), "ITEMPEDIDO").LazyLoad().Fetch.Select();
             // Shares the ITEMPEDIDO column with ItemPedido and is resolved through the invoice

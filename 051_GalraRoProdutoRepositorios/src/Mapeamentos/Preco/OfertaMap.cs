@@ -32,8 +32,8 @@ namespace GalraRo.Produto.Repositorios.Mapeamentos.Preco
 
             References(m => m.Produto, "CODPRO").LazyLoad().Fetch.Select();
             // The sales area is keyed by area and product together; a missing row yields null
-            // instead of an error.
-            References(m => m.AreaVenda).Columns("AREAVENDA", "CODPRO").NotFound.Ignore().LazyLoad().Fetch.Select();
+            // instead of an error. CODPRO is written through Produto, so this reference only reads.
+            References(m => m.AreaVenda).Columns("AREAVENDA", "CODPRO").NotFound.Ignore().Not.Insert().Not.Update().LazyLoad().Fetch.Select();
             References(m => m.Item, "ITEM").LazyLoad().Fetch.Select();
 
 

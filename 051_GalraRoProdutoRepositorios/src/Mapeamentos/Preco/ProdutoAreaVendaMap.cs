@@ -21,7 +21,7 @@ namespace GalraRo.Produto.Repositorios.Mapeamentos.Preco
             Map(m => m.PrecoMinimo, "PRECOMINIMO");
 
             // AREAVEND is also part of the key; this reference reads the same column.
-            References(m => m.AreaVenda, "AREAVEND").LazyLoad().Fetch.Select();
+            References(m => m.AreaVenda, "AREAVEND").Not.Insert().Not.Update().LazyLoad().Fetch.Select();
         }
     }
 }

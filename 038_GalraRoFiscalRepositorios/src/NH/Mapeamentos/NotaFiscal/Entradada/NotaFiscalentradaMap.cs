@@ -41,7 +41,7 @@ namespace GalraRo.Fiscal.Repositorios.NH.Mapeamentos.NotaFiscal.Entradada
             References(m => m.Fornecedor, "CODFOR").LazyLoad().Fetch.Select();
             // NotFound.Ignore leaves Cliente null instead of throwing when CODFOR matches no
             // customer row, as happens when it holds a supplier.
-            References(m => m.Cliente, "CODFOR").NotFound.Ignore().Fetch.Join();
+            References(m => m.Cliente, "CODFOR").NotFound.Ignore().Not.Insert().Not.Update().Fetch.Join();
             // Joins on the branch's Codigo property rather than its identifier, so FILIAL must
             // hold that value.
             References(m => m.Filial, "FILIAL").PropertyRef("Codigo").LazyLoad().Fetch.Select();

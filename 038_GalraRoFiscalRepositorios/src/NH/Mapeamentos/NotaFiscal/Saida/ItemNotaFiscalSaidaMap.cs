@@ -38,6 +38,7 @@ namespace GalraRo.Fiscal.Repositorios.NH.Mapeamentos.NotaFiscal.Saida
             // the code matches no service instead of failing the load.
             this.References(m => m.Servico, "CODPRO")
                 .NotFound.Ignore()
+                .Not.Insert().Not.Update()
                 .Fetch.Join();
         }
     }

@@ -56,7 +56,7 @@ namespace GalraRo.Fiscal.Repositorios.NH.Mapeamentos.NotaFiscal.Saida
             this.References(m => m.Cfop, "CFO").LazyLoad().Fetch.Select();
             this.References(m => m.Cliente, "CODCLIE").LazyLoad().Fetch.Select();
             this.References(m => m.Pedido, "NUMPED").LazyLoad().Fetch.Select();
-            this.References(m => m.NotaFiscalEntrada, "NUMORD").LazyLoad().Fetch.Select();
+            this.References(m => m.NotaFiscalEntrada, "NUMORD").Not.Insert().Not.Update().LazyLoad().Fetch.Select();
             this.References(m => m.Venda, "NORDVEN").LazyLoad().Fetch.Select();
             // FILIAL stores Filial.Codigo, not the Filial identifier.
             this.References(m => m.Filial, "FILIAL").PropertyRef("Codigo").LazyLoad().Fetch.Select();
