@@ -132,12 +132,10 @@ namespace GalraRo.Seguranca.Repositorios
             // With no current session the method returns null instead of throwing.
             if (context != null)
             {
-                // Runs on the system instance of the session rather than on a named class.
+                // Runs on the system instance of the session rather than on a named class; it
+                // answers the session's "Usuario" object, read as Obter() reads it.
                 using (InvokeContext invoker = new InvokeContext(context, context.SistemaFenixInstance))
-                    return invoker.Execute<Usuario>(delegate (dynamic o, FenixContext c)
-                    {
-                        return o.ObterObjetoUsuario();
-                    }, true, true);
+                    return ObterUsuario(invoker.Call(o => o.ObterObjetoUsuario(), true));
             }
 
             return null;
