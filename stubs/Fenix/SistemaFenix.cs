@@ -17,14 +17,6 @@ namespace fenix
         private string _stringConexao;
         private DadosFenix _dados;
         private int _idSessao;
-        private string _tipoRetornoDados;
-
-        /// <summary>"JSON" makes ObterObjetoUsuario answer the user as JSON.</summary>
-        public bool DefinirTipoRetornoDados(string tipoRetornoDados)
-        {
-            _tipoRetornoDados = tipoRetornoDados;
-            return true;
-        }
 
         public object ConectarBanco(string stringConexao)
         {
@@ -62,26 +54,13 @@ namespace fenix
             return true;
         }
 
-        /// <summary>
-        /// The "Usuario" object of this session's user; in JSON its code, name, authorized
-        /// branches, branch and company.
-        /// </summary>
+        /// <summary>The "Usuario" object of this session's user.</summary>
         public object ObterObjetoUsuario()
         {
             var usuario = new Usuario();
             usuario.DefinirStringConexao(_stringConexao);
             usuario.Inicializar(_idSessao);
-            if (!string.Equals(_tipoRetornoDados, "JSON", StringComparison.OrdinalIgnoreCase))
-                return usuario;
-
-            return new JObject
-            {
-                ["oid"] = usuario.OIDUsuario,
-                ["Nome"] = usuario.cNome,
-                ["FiliaisAutorizadas"] = usuario.cOidFiliaisAutorizadas,
-                ["Filial"] = new JObject { ["Codigo"] = usuario.ObterIDFilialUsuario(), ["Oid"] = usuario.OIDFilial, ["Nome"] = usuario.ObterNomeFilialUsuario() },
-                ["Empresa"] = new JObject { ["Oid"] = usuario.OIDEmpresa }
-            }.ToString(Newtonsoft.Json.Formatting.None);
+            return usuario;
         }
 
         internal static SessaoFenix ObterSessao(int idSessao)
