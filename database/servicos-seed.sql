@@ -101,3 +101,215 @@ insert into VENDEDOCAD (CODVEND, NOME, SENHAVEN, CODGER) values
     ('000102', 'Bruno Lima', '5678', '000101'),
     ('000103', 'Carla Mendes', '4321', '000101')
 on conflict do nothing;
+
+-- 051/052 products: the units and statuses they use, the fiscal classes of two NCMs (a product saved
+-- with NCM 7318.15.00 gets class 7318), an image and a second reference of 1001, the people of the
+-- branches (a promotion is authorized for every branch through them), the payment methods and
+-- document types of the Fenix stand-in (a promotion's payment plans name them), the new-OID counter
+-- (CONTROLAOID: items, units, promotions) and the general parameter GRUPO_OFERTAS ('S': the offers
+-- of a product are its promotions; 'N' or none: the rows of OFERTASEST).
+
+insert into CONTROLAOID (ULTIMOOID) select 100000 where not exists (select 1 from CONTROLAOID);
+
+insert into UNIDADE (OID, SIMBOLO) values
+    (1401, 'LT'),
+    (1402, 'BD'),
+    (1403, 'SC'),
+    (1404, 'M2'),
+    (1405, 'GL')
+on conflict do nothing;
+
+insert into ITEM (OID, NOME, RESCOPO) values
+    (1401, 'LITRO', 7),
+    (1402, 'BALDE', 7),
+    (1403, 'SACO', 7),
+    (1404, 'METRO QUADRADO', 7),
+    (1405, 'GALAO', 7),
+    (8, 'Loja Centro', 7),
+    (9, 'Loja Norte', 7),
+    (10, 'Loja Sul', 7),
+    (11, 'Centro de Distribuição', 7),
+    (2301, 'DINHEIRO', 7),
+    (2302, 'CARTAO DE DEBITO', 7),
+    (2303, 'BOLETO BANCARIO', 7),
+    (2304, 'CHEQUE PRE-DATADO', 7)
+on conflict do nothing;
+
+insert into PESSOA (OID, IDENTIFICADOR, RAZAOSOCIAL) values
+    (8, '11.222.333/0001-81', 'Loja Centro'),
+    (9, '11.222.333/0002-62', 'Loja Norte'),
+    (10, '11.222.333/0003-43', 'Loja Sul'),
+    (11, '11.222.333/0004-24', 'Centro de Distribuição')
+on conflict do nothing;
+
+insert into FORMADEPAGAR_R (OID, NOME) values
+    (11, 'A VISTA'),
+    (12, '30/60/90 DIAS'),
+    (13, 'ENTRADA + 2X')
+on conflict do nothing;
+
+insert into STATPROCAD (CODIGO, DESCRICAO, TIPO, PERCCOMISSAO) values
+    ('A', 'ATIVO', 'A', 0),
+    ('I', 'INATIVO', 'I', 0)
+on conflict do nothing;
+
+insert into CLAFISCCAD (CF, CLASFISCAL, DESCRICAO, PERCIPI) values
+    ('3209', '32091000', 'TINTAS E VERNIZES', 0),
+    ('7318', '73181500', 'PARAFUSOS E PORCAS', 5)
+on conflict do nothing;
+
+insert into IMAGEMPRODUTO (ID, CODPRO, NOME, ORDEM) values
+    (1, '1001', 'tinta-acrilica-branca-18l.jpg', 1)
+on conflict do nothing;
+
+insert into PRODREFCAD (CODPRO, REFERENCIA, CODIGOBARRAEAN) values
+    ('1001', 'TA18B-EAN', '7891000100012')
+on conflict do nothing;
+
+insert into CATEGORIA_R (OID, NOME, NOMEINTERNO, RSUPER) values
+    (1501, 'Grupo de ofertas', 'GRUPO_OFERTAS', 2023)
+on conflict do nothing;
+
+insert into DADOADICIONAL (OID, VALOR, RTIPO) values (1501, null, 1501) on conflict do nothing;
+
+insert into ADITIVO (OID, SVALOR, NVALOR, RITEM, RDEFINICAO) values (1501, 'S', null, 1, 1501) on conflict do nothing;
+
+-- Offers in OFERTASEST (listed when GRUPO_OFERTAS is not 'S'): cement 2001 at branch prices, paid in
+-- cash (AGRUPAMENTO role 27790, the offer's payment methods).
+
+insert into OFERTASEST (ID, DESCR, UNIDADE, DTVALIDINI, DTVALIDFIN, PRECOUNIT, QUANTOFER, QUANTVENDIDAOFERTA, QUANTRESERVADAOFERTA, ITEM, CODPRO, AREAVENDA) values
+    (1601, 'CIMENTO EM OFERTA', 'SC', '2026-01-01', null, 34.90, 500, 120, 30, 1601, '2001', 1)
+on conflict do nothing;
+
+insert into OFERTASFILIAL (ID, FILIAL, PRECOUNIT, CODPRO) values
+    (1601, '01', 33.90, '2001'),
+    (1602, '02', 34.50, '2001')
+on conflict do nothing;
+
+insert into ITEM (OID, NOME, RESCOPO) values (1601, 'CIMENTO EM OFERTA', 7) on conflict do nothing;
+
+insert into AGRUPAMENTO (OID, RGRUPO, RPAPEL, VALOR, RITEM) values (1601, 1601, 27790, null, 11) on conflict do nothing;
+
+-- Lots of the ceramic floor 3001: two at branch 01 (L002 blocked), one at the distribution centre;
+-- lot L001 has 10 out (SAIDALOTE, updated) and 12.5 reserved by quote 17101 (RESERVALOTE on its item,
+-- not yet invoiced, for Ana Souza).
+
+insert into PEDICLICAD (NUMPED, DTPEDIDO, DTVALIDADE, VALPED, SITVEN, CODCLIE, CODVEND, FILIAL)
+select 17101, '2026-11-20', '2026-12-20', 525.00, '1', 1001, '000101', '01'
+where not exists (select 1 from PEDICLICAD where NUMPED = 17101);
+
+insert into ITEMCLICAD (ITEM, QUANT, QUANTENT, PRECO, SITFAT, UNID, NUMPED, CODPRO, FILIAL, FILIALRETIRADA, FILIALTRANSFERENCIA) values
+    (171011, 12.5, 0, 42.00, '0', 'M2', 17101, '3001', '01', '01', '01')
+on conflict do nothing;
+
+insert into LOTE (FILIAL, CODPRO, LOTEINTERNO, ID, LOTE, DATALOTE, QUANTIDADE, SITUACAO) values
+    ('01', '3001', 'L001', 1701, 'A-2026-01', '2026-01-15', 60, '0'),
+    ('01', '3001', 'L002', 1702, 'B-2026-02', '2026-02-10', 40, '1'),
+    ('90', '3001', 'L003', 1703, 'A-2026-01', '2026-01-15', 500, '0')
+on conflict do nothing;
+
+insert into SAIDALOTE (ID, QUANT, ATUALIZADO, LOTEINTERNO, FILIAL, CODPRO) values
+    (1801, 30, 1, 'L001', '01', '3001'),
+    (1802, 4, 1, 'L002', '01', '3001')
+on conflict do nothing;
+
+insert into RESERVALOTE (ID, QUANT, FILIAL, CODPRO, LOTEINTERNO, RITEM) values
+    (1901, 12.5, '01', '3001', 'L001', 171011)
+on conflict do nothing;
+
+-- 037-039 fiscal: quote 17102 of client 1002 (items of 3001 and 2001), invoiced by note 18001 (NF-e
+-- authorized, delivered in Campinas by carrier 601, two volumes, two instalments to receive, its
+-- shipping history, 25 m2 out of lot L001); 5 m2 of it returned by entry note 18101, which generated
+-- a credit note (to receive) and a payable; the fiscal operations, document types and statuses read.
+
+insert into PEDICLICAD (NUMPED, DTPEDIDO, DTVALIDADE, VALPED, SITVEN, CODCLIE, CODVEND, FILIAL)
+select 17102, '2026-11-22', '2026-12-22', 1439.00, '2', 1002, '000102', '01'
+where not exists (select 1 from PEDICLICAD where NUMPED = 17102);
+
+insert into ITEMCLICAD (ITEM, QUANT, QUANTENT, PRECO, SITFAT, UNID, NUMPED, CODPRO, FILIAL, FILIALRETIRADA, FILIALTRANSFERENCIA) values
+    (171021, 25, 25, 42.00, '1', 'M2', 17102, '3001', '01', '01', '01'),
+    (171022, 10, 10, 38.90, '1', 'SC', 17102, '2001', '01', '01', '01')
+on conflict do nothing;
+
+insert into VENDASSCAD (NUMORD, OIDDOCDEORIGEM, DTVEN, NUMPED) values
+    (18201, 18201, '2026-11-25', 17102)
+on conflict do nothing;
+
+insert into CADACFOCAD (CFO, DESCCFO) values
+    ('5102', 'VENDA DE MERCADORIA ADQUIRIDA DE TERCEIROS'),
+    ('1202', 'DEVOLUCAO DE VENDA DE MERCADORIA')
+on conflict do nothing;
+
+insert into TABTRANFAT (CODTRAN, NOME, PLACA) values
+    ('601', 'TRANSPORTES RAPIDO LTDA', 'ABC1D23')
+on conflict do nothing;
+
+insert into CATEGORIA_R (OID, NOME, NOMEINTERNO, RSUPER) values
+    (2601, 'EM ABERTO', 'SITUACAO_TITULO_EM_ABERTO', null),
+    (2602, 'LIQUIDADO', 'SITUACAO_TITULO_LIQUIDADO', null)
+on conflict do nothing;
+
+insert into NFSAIDACAD (NUMORD, OIDDOCDEORIGEM, DTEMIS, NUMNOTA, SERIE, ATUALIZ, ESPDOC, DESCONTO, VALFRETE, VALSEGURO, VALCONTAB, NUMPED, CFO, CODCLIE, NORDVEN, FILIAL, CODTRAN) values
+    (18001, 18001, '2026-11-25', '4521', '1', 1, 'NF', 0, 20.00, 0, 1459.00, 17102, '5102', 1002, 18201, '01', '601')
+on conflict do nothing;
+
+insert into COMPLNFFAT (NUMORD, BAIRENTR, CEPENTR, CIDENTR, CGC, DTSAI, ENDENTR, RAZSOC, OBSERV, TIPOFRETE, ESTENTR) values
+    (18001, 'JARDIM EUROPA', '13010-000', 'CAMPINAS', '111.444.777-35', '2026-11-26', 'AVENIDA BRASIL, 455', 'JOSE CARLOS DA SILVA', 'ENTREGAR PELA MANHA', '1', 'SP')
+on conflict do nothing;
+
+insert into COMPLEMENTONFSAIDA (NUMORD, CHAVEDEACESSONFE, SITUACAONFE) values
+    (18001, '35261111222333000181550010000045211000045219', 'R')
+on conflict do nothing;
+
+insert into ITNFSAICAD (NUMORD, ITEM, DESCUNIT, PRECO, QUANT, QUANTDEV, UNIDADE, FILIAL, ITEMPEDIDO, CODPRO) values
+    (18001, 1, 0, 42.00, 25, 5, 'M2', '01', 171021, '3001'),
+    (18001, 2, 0, 38.90, 10, 0, 'SC', '01', 171022, '2001')
+on conflict do nothing;
+
+insert into CARVOLUFAT (NUMORD, ITEM, QUANTID, PESOBRUTO, PESOLIQU) values
+    (18001, 1, 10, 230.0, 225.0),
+    (18001, 2, 10, 500.0, 500.0)
+on conflict do nothing;
+
+insert into CONTAARECEBER_R (OID, RDOCDEORIGEM, CODIGO, VALORNAMOEDA1, PAGAMENTO, VENCIMENTO, CREDITOACUMULADO, SituacaoPrevisao, REMITENTE, RTIPO, RSITUACAO) values
+    (18011, 18001, '4521/1', 729.50, '2026-12-24', '2026-12-25', 729.50, '3', 8, 2303, 2602),
+    (18012, 18001, '4521/2', 729.50, null, '2027-01-25', 0, '1', 8, 2303, 2601),
+    (18111, 18101, '311/1', 210.00, null, '2026-12-30', 0, '1', 8, 2301, 2601)
+on conflict do nothing;
+
+insert into HISTENTCAD (ID, DTHIST, DTPREVENT, TEXTO, RESPENTR, TIPOHIST, USUARIO, NUMORD, CODTRAN) values
+    (18021, '2026-11-25 10:00', null, 'NOTA FATURADA', null, '1', 'VENDAS', 18001, null),
+    (18022, '2026-11-26 08:30', '2026-11-27', 'CARREGADO NO CAMINHAO', 'PEDRO', '3', 'EXPEDICAO', 18001, '601'),
+    (18023, '2026-11-27 11:15', '2026-11-27', 'ENTREGUE AO CLIENTE', 'PEDRO', '4', 'EXPEDICAO', 18001, '601')
+on conflict do nothing;
+
+insert into SAIDALOTE (ID, QUANT, ATUALIZADO, LOTEINTERNO, FILIAL, CODPRO, ITEMPEDIDO) values
+    (1803, 25, 1, 'L001', '01', '3001', 171021)
+on conflict do nothing;
+
+insert into NFENTRACAD (NUMORD, ATUALIZ, OIDDOCDEORIGEM, DTEMIS, DTCHEG, NUMNOTA, SERIE, ESPDOC, DESCONTO, VALFRETE, VALCONTAB, SITUACAODEVOLUCAO, CFO, CODFOR, FILIAL) values
+    (18101, true, 18101, '2026-12-01', '2026-12-01', '311', '1', 'NF', 0, 0, 210.00, '1', '1202', 1002, '01')
+on conflict do nothing;
+
+insert into ITNFENTCAD (NUMORD, ITEM, VALDESC, PRECO, QUANT, PRECOTOTAL, UNIDADE, VALORIPI, FILIAL, CODPRO, NumordDev) values
+    (18101, 1, 0, 42.00, 5, 210.00, 'M2', 0, '01', '3001', 18001)
+on conflict do nothing;
+
+insert into CONTAAPAGAR_R (OID, RDOCDEORIGEM, CODIGO, VALORNAMOEDA1, PAGAMENTO, VENCIMENTO, CREDITOACUMULADO, REMITENTE, RTIPO, RSITUACAO) values
+    (18112, 18101, '311/1', 210.00, null, '2026-12-30', 0, 8, 2301, 2601)
+on conflict do nothing;
+
+-- 002/063 waybills: the bill of lading 18301 of carrier 601, from the distribution centre, for the
+-- invoiced item 171021 of quote 17102.
+
+insert into ItemFaturado (ID, NUMEROLISTA, ITEM, PEDIDO, FILIAL) values
+    (18321, 1, 171021, 17102, '01')
+on conflict do nothing;
+
+insert into ConhecimentoTransporte (NUMEROCONHECIMENTO, DATACADASTRO, observacao, FILIALCADASTRO, TRANSPORTADORA) values
+    (18301, '2026-11-26', 'COLETA NO CD', '90', '601')
+on conflict do nothing;
+
+insert into ItemConhecimentoTransporte (ID, NUMEROCONHECIMENTO, NUMEROLISTA, VALORFRETE, NUMPED, RITEM) values
+    (18311, 18301, 1, 20.00, 17102, 171021)
+on conflict do nothing;

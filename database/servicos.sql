@@ -361,3 +361,668 @@ create table if not exists CONTROLESENHAVENDEDOR (
     CODVEND varchar(255),
     primary key (Id)
 );
+
+-- 051 GalraRo.Produto.Repositorios: products and their complements, classes, statuses, images,
+-- other references, technical texts and services (CADTEXTCAD, with the four description columns its
+-- map's formula reads), stock per branch, lots with their exits and reservations, offers and
+-- promotions with their branches and payment plans; and the counter of new OIDs (CONTROLAOID, which
+-- 027 ControlaOIDRepository reads with its own SQL: items, units and promotions are numbered there).
+-- LOTE's formula compares SITUACAO, a text code, with 0, as SQL Server does: the operator = between
+-- text and integer compares the number's text.
+
+create table if not exists CONTROLAOID (
+    ULTIMOOID int4 not null
+);
+
+create or replace function texto_igual_numero(text, int4) returns boolean
+    language sql immutable as 'select $1 = $2::text';
+
+do $$
+begin
+    if not exists (select 1 from pg_operator where oprname = '='
+                   and oprleft = 'text'::regtype and oprright = 'int4'::regtype) then
+        create operator = (leftarg = text, rightarg = int4, function = texto_igual_numero);
+    end if;
+end $$;
+
+create table if not exists CLASSIFCAD (
+    CLASPROD varchar(255) not null,
+    DESCR varchar(255),
+    ANAL int4,
+    SAINALISTA int4,
+    ATIVA int4,
+    SIMILARIDADE int4,
+    PAGACOMISSAOINDOFERTA int4,
+    DESCRDETALHADA varchar(255),
+    primary key (CLASPROD)
+);
+
+alter table CLASSIFCAD add column if not exists ANAL int4;
+
+alter table CLASSIFCAD add column if not exists SAINALISTA int4;
+
+alter table CLASSIFCAD add column if not exists ATIVA int4;
+
+alter table CLASSIFCAD add column if not exists SIMILARIDADE int4;
+
+alter table CLASSIFCAD add column if not exists PAGACOMISSAOINDOFERTA int4;
+
+alter table CLASSIFCAD add column if not exists DESCRDETALHADA varchar(255);
+
+create table if not exists ITEMFILEST (
+    CODPRO varchar(255) not null,
+    FILIAL varchar(255) not null,
+    QUANT float8,
+    QTDERESERV float8,
+    VENDAMINIMA float8,
+    QTDETRANSITO float8,
+    QTDEPED float8,
+    ENTREXP float8,
+    ENTRFUT float8,
+    primary key (CODPRO, FILIAL)
+);
+
+alter table ITEMFILEST add column if not exists QTDEPED float8;
+
+alter table ITEMFILEST add column if not exists ENTREXP float8;
+
+alter table ITEMFILEST add column if not exists ENTRFUT float8;
+
+create table if not exists IMAGEMPRODUTO (
+    ID serial,
+    CODPRO varchar(255),
+    NOME varchar(255),
+    ORDEM int4,
+    IMAGEM varchar(255),
+    primary key (ID)
+);
+
+create table if not exists LOTE (
+    FILIAL varchar(255) not null,
+    CODPRO varchar(255) not null,
+    LOTEINTERNO varchar(255) not null,
+    ID int4,
+    LOTE varchar(255),
+    DATALOTE timestamp,
+    QUANTIDADE float8,
+    SITUACAO varchar(255),
+    BITOLA int4,
+    TONALIDADE int4,
+    primary key (FILIAL, CODPRO, LOTEINTERNO)
+);
+
+create table if not exists LotePromocao (
+    CODPRO varchar(255) not null,
+    LOTEINTERNO varchar(255) not null,
+    ID int4,
+    QtdeReservada float8,
+    primary key (CODPRO, LOTEINTERNO)
+);
+
+create table if not exists RESERVALOTE (
+    ID serial,
+    QUANT float8,
+    FILIAL varchar(255),
+    CODPRO varchar(255),
+    LOTEINTERNO varchar(255),
+    RITEM int4,
+    primary key (ID)
+);
+
+create table if not exists SAIDALOTE (
+    ID serial,
+    QUANT float8,
+    ATUALIZADO int4,
+    LOTEINTERNO varchar(255),
+    FILIAL varchar(255),
+    CODPRO varchar(255),
+    ITEMPEDIDO int4,
+    primary key (ID)
+);
+
+create table if not exists PRODREFCAD (
+    CODPRO varchar(255) not null,
+    REFERENCIA varchar(255) not null,
+    CODIGOBARRAEAN varchar(255),
+    primary key (CODPRO, REFERENCIA)
+);
+
+create table if not exists OFERTASFILIAL (
+    ID serial,
+    PRECOUNIT float8,
+    CODPRO varchar(255),
+    FILIAL varchar(255),
+    primary key (ID)
+);
+
+create table if not exists OFERTASEST (
+    ID serial,
+    DESCR varchar(255),
+    UNIDADE varchar(255),
+    DTVALIDINI timestamp,
+    DTVALIDFIN timestamp,
+    PRECOUNIT float8,
+    QUANTOFER float8,
+    QUANTVENDIDAOFERTA float8,
+    QUANTRESERVADAOFERTA float8,
+    ITEM int4,
+    CODPRO varchar(255),
+    AREAVENDA int4,
+    primary key (ID)
+);
+
+alter table OFERTASEST add column if not exists DESCR varchar(255);
+
+alter table OFERTASEST add column if not exists UNIDADE varchar(255);
+
+create table if not exists AREAPRECAD (
+    AREAVEND int4 not null,
+    CODPRO varchar(255) not null,
+    DESCR varchar(255),
+    PRECOVEN float8,
+    PRECOMINIMO float8,
+    primary key (AREAVEND, CODPRO)
+);
+
+create table if not exists PRODUTOPROMOCAO (
+    OID int4 not null,
+    PRECO float8,
+    DESCONTO float8,
+    QTDEOFERTADA float8,
+    QTDEVENDIDA float8,
+    QTDERESERVADA float8,
+    RPROMOCAO int4,
+    CODIGOEXTERNO1 varchar(255),
+    AREAVEND int4,
+    primary key (OID)
+);
+
+alter table PRODUTOPROMOCAO add column if not exists QTDEOFERTADA float8;
+
+alter table PRODUTOPROMOCAO add column if not exists QTDEVENDIDA float8;
+
+alter table PRODUTOPROMOCAO add column if not exists QTDERESERVADA float8;
+
+alter table PRODUTOPROMOCAO add column if not exists AREAVEND int4;
+
+create table if not exists PROMOCAO (
+    OID int4 not null,
+    INICIO timestamp,
+    TERMINO timestamp,
+    primary key (OID)
+);
+
+create table if not exists PROMOCAOPLANO (
+    OID int4 not null,
+    RPROMOCAO int4,
+    RPLANODEPAGAMENTO int4,
+    RTIPODOC int4,
+    primary key (OID)
+);
+
+create table if not exists PRODUTOCAD (
+    CODPRO varchar(255) not null,
+    CODINTERNO varchar(255),
+    DESCR varchar(255),
+    UNID1 varchar(255),
+    UNID2 varchar(255),
+    PRECOVEN float8,
+    MODELO varchar(255),
+    STATUS varchar(255),
+    STATUS2 varchar(255),
+    STATUS3 varchar(255),
+    STATUS4 varchar(255),
+    STATUS5 varchar(255),
+    PRECOCOMP float8,
+    FACONV float8,
+    DV varchar(255),
+    COMISVENDA float8,
+    CM varchar(255),
+    DTCADAST timestamp,
+    ORIGEM varchar(255),
+    PESOUNIT float8,
+    CF varchar(255),
+    ALIQICMS float8,
+    FLAGETIQ boolean,
+    TEXTONF varchar(255),
+    BLOQPROD varchar(255),
+    CODIGONCM varchar(255),
+    SEMDISP varchar(255),
+    CADASTROFRANQUIA int4,
+    CODNATU varchar(255),
+    TIPO varchar(255),
+    SERIE varchar(255),
+    CONTROLELOTE int4,
+    PAISORIGEM int4,
+    CODBARRASEMB varchar(255),
+    QTEMBALAGEM float8,
+    QTVOLUME float8,
+    TEMESTOCAGEM int4,
+    DISPONIBILIDADE int4,
+    CODFOR int4,
+    CLASPROD varchar(255),
+    primary key (CODPRO)
+);
+
+alter table PRODUTOCAD add column if not exists STATUS2 varchar(255);
+
+alter table PRODUTOCAD add column if not exists STATUS3 varchar(255);
+
+alter table PRODUTOCAD add column if not exists STATUS4 varchar(255);
+
+alter table PRODUTOCAD add column if not exists STATUS5 varchar(255);
+
+alter table PRODUTOCAD add column if not exists DV varchar(255);
+
+alter table PRODUTOCAD add column if not exists CM varchar(255);
+
+alter table PRODUTOCAD add column if not exists DTCADAST timestamp;
+
+alter table PRODUTOCAD add column if not exists ORIGEM varchar(255);
+
+alter table PRODUTOCAD add column if not exists PESOUNIT float8;
+
+alter table PRODUTOCAD add column if not exists CF varchar(255);
+
+alter table PRODUTOCAD add column if not exists ALIQICMS float8;
+
+alter table PRODUTOCAD add column if not exists FLAGETIQ boolean;
+
+alter table PRODUTOCAD add column if not exists TEXTONF varchar(255);
+
+alter table PRODUTOCAD add column if not exists BLOQPROD varchar(255);
+
+alter table PRODUTOCAD add column if not exists CODIGONCM varchar(255);
+
+alter table PRODUTOCAD add column if not exists SEMDISP varchar(255);
+
+alter table PRODUTOCAD add column if not exists CADASTROFRANQUIA int4;
+
+alter table PRODUTOCAD add column if not exists CODNATU varchar(255);
+
+alter table PRODUTOCAD add column if not exists TIPO varchar(255);
+
+alter table PRODUTOCAD add column if not exists SERIE varchar(255);
+
+alter table PRODUTOCAD add column if not exists CONTROLELOTE int4;
+
+alter table PRODUTOCAD add column if not exists PAISORIGEM int4;
+
+alter table PRODUTOCAD add column if not exists CODBARRASEMB varchar(255);
+
+alter table PRODUTOCAD add column if not exists QTEMBALAGEM float8;
+
+alter table PRODUTOCAD add column if not exists QTVOLUME float8;
+
+alter table PRODUTOCAD add column if not exists TEMESTOCAGEM int4;
+
+create table if not exists COMPLEMENTOPRODUTO (
+    CODPRO varchar(255) not null,
+    CODPROFABRICANTE varchar(255),
+    TAXAFINANCEIRAESPECIAL int4,
+    VENDAMINIMA float8,
+    TIPOCOMPONENTE varchar(255),
+    DESCRICAOLONGA varchar(255),
+    CODIGOCEST varchar(255),
+    TIPOENTREGA varchar(255),
+    OBSERVACAO varchar(255),
+    MARKUPMINVENDA float8,
+    DESCFABRICANTE float8,
+    IMPRIMIRVOLUMENF int4,
+    VOLUME float8,
+    BLOQUEARENCOMENDA int4,
+    BLOQUEARPESAGEM int4,
+    PRAZOENTREGA int4,
+    CODEMBALAGEM int4,
+    CODCOMPONENTE int4,
+    CODCOLECAO varchar(255),
+    CODBASE int4,
+    PRODUTOCONTROLADO int4,
+    CODPROEXTERNO varchar(255),
+    EMBALAGEM int4,
+    DTATUPRECOCOMP timestamp,
+    UNIDCOMPRA varchar(255),
+    SISTEMATINTOMETRICO int4,
+    primary key (CODPRO)
+);
+
+alter table COMPLEMENTOPRODUTO add column if not exists CODIGOCEST varchar(255);
+
+alter table COMPLEMENTOPRODUTO add column if not exists TIPOENTREGA varchar(255);
+
+alter table COMPLEMENTOPRODUTO add column if not exists OBSERVACAO varchar(255);
+
+alter table COMPLEMENTOPRODUTO add column if not exists MARKUPMINVENDA float8;
+
+alter table COMPLEMENTOPRODUTO add column if not exists DESCFABRICANTE float8;
+
+alter table COMPLEMENTOPRODUTO add column if not exists IMPRIMIRVOLUMENF int4;
+
+alter table COMPLEMENTOPRODUTO add column if not exists VOLUME float8;
+
+alter table COMPLEMENTOPRODUTO add column if not exists BLOQUEARENCOMENDA int4;
+
+alter table COMPLEMENTOPRODUTO add column if not exists BLOQUEARPESAGEM int4;
+
+alter table COMPLEMENTOPRODUTO add column if not exists PRAZOENTREGA int4;
+
+alter table COMPLEMENTOPRODUTO add column if not exists CODEMBALAGEM int4;
+
+alter table COMPLEMENTOPRODUTO add column if not exists CODCOMPONENTE int4;
+
+alter table COMPLEMENTOPRODUTO add column if not exists CODCOLECAO varchar(255);
+
+alter table COMPLEMENTOPRODUTO add column if not exists CODBASE int4;
+
+alter table COMPLEMENTOPRODUTO add column if not exists PRODUTOCONTROLADO int4;
+
+alter table COMPLEMENTOPRODUTO add column if not exists CODPROEXTERNO varchar(255);
+
+alter table COMPLEMENTOPRODUTO add column if not exists EMBALAGEM int4;
+
+alter table COMPLEMENTOPRODUTO add column if not exists DTATUPRECOCOMP timestamp;
+
+alter table COMPLEMENTOPRODUTO add column if not exists UNIDCOMPRA varchar(255);
+
+create table if not exists PRODGESCAD (
+    CODPRO varchar(255) not null,
+    primary key (CODPRO)
+);
+
+create table if not exists CADTEXTCAD (
+    CODPRO varchar(255) not null,
+    DESCR varchar(255),
+    DESCTEXT2 varchar(255),
+    DESCTEXT3 varchar(255),
+    DESCTEXT4 varchar(255),
+    DESCTEXT5 varchar(255),
+    primary key (CODPRO)
+);
+
+create table if not exists STATPROCAD (
+    CODIGO varchar(255) not null,
+    DESCRICAO varchar(255),
+    PERCCOMISSAO float8,
+    TIPO varchar(255),
+    primary key (CODIGO)
+);
+
+-- 035 GalraRo.Financeiro.Repositorios: the documents to pay and to receive, cash entries, payment
+-- methods and the financial acts and facts.
+
+create table if not exists AcaoFinanceira (
+    OID serial,
+    rAtoFinanceiro int4,
+    rConta int4,
+    primary key (OID)
+);
+
+create table if not exists AtoFinanceiro (
+    OID serial,
+    primary key (OID)
+);
+
+create table if not exists BORDEROARECEBER (
+    OID serial,
+    primary key (OID)
+);
+
+create table if not exists CONTAAPAGAR_R (
+    OID serial,
+    RDOCDEORIGEM int4,
+    CODIGO varchar(255),
+    VALORNAMOEDA1 float8,
+    PAGAMENTO timestamp,
+    VENCIMENTO timestamp,
+    CREDITOACUMULADO float8,
+    REMITENTE int4,
+    RTIPO int4,
+    RSITUACAO int4,
+    primary key (OID)
+);
+
+create table if not exists CONTAARECEBER_R (
+    OID serial,
+    RDOCDEORIGEM int4,
+    CODIGO varchar(255),
+    VALORNAMOEDA1 float8,
+    PAGAMENTO timestamp,
+    VENCIMENTO timestamp,
+    CREDITOACUMULADO float8,
+    SituacaoPrevisao varchar(255),
+    REMITENTE int4,
+    RTIPO int4,
+    RSITUACAO int4,
+    RTIPODEVENCIMENTO int4,
+    RBORDEROARECEBER int4,
+    primary key (OID)
+);
+
+create table if not exists FatoFinanceiro (
+    OID serial,
+    DATACONCILIADO timestamp,
+    RATOFINANCEIRO int4,
+    primary key (OID)
+);
+
+create table if not exists FORMADEPAGAR_R (
+    OID serial,
+    NOME varchar(255),
+    primary key (OID)
+);
+
+create table if not exists LANCHECCXA (
+    IDLANCHEC serial,
+    VALLANC float8,
+    DATALANC timestamp,
+    FILIAL varchar(255),
+    NUMPED int4,
+    DOCUMEN int4,
+    NUMORD int4,
+    primary key (IDLANCHEC)
+);
+
+-- 038 GalraRo.Fiscal.Repositorios: tax classes and fiscal operations (CFOP), outgoing notes with their
+-- complements, items and volumes, incoming notes with theirs.
+
+create table if not exists CLAFISCCAD (
+    CF varchar(255) not null,
+    CLASFISCAL varchar(255),
+    DESCRICAO varchar(255),
+    PERCIPI float8,
+    CM varchar(255),
+    ISENOUTR varchar(255),
+    SUBSTRIB float8,
+    CODIGOIMPRESSAO varchar(255),
+    TIPOISENCAOPISCOFINS int4,
+    VALISENCAOPISCOFINS23 float8,
+    VALISENCAOPISCOFINS4 float8,
+    CSTPIS_SAIDA varchar(255),
+    CSTCOFINS_SAIDA varchar(255),
+    CSTPIS_ENTRADA varchar(255),
+    CSTCOFINS_ENTRADA varchar(255),
+    ALIQUOTA_PIS float8,
+    ALIQUOTA_COFINS float8,
+    ALIQCOFINSIMPORTACAO float8,
+    ALIQUOTAII float8,
+    CSTPIS_SAIDA_LP varchar(255),
+    CSTCOFINS_SAIDA_LP varchar(255),
+    CSTPIS_ENTRADA_LP varchar(255),
+    CSTCOFINS_ENTRADA_LP varchar(255),
+    ALIQUOTA_PIS_LP float8,
+    ALIQUOTA_COFINS_LP float8,
+    ALIQCOFINSIMPORTACAO_LP float8,
+    primary key (CF)
+);
+
+create table if not exists CADACFOCAD (
+    CFO varchar(255) not null,
+    DESCCFO varchar(255),
+    primary key (CFO)
+);
+
+create table if not exists ITNFENTCAD (
+    NUMORD int4 not null,
+    ITEM varchar(255) not null,
+    VALDESC float8,
+    PRECO float8,
+    QUANT float8,
+    PRECOTOTAL float8,
+    UNIDADE varchar(255),
+    VALORIPI float8,
+    FILIAL varchar(255),
+    CODPRO varchar(255),
+    NumordDev int4,
+    primary key (NUMORD, ITEM)
+);
+
+create table if not exists NFENTRACAD (
+    NUMORD serial,
+    ATUALIZ boolean,
+    OIDDOCDEORIGEM int4,
+    DTCANCEL timestamp,
+    DTEMIS timestamp,
+    DTCHEG timestamp,
+    NUMNOTA varchar(255),
+    SERIE varchar(255),
+    ESPDOC varchar(255),
+    DESCONTO float8,
+    VALFRETE float8,
+    VALCONTAB float8,
+    DESPINCL float8,
+    SITUACAODEVOLUCAO varchar(255),
+    CFO varchar(255),
+    CODFOR int4,
+    FILIAL varchar(255),
+    TPO varchar(255),
+    primary key (NUMORD)
+);
+
+create table if not exists COMPLNFFAT (
+    NUMORD int4 not null,
+    OBSERV varchar(255),
+    TIPOFRETE varchar(255),
+    BAIRENTR varchar(255),
+    CEPENTR varchar(255),
+    CIDENTR varchar(255),
+    CGC varchar(255),
+    DTSAI timestamp,
+    ENDENTR varchar(255),
+    RAZSOC varchar(255),
+    OBSPED varchar(255),
+    ESTENTR varchar(255),
+    primary key (NUMORD)
+);
+
+create table if not exists COMPLEMENTONFENTRA (
+    NUMORD int4 not null,
+    CHAVEDEACESSONFE varchar(255),
+    SITUACAONFE varchar(255),
+    OBSERVACAO varchar(255),
+    primary key (NUMORD)
+);
+
+create table if not exists ITNFSAICAD (
+    NUMORD int4 not null,
+    ITEM varchar(255) not null,
+    DESCUNIT float8,
+    PRECO float8,
+    QUANT float8,
+    QUANTDEV float8,
+    UNIDADE varchar(255),
+    FILIAL varchar(255),
+    ITEMPEDIDO int4,
+    CODPRO varchar(255),
+    primary key (NUMORD, ITEM)
+);
+
+create table if not exists NFSAIDACAD (
+    NUMORD serial,
+    OIDDOCDEORIGEM int4,
+    DTCANCEL timestamp,
+    DTEMIS timestamp,
+    NUMNOTA varchar(255),
+    SERIE varchar(255),
+    NUMNFECF varchar(255),
+    NUMECF varchar(255),
+    ATUALIZ int4,
+    ESPDOC varchar(255),
+    DESCONTO float8,
+    VALFRETE float8,
+    VALSEGURO float8,
+    VALCONTAB float8,
+    NUMPED int4,
+    CFO varchar(255),
+    CODCLIE int4,
+    NORDVEN int4,
+    FILIAL varchar(255),
+    CODROTE varchar(255),
+    CODTRAN varchar(255),
+    CODTRAN2 varchar(255),
+    TPO varchar(255),
+    primary key (NUMORD)
+);
+
+create table if not exists COMPLEMENTONFSAIDA (
+    NUMORD int4 not null,
+    CHAVEDEACESSONFE varchar(255),
+    SITUACAONFE varchar(255),
+    primary key (NUMORD)
+);
+
+create table if not exists CARVOLUFAT (
+    ITEM serial,
+    QUANTID int4,
+    PESOBRUTO float8,
+    PESOLIQU float8,
+    NUMORD int4,
+    primary key (ITEM)
+);
+
+-- 063 GalraRo.Transporte.Repositorios: bills of lading and their items, shipping history, delivery
+-- routes and carriers.
+
+create table if not exists ConhecimentoTransporte (
+    NUMEROCONHECIMENTO serial,
+    DATACADASTRO timestamp,
+    observacao varchar(255),
+    FILIALCADASTRO varchar(255),
+    TRANSPORTADORA varchar(255),
+    primary key (NUMEROCONHECIMENTO)
+);
+
+create table if not exists HISTENTCAD (
+    ID serial,
+    DTHIST timestamp,
+    DTPREVENT timestamp,
+    TEXTO varchar(255),
+    RESPENTR varchar(255),
+    TIPOHIST varchar(255),
+    USUARIO varchar(255),
+    NUMORD int4,
+    CODTRAN varchar(255),
+    primary key (ID)
+);
+
+create table if not exists ItemConhecimentoTransporte (
+    ID serial,
+    NUMEROCONHECIMENTO int4,
+    NUMEROLISTA int4,
+    VALORFRETE float8,
+    NUMPED int4,
+    RITEM int4,
+    primary key (ID)
+);
+
+create table if not exists TABROTECAD (
+    CODROTE varchar(255) not null,
+    DESCROT varchar(255),
+    primary key (CODROTE)
+);
+
+create table if not exists TABTRANFAT (
+    CODTRAN varchar(255) not null,
+    NOME varchar(255) not null,
+    PLACA varchar(255) not null,
+    primary key (CODTRAN)
+);
