@@ -9,7 +9,6 @@ using GalraRo.Fornecedor.Contratos;
 using GalraRo.Fornecedor.Servicos;
 using GalraRo.Produto.Contratos;
 using GalraRo.Produto.Contratos.Preco;
-using GalraRo.Produto.Filtros;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -18,10 +17,8 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Web;
 using GalraRo.Core;
-using GalraRo.Dominio.Contratos.Filtros;
 using GalraRo.Comum.Contratos;
 using GalraRo.Core.Exceptions;
-using GalraRo.Dominio.Contratos;
 using GalraRo.Seguranca.Servicos;
 using GalraRo.Spring;
 using Galraro.Empresa.Franquia.Library.Services;
@@ -92,9 +89,9 @@ namespace GalraRo.Empresa.Franquia.Library.Services
         /// Never returns null. On any failure it returns an empty ProdutoContract, and the caller
         /// goes on to fill and save that empty contract.
         /// </summary>
-        private ProdutoContract ObterProdutos(string token, String codigo)
+        private GalraRo.Produto.Contratos.ProdutoContract ObterProdutos(string token, String codigo)
         {
-            var produtos = new ProdutoContract();
+            var produtos = new GalraRo.Produto.Contratos.ProdutoContract();
             using (var client = new HttpClient())
             {
                 try
@@ -114,7 +111,7 @@ namespace GalraRo.Empresa.Franquia.Library.Services
                     if (result != null)
                     {
                         if (VerificaDeserialize(result))
-                            produtos = JsonConvert.DeserializeObject<ProdutoContract>(result);
+                            produtos = JsonConvert.DeserializeObject<GalraRo.Produto.Contratos.ProdutoContract>(result);
                     }
                 }
                 catch (Exception e)

@@ -30,7 +30,7 @@ namespace Galraro.Empresa.Franquia.Library.Services
 
             var service = ObjectFactory.GetObject<IProdutoService>();
 
-            PageMessage<ProdutoContract> produto = null;
+            PageMessage<GalraRo.Produto.Contratos.ProdutoContract> produto = null;
             try
             {
                 produto = service.Listar(filtros);
@@ -70,7 +70,7 @@ namespace Galraro.Empresa.Franquia.Library.Services
             return estoqueExiste;
         }
 
-        public string AtualizarProduto(ProdutoContract novoProduto)
+        public string AtualizarProduto(GalraRo.Produto.Contratos.ProdutoContract novoProduto)
         {
             var service = ObjectFactory.GetObject<IProdutoService>();
             string codigoProdutoNovo = string.Empty;
@@ -111,7 +111,7 @@ namespace Galraro.Empresa.Franquia.Library.Services
             catch (Exception ex)
             {
                 // Errors go only to the console and are never rethrown to the caller.
-                Console.WriteLine(ex);
+                System.Console.WriteLine(ex);
             }
         }
 
@@ -138,7 +138,7 @@ namespace Galraro.Empresa.Franquia.Library.Services
                         }
                         catch (Exception ex)
                         {
-                            Console.WriteLine(ex);
+                            System.Console.WriteLine(ex);
                         }
                     }
                 }
@@ -178,7 +178,7 @@ namespace Galraro.Empresa.Franquia.Library.Services
             }
             catch (Exception ex)
             {
-                Console.WriteLine(ex);
+                System.Console.WriteLine(ex);
             }
         }
 
@@ -255,7 +255,7 @@ namespace Galraro.Empresa.Franquia.Library.Services
             }
             catch (Exception ex)
             {
-                Console.WriteLine(ex);
+                System.Console.WriteLine(ex);
                 return null;
             }
         }
@@ -269,7 +269,7 @@ namespace Galraro.Empresa.Franquia.Library.Services
             }
             catch (Exception ex)
             {
-                Console.WriteLine(ex);
+                System.Console.WriteLine(ex);
             }
         }
     }
