@@ -14,7 +14,7 @@ namespace GalraRo.Core.Contexts
     public class Context
     {
         private Dictionary<string, object> _parameters;
-        private static Dictionary<int, Context> _contexts;
+        private static Dictionary<int, Context> _contexts = new Dictionary<int, Context>();
 
         public IList<string> ErrorMessages { get; set; } = new List<string>();
         public IList<string> WarnMessages { get; set; } = new List<string>();
@@ -110,8 +110,11 @@ namespace GalraRo.Core.Contexts
             {
                 Context result = null;
 
-                if (_contexts != null && _contexts.ContainsKey(ContextId))
-                    result = _contexts[ContextId];
+                // Read under the same lock as Add and RemoveCurrent: other threads change the
+                // dictionary meanwhile.
+                if (_contexts != null)
+                    lock (_contexts)
+                        _contexts.TryGetValue(ContextId, out result);
 
                 return result;
             }
