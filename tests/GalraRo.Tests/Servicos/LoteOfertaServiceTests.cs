@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GalraRo.Comum.Contratos;
+using GalraRo.Core.Exceptions;
+using GalraRo.Produto.Contratos.Lote;
+using GalraRo.Produto.Contratos.Preco;
+using GalraRo.Produto.Servicos;
+using GalraRo.Spring.Services;
+using Xunit;
+
+namespace GalraRo.Tests.Servicos
+{
+    /// <summary>
+    /// 052 LoteService and OfertaService through ServiceContext (see UsuarioServiceTests): the lots
+    /// of product 3001 in the seed; offers as the parameter GRUPO_OFERTAS ('S' in the seed) chooses:
+    /// the product's promotions, which ProdutoService.SalvarPromocao writes.
+    /// </summary>
+    public class LoteOfertaServiceTests
+    {
+        private static FiltrosListarLotesProdutoConsultaContract Filtros(string produto) =>
+            new FiltrosListarLotesProdutoConsultaContract { CodigoProduto = produto, NumeroPagina = 1, TamanhoPagina = 10 };
+
+        [Fact]
+        public void LotesDoProdutoESeusTotais()
+        {
+            var lotes = new ServiceContext<ILoteService>().Service.ListarLotesProduto(Filtros("3001"));
+
+            Assert.Equal(new[] { "B-2026-02", "A-2026-01", "A-2026-01" }, lotes.Lotes.Entities.Select(l => l.Lote));
+            Assert.Equal("Bloqueado", lotes.Lotes.Entities.First().Situacao);
+            // Lot L001 of branch 01: 55 out (30 + 25 invoiced) less 12.5 reserved.
+            Assert.Equal(42.5, lotes.Lotes.Entities.ElementAt(1).QuantidadeDisponivelVenda);
+            Assert.Equal(4, lotes.Totais.QuantidadeBloqueadoVenda);
+            Assert.Equal(12.5, lotes.Totais.QuantidadeReservaLote);
+
+            var reservados = new ServiceContext<ILoteService>().Service.ListarLotesReservados(Filtros("3001"));
+            var reserva = reservados.Lotes.Entities.Single();
+            Assert.Equal(17101, reserva.Pedido);
+            Assert.Equal("Ana Souza", reserva.Vendedor);
+            Assert.Equal(5, reserva.CaixasReservado);
+            Assert.Equal(1, reservados.QuantidadeLotesPagina);
+        }
+
+        [Fact]
+        public void ProdutoSemLoteLevantaRegistroNaoEncontrado()
+        {
+            Assert.Throws<RegisterNotFoundException>(() => new ServiceContext<ILoteService>().Service.ListarLotesProduto(Filtros("2001")));
+        }
+
+        [Fact]
+        public void PromocaoSalvaEhOfertaDoProduto()
+        {
+            // Promotion 9801 is the tests' own; saved again, the same promotion is updated.
+            new ServiceContext<IProdutoService>().Service.SalvarPromocao(new List<OfertaProdutoContract>
+            {
+                new OfertaProdutoContract
+                {
+                    CodigoPromocao = 9801, Descricao = "PROMOCAO DE TESTES", DataInicial = DateTime.Today, DataFinal = DateTime.Today.AddDays(10), Preco = 39.9, QuantidadeOfertada = 100,
+                    FormasPagamento = new List<FormaPagamentoOfertaContract> { new FormaPagamentoOfertaContract { Codigo = 12, CodigoTipoDocumento = 2303 } }
+                }
+            }, "3001");
+
+            var oferta = new ServiceContext<IOfertaService>().Service.ListarOfertasProduto(new FiltrosListarOfertasProdutoContract { CodigoProduto = "3001", NumeroPagina = 1, TamanhoPagina = 10 })
+                .Entities.Single(o => o.Descricao == "PROMOCAO DE TESTES");
+            Assert.Equal(39.9, oferta.Preco);
+            Assert.Equal(new[] { "01", "02", "03", "90" }, oferta.Filiais.Select(f => f.Codigo).OrderBy(c => c));
+            Assert.Equal("BOLETO BANCARIO", oferta.FormasPagamento.Single().NomeTipoDocumento);
+        }
+
+        [Fact]
+        public void ProdutoSemPromocaoLevantaRegistroNaoEncontrado()
+        {
+            // 2001 has an offer in OFERTASEST, which GRUPO_OFERTAS 'S' does not list.
+            Assert.Throws<RegisterNotFoundException>(() => new ServiceContext<IOfertaService>().Service
+                .ListarOfertasProduto(new FiltrosListarOfertasProdutoContract { CodigoProduto = "2001", NumeroPagina = 1, TamanhoPagina = 10 }));
+        }
+    }
+}
