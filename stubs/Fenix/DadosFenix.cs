@@ -35,7 +35,20 @@ namespace fenix
         /// <summary>The rows of a section (e.g. "filiais"); none when the file lacks it.</summary>
         public IList<JObject> Linhas(string secao)
         {
-            return (_raiz[secao] as JArray)?.OfType<JObject>().ToList() ?? new List<JObject>();
+            lock (_raiz)
+                return (_raiz[secao] as JArray)?.OfType<JObject>().ToList() ?? new List<JObject>();
+        }
+
+        /// <summary>Adds a row to a section (in memory, as the rows read from the file).</summary>
+        public void Adicionar(string secao, JObject linha)
+        {
+            lock (_raiz)
+            {
+                var linhas = _raiz[secao] as JArray;
+                if (linhas == null)
+                    _raiz[secao] = linhas = new JArray();
+                linhas.Add(linha);
+            }
         }
     }
 }

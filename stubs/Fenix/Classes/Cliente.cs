@@ -27,6 +27,9 @@ namespace fenix
             return true;
         }
 
+        /// <summary>The same by the client's code alone (019 ClienteRepository.ObterCliente).</summary>
+        public bool DefinirValor(int valor) => DefinirValor("cdCliente", valor);
+
         public bool LimparPropriedades()
         {
             _cliente = null;
