@@ -108,7 +108,7 @@ namespace GalraRo.Seguranca.Repositorios
             // Only this overload fills OidGrupoPrincipal; the no-argument Obter fills
             // FiliaisAutorizadas instead.
             usuario.OidGrupoPrincipal = context.Read(d => d.ObterGrupoPrincipal());
-            usuario.Empresa = new Empresa()
+            usuario.Empresa = new Entidades.Empresa.Empresa()
             {
                 Codigo = context.Read(d => d.CodigoEmpresa),
                 Oid = context.Read(d => d.OIDEmpresa),
@@ -132,12 +132,10 @@ namespace GalraRo.Seguranca.Repositorios
             // With no current session the method returns null instead of throwing.
             if (context != null)
             {
-                // Runs on the system instance of the session rather than on a named class.
+                // Runs on the system instance of the session rather than on a named class; it
+                // answers the session's "Usuario" object, read as Obter() reads it.
                 using (InvokeContext invoker = new InvokeContext(context, context.SistemaFenixInstance))
-                    return invoker.Execute<Usuario>(delegate (dynamic o, FenixContext c)
-                    {
-                        return o.ObterObjetoUsuario();
-                    }, true, true);
+                    return ObterUsuario(invoker.Call(o => o.ObterObjetoUsuario(), true));
             }
 
             return null;
@@ -161,7 +159,7 @@ namespace GalraRo.Seguranca.Repositorios
                 usuario.Nome = context.Read(d => d.cNome);
                 // Filled only on this path; users from Obter(int) leave FiliaisAutorizadas unset.
                 usuario.FiliaisAutorizadas = context.Read(d => d.cOidFiliaisAutorizadas);
-                usuario.Empresa = new Empresa()
+                usuario.Empresa = new Entidades.Empresa.Empresa()
                 {
                     Codigo = context.Read(d => d.CodigoEmpresa),
                     Oid = context.Read(d => d.OIDEmpresa),
