@@ -141,9 +141,9 @@ namespace GalraRo.Cliente.Servicos
         /// <returns>Cliente</returns>
         public ClienteContract ObterCliente(int codigoCliente, bool criarInstanciaSeNaoExistir = false)
         {
-            // The flag is never read: an unknown code always returns a blank customer, never null.
-            var rs = DomainBase<Entidades.Cliente.Cliente, IClienteRepository, IClienteRules>.Repository.ObterCliente(codigoCliente) ?? new Entidades.Cliente.Cliente();
-            return rs.Transform<ClienteContract>();
+            // Without a customer (code 0) a blank one is returned only when asked for.
+            var rs = DomainBase<Entidades.Cliente.Cliente, IClienteRepository, IClienteRules>.Repository.ObterCliente(codigoCliente) ?? (criarInstanciaSeNaoExistir ? new Entidades.Cliente.Cliente() : null);
+            return rs?.Transform<ClienteContract>();
         }
 
         /// <summary>

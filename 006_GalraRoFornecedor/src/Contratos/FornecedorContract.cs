@@ -11,6 +11,7 @@ namespace GalraRo.Fornecedor.Contratos
     /// </summary>
     public class FornecedorContract : ContractBase
     {
+        [Map("CnpjCpf", OriginTypeName = "Fornecedor")]
         public string CpfCnpj { get; set; }
 
         [Map("Item.Codigo")]

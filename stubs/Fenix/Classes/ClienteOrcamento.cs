@@ -286,7 +286,7 @@ namespace fenix
             public Classificacao ObterNaPosicaoCorrente() => new Classificacao { nrCategoria = _itens[_atual] };
         }
 
-        public class Classificacao
+        public class Classificacao : ObjetoFenix
         {
             public int nrCategoria { get; set; }
         }
