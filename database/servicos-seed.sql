@@ -101,3 +101,99 @@ insert into VENDEDOCAD (CODVEND, NOME, SENHAVEN, CODGER) values
     ('000102', 'Bruno Lima', '5678', '000101'),
     ('000103', 'Carla Mendes', '4321', '000101')
 on conflict do nothing;
+
+-- 017-020, 021/026-028, 041: the OID counter (new items, people and classifications take OIDs from
+-- 900000 on); the client categories (the descendants of category 2121 that ListarCategorias lists);
+-- the general parameters (category under item 2023, value on item 1) that the client, address and
+-- e-mail jobs read; the stand-in's states and cities (PROVINCIA and CIDADE, the names on ITEM), units
+-- of measure (OIDs above 100000), reasons, an item found by its code, the supplier 501 as a person
+-- (PESSOA on its ITEM, CNPJ as the stand-in's) and a report template, the default of the action 1 ("Incluir" clients).
+
+insert into CONTROLAOID (ULTIMOOID) select 900000 where not exists (select 1 from CONTROLAOID);
+
+insert into CATEGORIA_R (OID, NOME, NOMEINTERNO, RSUPER) values
+    (2121, 'Classificação de cliente', 'CLASSIFICACAO_CLIENTE', null),
+    (21211, 'ATACADO', 'CLIENTE_ATACADO', null),
+    (21212, 'VAREJO', 'CLIENTE_VAREJO', null),
+    (16001, 'Obter endereço pelo CEP', 'OBTER_ENDERECO_AUTOMATICAMENTE_PELO_CEP', 2023),
+    (16002, 'Inclusão de e-mail do cliente', 'PADRAO_INCLUSAO_DE_EMAIL_DE_CLIENTE', 2023),
+    (16003, 'Servidor SMTP do orçamento', 'EMAIL_ORC_SERVIDOR_SMTP', 2023),
+    (16004, 'Porta de envio de e-mail', 'PORTA_COMUNICACAO_ENVIO_EMAIL', 2023),
+    (16005, 'Remetente do orçamento', 'EMAIL_ORC_ENDERECO_REMETENTE', 2023),
+    (16006, 'Usuário de envio de e-mail', 'EMAIL_USUARIO_REMETENTE', 2023),
+    (16007, 'Senha de envio de e-mail', 'EMAIL_SENHA_REMETENTE', 2023)
+on conflict do nothing;
+
+insert into DESCENDENCIA (OID, RSUPER, RSUB) values
+    (21211, 2121, 21211),
+    (21212, 2121, 21212)
+on conflict do nothing;
+
+insert into DADOADICIONAL (OID, VALOR, RTIPO) values
+    (16001, null, 16001),
+    (16002, null, 16002),
+    (16003, null, 16003),
+    (16004, null, 16004),
+    (16005, null, 16005),
+    (16006, null, 16006),
+    (16007, null, 16007)
+on conflict do nothing;
+
+insert into ADITIVO (OID, SVALOR, NVALOR, RITEM, RDEFINICAO) values
+    (16001, 'S', null, 1, 16001),
+    (16002, '1', null, 1, 16002),
+    (16003, '127.0.0.1', null, 1, 16003),
+    (16004, '2525', null, 1, 16004),
+    (16005, 'orcamentos@galraro.example.com', null, 1, 16005),
+    (16006, 'orcamentos', null, 1, 16006),
+    (16007, 'segredo', null, 1, 16007)
+on conflict do nothing;
+
+insert into PAIS (OID, DDI, SIGLA) values (1058, '55', 'BR') on conflict do nothing;
+
+insert into PROVINCIA (OID, SIGLA, RPAIS) values
+    (35, 'SP', 1058),
+    (41, 'PR', 1058)
+on conflict do nothing;
+
+insert into CIDADE (OID, DDD, CEPCIDADE, RPROVINCIA) values
+    (3550308, '11', '01000000', 35),
+    (3509502, '19', '13000000', 35),
+    (4106902, '41', '80000000', 41)
+on conflict do nothing;
+
+insert into ITEM (OID, NOME, CODIGO) values
+    (1058, 'Brasil', null),
+    (35, 'São Paulo', null),
+    (41, 'Paraná', null),
+    (3550308, 'SAO PAULO', null),
+    (3509502, 'CAMPINAS', null),
+    (4106902, 'CURITIBA', null),
+    (16101, 'Tinta acrílica', 'ITEM-TA'),
+    (160001, 'LITRO', null),
+    (160002, 'GALAO', null),
+    (501, 'TINTAS DO SUL', null)
+on conflict do nothing;
+
+insert into UNIDADE (OID, SIMBOLO) values
+    (160001, 'LT'),
+    (160002, 'GL')
+on conflict do nothing;
+
+insert into MOTIVOSCAD (MOTIVO, NOME) values
+    ('01', 'PRECO'),
+    ('02', 'PRAZO DE ENTREGA'),
+    ('03', 'PRODUTO EM FALTA')
+on conflict do nothing;
+
+insert into PESSOA (OID, IDENTIFICADOR, RAZAOSOCIAL) values
+    (501, '12.345.678/0001-95', 'TINTAS DO SUL LTDA')
+on conflict do nothing;
+
+insert into web.TemplateRelatorio (Codigo, Descricao, Ativo) values
+    (16201, 'Orçamento padrão', true)
+on conflict do nothing;
+
+insert into web.TemplateRelatorioAcao (CodigoTemplate, CodigoAcao, Padrao) values
+    (16201, 1, true)
+on conflict do nothing;

@@ -361,3 +361,11 @@ create table if not exists CONTROLESENHAVENDEDOR (
     CODVEND varchar(255),
     primary key (Id)
 );
+
+-- 027 ControlaOIDRepository (no map): the counter of new OIDs that items, people and their
+-- classifications take ("Update CONTROLAOID set ULTIMOOID=ULTIMOOID+1; Select ULTIMOOID from
+-- CONTROLAOID"); one row.
+
+create table if not exists CONTROLAOID (
+    ULTIMOOID int4 not null
+);
