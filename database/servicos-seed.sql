@@ -197,3 +197,41 @@ on conflict do nothing;
 insert into web.TemplateRelatorioAcao (CodigoTemplate, CodigoAcao, Padrao) values
     (16201, 1, true)
 on conflict do nothing;
+
+-- 019/067: the stand-in's clients as CLIENTE_R (CID 45 a person, 46 a company); the activities of a
+-- contact and two contacts of client 1001 with Ana Souza (one read); the credit limit history of 1001
+-- (type '1', Normal); client 1002's purchase: order 16501 awaiting invoicing (SITVEN '1'), sold on
+-- 10/10/2026, two items of 049's products 1001 and 1002.
+
+insert into CLIENTE_R (OID, NOME, RAZAOSOCIAL, IDENTIFICADOR, CID) values
+    (1001, 'MARIA APARECIDA DA SILVA', 'MARIA APARECIDA DA SILVA', '529.982.247-25', 45),
+    (1002, 'JOSE CARLOS DA SILVA', 'JOSE CARLOS DA SILVA', '111.444.777-35', 45),
+    (1003, 'CONSTRUTORA HORIZONTE', 'CONSTRUTORA HORIZONTE LTDA', '11.444.777/0001-61', 46)
+on conflict do nothing;
+
+insert into TBATIVICAD (CODATIV, DESCRICAO) values
+    ('01', 'VISITA'),
+    ('02', 'LIGACAO TELEFONICA'),
+    ('03', 'VISITA TECNICA A OBRA')
+on conflict do nothing;
+
+insert into HISTATECAD (ID, CONTATO, DTATIV, DTCONTATO, LIDO, TELEFONE, TEXTO, CODATIV, CODCLIE, MOTIVO, NUMPED, CODVEND) values
+    (16301, 'MARIA', '2026-11-10 10:00', '2026-12-20', false, '(11) 3333-1001', 'Pediu orçamento de tinta para a fachada.', '01', 1001, '01', null, '000101'),
+    (16302, 'MARIA', '2026-11-25 15:30', null, true, '(11) 3333-1001', 'Orçamento enviado por e-mail.', '02', 1001, '02', null, '000101')
+on conflict do nothing;
+
+insert into FICHADECREDITO (OID, LIMITEDATA, LIMITEDECREDITO, LIMITEMENSAL, TIPODECREDITO, OBSERVACAO, RUSUARIO, USULIB, RPESSOA) values
+    (16401, '2026-03-01', 3000, 1000, '1', 'Limite inicial', 20, null, 1001),
+    (16402, '2026-09-01', 5000, 1500, '1', 'Aumento pelo histórico de pagamentos', 20, null, 1001)
+on conflict do nothing;
+
+insert into PEDICLICAD (NUMPED, DTPEDIDO, DTVALIDADE, VALPED, SITVEN, CODCLIE, CODVEND, FILIAL)
+select 16501, '2026-10-10', '2026-11-10', 664.80, '1', 1002, '000101', '01'
+where not exists (select 1 from PEDICLICAD where NUMPED = 16501);
+
+insert into ITEMCLICAD (ITEM, QUANT, QUANTENT, PRECO, SITFAT, UNID, NUMPED, CODPRO, FILIAL, CodVend) values
+    (165011, 2, 0, 289.90, '0', 'LT', 16501, '1001', '01', '000101'),
+    (165012, 1, 0, 85.00, '0', 'BD', 16501, '1002', '01', '000101')
+on conflict do nothing;
+
+insert into VENDASSCAD (NUMORD, DTVEN, NUMPED) values (16501, '2026-10-10', 16501) on conflict do nothing;

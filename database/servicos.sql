@@ -369,3 +369,223 @@ create table if not exists CONTROLESENHAVENDEDOR (
 create table if not exists CONTROLAOID (
     ULTIMOOID int4 not null
 );
+
+-- 019 GalraRo.Cliente.Repositorios: clients (CLIENTE_R), their credit limit history (FICHADECREDITO),
+-- contacts and their activities (HISTATECAD, TBATIVICAD). Salespeople's codes are varchar(255), as
+-- VENDEDOCAD's.
+
+create table if not exists CLIENTE_R (
+    OID serial,
+    NOME varchar(255),
+    RAZAOSOCIAL varchar(255),
+    IDENTIFICADOR varchar(255),
+    CID int4,
+    primary key (OID)
+);
+
+create table if not exists FICHADECREDITO (
+    OID serial,
+    LIMITEDATA timestamp,
+    LIMITEDECREDITO float8,
+    LIMITEMENSAL float8,
+    TIPODECREDITO varchar(255),
+    OBSERVACAO varchar(255),
+    RUSUARIO int4,
+    USULIB varchar(255),
+    RPESSOA int4,
+    primary key (OID)
+);
+
+create table if not exists HISTATECAD (
+    ID serial,
+    CONTATO varchar(255),
+    DTATIV timestamp,
+    DTCONTATO timestamp,
+    LIDO boolean,
+    TELEFONE varchar(255),
+    TEXTO varchar(255),
+    CODATIV varchar(255),
+    CODCLIE int4,
+    MOTIVO varchar(255),
+    NUMPED int4,
+    CODVEND varchar(255),
+    primary key (ID)
+);
+
+create table if not exists TBATIVICAD (
+    CODATIV varchar(255) not null,
+    DESCRICAO varchar(255),
+    primary key (CODATIV)
+);
+
+-- 067 GalraRo.Venda.Repositorios: orders and their items with their complements, sales, invoiced,
+-- cancelled and lost items, cancelled orders, the orders' history. PEDICLICAD and PEDICLICOMPLEMENTO
+-- are 049's as well (PEDICLICAD keyed by Numero for 025's map): the columns 067's maps add come after,
+-- NUMPED numbered as its map's identity. web.HistoricoPesquisa is 049's.
+
+create table if not exists PEDICLICAD (
+    Numero serial,
+    DTPEDIDO timestamp,
+    DTVALIDADE timestamp,
+    CODCLIE int4,
+    CODVEND varchar(255),
+    FILIAL varchar(255),
+    primary key (Numero)
+);
+
+alter table PEDICLICAD add column if not exists NUMPED serial;
+
+alter table PEDICLICAD add column if not exists VALPED float8;
+
+alter table PEDICLICAD add column if not exists SitConf int4;
+
+alter table PEDICLICAD add column if not exists SITVEN varchar(255);
+
+alter table PEDICLICAD add column if not exists TPO varchar(255);
+
+create table if not exists PEDICLICOMPLEMENTO (
+    NUMPED int4 not null,
+    primary key (NUMPED)
+);
+
+alter table PEDICLICOMPLEMENTO add column if not exists NUMEROLISTA int4;
+
+alter table PEDICLICOMPLEMENTO add column if not exists NUMPEDGERADO int4;
+
+create table if not exists ITEMCLICAD (
+    ITEM int4 not null,
+    QUANT float8,
+    QUANTENT float8,
+    PRECO float8,
+    SITFAT varchar(255),
+    LIBQUANT varchar(255),
+    TIPOENTR varchar(255),
+    UNID varchar(255),
+    NUMCARGA varchar(255),
+    DTPREVENT timestamp,
+    RESERVA varchar(255),
+    FATURAMENTODIRETO int4,
+    NUMPED int4,
+    CODPRO varchar(255),
+    FILIAL varchar(255),
+    CodVend varchar(255),
+    FILIALRETIRADA varchar(255),
+    FILIALTRANSFERENCIA varchar(255),
+    NumOrdRet int4,
+    NumOrdTransf int4,
+    NumOrdFat int4,
+    primary key (ITEM)
+);
+
+create table if not exists ITEMCLICOMPLEMENTO (
+    RITEM int4 not null,
+    CODCOR int4,
+    ENCOMENDA int4,
+    IDTINTA int4,
+    DATACANCELAMENTO timestamp,
+    ITEMOFERTA int4,
+    primary key (RITEM)
+);
+
+create table if not exists VENDASSCAD (
+    NUMORD int4 not null,
+    OIDDOCDEORIGEM int4,
+    DTVEN timestamp,
+    NUMPED int4,
+    primary key (NUMORD)
+);
+
+create table if not exists ItemFaturado (
+    ID serial,
+    NUMEROLISTA int4,
+    CANCELADO timestamp,
+    ITEM int4,
+    PEDIDO int4,
+    FILIAL varchar(255),
+    primary key (ID)
+);
+
+create table if not exists ITEMCANCELADO (
+    IDENTIFICADOR int4 not null,
+    OBSERVACAO varchar(255),
+    QUANTIDADE float8,
+    PRECO float8,
+    CODPRO varchar(255),
+    NUMPED int4,
+    RITEMCLI int4,
+    RIDENTIFICADOR int4,
+    primary key (IDENTIFICADOR)
+);
+
+create table if not exists PEDIDOCANCELADO (
+    IDENTIFICADOR int4 not null,
+    DATA timestamp,
+    USUARIO int4,
+    SITCOMISSAO int2,
+    SITFINANCEIRA varchar(255),
+    SITFISCAL varchar(255),
+    OBSFINANCEIRA varchar(255),
+    OBSFISCAL varchar(255),
+    DTSITFINANCEIRA timestamp,
+    DTSITFISCAL timestamp,
+    DTSITCOMISSAO timestamp,
+    NUMPED int4,
+    MOTIVO varchar(255),
+    CODVEND varchar(255),
+    primary key (IDENTIFICADOR)
+);
+
+create table if not exists PerdVenCad (
+    ID serial,
+    DATAMOV timestamp,
+    QUANT float8,
+    PRECCOR float8,
+    PRECOVEN float8,
+    MOEPRECO int4,
+    OBSERV varchar(255),
+    ICMSNEGPRE float8,
+    NUMPED int4,
+    CONCOR varchar(255),
+    MOTIVO varchar(255),
+    FILIAL varchar(255),
+    CODCLIE int4,
+    CODPRO varchar(255),
+    CODVEND varchar(255),
+    primary key (ID)
+);
+
+create table if not exists HistoricoPedido (
+    OID serial,
+    DATA timestamp,
+    SITCONF int4,
+    HISTORICO varchar(255),
+    SITVEN varchar(255),
+    FILIAL int4,
+    NUMPED int4,
+    USUARIO int4,
+    CODVEND varchar(255),
+    primary key (OID)
+);
+
+create table if not exists web.HistoricoPesquisa (
+    Id serial,
+    TipoPesquisa int4,
+    Usuario int4,
+    Filtro text,
+    Data timestamp,
+    Selecionado boolean,
+    primary key (Id)
+);
+
+-- 011 GalraRo.Fornecedor.Repositorios.Mapeamentos: suppliers, 049's FORNECEDOR_R with the columns
+-- 011's map adds.
+
+create table if not exists FORNECEDOR_R (
+    OID int4 not null,
+    NOME varchar(255),
+    primary key (OID)
+);
+
+alter table FORNECEDOR_R add column if not exists IDENTIFICADOR varchar(255);
+
+alter table FORNECEDOR_R add column if not exists RAZAOSOCIAL varchar(255);
