@@ -102,29 +102,157 @@ insert into VENDEDOCAD (CODVEND, NOME, SENHAVEN, CODGER) values
     ('000103', 'Carla Mendes', '4321', '000101')
 on conflict do nothing;
 
+-- 017-020, 021/026-028, 041: the OID counter (new items, people and classifications take OIDs from
+-- 900000 on); the client categories (the descendants of category 2121 that ListarCategorias lists);
+-- the general parameters (category under item 2023, value on item 1) that the client, address and
+-- e-mail jobs read; the stand-in's states and cities (PROVINCIA and CIDADE, the names on ITEM), units
+-- of measure (OIDs above 100000), reasons, an item found by its code, the supplier 501 as a person
+-- (PESSOA on its ITEM, CNPJ as the stand-in's) and a report template, the default of the action 1 ("Incluir" clients).
+
+insert into CONTROLAOID (ULTIMOOID) select 900000 where not exists (select 1 from CONTROLAOID);
+
+insert into CATEGORIA_R (OID, NOME, NOMEINTERNO, RSUPER) values
+    (2121, 'Classificação de cliente', 'CLASSIFICACAO_CLIENTE', null),
+    (21211, 'ATACADO', 'CLIENTE_ATACADO', null),
+    (21212, 'VAREJO', 'CLIENTE_VAREJO', null),
+    (16001, 'Obter endereço pelo CEP', 'OBTER_ENDERECO_AUTOMATICAMENTE_PELO_CEP', 2023),
+    (16002, 'Inclusão de e-mail do cliente', 'PADRAO_INCLUSAO_DE_EMAIL_DE_CLIENTE', 2023),
+    (16003, 'Servidor SMTP do orçamento', 'EMAIL_ORC_SERVIDOR_SMTP', 2023),
+    (16004, 'Porta de envio de e-mail', 'PORTA_COMUNICACAO_ENVIO_EMAIL', 2023),
+    (16005, 'Remetente do orçamento', 'EMAIL_ORC_ENDERECO_REMETENTE', 2023),
+    (16006, 'Usuário de envio de e-mail', 'EMAIL_USUARIO_REMETENTE', 2023),
+    (16007, 'Senha de envio de e-mail', 'EMAIL_SENHA_REMETENTE', 2023)
+on conflict do nothing;
+
+insert into DESCENDENCIA (OID, RSUPER, RSUB) values
+    (21211, 2121, 21211),
+    (21212, 2121, 21212)
+on conflict do nothing;
+
+insert into DADOADICIONAL (OID, VALOR, RTIPO) values
+    (16001, null, 16001),
+    (16002, null, 16002),
+    (16003, null, 16003),
+    (16004, null, 16004),
+    (16005, null, 16005),
+    (16006, null, 16006),
+    (16007, null, 16007)
+on conflict do nothing;
+
+insert into ADITIVO (OID, SVALOR, NVALOR, RITEM, RDEFINICAO) values
+    (16001, 'S', null, 1, 16001),
+    (16002, '1', null, 1, 16002),
+    (16003, '127.0.0.1', null, 1, 16003),
+    (16004, '2525', null, 1, 16004),
+    (16005, 'orcamentos@galraro.example.com', null, 1, 16005),
+    (16006, 'orcamentos', null, 1, 16006),
+    (16007, 'segredo', null, 1, 16007)
+on conflict do nothing;
+
+insert into PAIS (OID, DDI, SIGLA) values (1058, '55', 'BR') on conflict do nothing;
+
+insert into PROVINCIA (OID, SIGLA, RPAIS) values
+    (35, 'SP', 1058),
+    (41, 'PR', 1058)
+on conflict do nothing;
+
+insert into CIDADE (OID, DDD, CEPCIDADE, RPROVINCIA) values
+    (3550308, '11', '01000000', 35),
+    (3509502, '19', '13000000', 35),
+    (4106902, '41', '80000000', 41)
+on conflict do nothing;
+
+insert into ITEM (OID, NOME, CODIGO) values
+    (1058, 'Brasil', null),
+    (35, 'São Paulo', null),
+    (41, 'Paraná', null),
+    (3550308, 'SAO PAULO', null),
+    (3509502, 'CAMPINAS', null),
+    (4106902, 'CURITIBA', null),
+    (16101, 'Tinta acrílica', 'ITEM-TA'),
+    (160001, 'LITRO', null),
+    (160002, 'GALAO', null),
+    (501, 'TINTAS DO SUL', null)
+on conflict do nothing;
+
+insert into UNIDADE (OID, SIMBOLO) values
+    (160001, 'LT'),
+    (160002, 'GL')
+on conflict do nothing;
+
+insert into MOTIVOSCAD (MOTIVO, NOME) values
+    ('01', 'PRECO'),
+    ('02', 'PRAZO DE ENTREGA'),
+    ('03', 'PRODUTO EM FALTA')
+on conflict do nothing;
+
+insert into PESSOA (OID, IDENTIFICADOR, RAZAOSOCIAL) values
+    (501, '12.345.678/0001-95', 'TINTAS DO SUL LTDA')
+on conflict do nothing;
+
+insert into web.TemplateRelatorio (Codigo, Descricao, Ativo) values
+    (16201, 'Orçamento padrão', true)
+on conflict do nothing;
+
+insert into web.TemplateRelatorioAcao (CodigoTemplate, CodigoAcao, Padrao) values
+    (16201, 1, true)
+on conflict do nothing;
+
+-- 019/067: the stand-in's clients as CLIENTE_R (CID 45 a person, 46 a company); the activities of a
+-- contact and two contacts of client 1001 with Ana Souza (one read); the credit limit history of 1001
+-- (type '1', Normal); client 1002's purchase: order 16501 awaiting invoicing (SITVEN '1'), sold on
+-- 10/10/2026, two items of 049's products 1001 and 1002.
+
+insert into CLIENTE_R (OID, NOME, RAZAOSOCIAL, IDENTIFICADOR, CID) values
+    (1001, 'MARIA APARECIDA DA SILVA', 'MARIA APARECIDA DA SILVA', '529.982.247-25', 45),
+    (1002, 'JOSE CARLOS DA SILVA', 'JOSE CARLOS DA SILVA', '111.444.777-35', 45),
+    (1003, 'CONSTRUTORA HORIZONTE', 'CONSTRUTORA HORIZONTE LTDA', '11.444.777/0001-61', 46)
+on conflict do nothing;
+
+insert into TBATIVICAD (CODATIV, DESCRICAO) values
+    ('01', 'VISITA'),
+    ('02', 'LIGACAO TELEFONICA'),
+    ('03', 'VISITA TECNICA A OBRA')
+on conflict do nothing;
+
+insert into HISTATECAD (ID, CONTATO, DTATIV, DTCONTATO, LIDO, TELEFONE, TEXTO, CODATIV, CODCLIE, MOTIVO, NUMPED, CODVEND) values
+    (16301, 'MARIA', '2026-11-10 10:00', '2026-12-20', false, '(11) 3333-1001', 'Pediu orçamento de tinta para a fachada.', '01', 1001, '01', null, '000101'),
+    (16302, 'MARIA', '2026-11-25 15:30', null, true, '(11) 3333-1001', 'Orçamento enviado por e-mail.', '02', 1001, '02', null, '000101')
+on conflict do nothing;
+
+insert into FICHADECREDITO (OID, LIMITEDATA, LIMITEDECREDITO, LIMITEMENSAL, TIPODECREDITO, OBSERVACAO, RUSUARIO, USULIB, RPESSOA) values
+    (16401, '2026-03-01', 3000, 1000, '1', 'Limite inicial', 20, null, 1001),
+    (16402, '2026-09-01', 5000, 1500, '1', 'Aumento pelo histórico de pagamentos', 20, null, 1001)
+on conflict do nothing;
+
+insert into PEDICLICAD (NUMPED, DTPEDIDO, DTVALIDADE, VALPED, SITVEN, CODCLIE, CODVEND, FILIAL)
+select 16501, '2026-10-10', '2026-11-10', 664.80, '1', 1002, '000101', '01'
+where not exists (select 1 from PEDICLICAD where NUMPED = 16501);
+
+insert into ITEMCLICAD (ITEM, QUANT, QUANTENT, PRECO, SITFAT, UNID, NUMPED, CODPRO, FILIAL, CodVend) values
+    (165011, 2, 0, 289.90, '0', 'LT', 16501, '1001', '01', '000101'),
+    (165012, 1, 0, 85.00, '0', 'BD', 16501, '1002', '01', '000101')
+on conflict do nothing;
+
+insert into VENDASSCAD (NUMORD, DTVEN, NUMPED) values (16501, '2026-10-10', 16501) on conflict do nothing;
+
 -- 051/052 products: the units and statuses they use, the fiscal classes of two NCMs (a product saved
 -- with NCM 7318.15.00 gets class 7318), an image and a second reference of 1001, the people of the
 -- branches (a promotion is authorized for every branch through them), the payment methods and
--- document types of the Fenix stand-in (a promotion's payment plans name them), the new-OID counter
--- (CONTROLAOID: items, units, promotions) and the general parameter GRUPO_OFERTAS ('S': the offers
--- of a product are its promotions; 'N' or none: the rows of OFERTASEST).
-
-insert into CONTROLAOID (ULTIMOOID) select 100000 where not exists (select 1 from CONTROLAOID);
+-- document types (a promotion's payment plans name them; the types on ITEMs of their own, as OIDs 21-23
+-- are users') and the general parameter GRUPO_OFERTAS ('S': the offers of a product are its
+-- promotions; 'N' or none: the rows of OFERTASEST).
 
 insert into UNIDADE (OID, SIMBOLO) values
-    (1401, 'LT'),
     (1402, 'BD'),
     (1403, 'SC'),
-    (1404, 'M2'),
-    (1405, 'GL')
+    (1404, 'M2')
 on conflict do nothing;
 
 insert into ITEM (OID, NOME, RESCOPO) values
-    (1401, 'LITRO', 7),
     (1402, 'BALDE', 7),
     (1403, 'SACO', 7),
     (1404, 'METRO QUADRADO', 7),
-    (1405, 'GALAO', 7),
     (8, 'Loja Centro', 7),
     (9, 'Loja Norte', 7),
     (10, 'Loja Sul', 7),
@@ -191,7 +319,7 @@ insert into ITEM (OID, NOME, RESCOPO) values (1601, 'CIMENTO EM OFERTA', 7) on c
 insert into AGRUPAMENTO (OID, RGRUPO, RPAPEL, VALOR, RITEM) values (1601, 1601, 27790, null, 11) on conflict do nothing;
 
 -- Lots of the ceramic floor 3001: two at branch 01 (L002 blocked), one at the distribution centre;
--- lot L001 has 10 out (SAIDALOTE, updated) and 12.5 reserved by quote 17101 (RESERVALOTE on its item,
+-- lot L001 has 30 out (SAIDALOTE, updated) and 12.5 reserved by quote 17101 (RESERVALOTE on its item,
 -- not yet invoiced, for Ana Souza).
 
 insert into PEDICLICAD (NUMPED, DTPEDIDO, DTVALIDADE, VALPED, SITVEN, CODCLIE, CODVEND, FILIAL)
