@@ -591,10 +591,11 @@ alter table FORNECEDOR_R add column if not exists IDENTIFICADOR varchar(255);
 alter table FORNECEDOR_R add column if not exists RAZAOSOCIAL varchar(255);
 
 -- 051 GalraRo.Produto.Repositorios: products and their complements, classes, statuses, images,
--- other references, technical texts and services (CADTEXTCAD, with the four description columns its
--- map's formula reads), stock per branch, lots with their exits and reservations, offers and
--- promotions with their branches and payment plans. LOTE's formula compares SITUACAO, a text code, with 0, as SQL Server does: the operator = between
--- text and integer compares the number's text.
+-- other references, technical texts (PRODGESCAD, with the ten text columns ProdutoMap's formula
+-- reads) and services (CADTEXTCAD, with the four description columns its map's formula reads), stock
+-- per branch, lots with their exits and reservations, offers and promotions with their branches and
+-- payment plans. LOTE's formula compares SITUACAO, a text code, with 0, as SQL Server does: the
+-- operator = between text and integer compares the number's text.
 
 create or replace function texto_igual_numero(text, int4) returns boolean
     language sql immutable as 'select $1 = $2::text';
@@ -948,6 +949,16 @@ alter table COMPLEMENTOPRODUTO add column if not exists UNIDCOMPRA varchar(255);
 
 create table if not exists PRODGESCAD (
     CODPRO varchar(255) not null,
+    TEXTO01 varchar(255),
+    TEXTO02 varchar(255),
+    TEXTO03 varchar(255),
+    TEXTO04 varchar(255),
+    TEXTO05 varchar(255),
+    TEXTO06 varchar(255),
+    TEXTO07 varchar(255),
+    TEXTO08 varchar(255),
+    TEXTO09 varchar(255),
+    TEXTO10 varchar(255),
     primary key (CODPRO)
 );
 
