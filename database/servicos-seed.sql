@@ -441,3 +441,16 @@ on conflict do nothing;
 insert into ItemConhecimentoTransporte (ID, NUMEROCONHECIMENTO, NUMEROLISTA, VALORFRETE, NUMPED, RITEM) values
     (18311, 18301, 1, 20.00, 17102, 171021)
 on conflict do nothing;
+
+-- 010/030 franchise load console (stubs/FranquiaApi/franquia-dados.json is the franchisor's side): the
+-- tax message codes of the load's NCMs (RELACIONAMENTOFRANQUIA) and product 1951, already registered
+-- here under the franchisor's reference FRQ-9001 (a load updates it; FRQ-9002 comes in as new).
+
+insert into RELACIONAMENTOFRANQUIA (ID, CM, NCM) values
+    (1901, 'M9', '9017.80.10'),
+    (1902, 'M9', '9015.30.00')
+on conflict do nothing;
+
+insert into PRODUTOCAD (CODPRO, CODINTERNO, DESCR, UNID1, UNID2, PRECOVEN, MODELO, STATUS, PRECOCOMP, FACONV, COMISVENDA, CLASPROD) values
+    ('1951', 'FRQ-9001', 'TRENA 5M', 'PC', 'PC', 39.0, 'FRQ-9001', 'A', 21.0, 1, 0, '04')
+on conflict do nothing;

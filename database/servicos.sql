@@ -1259,3 +1259,42 @@ create table if not exists TABTRANFAT (
     PLACA varchar(255) not null,
     primary key (CODTRAN)
 );
+
+-- 031 GalraRo.Empresa.Franquia.Repositorios: the franchisor's loads of products per sales area (the
+-- server side of the franchise console's loads), their products, the log of each franchise's access
+-- and the NCM -> tax message code relation that FranquiaService.BuscarCodigoMensagem reads.
+
+create table if not exists CargaFranquia (
+    ID serial,
+    Enviar boolean,
+    DataLimite timestamp,
+    Nome varchar(255),
+    RAREAVENDA int4,
+    primary key (ID)
+);
+
+create table if not exists ProdutoCargaFranquia (
+    IDCargaFranquia int4 not null,
+    CodPro varchar(255) not null,
+    Excluido boolean,
+    PrecoVenda float8,
+    PrecoCompra float8,
+    Markup float8,
+    primary key (IDCargaFranquia, CodPro)
+);
+
+create table if not exists LogCargaFranquia (
+    ID serial,
+    RUsuario int4,
+    CnpjFranquia varchar(255),
+    Data timestamp,
+    IDCargaFranquia int4 not null,
+    primary key (ID)
+);
+
+create table if not exists RELACIONAMENTOFRANQUIA (
+    ID serial,
+    CM varchar(255),
+    NCM varchar(255),
+    primary key (ID)
+);
