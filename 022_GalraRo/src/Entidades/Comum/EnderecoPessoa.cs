@@ -21,6 +21,8 @@ namespace GalraRo.Entidades.Comum
             : this()
         {
             this.Pessoa = pessoa;
+            // A new address is an item of its own: its code comes with it, as a communication's does.
+            CriarItem();
         }
 
         #region Métodos
