@@ -103,7 +103,8 @@ insert into VENDEDOCAD (CODVEND, NOME, SENHAVEN, CODGER) values
 on conflict do nothing;
 
 -- 017-020, 021/026-028, 041: the OID counter (new items, people and classifications take OIDs from
--- 900000 on); the client categories (the descendants of category 2121 that ListarCategorias lists);
+-- 900000 on); the people's categories (2121 clients, 2125 suppliers) and the client categories (the
+-- descendants of 2121 that ListarCategorias lists);
 -- the general parameters (category under item 2023, value on item 1) that the client, address and
 -- e-mail jobs read; the stand-in's states and cities (PROVINCIA and CIDADE, the names on ITEM), units
 -- of measure (OIDs above 100000), reasons, an item found by its code, the supplier 501 as a person
@@ -112,7 +113,8 @@ on conflict do nothing;
 insert into CONTROLAOID (ULTIMOOID) select 900000 where not exists (select 1 from CONTROLAOID);
 
 insert into CATEGORIA_R (OID, NOME, NOMEINTERNO, RSUPER) values
-    (2121, 'Classificação de cliente', 'CLASSIFICACAO_CLIENTE', null),
+    (2121, 'Cliente', 'CLIENTE', null),
+    (2125, 'Fornecedor', 'FORNECEDOR', null),
     (21211, 'ATACADO', 'CLIENTE_ATACADO', null),
     (21212, 'VAREJO', 'CLIENTE_VAREJO', null),
     (16001, 'Obter endereço pelo CEP', 'OBTER_ENDERECO_AUTOMATICAMENTE_PELO_CEP', 2023),
@@ -147,6 +149,15 @@ insert into ADITIVO (OID, SVALOR, NVALOR, RITEM, RDEFINICAO) values
     (16005, 'orcamentos@galraro.example.com', null, 1, 16005),
     (16006, 'orcamentos', null, 1, 16006),
     (16007, 'segredo', null, 1, 16007)
+on conflict do nothing;
+
+-- The additional fields a supplier saved as a person fills (CPF/CNPJ and state registration, text).
+
+insert into CATEGORIA_R (OID, NOME, NOMEINTERNO, RSUPER) values (1013, 'Caracter', 'CARACTER', null) on conflict do nothing;
+
+insert into DADOADICIONAL (OID, VALOR, RTIPO) values
+    (9038, 'CPF/CNPJ', 1013),
+    (3009, 'Inscrição estadual', 1013)
 on conflict do nothing;
 
 insert into PAIS (OID, DDI, SIGLA) values (1058, '55', 'BR') on conflict do nothing;
@@ -235,3 +246,41 @@ insert into ITEMCLICAD (ITEM, QUANT, QUANTENT, PRECO, SITFAT, UNID, NUMPED, CODP
 on conflict do nothing;
 
 insert into VENDASSCAD (NUMORD, DTVEN, NUMPED) values (16501, '2026-10-10', 16501) on conflict do nothing;
+
+-- 070's salespeople load only with their person (RPESSOA: their contacts, Comunicacoes, are keyed by
+-- it), which the rows above leave empty: people 16701-16703, on ITEM and PESSOA.
+
+insert into ITEM (OID, NOME) values
+    (16701, 'Ana Souza'),
+    (16702, 'Bruno Lima'),
+    (16703, 'Carla Mendes')
+on conflict do nothing;
+
+insert into PESSOA (OID, IDENTIFICADOR, RAZAOSOCIAL) values
+    (16701, null, 'Ana Souza'),
+    (16702, null, 'Bruno Lima'),
+    (16703, null, 'Carla Mendes')
+on conflict do nothing;
+
+update VENDEDOCAD set RPESSOA = 16701 where CODVEND = '000101' and RPESSOA is null;
+update VENDEDOCAD set RPESSOA = 16702 where CODVEND = '000102' and RPESSOA is null;
+update VENDEDOCAD set RPESSOA = 16703 where CODVEND = '000103' and RPESSOA is null;
+
+-- 019's credit record: the fields of a person's record (DADOADICIONAL above 100000, under item 45)
+-- and client 1001's values (ADITIVO).
+
+insert into CATEGORIA_R (OID, NOME, NOMEINTERNO, RSUPER) values
+    (16601, 'Valor', 'FICHA_CREDIARIO_VALOR', null),
+    (16602, 'Texto', 'FICHA_CREDIARIO_TEXTO', null)
+on conflict do nothing;
+
+insert into DADOADICIONAL (OID, VALOR, RITEM, RTIPO) values
+    (100101, 'Renda mensal', 45, 16601),
+    (100102, 'Profissão', 45, 16602),
+    (100103, 'Referência comercial', 45, 16602)
+on conflict do nothing;
+
+insert into ADITIVO (OID, SVALOR, NVALOR, RITEM, RDEFINICAO) values
+    (16601, null, 3200, 1001, 100101),
+    (16602, 'Professora', null, 1001, 100102)
+on conflict do nothing;
