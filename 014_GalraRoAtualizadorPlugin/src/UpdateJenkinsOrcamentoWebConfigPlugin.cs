@@ -129,7 +129,7 @@ namespace GalraRo.Atualizador.Plugin
 
         private XmlData GetJenkinsXml()
         {
-            ICollection<KeyValuePair<string, object>> environmentData = EnvironmentData.Get();
+            ICollection<KeyValuePair<string, object>> environmentData = (ICollection<KeyValuePair<string, object>>)EnvironmentData.Get();
 
             // Each matching entry's value is cast to DictionaryEntry, and its Value becomes the
             // folder path.
