@@ -78,7 +78,8 @@ namespace GalraRo.Atualizador.Jobs
 
             Logger.Info(string.Format("Procurando por arquivos com o padrão *.plugins.dll no diretório {0}", dirInfo.FullName));
 
-            var files = dirInfo.GetFiles("*.plugin.dll");
+            // In any case, as Windows matches the pattern (the plugins' GalraRo.Atualizador.Plugin.dll).
+            var files = dirInfo.GetFiles("*.dll").Where(f => f.Name.EndsWith(".plugin.dll", StringComparison.OrdinalIgnoreCase)).ToArray();
 
             if (!files.Any())
                 return;

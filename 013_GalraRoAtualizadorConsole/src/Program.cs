@@ -17,6 +17,10 @@ namespace GalraRo.Atualizador.Console
         private static string WindowsServiceName = "GalraRo.Atualizador";
         private static ILog _logger;
 
+        // Mono has no Windows service manager (its ServiceController throws NotImplementedException):
+        // there the service is neither stopped nor started.
+        private static readonly bool SemServicosWindows = Environment.OSVersion.Platform == PlatformID.Unix;
+
         private static ILog Logger
         {
             get
@@ -149,7 +153,7 @@ namespace GalraRo.Atualizador.Console
 
         private static void Execute()
         {
-            if (!ServiceController.GetServices().Any(s => s.ServiceName == WindowsServiceName))
+            if (SemServicosWindows || !ServiceController.GetServices().Any(s => s.ServiceName == WindowsServiceName))
             {
                 LogManager.GetLogger<Program>().Error($"O serviço {WindowsServiceName} não está instalado");
                 return;
@@ -168,6 +172,12 @@ namespace GalraRo.Atualizador.Console
 
         private static void StopService()
         {
+            if (SemServicosWindows)
+            {
+                Logger.Warn($"Sem serviços do Windows: o serviço {WindowsServiceName} não foi parado");
+                return;
+            }
+
             var serviceController = new ServiceController(WindowsServiceName);
 
             Logger.Info($"Parando o serviço {WindowsServiceName}");
@@ -181,6 +191,12 @@ namespace GalraRo.Atualizador.Console
 
         private static void StartService()
         {
+            if (SemServicosWindows)
+            {
+                Logger.Warn($"Sem serviços do Windows: o serviço {WindowsServiceName} não foi iniciado");
+                return;
+            }
+
             var serviceController = new ServiceController(WindowsServiceName);
 
             serviceController.Start();

@@ -79,6 +79,8 @@ namespace GalraRo.Atualizador.Utils
             if (remoteTimestamp != null)
             {
                 File.SetCreationTime(downloadFile, remoteTimestamp.Value);
+                // Mono on Unix cannot set a creation time: it reads the older of the change and write times.
+                File.SetLastWriteTime(downloadFile, remoteTimestamp.Value);
             }
         }
     }
