@@ -1,6 +1,8 @@
 // Página do orçamento (Orcamento/Index): cada formulário "orcamento" vai, com o identificador do
 // orçamento, à ação do seu action; depois de uma resposta boa a página recarrega os parciais
 // (data-parcial), os totais e as parcelas; uma resposta de erro ({ message }) aparece em #mensagem.
+// Nas pesquisas da página, o cliente selecionado vai ao formulário do cliente e o produto achado
+// ao do item, que os enviam (AtualizarCliente, AdicionarItens); os produtos são pesquisados no orçamento.
 $(function () {
     var id = $('#identificadorOrcamento').val();
 
@@ -39,6 +41,17 @@ $(function () {
         $(this).find('[name=identificadorOrcamento]').val(id);
         enviar(this.action, $(this).find(':input').filter(function () { return this.value !== ''; }).serialize());
         return false;
+    });
+
+    $('#pesquisarProdutos [name=IdentificadorOrcamento]').val(id);
+
+    $(document).on('click', '.resultado-clientes tbody button', function () {
+        $('#codigoCliente').val($(this).closest('tr').children().first().text()).closest('form').submit();
+    });
+
+    $(document).on('click', '#produtos a.adicionar', function (e) {
+        e.preventDefault();
+        $('#produto').val(String($(this).data('codigo'))).closest('form').submit();
     });
 
     $(document).on('click', '.itens .editar', function () {

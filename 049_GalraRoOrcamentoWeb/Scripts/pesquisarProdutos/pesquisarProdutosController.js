@@ -2,7 +2,8 @@
 // achados; cada um abre o estoque (e dele as reservas de uma filial), os similares, os agregados e os
 // pedidos de clientes e a fornecedores nas parciais do ProdutoController; as classes e os fornecedores
 // preenchem o filtro; o histórico relê uma pesquisa salva e marca favoritos; "Comparar" põe lado a lado
-// os produtos marcados. Uma resposta de erro mostra a sua mensagem.
+// os produtos marcados. Uma resposta de erro mostra a sua mensagem. Na página do orçamento
+// (IdentificadorOrcamento preenchido) cada produto tem "Adicionar", que a página do orçamento trata.
 $(function () {
     var $form = $('#pesquisarProdutos'), $mensagem = $('.mensagem'), produtos = [];
     if (!$form.length) return;
@@ -34,6 +35,7 @@ $(function () {
                 $.each(acoes, function (acao, texto) {
                     $acoes.append($('<a href="#" class="acao">').attr('data-acao', acao).attr('data-codigo', p.Codigo).text(texto), ' ');
                 });
+                if ($form.find('[name=IdentificadorOrcamento]').val()) $acoes.append($('<a href="#" class="adicionar">').attr('data-codigo', p.Codigo).text('Adicionar'));
                 $('<tr>').append(
                     $('<td>').append($('<input type="checkbox" class="marcar">').val(i)),
                     $('<td>').text(p.Codigo), $('<td>').text(p.Referencia), $('<td>').text(p.Descricao), $('<td>').text(p.Classe),
