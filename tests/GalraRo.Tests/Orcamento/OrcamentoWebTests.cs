@@ -26,9 +26,9 @@ namespace GalraRo.Tests.Orcamento
         private string _orcamento;
         private string _pagina;
 
-        private async Task IniciarOrcamento()
+        private async Task IniciarOrcamento(string usuario = "VENDAS", string senha = "vendas123")
         {
-            await Postar("/autenticar", ("Usuario", "VENDAS"), ("Senha", "vendas123"), ("ReturnUrl", ""));
+            await Postar("/autenticar", ("Usuario", usuario), ("Senha", senha), ("ReturnUrl", ""));
             await Postar("/Vendedor/Autenticar", ("SenhaVendedor", "1234"));
             _pagina = await _navegador.GetStringAsync("/Orcamento");
             _orcamento = Regex.Match(_pagina, "id=\"identificadorOrcamento\" value=\"([^\"]+)\"").Groups[1].Value;
@@ -80,6 +80,22 @@ namespace GalraRo.Tests.Orcamento
             var resposta = JObject.Parse(await Postar("/Orcamento/AtualizarCliente", ("codigoCliente", "9999")));
 
             Assert.Equal("Cliente 9999 não encontrado.", ((string)resposta["message"]).Trim());
+        }
+
+        /// <summary>
+        /// A pesquisa de produtos da página do orçamento leva o orçamento; o produto achado entra nele.
+        /// Pelo usuário TESTE: o histórico que a pesquisa grava não é o do VENDAS, que ProdutoWebTests conta.
+        /// </summary>
+        [Fact]
+        public async Task ProdutoPesquisadoNoOrcamentoEntraNoOrcamento()
+        {
+            await IniciarOrcamento("TESTE", "teste");
+
+            var produto = JObject.Parse(await Postar("/Produto/Pesquisar", ("Descricao", "TINTA ESM"), ("NumeroPagina", "1"), ("TamanhoPagina", "20")))["Entities"].Single();
+            Assert.Equal(79.9, (double)produto["Preco"]);
+
+            var item = JObject.Parse(await Postar("/Orcamento/AdicionarItens", ("produtos[0].Codigo", (string)produto["Codigo"])))["ItensOrcamento"].Single();
+            Assert.Equal("TINTA ESMALTE SINTETICO AZUL 3,6L", (string)item["DescricaoProduto"]);
         }
 
         /// <summary>Um orçamento do cliente 1001 com dois itens (128,40) em 30/60/90 dias no boleto, salvo: o seu número.</summary>

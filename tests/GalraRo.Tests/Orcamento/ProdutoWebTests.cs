@@ -44,7 +44,7 @@ namespace GalraRo.Tests.Orcamento
         [Fact]
         public async Task PesquisaPorParteDaDescricaoAchaDuasTintasComODisponivelEGravaUmHistorico()
         {
-            var inicio = DateTime.Now.AddSeconds(-1);
+            var inicio = DateTime.Now;
             var resposta = JObject.Parse(await Autenticado("/Produto/Pesquisar", "Descricao", "TINTA", "Ordem", "ALFABETICA", "NumeroPagina", "1", "TamanhoPagina", "20"));
 
             Assert.Equal(2, (int)resposta["RowsCount"]);
