@@ -132,8 +132,8 @@ namespace GalraRo.Tests.Orcamento
             Assert.Contains("NumeroOrcamento: " + numero, pdf);
             Assert.Contains("Descricao: CIMENTO CP II 50KG; Codigo: 2001", pdf);
             Assert.Contains("Descricao: MASSA CORRIDA 25KG; Codigo: 1002", pdf);
-            Assert.Contains("ValorTotal: " + 128.4.ToString("C"), pdf);
-            Assert.Contains("Documento: BOLETO BANCARIO; Valor: " + 42.8.ToString("C"), pdf);
+            Assert.Contains("ValorTotal: " + 128.4.ToString("C", new System.Globalization.CultureInfo("pt-BR")), pdf);
+            Assert.Contains("Documento: BOLETO BANCARIO; Valor: " + 42.8.ToString("C", new System.Globalization.CultureInfo("pt-BR")), pdf);
         }
 
         [Fact]
