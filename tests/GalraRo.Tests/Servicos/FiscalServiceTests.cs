@@ -36,9 +36,9 @@ namespace GalraRo.Tests.Servicos
             Assert.Equal("JOSE CARLOS DA SILVA", nota.NomeCliente);
             Assert.Equal(new DateTime(2026, 11, 27), nota.DataEntrega);
 
-            Assert.Equal(new[] { 25.0, 10.0 }, Servico().ListarItens(18001).Select(i => i.Quantidade));
-            Assert.Equal(new[] { "4521/1", "4521/2" }, Servico().ListarContasReceber(18001).Select(c => c.Numero));
-            Assert.Equal("Já entregue", Servico().ListarHistoricoExpedicao(18001).Last().DescricaoSituacao);
+            Assert.Equal(new[] { 25.0, 10.0 }, Servico().ListarItens(18001).OrderBy(i => i.Codigo).Select(i => i.Quantidade));
+            Assert.Equal(new[] { "4521/1", "4521/2" }, Servico().ListarContasReceber(18001).Select(c => c.Numero).OrderBy(n => n));
+            Assert.Equal("Já entregue", Servico().ListarHistoricoExpedicao(18001).OrderBy(h => h.Data).Last().DescricaoSituacao);
             Assert.Equal("A-2026-01", Servico().ListarLotes(18001).Single().Nome);
             var entrega = Servico().ObterEntrega(18001);
             Assert.Equal("CAMPINAS", entrega.CidadeEntrega);

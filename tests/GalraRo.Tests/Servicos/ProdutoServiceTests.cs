@@ -23,7 +23,7 @@ namespace GalraRo.Tests.Servicos
         [Fact]
         public void ListarEObterComImagensEReferencias()
         {
-            var tintas = Servico.Listar(new FiltrosListarProdutosContract { Descricao = "TINTA", NumeroPagina = 1, TamanhoPagina = 10 });
+            var tintas = Servico.Listar(new FiltrosListarProdutosContract { Descricao = "TINTA", Ordem = "CODIGO", NumeroPagina = 1, TamanhoPagina = 10 });
             Assert.Equal(new[] { "1001", "1003" }, tintas.Entities.Select(p => p.Codigo));
             Assert.True(tintas.Entities.First().ExisteImagem);
 
