@@ -1,4 +1,5 @@
 using FluentNHibernate.Mapping;
+using GalraRo.Comum;
 using GalraRo.Entidades.Comum;
 using GalraRo.Entidades.Financeiro.Parcelamento;
 using GalraRo.Entidades.Produto.Preco;
@@ -31,8 +32,8 @@ namespace GalraRo.Produto.Repositorios.Mapeamentos.Preco
 
             References(m => m.Produto, "CODPRO").LazyLoad().Fetch.Select();
             // The sales area is keyed by area and product together; a missing row yields null
-            // instead of an error.
-            References(m => m.AreaVenda).Columns("AREAVENDA", "CODPRO").NotFound.Ignore().LazyLoad().Fetch.Select();
+            // instead of an error. CODPRO is written through Produto, so this reference only reads.
+            References(m => m.AreaVenda).Columns("AREAVENDA", "CODPRO").NotFound.Ignore().Not.Insert().Not.Update().LazyLoad().Fetch.Select();
             References(m => m.Item, "ITEM").LazyLoad().Fetch.Select();
 
 
@@ -52,7 +53,7 @@ namespace GalraRo.Produto.Repositorios.Mapeamentos.Preco
                .ParentKeyColumn("RGRUPO")
                .PropertyRef("CodigoItem")
                .ChildKeyColumn("RITEM")
-               .Where(string.Format("RPAPEL = {0}", (int)Item.Papel.OfertaFormaPagamento))
+               .Where(string.Format("RPAPEL = {0}", Constantes.PapelCondicaoParaOferta))
                .LazyLoad()
                .Fetch.Select()
                .Cascade.AllDeleteOrphan();
