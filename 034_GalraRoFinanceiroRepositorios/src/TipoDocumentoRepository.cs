@@ -22,8 +22,12 @@ namespace GalraRo.Financeiro.Repositorios
         {
             using (var context = new InvokeContext(FenixSession.GetCurrent(), TipoDocumentoClasse))
             {
+                // Only the document types of the given payment method.
+                context.Call(t => t.LimparFiltro());
+                context.Call(t => t.AdicionarFiltro(t.ENum_FormaDePagamento.oEnum, codigoFormaPagamento));
+
                 var igateTipoDocumento = context.List<TipoDocumento>(
-                    o => o.BuscarLista
+                    o => o.BuscarLista()
                 );
 
                 return igateTipoDocumento?.Entities?.ToList();
@@ -31,7 +35,7 @@ namespace GalraRo.Financeiro.Repositorios
         }
 
         /// <summary>
-        /// A null tipoParcela lists every document type. APista filters to cash (VISTA) and APrazo
+        /// A null tipoParcela lists every document type. Vista filters to cash (VISTA) and Prazo
         /// to instalment (PRAZO). Any other value adds no filter.
         /// </summary>
         public IList<TipoDocumento> ListarTiposDocumento(TipoParcela? tipoParcela)
@@ -46,17 +50,17 @@ namespace GalraRo.Financeiro.Repositorios
                 {
                     switch (tipoParcela)
                     {
-                        case (TipoParcela.APista):
+                        case (TipoParcela.Vista):
                             context.Call(t => t.AdicionarFiltro(t.Enum_VistaPrazo, oENum.VISTA));
                             break;
-                        case (TipoParcela.APrazo):
+                        case (TipoParcela.Prazo):
                             context.Call(t => t.AdicionarFiltro(t.Enum_VistaPrazo, oENum.PRAZO));
                             break;
                     }
                 }
 
                 var igateTipoDocumento = context.List<TipoDocumento>(
-                    o => o.BuscarLista
+                    o => o.BuscarLista()
                 );
 
                 // Returns null, not an empty list, when the call yields no result or no entities,

@@ -1,5 +1,4 @@
 using FluentNHibernate.Mapping;
-using GalraRo.Arquitetura.Enum;
 using GalraRo.Comum;
 using GalraRo.Data.NHibernate.Mapping.EnumMapper;
 using GalraRo.Entidades.Comum;
@@ -36,7 +35,7 @@ namespace GalraRo.Produto.Repositorios.Mapeamentos.Lote
 
             References(m => m.Bitola, "BITOLA").LazyLoad().Fetch.Select();
             References(m => m.Tonalidade, "TONALIDADE").LazyLoad().Fetch.Select();
-            References(m => m.Filial, "FILIAL").PropertyRef("Codigo").LazyLoad().Fetch.Select();
+            References(m => m.Filial, "FILIAL").PropertyRef("Codigo").Not.Insert().Not.Update().LazyLoad().Fetch.Select();
 
             // Reservations and exits join on all three key columns in the same order as the
             // composite id.
