@@ -84,6 +84,8 @@ namespace GalraRo.Tests.Franquia
                 Assert.Equal(1L, Consultar("select count(*) from PRODUTOCAD where MODELO = @valor", referencia));
                 Assert.Equal(4L, Consultar("select count(*) from ITEMFILEST where CODPRO = @valor", codigo));
                 Assert.Equal(1L, Consultar("select count(*) from PRODUTOPROMOCAO where CODIGOEXTERNO1 = @valor", codigo));
+                // Its NCM's tax message code, through FranquiaService (RELACIONAMENTOFRANQUIA in the seed).
+                Assert.Equal("M9", Consultar("select CM from PRODUTOCAD where CODPRO = @valor", codigo));
                 // FR-9001 updated 1951 with the load's price; the supplier came from the API.
                 Assert.Equal(preco, Consultar("select PRECOVEN from PRODUTOCAD where CODPRO = @valor", "1951"));
                 Assert.Equal(1L, Consultar("select count(*) from PESSOA where IDENTIFICADOR = @valor", cnpjFornecedor));
