@@ -283,6 +283,7 @@ on conflict do nothing;
 insert into ADITIVO (OID, SVALOR, NVALOR, RITEM, RDEFINICAO) values
     (16601, null, 3200, 1001, 100101),
     (16602, 'Professora', null, 1001, 100102)
+on conflict do nothing;
 
 -- 051/052 products: the units and statuses they use, the fiscal classes of two NCMs (a product saved
 -- with NCM 7318.15.00 gets class 7318), an image and a second reference of 1001, the people of the
