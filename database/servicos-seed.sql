@@ -266,6 +266,14 @@ update VENDEDOCAD set RPESSOA = 16701 where CODVEND = '000101' and RPESSOA is nu
 update VENDEDOCAD set RPESSOA = 16702 where CODVEND = '000102' and RPESSOA is null;
 update VENDEDOCAD set RPESSOA = 16703 where CODVEND = '000103' and RPESSOA is null;
 
+-- 070 AlterarSenha: a salesperson of the database only (not in the stand-in), Diego Rocha, whose password
+-- the tests change (VENDEDOCAD, each new one also in its history, CONTROLESENHAVENDEDOR), so the others
+-- keep theirs.
+
+insert into ITEM (OID, NOME) values (16704, 'Diego Rocha') on conflict do nothing;
+insert into PESSOA (OID, IDENTIFICADOR, RAZAOSOCIAL) values (16704, null, 'Diego Rocha') on conflict do nothing;
+insert into VENDEDOCAD (CODVEND, NOME, SENHAVEN, RPESSOA) values ('000104', 'Diego Rocha', '8765', 16704) on conflict do nothing;
+
 -- 019's credit record: the fields of a person's record (DADOADICIONAL above 100000, under item 45)
 -- and client 1001's values (ADITIVO).
 
