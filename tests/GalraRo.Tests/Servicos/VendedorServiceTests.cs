@@ -36,5 +36,28 @@ namespace GalraRo.Tests.Servicos
             Assert.Equal(new[] { "000103" }, Servico.ListarSubordinadosVendedorPorFilial("000101", "01").Select(v => v.Codigo));
             Assert.Equal(new[] { "000101", "000103" }, Servico.ListarVendedoresRelacionados().Select(v => v.Codigo));
         }
+
+        [Fact]
+        public void ListarPorNomePeloInicioDoNomeComoGerente()
+        {
+            var vendedor = Servico.ListarPorNome("ana").Single();
+
+            Assert.Equal("000101", vendedor.Codigo);
+            Assert.True(vendedor.GerenciaOutrosVendedores);
+        }
+
+        [Fact]
+        public void AlterarSenhaRecusaSenhaDoHistorico()
+        {
+            // Diego Rocha (seed, 000104) is the tests' own: each run starts from the password the last left.
+            var atual = Servico.ListarPorNome("Diego").Single().SenhaVendedor;
+            string primeira = "P" + System.DateTime.Now.Ticks, segunda = "S" + System.DateTime.Now.Ticks;
+
+            Servico.AlterarSenha(atual, primeira);
+            Servico.AlterarSenha(primeira, segunda);
+
+            Assert.Equal(segunda, Servico.ListarPorNome("Diego").Single().SenhaVendedor);
+            Assert.Contains("Senha informada deve ser diferente das senhas já utilizadas", Assert.Throws<DomainLayerException>(() => Servico.AlterarSenha(segunda, primeira)).Message);
+        }
     }
 }
