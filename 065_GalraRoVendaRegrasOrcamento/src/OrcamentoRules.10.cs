@@ -11,7 +11,7 @@ namespace GalraRo.Venda.Regras.Orcamento
     /// Business rules for sales quotes whose financing data lives in the legacy sales system,
     /// reached through InvokeContext.
     /// </summary>
-    public class OrcamentoRules : IOrcamentoRules
+    public partial class OrcamentoRules : IOrcamentoRules
     {
         /// <summary>
         /// Atualizar Parcela Contrato.

@@ -8,7 +8,6 @@ using GalraRo.Regras.Venda.Orcamento;
 using GalraRo.Repositorios.Comum;
 using GalraRo.Spring.Data;
 using GalraRo.Venda.Contratos.Orcamento;
-using GalraRo.Venda.Contratos.Orcamento.Autorizado;
 
 namespace GalraRo.Venda.Regras.Orcamento
 {

@@ -7,7 +7,6 @@ using GalraRo.Integracao.Fenix;
 using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Regras.Venda.Orcamento;
 using GalraRo.Repositorios.Venda.Orcamento;
-using GalraRo.Spring.Data.Expressions;
 using GalraRo.Entidades.Financeiro;
 using GalraRo.Entidades.Vendedor;
 using GalraRo.Entidades.Produto;
@@ -40,7 +39,7 @@ namespace GalraRo.Venda.Regras.Orcamento
 
                 // Reloaded after the call because the external system recomputes the instalments;
                 // the local list is stale until then.
-                orcamento.Parcelamento = Repository.ObterParcelamento(orcamento);
+                orcamento.Parcelamento = GalraRo.Spring.Data.DomainBase<Entidades.Venda.Orcamento.Orcamento, GalraRo.Repositorios.Venda.Orcamento.IOrcamentoRepository, GalraRo.Regras.Venda.Orcamento.IOrcamentoRules>.Repository.ObterParcelamento(orcamento);
             }
         }
 

@@ -73,7 +73,7 @@ namespace GalraRo.Venda.Regras.Orcamento
                 
                 // The instalments are read back from the repository after the change so the
                 // quote's local Parcelamento matches what the legacy layer recalculated.
-                orcamento.Parcelamento = Repository.ObterParcelamento(orcamento);
+                orcamento.Parcelamento = GalraRo.Spring.Data.DomainBase<Entidades.Venda.Orcamento.Orcamento, GalraRo.Repositorios.Venda.Orcamento.IOrcamentoRepository, GalraRo.Regras.Venda.Orcamento.IOrcamentoRules>.Repository.ObterParcelamento(orcamento);
             }
         }
         

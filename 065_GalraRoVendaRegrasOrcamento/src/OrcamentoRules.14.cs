@@ -37,7 +37,7 @@ namespace GalraRo.Venda.Regras.Orcamento
         }
 
         public void DefinirFreteCarga(GalraRo.Entidades.Venda.Orcamento.Orcamento orcamento
-                                    , GalraRo.Venda.Contratos.Orcamento.Transporte.FreteContract frete)
+                                    , FreteContract frete)
         {
             using (var context = new GalraRo.Integracao.Fenix.InvokeContext(orcamento))
             {
@@ -65,7 +65,7 @@ namespace GalraRo.Venda.Regras.Orcamento
         }
 
         public void DefinirIndicador(GalraRo.Entidades.Venda.Orcamento.Orcamento orcamento
-                                   , GalraRo.Venda.Contratos.Orcamento.Cliente.IndicadorOrcamentoContract indicador)
+                                   , IndicadorOrcamentoContract indicador)
         {
             #region Definição do oIndicador
 
@@ -73,7 +73,7 @@ namespace GalraRo.Venda.Regras.Orcamento
             {
                 context.Call
                 (
-                    i => i.DefinirValor(((GalraRo.Venda.Contratos.Orcamento.Cliente.IndicadorContract)indicador).Codigo)
+                    i => i.DefinirValor(((IndicadorContract)indicador).Codigo)
                   , i => i.oIndicador
                   , true
                 );

@@ -1,6 +1,5 @@
 using System;
 using GalraRo.Core;
-using GalraRo.Entidades.Dominio;
 using GalraRo.Entidades.Venda;
 using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Integracao.Fenix;

@@ -52,7 +52,7 @@ namespace GalraRo.Venda.Regras.Orcamento
                 // afterwards.
                 i.Call(p => p.DefinirValor(codigoPlanoPagamento), p => p.oParcelamento.oControlePlanodePagamento.oPlanoDePagamento);
 
-                orcamento.Parcelamento = Repository.ObterParcelamento(orcamento);
+                orcamento.Parcelamento = GalraRo.Spring.Data.DomainBase<Entidades.Venda.Orcamento.Orcamento, GalraRo.Repositorios.Venda.Orcamento.IOrcamentoRepository, GalraRo.Regras.Venda.Orcamento.IOrcamentoRules>.Repository.ObterParcelamento(orcamento);
                 // Choosing a plan resets the payment method code to 0.
                 orcamento.CodigoFormaPagamento = 0;
                 orcamento.UtilizaPlanoPagamento = true;
@@ -67,7 +67,7 @@ namespace GalraRo.Venda.Regras.Orcamento
 
                 // Toggling the down payment only reloads the installments; totals are not
                 // recalculated here.
-                orcamento.Parcelamento = Repository.ObterParcelamento(orcamento);
+                orcamento.Parcelamento = GalraRo.Spring.Data.DomainBase<Entidades.Venda.Orcamento.Orcamento, GalraRo.Repositorios.Venda.Orcamento.IOrcamentoRepository, GalraRo.Regras.Venda.Orcamento.IOrcamentoRules>.Repository.ObterParcelamento(orcamento);
             }
         }
 	}

@@ -18,7 +18,7 @@ public partial class OrcamentoRules : GalraRo.Regras.Venda.Orcamento.IOrcamentoR
                 context.Call(i => i.nValorParcelaEntrada = valorEntrada);
                 // The instalment plan is reloaded inside the same context, after the down payment
                 // is set, so it reflects the new value.
-                orcamento.Parcelamento = Repository.ObterParcelamento(orcamento);
+                orcamento.Parcelamento = GalraRo.Spring.Data.DomainBase<Entidades.Venda.Orcamento.Orcamento, GalraRo.Repositorios.Venda.Orcamento.IOrcamentoRepository, GalraRo.Regras.Venda.Orcamento.IOrcamentoRules>.Repository.ObterParcelamento(orcamento);
             }
         }
 

@@ -6,12 +6,6 @@ using GalraRo.Integracao.Fenix;
 using GalraRo.Regras;
 using GalraRo.Regras.Venda.Orcamento;
 using GalraRo.Venda.Contratos.Orcamento;
-using GalraRo.Venda.Contratos.Orcamento.BRE;
-using GalraRo.Venda.Contratos.Orcamento.Financeiro;
-using GalraRo.Venda.Contratos.Orcamento.Transporte;
-using GalraRo.Venda.Contratos.Operacao;
-using GalraRo.Venda.Contratos.Orcamento.Historico;
-using GalraRo.Venda.Contratos.Orcamento.Renegociacao;
 using System;
 using System.Linq;
 

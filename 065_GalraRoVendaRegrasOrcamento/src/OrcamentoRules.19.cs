@@ -7,7 +7,7 @@ namespace GalraRo.Venda.Regras.Orcamento
         /// back-office engine, then reloads the carrier from the repository so the quote reflects
         /// what the engine stored.
         /// </summary>
-        public void DefinirTransportadora(Entidades.Venda.Orcamento.Orcamento orcamento, GalraRo.Venda.Contratos.Orcamento.Transporte.TransportadoraOrcamentoContract transportadora)
+        public void DefinirTransportadora(Entidades.Venda.Orcamento.Orcamento orcamento, TransportadoraOrcamentoContract transportadora)
         {
             using (Integracao.Fenix.InvokeContext context = new Integracao.Fenix.InvokeContext(orcamento))
             {
@@ -37,13 +37,13 @@ namespace GalraRo.Venda.Regras.Orcamento
                 // The engine stores the shift as "M" for Manha, "T" for Tarde, and an empty string
                 // otherwise; a null shift clears it.
                 if (turnoEntrega != null)
-                    context.CallWithouException(i => i.cTurnoEntrega = turnoEntrega == GalraRo.Comum.TurnosEntrega.Manha ? "M" : turnoEntrega == GalraRo.Comum.TurnosEntrega.Tarde ? "T" : string.Empty, i => fenixItemOrcamento);
+                    context.CallWithouException(i => i.cTurnoEntrega = turnoEntrega == GalraRo.Comum.TurnosEntrega.Manhã ? "M" : turnoEntrega == GalraRo.Comum.TurnosEntrega.Tarde ? "T" : string.Empty, i => fenixItemOrcamento);
                 else
                     context.CallWithouException(i => i.cTurnoEntrega = string.Empty, i => fenixItemOrcamento);
 
                 // Read back from the engine rather than copied from the argument, so any value
                 // other than "M" or "T" becomes null.
-                itemOrcamento.TurnoEntrega = context.Read(i => i.cTurnoEntrega == "M" ? (GalraRo.Comum.TurnosEntrega?)GalraRo.Comum.TurnosEntrega.Manha : i.cTurnoEntrega == "T" ? (GalraRo.Comum.TurnosEntrega?)GalraRo.Comum.TurnosEntrega.Tarde : null, i => fenixItemOrcamento);
+                itemOrcamento.TurnoEntrega = context.Read(i => i.cTurnoEntrega == "M" ? (GalraRo.Comum.TurnosEntrega?)GalraRo.Comum.TurnosEntrega.Manhã : i.cTurnoEntrega == "T" ? (GalraRo.Comum.TurnosEntrega?)GalraRo.Comum.TurnosEntrega.Tarde : null, i => fenixItemOrcamento);
 
                 itemOrcamento.DataMarcadaEntrega = context.Read(i => i.dEntregaMarcada, i => fenixItemOrcamento);
 

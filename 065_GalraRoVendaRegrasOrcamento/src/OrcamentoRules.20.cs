@@ -1,7 +1,4 @@
-using GalraRo.Core.Converter;
-using GalraRo.Core.Sistema;
 using GalraRo.Entidades.Comum;
-using GalraRo.Entidades.Dominio;
 using GalraRo.Entidades.Financeiro;
 using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Entidades.Vendedor;

@@ -1,7 +1,6 @@
 #region usings
 
 using GalraRo.Comum;
-using GalraRo.Comum.Calculo;
 using GalraRo.Entidades.Produto;
 using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Integracao.Fenix;
@@ -41,7 +40,7 @@ namespace GalraRo.Venda.Regras.Orcamento
                 if (item.DataMarcadaEntrega.HasValue)
                     context.Call(i => i.dEntregaMarcada = item.DataMarcadaEntrega.Value, i => itemOrcamento, true, false, null, true);
                 if (item.TurnoEntrega.HasValue)
-                    context.Call(i => i.cTurnoEntrega = item.TurnoEntrega.Value == TurnosEntrega.Manha ? "M" : item.TurnoEntrega.Value == TurnosEntrega.Tarde ? "T" : string.Empty, i => itemOrcamento, true, false, null, true);
+                    context.Call(i => i.cTurnoEntrega = item.TurnoEntrega.Value == TurnosEntrega.Manhã ? "M" : item.TurnoEntrega.Value == TurnosEntrega.Tarde ? "T" : string.Empty, i => itemOrcamento, true, false, null, true);
                 context.Call(i => i.DefinirEntregaPosterior(item.EntregaPosterior ? 1 : 0), i => itemOrcamento, true, false, null, true);
 
                 item.ValorTotal = context.Read(i => itemOrcamento.ObterValorTotal(), i => itemOrcamento);
@@ -62,7 +61,7 @@ namespace GalraRo.Venda.Regras.Orcamento
                 item.DataPrevisaoEntrega = context.Read(i => i.dPrevisaoEntrega, i => itemOrcamento);
                 item.DataMarcadaEntrega = context.Read(i => i.dEntregaMarcada, i => itemOrcamento);
                 // Codes other than "M" or "T" come back as no shift.
-                item.TurnoEntrega = context.Read(i => (i.cTurnoEntrega == "M") ? (TurnosEntrega?)TurnosEntrega.Manha : (i.cTurnoEntrega == "T") ? (TurnosEntrega?)TurnosEntrega.Tarde : (TurnosEntrega?)null, i => itemOrcamento);
+                item.TurnoEntrega = context.Read(i => (i.cTurnoEntrega == "M") ? (TurnosEntrega?)TurnosEntrega.Manhã : (i.cTurnoEntrega == "T") ? (TurnosEntrega?)TurnosEntrega.Tarde : (TurnosEntrega?)null, i => itemOrcamento);
 
                 return item;
             }

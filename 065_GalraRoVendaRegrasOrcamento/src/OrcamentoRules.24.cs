@@ -2,12 +2,6 @@ using GalraRo.Entidades.Vendedor;
 using GalraRo.Regras.Venda.Orcamento;
 using GalraRo.Repositorios.Venda.Orcamento;
 using GalraRo.Venda.Contratos.Orcamento;
-using GalraRo.Venda.Contratos.Orcamento.Financeiro.Parcelamento.FormaPagamento;
-using GalraRo.Venda.Contratos.Orcamento.Fretes;
-using GalraRo.Venda.Contratos.Orcamento.ListaProdutos;
-using GalraRo.Venda.Contratos.Orcamento.ListaProdutos.Itens;
-using GalraRo.Venda.Contratos.Orcamento.Parcelas;
-using GalraRo.Venda.Contratos.Orcamento.TabelaPreco;
 using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Integracao.Fenix;
 
@@ -100,7 +94,7 @@ namespace GalraRo.Venda.Regras.Orcamento
                 // The engine's instalment list is reloaded through the repository after
                 // generation, so the quote's Parcelamento reflects what the engine produced rather
                 // than local state.
-                orcamento.Parcelamento = Repository.ObterParcelamento(orcamento);
+                orcamento.Parcelamento = GalraRo.Spring.Data.DomainBase<Entidades.Venda.Orcamento.Orcamento, GalraRo.Repositorios.Venda.Orcamento.IOrcamentoRepository, GalraRo.Regras.Venda.Orcamento.IOrcamentoRules>.Repository.ObterParcelamento(orcamento);
             }
         }
 
@@ -114,7 +108,7 @@ namespace GalraRo.Venda.Regras.Orcamento
             Entidades.Venda.Orcamento.Orcamento orcamento = new Entidades.Venda.Orcamento.Orcamento(context.DynamicInstance);
             AdicionarParametrosBasicos(orcamento, oidFilial, codigoVendedor);
 
-            Repository.CarregarOrcamento(orcamento);
+            GalraRo.Spring.Data.DomainBase<Entidades.Venda.Orcamento.Orcamento, GalraRo.Repositorios.Venda.Orcamento.IOrcamentoRepository, GalraRo.Regras.Venda.Orcamento.IOrcamentoRules>.Repository.CarregarOrcamento(orcamento);
             AtualizarTotaisOrcamento(orcamento);
 
             // Registration in the session happens last, only after loading and totals succeed, so

@@ -2,28 +2,12 @@ using System;
 using GalraRo.Regras.Venda.Orcamento;
 using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Entidades.Venda;
-using GalraRo.Constantes.Venda.Orcamento;
 using GalraRo.Core;
-using Spring.Util;
-using GalraRo.Comum.Excessoes;
-using GalraRo.Entidades.Venda.Pedido;
 using GalraRo.Comum;
-using GalraRo.Constantes.Venda.Pedido;
-using GalraRo.Dominio.Administracao;
-using GalraRo.Enumeradores.Venda.Orcamento;
-using GalraRo.Enumeradores.Venda.Pedido;
-using GalraRo.Enumeradores.Venda;
-using GalraRo.Enumeradores.Financeiro;
-using GalraRo.Enumeradores.Produto;
-using GalraRo.Regras.Financeiro;
 using GalraRo.Spring.Data;
 using System.Linq;
 using GalraRo.Integracao.Fenix;
-using GalraRo.FabricaClientePedido;
-using GalraRo.Enumeradores.Financeiro.CartaoCredito;
 using System.Numerics;
-using GalraRo.Entidades.Venda.Cupom;
-using Spring.Stereotype;
 
 namespace GalraRo.Venda.Regras.Orcamento
 {

@@ -10,15 +10,11 @@ namespace GalraRo.Venda.Regras.Orcamento
 
     using GalraRo.Comum;
     using GalraRo.Core;
-    using GalraRo.Entidades.Venda.Base;
     using GalraRo.Entidades.Venda.Orcamento;
     using GalraRo.Integracao.Fenix;
     using GalraRo.Regras.Venda.Orcamento;
     using GalraRo.Venda.Contratos.Orcamento;
-    using GalraRo.Venda.Contratos.Orcamento.Profissionais;
     using GalraRo.Venda.Contratos.Orcamento.Produto;
-    using GalraRo.Venda.Contratos.Orcamento.Equipamento;
-    using GalraRo.Venda.Contratos.Orcamento.ValoresAcessorios;
     using GalraRo.Vendedor.Contratos;
 
     #endregion Using

@@ -4,7 +4,6 @@ using GalraRo.Comum;
 using GalraRo.Core.Enums;
 using GalraRo.Entidades.Venda;
 using GalraRo.Regras.Venda.Orcamento;
-using GalraRo.Venda.Contratos.Orcamento.Profissionais;
 using System.Linq;
 using GalraRo.Integracao.Fenix;
 

@@ -58,7 +58,7 @@ namespace GalraRo.Venda.Regras.Orcamento
                // Throws only when the caller asks for it: an open-pending quote with
                // inconsistencies, or any quote with PossuiErros. Otherwise the result is returned
                // even for an invalid quote.
-               if (jogarExcecaoSeInvalido && (orcamento.Situacao == SituacaoVenda.AbertoPendente && orcamento.Inconsistencias != null && orcamento.Inconsistencias.Any() || orcamento.PossuiErros))
+               if (jogarExcecaoSeInvalido && (orcamento.Situacao == GalraRo.Comum.SituacaoVenda.Pendente && orcamento.Inconsistencias != null && orcamento.Inconsistencias.Any() || orcamento.PossuiErros))
                {
                    throw new DomainLayerException("Orçamento possui erros ou pendências", orcamento.Inconsistencias?.TransformList<TipoInconsistenciaContract>());
                }

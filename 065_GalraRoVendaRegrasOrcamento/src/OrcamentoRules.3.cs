@@ -1,20 +1,9 @@
 using GalraRo.Core;
 using GalraRo.Core.Exceptions;
-using GalraRo.Dominio.Contratos;
-using GalraRo.Entidades.Venda.Fenix;
 using GalraRo.Entidades.Venda.Orcamento;
-using GalraRo.Financeiro.Contratos.CondicoesPagamento;
 using GalraRo.Financeiro.Contratos.Parcelamento;
-using GalraRo.Financeiro.Contratos.TabelasAuxiliares;
 using GalraRo.Integracao.Fenix;
-using GalraRo.Produto.Contratos.Produtos;
 using GalraRo.Regras.Venda.Orcamento;
-using GalraRo.Venda.Contratos.Componentes;
-using GalraRo.Venda.Contratos.Comprovante;
-using GalraRo.Venda.Contratos.Enums;
-using GalraRo.Venda.Contratos.Itens;
-using GalraRo.Venda.Proxies.Orcamento.Filtro;
-using GalraRo.Venda.Proxies.Orcamento.Itens;
 using GalraRo.Vendedor.Contratos;
 
 namespace GalraRo.Venda.Regras.Orcamento

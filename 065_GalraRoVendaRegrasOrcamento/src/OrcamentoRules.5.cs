@@ -1,22 +1,12 @@
-using GalraRo.Venda.Contratos.Orcamento.Profissionais;
 using GalraRo.Venda.Contratos.Orcamento;
 using System;
 using GalraRo.Integracao.Fenix;
 using System.Collections.Generic;
-using GalraRo.Venda.Contratos.Orcamento.Estoque;
 using System.Linq;
-using GalraRo.Venda.Contratos.Orcamento.Comissao;
-using GalraRo.Producao.Helpers.Picking;
-using GalraRo.Producao.Helpers.Picking.Recalculo;
 using GalraRo.Core;
-using GalraRo.Regras.Venda.Integracao.Fenix.Entrega.Reposicao;
 using GalraRo.Vendedor.Contratos;
 using GalraRo.Vendedor;
-using GalraRo.Financeiro.Contratos.Operacao;
-using GalraRo.Venda.Helpers.Prospecto;
 using GalraRo.Entidades.Venda.Orcamento;
-using GalraRo.Venda.Contratos.Produto;
-using GalraRo.Regras.Prospecto;
 
 namespace GalraRo.Venda.Regras.Orcamento
 {

@@ -1,6 +1,5 @@
 using GalraRo.Comum;
 using GalraRo.Core.Enums;
-using GalraRo.Core.Stash;
 using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Integracao.Fenix;
 using GalraRo.Regras.Venda.Orcamento;
@@ -46,7 +45,7 @@ namespace GalraRo.Venda.Regras.Orcamento
 
                 // Reads run only after every write, so derived values such as VendaComAutorizado
                 // see the new purpose, status and operation type.
-                orcamento.Situacao = context.Read(i => EnumHelper.GetItemByValue(typeof(SituacaoVenda), i.cSituacaoOrcamento));
+                orcamento.Situacao = context.Read(i => EnumHelper.GetItemByValue(typeof(GalraRo.Comum.SituacaoVenda), i.cSituacaoOrcamento));
                 orcamento.FinalidadeVenda =  context.Read(i => i.ObterFinalidade());
                 orcamento.DataValidade = context.Read(i => i.dValidade);
                 orcamento.VendaComAutorizado = context.Read(i => i.VerificarVendaComAutorizado());

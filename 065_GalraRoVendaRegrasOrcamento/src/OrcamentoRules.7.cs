@@ -10,7 +10,7 @@ using GalraRo.Spring.Data;
 
 namespace GalraRo.Venda.Regras.Orcamento
 {
-    public class OrcamentoRules : IOrcamentoRules
+    public partial class OrcamentoRules : IOrcamentoRules
     {
         public void AtualizarEnderecos(Entidades.Venda.Orcamento.Orcamento orcamento, IList<EnderecoContract> enderecos)
         {
@@ -51,7 +51,7 @@ namespace GalraRo.Venda.Regras.Orcamento
                     invoke.Call(i => i.dEntregaMarcada = dataMarcadaEntrega.Value);
 
                 if(turnoEntrega.HasValue)
-                    invoke.Call(i => i.cTurnoEntrega = turnoEntrega == TurnosEntrega.Manha ? "M" : turnoEntrega == TurnosEntrega.Tarde ? "T" : string.Empty);
+                    invoke.Call(i => i.cTurnoEntrega = turnoEntrega == TurnosEntrega.Manhã ? "M" : turnoEntrega == TurnosEntrega.Tarde ? "T" : string.Empty);
 
                 // The deferred-delivery flag is always written, unlike the dates and shift, which
                 // are left untouched when not supplied.
@@ -64,7 +64,7 @@ namespace GalraRo.Venda.Regras.Orcamento
                 // Only "M" and "T" map back to a shift; any other value, including the empty
                 // string written for an unknown shift, is read back as null.
                 orcamento.TurnoEntrega = (TurnosEntrega?) invoke.Read(i => i.cTurnoEntrega == "M"
-                    ? TurnosEntrega.Manha
+                    ? TurnosEntrega.Manhã
                     : i.cTurnoEntrega == "T" 
                         ? TurnosEntrega.Tarde 
                         : (TurnosEntrega?) null);

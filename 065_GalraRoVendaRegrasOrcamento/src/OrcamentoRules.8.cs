@@ -1,32 +1,11 @@
 #region Dependencias.
 
 using GalraRo.Core;
-using GalraRo.DataAnnotations;
 using GalraRo.Entidades.Produto;
 using GalraRo.Integracao.Fenix;
-using GalraRo.Regras.Financeiro.Parcelamento;
 using GalraRo.Regras.Produto;
 using GalraRo.Regras.Venda.Orcamento;
-using GalraRo.Regras.Vendedor.Meta;
-using GalraRo.Repositorios.Financeiro.Koquest;
-using GalraRo.Repositorios.Financeiro.OrdenacaoPreferidaParcela;
-using GalraRo.Repositorios.Financeiro.RegraParcelamento;
-using GalraRo.Repositorios.Financeiro.Simulacao;
-using GalraRo.Repositorios.Fiscal.GrupoICMS;
-using GalraRo.Repositorios.Produto.EmpresaKit;
-using GalraRo.Repositorios.Produto.EmpresaProduto;
-using GalraRo.Repositorios.Produto.Kit;
-using GalraRo.Repositorios.Produto.Produto;
-using GalraRo.Repositorios.Venda.CancelamentoDesconto;
-using GalraRo.Repositorios.Venda.Devolucao;
 using GalraRo.Repositorios.Venda.Orcamento;
-using GalraRo.Repositorios.Venda.RegraVendaAtacado;
-using GalraRo.Repositorios.Venda.Venda;
-using GalraRo.Repositorios.Venda.ZoomVenda;
-using GalraRo.Repositorios.Vendedor.Equipes;
-using GalraRo.Repositorios.Vendedor.PerfilAlteracaoVenda;
-using GalraRo.Repositorios.Vendedor.ServicoVendaAcessorio;
-using GalraRo.Repositorios.Vendedor.MetasVendedorLoja;
 using GalraRo.Spring.Data;
 #endregion
 

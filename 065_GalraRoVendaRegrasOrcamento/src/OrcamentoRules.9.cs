@@ -2,30 +2,16 @@ using System;
 using GalraRo.Core;
 using GalraRo.Regras.Venda.Orcamento;
 using GalraRo.Integracao.Fenix;
-using GalraRo.Venda.Impl.Orcamento;
-using GalraRo.Financeiro.Impl.Parcelamento;
 using GalraRo.Entidades.Venda.Orcamento;
-using GalraRo.Entidades.Venda.ItensFornecedor;
 using GalraRo.Comum.Servicos;
 
-using GalraRo.Comum.Contratos.Interfaces;
-using GalraRo.Comum.LogErro;
-using GalraRo.Comum.Seguranca;
-using GalraRo.Comum.Utilitarios;
 
 using GalraRo.Entidades.Comum;
 using GalraRo.Entidades.Produto;
-using GalraRo.Entidades.Venda.Pedido;
 using GalraRo.Entidades.Venda;
-using GalraRo.Entidades.Venda.Solicitacao;
 
-using GalraRo.Entidades.Venda.PedidoTroca;
 using GalraRo.Financeiro.Contratos.Parcelamento;
 using GalraRo.Venda.Contratos.Orcamento;
-using GalraRo.Venda.Impl.VendaEntregaFutura;
-using GalraRo.Entidades.Venda.Reputacao;
-using GalraRo.Regras.Produto.CustoItem;
-using GalraRo.Integracao.Core;
 
 namespace GalraRo.Venda.Regras.Orcamento
 {

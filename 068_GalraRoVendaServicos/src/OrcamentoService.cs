@@ -29,7 +29,7 @@ using GalraRo.Venda.Contratos.Orcamento.Profissionais;
 using GalraRo.Venda.Contratos.Orcamento.Transporte;
 using GalraRo.Venda.Contratos.Orcamento.Vendedor;
 using TipoEntrega = GalraRo.Entidades.Venda.Orcamento.TipoEntrega;
-using TipoEntregaContract = GalraRo.Venda.Contratos.Orcamento.Transporte.TipoEntregaContract;
+using TipoEntregaContract = TipoEntregaContract;
 
 namespace GalraRo.Venda.Servicos
 {
@@ -64,7 +64,7 @@ namespace GalraRo.Venda.Servicos
             return itensOrcamento != null && itensOrcamento.Any() ? itensOrcamento.TransformList<ItemOrcamentoContract>() : null;
         }
 
-        public AdicionarProfissionaisContract AdicionarProfissionais(string identificadorOrcamento, IList<Contratos.Orcamento.Profissionais.ProfissionalContract> profissionais)
+        public AdicionarProfissionaisContract AdicionarProfissionais(string identificadorOrcamento, IList<ProfissionalContract> profissionais)
         {
             var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             orcamento.AdicionarProfissionais(profissionais);
@@ -304,11 +304,11 @@ namespace GalraRo.Venda.Servicos
             return orcamento.Transform<ItensTotaisOrcamentoContract>();
         }
         
-        public Contratos.Orcamento.Autorizado.DefinirAutorizadoContract DefinirAutorizado(Contratos.Orcamento.Autorizado.DefinirAutorizadoEntradaContract definirAutorizado)
+        public DefinirAutorizadoContract DefinirAutorizado(DefinirAutorizadoEntradaContract definirAutorizado)
         {
             var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(definirAutorizado.IdentificadorOrcamento);
             orcamento.DefinirAutorizado(definirAutorizado);
-            return orcamento.Transform<Contratos.Orcamento.Autorizado.DefinirAutorizadoContract>();            
+            return orcamento.Transform<DefinirAutorizadoContract>();            
         }
         
         public ItensTotaisOrcamentoContract DefinirDataMarcadaEntregaItemOrcamento(string identificadorOrcamento, int identificador, DateTime? dataMarcadaEntrega)
@@ -762,13 +762,13 @@ namespace GalraRo.Venda.Servicos
         /// <summary>
         /// Lists buyers authorised for the quote's customer, paged by the filters.
         /// </summary>
-        public PageMessage<GalraRo.Venda.Contratos.Orcamento.Autorizado.AutorizadoContract> ListarAutorizados(
-            GalraRo.Venda.Contratos.Orcamento.Autorizado.FiltrosListarAutorizadosContract filtros)
+        public PageMessage<AutorizadoContract> ListarAutorizados(
+            FiltrosListarAutorizadosContract filtros)
         {            
             var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(filtros.IdentificadorOrcamento);
             
             var autorizados = DomainBaseNoRules<Entidades.Venda.Orcamento.Autorizado, Repositorios.Venda.Orcamento.IAutorizadoRepository>.Repository.Listar(orcamento, filtros);
-            return autorizados == null ? null : autorizados.Transform<PageMessage<GalraRo.Venda.Contratos.Orcamento.Autorizado.AutorizadoContract>>();
+            return autorizados == null ? null : autorizados.Transform<PageMessage<AutorizadoContract>>();
         }
 
         /// <summary>
@@ -821,7 +821,7 @@ namespace GalraRo.Venda.Servicos
         }
 
         public PageMessage<FreteContract> ListarFretes(
-            GalraRo.Venda.Contratos.Orcamento.Transporte.FiltrosListarFretesContract filtros)
+            FiltrosListarFretesContract filtros)
         {
             var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(filtros.IdentificadorOrcamento);
             var fretes = DomainBaseNoRules<Frete, GalraRo.Repositorios.Venda.Orcamento.IFreteRepository>.Repository.Listar(orcamento, filtros);
@@ -835,12 +835,12 @@ namespace GalraRo.Venda.Servicos
             return null;
         }
                 
-        public PageMessage<GalraRo.Venda.Contratos.Orcamento.Cliente.IndicadorContract> ListarIndicadores(GalraRo.Venda.Contratos.Orcamento.Cliente.FiltrosIndicadorContract filtros)
+        public PageMessage<IndicadorContract> ListarIndicadores(FiltrosIndicadorContract filtros)
         {
             var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(filtros.IdentificadorOrcamento);
 
             var indicador = DomainBaseNoRules<Entidades.Cliente.Indicador, GalraRo.Repositorios.Venda.Orcamento.IIndicadorRepository>.Repository.Listar(orcamento, filtros);
-            return indicador == null ? null : indicador.Transform<PageMessage<GalraRo.Venda.Contratos.Orcamento.Cliente.IndicadorContract>>();
+            return indicador == null ? null : indicador.Transform<PageMessage<IndicadorContract>>();
         }
         
         public PageMessage<OrcamentoListaContract> ListarOrcamentos(FiltrosPesquisarOrcamentoContract filtros)
@@ -869,11 +869,11 @@ namespace GalraRo.Venda.Servicos
             return produtos == null ? null : produtos.Transform<PageMessage<GalraRo.Produto.Contratos.Lote.ProdutoControleLoteContract>>();
         }
 
-        public PageMessage<GalraRo.Venda.Contratos.Orcamento.Profissionais.ProfissionalContract> ListarProfissionais(
-            GalraRo.Venda.Contratos.Orcamento.Profissionais.FiltrosListarProfissionaisContract filtros)
+        public PageMessage<ProfissionalContract> ListarProfissionais(
+            FiltrosListarProfissionaisContract filtros)
         {
             var profissional = DomainBaseNoRules<Profissional, GalraRo.Repositorios.Venda.Orcamento.IProfissionalRepository>.Repository.Listar(filtros);
-            return profissional == null ? null : profissional.Transform<PageMessage<GalraRo.Venda.Contratos.Orcamento.Profissionais.ProfissionalContract>>();
+            return profissional == null ? null : profissional.Transform<PageMessage<ProfissionalContract>>();
         }
 
         public IList<RoteiroEntregaContract> ListarRoteirosEntrega(string identificadorOrcamento)
@@ -902,7 +902,7 @@ namespace GalraRo.Venda.Servicos
             return tipoEntregas?.TransformList<TipoEntregaContract>();
         }
 
-        public PageMessage<TipoEntregaOrcamentoContract> ListarTiposEntregaOrcamento(GalraRo.Venda.Contratos.Orcamento.Transporte.FiltrosListarTiposEntregaContract filtros)
+        public PageMessage<TipoEntregaOrcamentoContract> ListarTiposEntregaOrcamento(FiltrosListarTiposEntregaContract filtros)
         {
             var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(filtros.IdentificadorOrcamento);
             var tipoEntregaOrcamentos = DomainBaseNoRules<TipoEntregaOrcamento, Repositorios.Venda.Orcamento.ITipoEntregaOrcamentoRepository>.Repository.Listar(orcamento, filtros);            
@@ -941,12 +941,12 @@ namespace GalraRo.Venda.Servicos
             return vendedores == null ? null : vendedores.Transform<PageMessage<GalraRo.Vendedor.Contratos.VendedorContract>>();
         }
 
-        public GalraRo.Venda.Contratos.Orcamento.Autorizado.AutorizadoContract ObterAutorizado(string identificadorOrcamento)
+        public AutorizadoContract ObterAutorizado(string identificadorOrcamento)
         {
             var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
 
             var autorizado = orcamento.ObterAutorizado();
-            return autorizado == null ? null : autorizado.Transform<GalraRo.Venda.Contratos.Orcamento.Autorizado.AutorizadoContract>();
+            return autorizado == null ? null : autorizado.Transform<AutorizadoContract>();
         }
 
         public string ObterDAV(string identificadorOrcamento)
@@ -1327,14 +1327,14 @@ namespace GalraRo.Venda.Servicos
         /// Lists the order's items that are pending stock, by order number. Returns null when the
         /// repository returns none.
         /// </summary>
-        public IList<Contratos.Orcamento.Produto.ItemOrcamentoContract> ObterItensPendenteOrcamento(int numeroOrcamento)
+        public IList<ItemOrcamentoContract> ObterItensPendenteOrcamento(int numeroOrcamento)
         {
             IList<ItemPedido> itensPendente = DomainBaseRepository<Entidades.Venda.ItemPedido, IItemPedidoRepository>.Repository.ListarItensPendenteEstoque(
                 numeroOrcamento);
                         
             return itensPendente == null
                    ? null
-                   : itensPendente.TransformList<Contratos.Orcamento.Produto.ItemOrcamentoContract>();
+                   : itensPendente.TransformList<ItemOrcamentoContract>();
         }        
         #endregion
     }

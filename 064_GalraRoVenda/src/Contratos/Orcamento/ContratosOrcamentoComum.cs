@@ -19,6 +19,7 @@ global using FiltrosListarLotesProdutoContract = GalraRo.Orcamento.Comum.Contrat
 global using FiltrosListarProfissionaisContract = GalraRo.Orcamento.Comum.Contratos.FiltrosListarProfissionaisContract;
 global using FiltrosListarTiposEntregaContract = GalraRo.Orcamento.Comum.Contratos.FiltrosListarTiposEntregaContract;
 global using FreteContract = GalraRo.Orcamento.Comum.Contratos.FreteContract;
+global using GerarParcelasContract = GalraRo.Orcamento.Comum.Contratos.GerarParcelasContract;
 global using IndicadorContract = GalraRo.Orcamento.Comum.Contratos.IndicadorContract;
 global using IndicadorOrcamentoContract = GalraRo.Orcamento.Comum.Contratos.IndicadorOrcamentoContract;
 global using ItemOrcamentoContract = GalraRo.Orcamento.Comum.Contratos.ItemOrcamentoContract;
