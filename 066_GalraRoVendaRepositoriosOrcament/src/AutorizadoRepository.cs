@@ -1,6 +1,5 @@
 using GalraRo.Data.Pagging;
 using GalraRo.Entidades.Venda.Orcamento;
-using GalraRo.Venda.Contratos.Orcamento.Autorizado;
 using System.Collections.Generic;
 using GalraRo.Integracao.Fenix;
 using GalraRo.Repositorios.Venda.Orcamento;
@@ -20,7 +19,7 @@ namespace GalraRo.Venda.Repositorios.Orcamento
 		public PageMessage<Autorizado> Listar(GalraRo.Entidades.Venda.Orcamento.Orcamento orcamento, FiltrosListarAutorizadosContract filtros)
 		{
 			using (var invoke = new InvokeContext(orcamento))
-				return invoke.List(
+				return invoke.List<Autorizado>(
 					(o, c) => o.oClienteAutorizado.ObterLista(filtros.Nome));
 		}
 

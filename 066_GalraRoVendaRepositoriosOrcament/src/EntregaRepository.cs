@@ -17,7 +17,7 @@ namespace GalraRo.Venda.Repositorios.Orcamento
 		{
 			using (var invoke = new InvokeContext(orcamento))
 			{
-				PageMessage<RoteiroEntrega> page = invoke.List(
+				PageMessage<RoteiroEntrega> page = invoke.List<RoteiroEntrega>(
 					(o, c) => o.oEndereco.ObterListaRoteiroEntrega());
 
 				// This returns null, not an empty list, when the page or its Entities is null.

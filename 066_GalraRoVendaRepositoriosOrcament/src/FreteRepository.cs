@@ -1,6 +1,5 @@
 using GalraRo.Data.Pagging;
 using GalraRo.Entidades.Venda.Orcamento;
-using GalraRo.Venda.Contratos.Orcamento.Transporte;
 using System.Collections.Generic;
 using GalraRo.Integracao.Fenix;
 using GalraRo.Repositorios.Venda.Orcamento;
@@ -18,10 +17,10 @@ namespace GalraRo.Venda.Repositorios.Orcamento
 			{
 				// filtros must not be null. Its page size and page number are read before the call
 				// and passed through unchanged.
-				return invoke.List(
+				return invoke.List<Frete>(
 					(o, c) => o.oFrete.ObterListaFretePorCarga(),
-					pageSize: filtros.TamanhoPagina,
-					pageNumber: filtros.NumeroPagina);
+					tamanhoPagina: filtros.TamanhoPagina,
+					pagina: filtros.NumeroPagina);
 			}
 		}
 

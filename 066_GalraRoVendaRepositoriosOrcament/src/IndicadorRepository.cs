@@ -5,7 +5,6 @@ using GalraRo.Core;
 using GalraRo.Data.Pagging;
 using GalraRo.Entidades.Cliente;
 using GalraRo.Entidades.Venda.Orcamento;
-using GalraRo.Fenix.Repository.DTO;
 using GalraRo.Integracao.Fenix;
 using GalraRo.Repositorios.Venda.Orcamento;
 using GalraRo.Venda.Contratos.Orcamento.Cliente;
@@ -32,7 +31,7 @@ namespace GalraRo.Venda.Repositorios.Orcamento
             using (var invoke = new InvokeContext(orcamento, true))
             {
                 return invoke.List<Indicador>((o, c) => 
-                                                  o.ObterLista(filtros.Todos, filtros.Nome),
+                                                  o.ObterLista(!filtros.SomenteIndicadoresRelacionadosPesquisa, filtros.Nome),
                                               i => i.oIndicador, 
                                               filtros.TamanhoPagina, 
                                               filtros.NumeroPagina, 

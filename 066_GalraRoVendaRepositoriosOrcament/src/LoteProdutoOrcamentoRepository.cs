@@ -3,11 +3,9 @@ using System.Linq;
 using GalraRo.Comum.Contratos;
 using GalraRo.Data.Pagging;
 using GalraRo.Entidades.Venda.Orcamento;
-using GalraRo.Fenix.Repository.DTO;
 using GalraRo.Integracao.Fenix;
 using GalraRo.Repositorios.Venda.Orcamento;
 using GalraRo.Venda.Contratos.Orcamento.Produto;
-using GalraRo.Integracao.Fenix.DTO;
 using GalraRo.Entidades.Produto.Lote;
 
 namespace GalraRo.Venda.Repositorios.Orcamento

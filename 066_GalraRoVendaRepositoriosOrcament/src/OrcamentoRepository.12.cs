@@ -5,7 +5,6 @@ using GalraRo.Entidades.Transporte;
 using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Integracao.Fenix;
 using GalraRo.Repositorios.Venda.Orcamento;
-using GalraRo.Venda.Contratos.Orcamento.ItemOrcamento;
 
 namespace GalraRo.Venda.Repositorios.Orcamento
 {

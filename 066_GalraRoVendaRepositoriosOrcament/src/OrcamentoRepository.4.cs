@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.CSharp.RuntimeBinder;
-using GalraRo.Comum.Helpers;
 using GalraRo.Core;
 using GalraRo.Entidades.Financeiro.Parcelamento;
 using GalraRo.Entidades.Venda.Orcamento;
@@ -31,7 +30,7 @@ namespace GalraRo.Venda.Repositorios.Orcamento
                 // The installment list is reached through the quote's own dynamic instance, while
                 // ListarPlanosPagamento goes through context.DynamicInstance; both resolve members
                 // at run time, so a renamed member fails only when called.
-                var list = context.List<ParcelaPlanoPagamento>(predicate, ((ObjectBase)orcamento).DynamicInstance.oParcelamento.oControlePlanodePagamento.oParcelaPlano);
+                var list = context.List<ParcelaPlanoPagamento>(predicate, ((dynamic)orcamento.DynamicInstance).oParcelamento.oControlePlanodePagamento.oParcelaPlano);
 
                 // A null list yields null rather than an empty list.
                 return list != null ? list.Entities : null;

@@ -7,7 +7,6 @@ using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Integracao.Fenix;
 using GalraRo.Security;
 using GalraRo.Repositorios.Venda.Orcamento;
-using Spring.Context.Attributes;
 using System.Linq;
 
 namespace GalraRo.Venda.Repositorios.Orcamento
@@ -84,7 +83,7 @@ namespace GalraRo.Venda.Repositorios.Orcamento
                 if (codigoFormaPagamento > 0) invoke.Call(x => x.oFormaDePagamento.DefinirValor(codigoFormaPagamento), y => parcelamento, true);
 
                 return
-                    invoke.Execute<List<TipoDocumento>>((o, c) => o.oTipoDeDocumento.BuscarLista(), parcelamento, false,
+                    invoke.Execute<List<TipoDocumento>>((o, c) => o.oTipoDeDocumento.BuscarLista(), (object)parcelamento, false,
                         false);
             }
         }

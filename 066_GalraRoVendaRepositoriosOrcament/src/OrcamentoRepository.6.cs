@@ -27,11 +27,11 @@ namespace GalraRo.Venda.Repositorios.Orcamento
                     {
                         // A down payment (Entrada) is filtered the same way as a cash payment,
                         // both by "VISTA".
-                        case TipoParcela.AVista:
+                        case TipoParcela.Vista:
                         case TipoParcela.Entrada:
                             context.Call(i => i.AdicionarFiltro(i.oENum.Enum_VistaPrazo(), "VISTA"), true, false, null, true);
                             break;
-                        case TipoParcela.Parcela:
+                        case TipoParcela.Prazo:
                             context.Call(i => i.AdicionarFiltro(i.oENum.Enum_VistaPrazo(), "PRAZO"), true, false, null, true);
                             break;
                         // Any other installment type adds the filter with an empty value rather
@@ -56,17 +56,17 @@ namespace GalraRo.Venda.Repositorios.Orcamento
         {
             using (var context = new InvokeContext(orcamento, true))
             {
-                // A cash payment method allows only the AVista installment type; any other method
+                // A cash payment method allows only the Vista installment type; any other method
                 // allows a down payment plus term installments.
                 var vista = context.Read(i => i.ObterAVista(), i => i.oParcelamento.oFormaDePagamento)
                     ? new List<TipoParcela>()
                     {
-                        TipoParcela.AVista
+                        TipoParcela.Vista
                     }
                     : new List<TipoParcela>()
                     {
                         TipoParcela.Entrada
-                        ,TipoParcela.Parcela
+                        ,TipoParcela.Prazo
                     };
 
                 return vista;

@@ -2,18 +2,12 @@ using GalraRo.Dominio;
 using GalraRo.Entidades.Cliente;
 using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Integracao.Fenix;
-using GalraRo.Repositorios.Cliente.Indicador;
-using GalraRo.Repositorios.Produto.Recurso;
-using GalraRo.Repositorios.Produto.RecursoFabrica;
-using GalraRo.Repositorios.Produto.RecursoValor;
 using GalraRo.Repositorios.Venda.Orcamento;
-using GalraRo.Repositorios.Venda.OrcamentoItem;
-using GalraRo.Venda.Repositorios.Produto.OrcamentoItemSubForma;
 using System.Linq.Expressions;
 
 namespace GalraRo.Venda.Repositorios.Orcamento
 {
-    public class OrcamentoRepository : RepositoryBase, IOrcamentoRepository
+    public partial class OrcamentoRepository : RepositoryBase, IOrcamentoRepository
     {
         /// <summary>
         /// Efetua o acesso a base de dados retornando os dados do indicador do orçamento.

@@ -97,7 +97,7 @@ namespace GalraRo.Venda.Repositorios.Orcamento
                     return o.BuscarLista();
                 };
 
-                var retorno = invokeContext.List<CarenciaParcelaPlanoPagamento>(Selecionar, orcamento.DynamicInstance.oParcelamento.oControlePlanodePagamento.oCarenciaParcela);
+                var retorno = invokeContext.List<CarenciaParcelaPlanoPagamento>(Selecionar, ((dynamic)orcamento.DynamicInstance).oParcelamento.oControlePlanodePagamento.oCarenciaParcela);
 
                 // Yields null, not an empty list, when the integration layer returns nothing, so
                 // callers must check for null.

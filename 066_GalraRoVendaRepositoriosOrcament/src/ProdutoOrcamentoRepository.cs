@@ -1,3 +1,4 @@
+using System.Linq;
 using GalraRo.Data.Pagging;
 using GalraRo.Entidades.Produto;
 using GalraRo.Entidades.Produto.Lote;

@@ -3,7 +3,6 @@ using GalraRo.Data.Pagging;
 using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Integracao.Fenix;
 using GalraRo.Repositorios.Venda.Orcamento;
-using GalraRo.Venda.Contratos.Orcamento.Transporte;
 
 namespace GalraRo.Venda.Repositorios.Orcamento
 {

@@ -25,7 +25,7 @@ namespace GalraRo.Venda.Repositorios.Orcamento
                     string BuscarListaTipodeentrega = o.BuscarLista(string.Empty);
 
                     return BuscarListaTipodeentrega;
-                }, registerOnAllowResultSet: true);
+                });
 
                 return pageMessage?.Entities.ToList();
             }

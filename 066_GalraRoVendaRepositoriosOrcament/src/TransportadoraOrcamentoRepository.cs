@@ -20,7 +20,7 @@ namespace GalraRo.Venda.Repositorios.Orcamento
                     string BuscarListaTransportadora = o.BuscarLista(o.oTransportadora);
 
                     return BuscarListaTransportadora;
-                }, registerOnAllowResultSet: true);
+                });
 
                 // Null when the call yields no page or no entities, not an empty list.
                 return pageMessage?.Entities?.ToList();
@@ -39,7 +39,7 @@ namespace GalraRo.Venda.Repositorios.Orcamento
                     string BuscarListaTransportadora = o.BuscarLista(o.oTransportadoraRedespacho);
 
                     return BuscarListaTransportadora;
-                }, registerOnAllowResultSet: true);
+                });
 
                 return pageMessage?.Entities?.ToList();
             }
