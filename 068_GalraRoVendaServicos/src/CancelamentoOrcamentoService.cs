@@ -14,7 +14,6 @@ using GalraRo.Security;
 using GalraRo.Spring.Data;
 using GalraRo.Venda.Contratos.Orcamento.Cancelamento;
 using GalraRo.Venda.Excecoes.Orcamento;
-using GalraRo.Venda.Facade;
 using Spring.Transaction.Interceptor;
 using System;
 using System.Collections.Generic;
@@ -49,7 +48,7 @@ namespace GalraRo.Venda.Servicos
             if (pedido == null)
                 return null;
 
-            if (pedido.Situacao == SituacaoVenda.Cancelada)
+            if (pedido.Situacao == GalraRo.Comum.SituacaoVenda.Cancelado)
                 throw new OrcamentoJaCanceladoException();
 
             pedido.Itens = pedido.OrdernarItens();
@@ -156,7 +155,7 @@ namespace GalraRo.Venda.Servicos
             var parametroGerarNotaCreditoCancelamentoPedido = Parametro.Igual("GERAR_NOTA_CREDITO_CANCELAMENTO_PEDIDO", "S");
             // When credit notes are generated on cancellation, an invoiced order also needs the
             // TPO parameter, or the note cannot be issued.
-            if (parametroGerarNotaCreditoCancelamentoPedido == true && pedido.Situacao == SituacaoVenda.Faturada && String.IsNullOrEmpty(Parametro.Obter("TPO_GERACAO_NOTA_CREDITO_CANCELAMENTO_PEDIDO")))
+            if (parametroGerarNotaCreditoCancelamentoPedido == true && pedido.Situacao == GalraRo.Comum.SituacaoVenda.Faturado && String.IsNullOrEmpty(Parametro.Obter("TPO_GERACAO_NOTA_CREDITO_CANCELAMENTO_PEDIDO")))
                 throw new ParametroTPOParaGeracaoDeNotaDeCreditoException();
 
             if (!pedido.PossiuCPFCNPJCliente)

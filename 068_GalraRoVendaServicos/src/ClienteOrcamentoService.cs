@@ -20,7 +20,7 @@ namespace GalraRo.Venda.Servicos
 
         public ClienteContract ObterClienteOrcamento(string identificadorOrcamento)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             // A quote without a customer gives null.
             return orcamento.Cliente?.Transform<ClienteContract>();
         }

@@ -5,8 +5,7 @@ using GalraRo.Financeiro.Contratos;
 using GalraRo.Financeiro.Contratos.Parcelamento;
 using GalraRo.Repositorios.Venda.Orcamento;
 using GalraRo.Spring.Data;
-using GalraRo.Venda.Contratos.Orcamento.Financeiro.Parcelamento;
-using GalraRo.Venda.Contratos.Orcamento.Financeiro.Parcelamento.PlanoPagamento;
+using GalraRo.Venda.Contratos.Orcamento;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -20,43 +19,43 @@ namespace GalraRo.Venda.Servicos
     {
         public AtualizarParcelaContract AtualizarParcela(string identificadorOrcamento, ParcelaContract parcela)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             orcamento.AtualizarParcela(parcela);
             return orcamento.Transform<AtualizarParcelaContract>();
         }
 
         public AtualizarParcelaContratoContract AtualizarParcelaContrato(string identificadorOrcamento, ParcelaContract parcela)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             orcamento.AtualizarParcelaContrato(parcela);
             return orcamento.Transform<AtualizarParcelaContratoContract>();
         }
 
         public ExcluirParcelasContract ExcluirParcelas(string identificadorOrcamento, IList<ParcelaContract> parcelas)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             orcamento.ExcluirParcelas(parcelas);
             return orcamento.Transform<ExcluirParcelasContract>();
         }
 
         public IList<ContaPortadoraContract> ListarContasPortadoras(string identificadorOrcamento)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
-            var result = Orcamento.Repository.ListarContasPortadoras(orcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
+            var result = Entidades.Venda.Orcamento.Orcamento.Repository.ListarContasPortadoras(orcamento);
             return result?.TransformList<ContaPortadoraContract>();
         }
 
         public IList<TipoDocumentoContract> ListarTiposDocumentoParaEdicao(string identificadorOrcamento, Financeiro.TipoParcela? tipoParcela = null)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
-            var result = Orcamento.Repository.ListarTiposDocumentoParaEdicao(orcamento, tipoParcela);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
+            var result = Entidades.Venda.Orcamento.Orcamento.Repository.ListarTiposDocumentoParaEdicao(orcamento, tipoParcela);
             return result?.TransformList<TipoDocumentoContract>();
         }
 
         public IList<TipoParcelaContract> ListarTiposParcelas(string identificadorOrcamento)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
-            var result = Orcamento.Repository.ListarTiposParcelas(orcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
+            var result = Entidades.Venda.Orcamento.Orcamento.Repository.ListarTiposParcelas(orcamento);
             // Each instalment type is sent as its numeric enum value, with its description
             // attribute as the text. A null list from the repository comes back as null.
             return result?.Select(t => new TipoParcelaContract
@@ -68,7 +67,7 @@ namespace GalraRo.Venda.Servicos
 
         public TipoDocumentoContract ObterTipoDocumento(string identificadorOrcamento)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             var tipoDocumento = orcamento.ObterTipoDocumento();
             return tipoDocumento?.Transform<TipoDocumentoContract>();
         }
@@ -79,7 +78,7 @@ namespace GalraRo.Venda.Servicos
         /// </summary>
         public double ObterValorRestanteParcela(string identificadorOrcamento)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             return orcamento.ObterValorRestanteParcela();
         }
     }

@@ -13,7 +13,7 @@ namespace GalraRo.Venda.Servicos
     {
         public IList<FormaPagamentoContract> ListarFormasPagamento(string identificadorOrcamento)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
 
             var itens = orcamento.ListarFormasPagamento();
             // A null result from the quote is passed on as null, not as an empty list, so callers
@@ -23,7 +23,7 @@ namespace GalraRo.Venda.Servicos
 
         public IList<TipoDocumentoContract> ListarTiposDocumento(string identificadorOrcamento, int codigoFormaPagamento)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
 
             // Document types depend on the payment method code passed in.
             var itens = orcamento.ListarTiposDocumento(codigoFormaPagamento);
@@ -32,7 +32,7 @@ namespace GalraRo.Venda.Servicos
 
         public FormaPagamentoContract ObterFormaPagamento(string identificadorOrcamento)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
 
             var itens = orcamento.ObterFormaPagamento();
             // A quote with no chosen payment method yields null.
@@ -41,7 +41,7 @@ namespace GalraRo.Venda.Servicos
 
         public IList<ParcelaContract> ObterParcelas(string identificadorOrcamento)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             var itens = orcamento.ObterParcelas();
             return itens != null ? itens.TransformList<ParcelaContract>() : null; 
         }

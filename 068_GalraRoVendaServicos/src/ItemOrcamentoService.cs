@@ -1,7 +1,7 @@
 using GalraRo.Core;
 using GalraRo.Core.Exceptions;
 using GalraRo.Entidades.Venda.Orcamento;
-using GalraRo.Venda.Contratos.Orcamento.ItemOrcamento;
+using GalraRo.Venda.Contratos.Orcamento;
 using System.Linq;
 
 namespace GalraRo.Venda.Servicos
@@ -10,7 +10,7 @@ namespace GalraRo.Venda.Servicos
     {
         public ListarItensOrcamentoContract ListarItensOrcamento(string identificadorOrcamento)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
 
             var itens = orcamento.ListarItens();
 

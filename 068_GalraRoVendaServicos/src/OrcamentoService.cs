@@ -7,7 +7,6 @@ using GalraRo.Comum;
 using GalraRo.Comum.Contratos;
 using GalraRo.Core;
 using GalraRo.Data.Pagging;
-using GalraRo.Dominio.FuncoesObjetosValor;
 using GalraRo.Entidades.Cliente;
 using GalraRo.Entidades.Comum;
 using GalraRo.Entidades.Produto.Lote;
@@ -20,16 +19,8 @@ using GalraRo.Repositorios.Venda.Orcamento;
 using GalraRo.Spring.Data;
 using GalraRo.Venda.Contratos.Orcamento;
 using GalraRo.Venda.Contratos.Orcamento.Cliente;
-using GalraRo.Venda.Contratos.Orcamento.Endereco;
-using GalraRo.Venda.Contratos.Orcamento.Financeiro.Parcelamento.FormaPagamento;
-using GalraRo.Venda.Contratos.Orcamento.Financeiro.Parcelamento.PlanoPagamento;
-using GalraRo.Venda.Contratos.Orcamento.Markup;
 using GalraRo.Venda.Contratos.Orcamento.Produto;
-using GalraRo.Venda.Contratos.Orcamento.Profissionais;
-using GalraRo.Venda.Contratos.Orcamento.Transporte;
-using GalraRo.Venda.Contratos.Orcamento.Vendedor;
 using TipoEntrega = GalraRo.Entidades.Venda.Orcamento.TipoEntrega;
-using TipoEntregaContract = TipoEntregaContract;
 
 namespace GalraRo.Venda.Servicos
 {
@@ -126,7 +117,7 @@ namespace GalraRo.Venda.Servicos
             orcamento.AtualizarEntrega(
                 atualizarEntrega.DataPrevisaoEntrega,
                 atualizarEntrega.DataMarcadaEntrega,
-                atualizarEntrega.TurnoEntrega,
+                (TurnosEntrega?)atualizarEntrega.TurnoEntrega,
                 atualizarEntrega.EntregaPosterior);
 
             return orcamento.Transform<AtualizarEntregaContract>();
@@ -243,10 +234,10 @@ namespace GalraRo.Venda.Servicos
                         orcamentoContract.CodigoTipoDocumento,
                         true);
 
-                // Only the status is set here. A null status defaults to EmAndamento.
+                // Only the status is set here. A null status defaults to AguardandoFaturamento.
                 orcamento.Atualizar(new OrcamentoContract()
                 {
-                    Situacao = orcamentoContract.Situacao == null ? GalraRo.Comum.SituacaoVenda.EmAndamento : orcamentoContract.Situacao
+                    Situacao = orcamentoContract.Situacao == null ? GalraRo.Comum.SituacaoVenda.AguardandoFaturamento : orcamentoContract.Situacao
                 });
 
                 // Discounts are applied after items and payment so they act on the totals built so
@@ -728,7 +719,7 @@ namespace GalraRo.Venda.Servicos
         
         /// <summary>
         /// Loads the quote by number with the same flag that ObterOrcamentoPorNumero names
-        /// somenteLeitura set to false. It resets the status to EmAndamento, validates, releases
+        /// somenteLeitura set to false. It resets the status to AguardandoFaturamento, validates, releases
         /// pending approvals with the password and reason, and saves only if no errors or pending
         /// items remain.
         /// </summary>
@@ -740,7 +731,7 @@ namespace GalraRo.Venda.Servicos
                 orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(contract.NumeroOrcamento, false, contract.SenhaVendedor);
                 orcamento.Atualizar(new OrcamentoContract()
                 {
-                    Situacao = GalraRo.Comum.SituacaoVenda.EmAndamento
+                    Situacao = GalraRo.Comum.SituacaoVenda.AguardandoFaturamento
                 });
                 // Validation must run before the release so the pending items exist to be released
                 // and the error and pending flags are current.

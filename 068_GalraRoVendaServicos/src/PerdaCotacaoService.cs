@@ -29,7 +29,7 @@ namespace GalraRo.Venda.Servicos
             // repository, so unsaved losses are included and the result is a single page.
             if (!string.IsNullOrEmpty(filtrosCotacaoPerdidaContract.IdentificadorOrcamento))
             {
-                var orcamento = Orcamento.Obter(filtrosCotacaoPerdidaContract.IdentificadorOrcamento);
+                var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(filtrosCotacaoPerdidaContract.IdentificadorOrcamento);
                 var cotacoes = orcamento?.PerdasCotacao;
                 // Product codes are compared after trimming both sides, so padded codes still
                 // match; an empty or null code list keeps all losses of the quote.
@@ -65,7 +65,7 @@ namespace GalraRo.Venda.Servicos
         [Transaction]
         public ItensTotaisOrcamentoContract SalvarRegistroPerdaCotacao(string identificadorOrcamento, SalvarRegistroPerdaCotacaoContract registroPerdaCotacao)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             orcamento.RegistrarPerdaCotacao(registroPerdaCotacao);
             return orcamento.Transform<ItensTotaisOrcamentoContract>();
         }
@@ -77,7 +77,7 @@ namespace GalraRo.Venda.Servicos
         [Transaction(ReadOnly = true)]
         public RegistrarPerdaCotacaoContract RegistrarCotacoesPerdidasPorOrcamento(string identificadorOrcamento, List<int> itenSelecionados)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
 
             #region [Regras]
             if (orcamento.Cliente == null)

@@ -2,10 +2,12 @@ using System.Collections.Generic;
 using GalraRo.Core;
 using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Financeiro.Contratos.Parcelamento;
-using GalraRo.Venda.Contratos.Orcamento.Financeiro.Parcelamento.PlanoPagamento;
-using GalraRo.Venda.Contratos.Orcamento.Financeiro.Parcelamento.FormaPagamento;
-using GalraRo.Venda.Contratos.Orcamento.Financeiro.Parcelamento;
 using GalraRo.Financeiro.Contratos;
+// The quote's plan contracts (044), which PlanoPagamentoOrcamentoContract lists.
+using PlanoPagamentoContract = GalraRo.Orcamento.Comum.Contratos.PlanoPagamentoContract;
+using ParcelaPlanoPagamentoContract = GalraRo.Orcamento.Comum.Contratos.ParcelaPlanoPagamentoContract;
+using CarenciaParcelaPlanoPagamentoContract = GalraRo.Orcamento.Comum.Contratos.CarenciaParcelaPlanoPagamentoContract;
+using TipoDocumentoContract = GalraRo.Orcamento.Comum.Contratos.Orcamento.TipoDocumentoContract;
 
 namespace GalraRo.Venda.Servicos
 {
@@ -21,7 +23,7 @@ namespace GalraRo.Venda.Servicos
         /// </summary>
         public void AtualizarRecalcularParcelas(string identificadorOrcamento, bool recalcular)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             orcamento.AtualizarRecalcularParcelas(recalcular);
         }
 
@@ -31,42 +33,42 @@ namespace GalraRo.Venda.Servicos
         /// </summary>
         public DefinirCarenciaPlanoPagamentoContract DefinirCarenciaPlanoPagamento(string identificadorOrcamento, int? codigoCarencia)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             orcamento.DefinirCarenciaPlanoPagamento(codigoCarencia);
             return orcamento.Transform<DefinirCarenciaPlanoPagamentoContract>();
         }
 
         public DefinirDocumentoEntradaContract DefinirDocumentoEntrada(string identificadorOrcamento, int? codigoDocumentoEntrada)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             orcamento.DefinirDocumentoEntrada(codigoDocumentoEntrada);
             return orcamento.Transform<DefinirDocumentoEntradaContract>();
         }
 
         public DefinirParcelaPlanoPagamentoContract DefinirParcelaPlanoPagamento(string identificadorOrcamento, int? codigoParcela)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             orcamento.DefinirParcelaPlanoPagamento(codigoParcela);
             return orcamento.Transform<DefinirParcelaPlanoPagamentoContract>();
         }
 
         public DefinirPlanoPagamentoContract DefinirPlanoPagamento(string identificadorOrcamento, int codigoPlanoPagamento)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             orcamento.DefinirPlanoPagamento(codigoPlanoPagamento);
             return orcamento.Transform<DefinirPlanoPagamentoContract>();
         }
 
         public DefinirPlanoPagamentoComEntradaContract DefinirPlanoPagamentoComEntrada(string identificadorOrcamento, bool comEntrada)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             orcamento.DefinirPlanoPagamentoComEntrada(comEntrada);
             return orcamento.Transform<DefinirPlanoPagamentoComEntradaContract>();
         }
 
         public DefinirValorEntradaPlanoPagamentoContract DefinirValorEntradaPlanoPagamento(string identificadorOrcamento, double? valorEntrada)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             orcamento.DefinirValorEntradaPlanoPagamento(valorEntrada);
             return orcamento.Transform<DefinirValorEntradaPlanoPagamentoContract>();
         }
@@ -79,7 +81,7 @@ namespace GalraRo.Venda.Servicos
         {
             return FluentExecution<PlanoPagamentoOrcamentoContract>.Execute(() =>
             {
-                var orcamento = Orcamento.Obter(gerarParcelasContract.IdentificadorOrcamento);
+                var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(gerarParcelasContract.IdentificadorOrcamento);
                 orcamento.GerarParcelasPlanoPagamento(gerarParcelasContract);
                 return orcamento;
             });
@@ -90,31 +92,31 @@ namespace GalraRo.Venda.Servicos
         /// </summary>
         public IList<CarenciaParcelaPlanoPagamentoContract> ListarCarenciasParcelaPlanoPagamento(string identificadorOrcamento, int codigoParcela)
         {
-            var result = Orcamento.Obter(identificadorOrcamento).ListarCarenciasParcelaPlanoPagamento(codigoParcela);
+            var result = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento).ListarCarenciasParcelaPlanoPagamento(codigoParcela);
             return result != null ? result.TransformList<CarenciaParcelaPlanoPagamentoContract>() : null;
         }
 
         public IList<ParcelaPlanoPagamentoContract> ListarParcelasPlanoPagamento(string identificadorOrcamento, int codigoPlanoPagamento)
         {
-            var result = Orcamento.Obter(identificadorOrcamento).ListarParcelasPlanoPagamento(codigoPlanoPagamento);
+            var result = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento).ListarParcelasPlanoPagamento(codigoPlanoPagamento);
             return result != null ? result.TransformList<ParcelaPlanoPagamentoContract>() : null;
         }
 
         public IList<PlanoPagamentoContract> ListarPlanosPagamento(string identificadorOrcamento)
         {
-            var result = Orcamento.Obter(identificadorOrcamento).ListarPlanosPagamento();
+            var result = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento).ListarPlanosPagamento();
             return result != null ? result.TransformList<PlanoPagamentoContract>() : null;
         }
 
         public IList<TipoDocumentoContract> ListarTiposDocumentoEntrada(string identificadorOrcamento)
         {
-            var result = Orcamento.Obter(identificadorOrcamento).ListarTiposDocumentoEntrada();
+            var result = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento).ListarTiposDocumentoEntrada();
             return result != null ? result.TransformList<TipoDocumentoContract>() : null;
         }
 
         public DocumentoPlanoPagamentoContract ObterDocumentoPlanoPagamento(string identificadorOrcamento)
         {
-            var result = Orcamento.Obter(identificadorOrcamento).ObterDocumentoPlanoPagamento();
+            var result = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento).ObterDocumentoPlanoPagamento();
             return result != null ? result.Transform<DocumentoPlanoPagamentoContract>() : null;
         }
 
@@ -124,7 +126,7 @@ namespace GalraRo.Venda.Servicos
         /// </summary>
         public PlanoPagamentoOrcamentoContract ObterPlanoPagamento(string identificadorOrcamento)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             var result = orcamento.Transform<PlanoPagamentoOrcamentoContract>();          
             result.PlanosPagamento = orcamento.ListarPlanosPagamento()?.TransformList<PlanoPagamentoContract>();
             // Installment options are loaded only when the plan code is above 7; with 7 or below,
@@ -143,7 +145,7 @@ namespace GalraRo.Venda.Servicos
 
         public bool ExistePlanoPagamento(string identificadorOrcamento)
         {
-            var result = Orcamento.Obter(identificadorOrcamento).Transform<PlanoPagamentoOrcamentoContract>();
+            var result = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento).Transform<PlanoPagamentoOrcamentoContract>();
             // A null plan code compares as false, so a quote with no plan gives false, as does a
             // code of 0 or less.
             return result.CodigoPlanoPagamento > 0;

@@ -29,7 +29,7 @@ namespace GalraRo.Venda.Servicos
         public PageMessage<OfertaProdutoContract> ListarOfertasProduto(string identificadorOrcamento, FiltrosListarOfertasProdutoContract filtros)
         {
             #region [Regras]
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             // The caller's area and branch filters are overwritten with the quote's own, so offers
             // always follow the quote's sales area and branch.
             filtros.CodigosAreaVenda = new List<int> {orcamento.AreaVenda};
@@ -81,13 +81,13 @@ namespace GalraRo.Venda.Servicos
         public PageMessage<GalraRo.Produto.Contratos.ProdutoContract> PesquisarProdutos(GalraRo.Produto.Contratos.FiltrosListarProdutosContract pesquisa)
         {
 
-            Orcamento orcamento = null;
+            Entidades.Venda.Orcamento.Orcamento orcamento = null;
             #region [Regras]
             // Stock is searched for the quote's branch when a quote is given, else for the
             // logged-in user's branch; with no user the branch is left null.
             if (!string.IsNullOrEmpty(pesquisa.IdentificadorOrcamento))
             {
-                orcamento = Orcamento.Obter(pesquisa.IdentificadorOrcamento);
+                orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(pesquisa.IdentificadorOrcamento);
                 pesquisa.CodigosFilialOrcamento = orcamento.Filial.Codigo;
             }
             else
@@ -115,7 +115,7 @@ namespace GalraRo.Venda.Servicos
         /// </summary>
         public bool ProdutoAdicionadoOrcamento(ProdutoAdicionadoOrcamentoContract produto)
         {
-            var orcamento = Orcamento.Obter(produto.IdentificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(produto.IdentificadorOrcamento);
             return string.IsNullOrEmpty(produto.CodigoCorTinta)
                 ? orcamento.ProdutoAdicionado(produto.CodigoProduto)
                 : orcamento.ProdutoAdicionado(produto.CodigoProduto, produto.CodigoCorTinta);
@@ -123,7 +123,7 @@ namespace GalraRo.Venda.Servicos
 
         public GalraRo.Produto.Contratos.ProdutoFiliaisContract ListarEstoqueFiliaisProduto(string identificadorOrcamento, int identificador)
         {
-            var orcamento = Orcamento.Obter(identificadorOrcamento);
+            var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             var item = orcamento.ObterItem(identificador);
             return item.ListarEstoquesFiliais();
         }

@@ -9,6 +9,7 @@ namespace GalraRo.Orcamento.Comum.Contratos
     /// </summary>
     public class AtualizarEntregaContract : Core.ContractBase
     {
+        public string IdentificadorOrcamento { get; set; }
         public Nullable<DateTime> DataPrevisaoEntrega { get; set; }
         public Nullable<DateTime> DataMarcadaEntrega { get; set; }
         public Nullable<TurnosEntrega> TurnoEntrega { get; set; }

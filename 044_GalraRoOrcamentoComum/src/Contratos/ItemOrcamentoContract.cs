@@ -38,6 +38,7 @@ namespace GalraRo.Orcamento.Comum.Contratos
         public TiposFaturamentoItemOrcamento? TipoFaturamento { get; set; }
         public string Carga { get; set; }
         public double Quantidade { get; set; }
+        public double Peso { get; set; }
         public string Lote { get; set; }
         public double QuantidadeEstoque { get; set; }
         /// <summary>
