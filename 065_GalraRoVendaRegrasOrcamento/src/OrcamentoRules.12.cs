@@ -29,12 +29,12 @@ namespace GalraRo.Venda.Regras.Orcamento
                 if (codigoCarencia.HasValue && codigoCarencia.Value > 7)
                 {
                     context.Call(i => i.DefinirValor(codigoCarencia),
-                        i => i.oCarenciaParcela.oControlePlanodePagamento.oParcelamento, true, false, null, true);
+                        i => i.oParcelamento.oControlePlanodePagamento.oCarenciaParcela, true, false, null, true);
                 }
                 else
                 {
                     context.Call(i => i.LimparPropriedades(),
-                        i => i.oCarenciaParcela.oControlePlanodePagamento.oParcelamento, true, false, null, true);
+                        i => i.oParcelamento.oControlePlanodePagamento.oCarenciaParcela, true, false, null, true);
                 }
 
                 // Reloaded after the call because the external system recomputes the instalments;

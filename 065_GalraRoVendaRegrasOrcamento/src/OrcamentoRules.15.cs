@@ -16,11 +16,11 @@ namespace GalraRo.Venda.Regras.Orcamento
             {
                 if (codigoParcela != null)
                 {
-                    contexto.Call(i => i.DefinirValor(codigoParcela), i => i.oParcelaPlano.oControlePlanodePagamento.oParcelamento);
+                    contexto.Call(i => i.DefinirValor(codigoParcela), i => i.oParcelamento.oControlePlanodePagamento.oParcelaPlano);
                 }
                 else
                 {
-                    contexto.Call(i => i.LimparPropriedades(), i => i.oParcelaPlano.oControlePlanodePagamento.oParcelamento);
+                    contexto.Call(i => i.LimparPropriedades(), i => i.oParcelamento.oControlePlanodePagamento.oParcelaPlano);
                 }
 
                 // Reloaded after every change, including a clear, so the quote's installment data

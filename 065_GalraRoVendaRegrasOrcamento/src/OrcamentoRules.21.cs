@@ -39,7 +39,7 @@ namespace GalraRo.Venda.Regras.Orcamento
             {
                 // A null down payment is sent as zero; the installments are then reloaded from the
                 // repository instead of being computed here.
-                ct.Call(i => i.nValorParcelaEntrada = valorEntrada ?? 0, i => i.oControlePlanodePagamento.oParcelamento, true, false, null, true);
+                ct.Call(i => i.nValorParcelaEntrada = valorEntrada ?? 0, i => i.oParcelamento.oControlePlanodePagamento, true, false, null, true);
                 orcamento.Parcelamento = DomainBase<Entidades.Venda.Orcamento.Orcamento, IOrcamentoRepository, IOrcamentoRules>.Repository.ObterParcelamento(orcamento);
             }
         }

@@ -26,7 +26,7 @@ namespace GalraRo.Venda.Regras.Orcamento
             using (var context = new InvokeContext(orcamento))
             {
                 // Only the installment plan under the payment-plan control is cleared.
-                context.Call(i => i.Limpar(), i => i.oControlePlanodePagamento.oParcelamento);
+                context.Call(i => i.Limpar(), i => i.oParcelamento.oControlePlanodePagamento);
             }
         }
 

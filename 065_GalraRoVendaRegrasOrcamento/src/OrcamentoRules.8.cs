@@ -44,7 +44,7 @@ namespace GalraRo.Venda.Regras.Orcamento
                     // in step below.
                     context.Call(i => i.lUsarPlanoDePagamento = false, i => i.oParcelamento);
 
-                    context.Call(i => i.DefinirValor(codigoFormaPagamento), i => i.oFormaDePagamento.oParcelamento);
+                    context.Call(i => i.DefinirValor(codigoFormaPagamento), i => i.oParcelamento.oFormaDePagamento);
 
                     orcamento.UtilizaPlanoPagamento = false;
                 }
@@ -52,15 +52,15 @@ namespace GalraRo.Venda.Regras.Orcamento
                 {
                     // A code of 7 or less only clears the payment-method properties; the plan mode
                     // and UtilizaPlanoPagamento are left as they were.
-                    context.Call(i => i.LimparPropriedades(), i => i.oFormaDePagamento.oParcelamento);
+                    context.Call(i => i.LimparPropriedades(), i => i.oParcelamento.oFormaDePagamento);
                 }
 
                 // A null document type, or one of 7 or less, clears the document-type plan instead
                 // of setting it, matching the payment-method rule above.
                 if (codigoTipoDocumento != null && codigoTipoDocumento > 7)
-                    context.Call(i => i.DefinirValor((int)codigoTipoDocumento), i => i.oTipoDeDocumento.oParcelamento);
+                    context.Call(i => i.DefinirValor((int)codigoTipoDocumento), i => i.oParcelamento.oTipoDeDocumento);
                 else
-                    context.Call(i => i.LimparPropriedades(), i => i.oTipoDeDocumento.oParcelamento);
+                    context.Call(i => i.LimparPropriedades(), i => i.oParcelamento.oTipoDeDocumento);
 
                 // Validation runs only when both codes passed the > 7 checks above, so it never
                 // fires against a cleared payment method or document type.

@@ -94,7 +94,7 @@ namespace GalraRo.Venda.Repositorios.Orcamento
             {
                 // Down-payment document types are read from the installment plan under the payment
                 // plan control, not from the quote root.
-                var tipoDocEntrada = invoke.List<TipoDocumento>((o, c) => c.BuscarLista(o.oTipoDeDocumentoEntrada), x => x.oControlePlanodePagamento.oParcelamento, false);
+                var tipoDocEntrada = invoke.List<TipoDocumento>((o, c) => c.BuscarLista(o.oTipoDeDocumentoEntrada), x => x.oParcelamento.oControlePlanodePagamento, false);
 
                 return tipoDocEntrada?.Entities.ToList();
             }

@@ -28,9 +28,9 @@ namespace GalraRo.Venda.Repositorios.Orcamento
                 // document type is reached through its own path, separate from the other three
                 // fields.
                 return new FormaPagamento() {
-					Codigo = _.Read(i=>i.ObterOID(), i=>i.oFormaDePagamento.oParcelamento),
-					Nome = _.Read(i=>i.ObterNome(), i=>i.oFormaDePagamento.oParcelamento),
-					QuantidadeParcelasPrazo = _.Read(i=>i.ObterParcelasAPrazo(), i=>i.oFormaDePagamento.oParcelamento),
+					Codigo = _.Read(i=>i.ObterOID(), i=>i.oParcelamento.oFormaDePagamento),
+					Nome = _.Read(i=>i.ObterNome(), i=>i.oParcelamento.oFormaDePagamento),
+					QuantidadeParcelasPrazo = _.Read(i=>i.ObterParcelasAPrazo(), i=>i.oParcelamento.oFormaDePagamento),
 					CodigoTipoDocumento = _.Read(i=>i.ObterOID(), i=>i.oParcelamento.oTipoDeDocumento)
 				};
             }

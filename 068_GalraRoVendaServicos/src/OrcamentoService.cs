@@ -823,7 +823,7 @@ namespace GalraRo.Venda.Servicos
         {
             var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             IList<TipoInconsistencia> inconsistencias = orcamento.ListarInconsistencias();
-            return null;
+            return inconsistencias?.SelectMany(t => t.Inconsistencias).TransformList<InconsistenciaContract>();
         }
                 
         public PageMessage<IndicadorContract> ListarIndicadores(FiltrosIndicadorContract filtros)

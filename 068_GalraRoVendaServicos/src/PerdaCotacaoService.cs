@@ -105,7 +105,7 @@ namespace GalraRo.Venda.Servicos
                 result.PerdaCotacao = new List<PerdaCotacaoContract>();
 
             //Se for um orcamento novo, nao ira existir no banco de dados, entao sera preenchido com os itens adicionados ao orcamento
-            if (orcamento.Numero == 0)
+            if (orcamento.Numero.GetValueOrDefault() == 0)
                 result.PerdaCotacao = orcamento.PerdasCotacao?.TransformList<PerdaCotacaoContract>();
             else
             {

@@ -1,4 +1,5 @@
 using GalraRo.Core;
+using GalraRo.Core.Reflection;
 using System;
 
 namespace GalraRo.Venda.Contratos.Orcamento
@@ -9,7 +10,9 @@ namespace GalraRo.Venda.Contratos.Orcamento
     public class OrcamentoImpressaoContract : ContractBase
     {
         public int? Numero { get; set; }
+        [Map("Cliente.Codigo")]
         public int CodigoCliente { get; set; }
+        [Map("Vendedor.Codigo")]
         public string CodigoVendedor { get; set; }
         public DateTime? DataValidade { get; set; }
         public string DescricaoSituacao { get; set; }

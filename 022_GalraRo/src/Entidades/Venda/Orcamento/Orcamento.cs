@@ -972,12 +972,12 @@ namespace GalraRo.Entidades.Venda.Orcamento
                 Entidades.Comum.Motivo motivo = Entidades.Comum.Motivo.Repository.Get(registroPerdaCotacao.CodigoMotivo);
                 // Requires both a quote number and a customer. An existing record for branch,
                 // number, customer and product is reused; otherwise a new one is created.
-                PerdaCotacao perdaCotacao = PerdaCotacao.Repository.Obter(Filial.Codigo, Numero.Value, this.Cliente.Codigo, itemOrcamento.Produto.Codigo) ?? new PerdaCotacao();
+                PerdaCotacao perdaCotacao = PerdaCotacao.Repository.Obter(Filial.Codigo, Numero.GetValueOrDefault(), this.Cliente.Codigo, itemOrcamento.Produto.Codigo) ?? new PerdaCotacao();
 
                 if (PerdasCotacao == null) PerdasCotacao = new List<PerdaCotacao>();
                 // The record is added to the in-memory list only if no entry there already has the
                 // same branch, number, customer and product.
-                if (!PerdasCotacao.Any() || !PerdasCotacao.Any(p => p.Filial.Codigo == Filial.Codigo && p.NumeroPedido == Numero.Value && p.Cliente.Codigo == this.Cliente.Codigo && p.Produto.Codigo == itemOrcamento.Produto.Codigo)) PerdasCotacao.Add(perdaCotacao);
+                if (!PerdasCotacao.Any() || !PerdasCotacao.Any(p => p.Filial.Codigo == Filial.Codigo && p.NumeroPedido == Numero.GetValueOrDefault() && p.Cliente.Codigo == this.Cliente.Codigo && p.Produto.Codigo == itemOrcamento.Produto.Codigo)) PerdasCotacao.Add(perdaCotacao);
 
                 // A record may be filled only when it is new, or when it was saved without a quote
                 // number. Otherwise a duplicate for this key exists and an exception is raised.
@@ -1001,10 +1001,10 @@ namespace GalraRo.Entidades.Venda.Orcamento
                     perdaCotacao.Observacao = string.IsNullOrEmpty(registroPerdaCotacao.Observacao) ? " " : registroPerdaCotacao.Observacao;
                     perdaCotacao.Cliente = this.Cliente;
                     perdaCotacao.Filial = Filial;
-                    perdaCotacao.NumeroPedido = Numero.Value;
+                    perdaCotacao.NumeroPedido = Numero.GetValueOrDefault();
                     perdaCotacao.DefinirConcorrente(registroPerdaCotacao.CodigoConcorrente);
 
-                    if (perdaCotacao.Codigo == 0 && Numero.Value == 0 || perdaCotacao.Codigo == 0 && Numero.Value > 0 || perdaCotacao.Codigo > 0)
+                    if (perdaCotacao.Codigo == 0 && Numero.GetValueOrDefault() == 0 || perdaCotacao.Codigo == 0 && Numero.GetValueOrDefault() > 0 || perdaCotacao.Codigo > 0)
                         perdaCotacao.Salvar();
                 }
                 else
