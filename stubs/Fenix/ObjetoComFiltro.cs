@@ -13,6 +13,9 @@ namespace fenix
 
         protected IDictionary<string, string> Filtros => _filtros;
 
+        /// <summary>The fields of the filters, as methods (oEnum.ENum_X()), the other form the callers use.</summary>
+        public EnumFenix oEnum { get; } = new EnumFenix();
+
         public bool LimparFiltro()
         {
             _filtros.Clear();
@@ -30,6 +33,14 @@ namespace fenix
         {
             return linhas.Where(l => _filtros.All(f => (string)l[f.Key] == f.Value));
         }
+    }
+
+    /// <summary>The fields of the filtered classes, by the name of the row key they compare.</summary>
+    public class EnumFenix
+    {
+        public string ENum_PlanoDePagamento() => "planodepagamento";
+
+        public string ENum_ParcelaPlano() => "parcelaplano";
     }
 
     /// <summary>A field of a Fenix class, as its filters take it (ENum_X.oEnum).</summary>

@@ -13,9 +13,15 @@ namespace fenix
 
         internal JObject Linha { get; private set; }
 
+        public bool LimparPropriedades()
+        {
+            Linha = null;
+            return true;
+        }
+
         public string BuscarLista() => Listar(Filtrar(Dados.Linhas("carenciasParcela")));
 
-        public bool DefinirValor(int oid)
+        public bool DefinirValor(int? oid)
         {
             Linha = Dados.Linhas("carenciasParcela").FirstOrDefault(c => (int)c["oid"] == oid);
             return Linha != null || oid == 0 || Recusar(string.Format("Carência {0} não encontrada.", oid));

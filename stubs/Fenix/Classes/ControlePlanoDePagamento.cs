@@ -17,6 +17,21 @@ namespace fenix
             oParcelaPlano = Filho(new ParcelaPlano());
             oCarenciaParcela = Filho(new CarenciaParcela());
             oTipoDeDocumentoEntrada = Filho(new TipoDeDocumento { lPodeAlterar = false });
+            oTipoDeDocumento = Filho(new TipoDeDocumento());
+            return true;
+        }
+
+        /// <summary>The financed instalments' document type (none chosen: code 0).</summary>
+        public TipoDeDocumento oTipoDeDocumento { get; private set; }
+
+        /// <summary>Drops the plan, its instalments, grace period and down payment.</summary>
+        public bool Limpar()
+        {
+            oPlanoDePagamento = Filho(new PlanoDePagamento());
+            oParcelaPlano = Filho(new ParcelaPlano());
+            oCarenciaParcela = Filho(new CarenciaParcela());
+            lTemEntrada = false;
+            nValorParcelaEntrada = 0;
             return true;
         }
 

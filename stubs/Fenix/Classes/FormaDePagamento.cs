@@ -36,5 +36,7 @@ namespace fenix
         public string ObterNome() => (string)_forma?["nome"];
 
         public int ObterParcelasAPrazo() => (int?)_forma?["quantparcelasaprazo"] ?? 0;
+
+        public bool ObterAVista() => (string)_forma?["avista"] == "S";
     }
 }

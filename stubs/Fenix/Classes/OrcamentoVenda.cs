@@ -6,6 +6,10 @@
 // never sets (authorised client, carriers, freight). Totals and instalments are computed from the
 // items; Gravar gives the quote the next order number of the database (section "contadores") and
 // keeps it in the process, where Buscar and BuscarSomenteLeitura find it by that number.
+// Validar and ConsultarInconsistencias check the quote: errors (no client, no items) and pending
+// discounts (an item priced below its table price by more than its product's "descontomaximo");
+// LiberarPendencias releases these with the password of a salesperson who manages others, and
+// Gravar refuses a quote with errors or unreleased pendencies.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -41,6 +45,8 @@ namespace fenix
             oParcelamento = Filho(new Parcelamento(this));
             oParcelamento.oFormaDePagamento = Filho(new FormaDePagamento());
             oParcelamento.oTipoDeDocumento = Filho(new TipoDeDocumento { FormaDePagamento = oParcelamento.oFormaDePagamento });
+            oParcelamento.oControlePlanodePagamento = Filho(new ControlePlanoDePagamento());
+            oParcelamento.oControlePlanodePagamento.Inicializar(idSessao);
             return true;
         }
 
@@ -64,7 +70,7 @@ namespace fenix
 
         public Participante oTransportadoraRedespacho { get; } = new Participante();
 
-        public Frete oFrete { get; } = new Frete();
+        public Frete oFrete { get; private set; } = new Frete();
 
         #endregion
 
@@ -72,11 +78,63 @@ namespace fenix
 
         public string cTipoOrcamento { get; set; }
 
+        /// <summary>The sale's situation code (021 SituacaoVenda: "1" awaiting invoicing, "5" pending...).</summary>
+        public string cSituacaoOrcamento { get; set; } = "1";
+
+        public DateTime? dPrevisaoEntrega { get; set; }
+
+        public DateTime? dEntregaMarcada { get; set; }
+
+        /// <summary>"M" (morning) or "T" (afternoon).</summary>
+        public string cTurnoEntrega { get; set; }
+
+        private bool _entregaPosterior;
+
+        public bool DefinirEntregaPosterior(int entregaPosterior, string motivo = null)
+        {
+            _entregaPosterior = entregaPosterior == 1;
+            return true;
+        }
+
+        /// <summary>The quote's events (Gravar, LiberarPendencias), which ctrClassConsultarHistoricoOrcamento lists.</summary>
+        internal List<JObject> Historico { get; private set; } = new List<JObject>();
+
+        internal DateTime DataPedido { get; private set; } = DateTime.Today;
+
+        private void Registrar(string historico)
+        {
+            Historico.Add(new JObject
+            {
+                ["data"] = DateTime.Today.ToString(FormatoData, CultureInfo.InvariantCulture), ["filial"] = oFilial.ObterCodigo(), ["historico"] = historico,
+                ["sitven"] = cSituacaoOrcamento, ["codsitven"] = cSituacaoOrcamento, ["usuario"] = (string)Sessao?.Usuario["login"]
+            });
+        }
+
         public string cObservacaoNF { get; set; }
 
         public string cObservacaoOrcamento { get; set; }
 
         public bool lUsaObservacaoTextoLivreNF { get; set; }
+
+        public string cNumeroPedidoCompraDoCliente { get; set; }
+
+        public DateTime? dValidade { get; set; }
+
+        private string _finalidade;
+
+        public bool DefinirFinalidade(string finalidade)
+        {
+            _finalidade = finalidade;
+            return true;
+        }
+
+        public string ObterFinalidade() => _finalidade;
+
+        /// <summary>Whether an authorised buyer of the client was named: this stand-in names none.</summary>
+        public bool VerificarVendaComAutorizado() => oClienteAutorizado.ObterNome() != null;
+
+        /// <summary>The quote's type of operation: none in this stand-in's database (code 0).</summary>
+        public Participante oTpo { get; } = new Participante();
 
         public int ObterOID() => _idObjeto;
 
@@ -91,20 +149,35 @@ namespace fenix
                 Numero = _numero,
                 SomenteLeitura = _somenteLeitura,
                 DescricaoSituacao = ObterDescricaoSituacao(),
+                Situacao = cSituacaoOrcamento,
                 TipoOperacaoDescricao = cTipoOrcamento,
                 CodigoFormaPagamento = oParcelamento.oFormaDePagamento.ObterOID(),
                 CodigoTipoDocumento = oParcelamento.oTipoDeDocumento.Linha == null ? (int?)null : oParcelamento.oTipoDeDocumento.ObterOID(),
-                Vendedor = new { Codigo = oVendedor.ObterCodigo(), NomeVendedor = oVendedor.ObterNome(), CodigoFilial = oVendedor.ObterFilial() }
+                Vendedor = new { Codigo = oVendedor.ObterCodigo(), NomeVendedor = oVendedor.ObterNome(), nome = oVendedor.ObterNome(), CodigoFilial = oVendedor.ObterFilial() },
+                Filial = new { filial = oFilial.ObterCodigo(), nome = oFilial.ObterNome(), oid = oFilial.ObterOID(), Identificador = oFilial.ObterIdentificador() },
+                DataPrevisaoEntrega = dPrevisaoEntrega?.ToString(FormatoData, CultureInfo.InvariantCulture),
+                DataMarcadaEntrega = dEntregaMarcada?.ToString(FormatoData, CultureInfo.InvariantCulture),
+                TurnoEntrega = cTurnoEntrega == "M" ? 0 : cTurnoEntrega == "T" ? 1 : (int?)null,
+                EntregaPosterior = _entregaPosterior,
+                DataValidade = dValidade?.ToString(FormatoData, CultureInfo.InvariantCulture),
+                FinalidadeVenda = _finalidade,
+                PedidoCompraCliente = cNumeroPedidoCompraDoCliente,
+                ObservacaoOrcamento = cObservacaoOrcamento,
+                ObservacaoNF = cObservacaoNF,
+                UsarObservacaoTextoLivreNF = lUsaObservacaoTextoLivreNF
             });
         }
 
         public string ObterTotais()
         {
-            var mercadorias = ValorTotal();
-            return JsonConvert.SerializeObject(new { ValorTotalMercadorias = mercadorias, SubTotal = mercadorias, ValorTotal = mercadorias });
+            var mercadorias = ValorMercadorias();
+            return JsonConvert.SerializeObject(new { ValorTotalMercadorias = mercadorias, SubTotal = mercadorias, oFrete.ValorFrete, ValorTotal = ValorTotal() });
         }
 
-        internal double ValorTotal() => Math.Round(oItens.Lista.Sum(i => i.ObterValorTotal()), 2);
+        internal double ValorMercadorias() => Math.Round(oItens.Lista.Sum(i => i.ObterValorTotal()), 2);
+
+        /// <summary>The goods and the freight.</summary>
+        internal double ValorTotal() => Math.Round(ValorMercadorias() + oFrete.ValorFrete, 2);
 
         public IList<VendedorOrcamento> ObterVendedores()
         {
@@ -120,7 +193,7 @@ namespace fenix
 
         #region Cliente
 
-        public bool DefinirCliente(int codigo, string senha)
+        public bool DefinirCliente(int codigo, string senha, string senhaVendedorRelacionado = null)
         {
             if (oCliente.DefinirValor("cdCliente", codigo))
                 return true;
@@ -169,11 +242,128 @@ namespace fenix
             if (!oItens.Lista.Any())
                 return Recusar("O orçamento não tem itens.");
 
+            if (Inconsistencias().Any(i => !(bool)i["autorizado"]))
+                return Recusar("O orçamento possui pendências não liberadas.");
+
+            Registrar(_numero.HasValue ? "Orçamento alterado" : "Orçamento incluído");
             if (!_numero.HasValue)
                 _numero = ProximoNumero();
 
-            _gravados[_numero.Value] = this;
+            _gravados[_numero.Value] = Copia();
             return true;
+        }
+
+        /// <summary>Another object over the same sub-objects: what Gravar keeps, so LimparPropriedades leaves it whole.</summary>
+        private OrcamentoVenda Copia()
+        {
+            var copia = (OrcamentoVenda)MemberwiseClone();
+            copia._somenteLeitura = false;
+            return copia;
+        }
+
+        /// <summary>The quotes saved in this process, for ctrClassPesquisarPedidos and ctrClassConsultarHistoricoOrcamento.</summary>
+        internal static IEnumerable<OrcamentoVenda> Gravados => _gravados.Values;
+
+        /// <summary>The saved quote as the order search lists it.</summary>
+        internal JObject LinhaPesquisa()
+        {
+            return new JObject
+            {
+                ["numped"] = _numero, ["dtpedido"] = DataPedido.ToString(FormatoData, CultureInfo.InvariantCulture), ["filial"] = oFilial.ObterCodigo(),
+                ["codclie"] = oCliente.ObterOID(), ["razaocli"] = oCliente.ObterNome(), ["sitven"] = cSituacaoOrcamento, ["descricaositven"] = ObterDescricaoSituacao(),
+                ["valped"] = ValorTotal(), ["codvend"] = oVendedor.ObterCodigo(), ["vendedo"] = oVendedor.ObterNome(), ["permitealterar"] = true, ["permiteduplicar"] = true
+            };
+        }
+
+        /// <summary>Starts a new quote on the object (the saved one stays kept under its number); salesperson and branch stay.</summary>
+        public bool LimparPropriedades()
+        {
+            _numero = null;
+            _somenteLeitura = false;
+            cSituacaoOrcamento = "1";
+            dPrevisaoEntrega = dEntregaMarcada = dValidade = null;
+            cTurnoEntrega = cNumeroPedidoCompraDoCliente = _finalidade = cObservacaoOrcamento = cObservacaoNF = null;
+            lUsaObservacaoTextoLivreNF = false;
+            _entregaPosterior = false;
+            Historico = new List<JObject>();
+            DataPedido = DateTime.Today;
+            oFrete = new Frete();
+            oCliente = Filho(new Cliente());
+            oEndereco = Filho(new Endereco(this));
+            oItens = Filho(new Itens());
+            oItens.oControleTinta = Filho(new ControleTinta(oItens));
+            oParcelamento = Filho(new Parcelamento(this));
+            oParcelamento.oFormaDePagamento = Filho(new FormaDePagamento());
+            oParcelamento.oTipoDeDocumento = Filho(new TipoDeDocumento { FormaDePagamento = oParcelamento.oFormaDePagamento });
+            oParcelamento.oControlePlanodePagamento = Filho(new ControlePlanoDePagamento());
+            oParcelamento.oControlePlanodePagamento.Inicializar(Sessao.Id);
+            return true;
+        }
+
+        #endregion
+
+        #region Validação
+
+        /// <summary>True when the quote has no error and no unreleased pendency.</summary>
+        public bool Validar()
+        {
+            var inconsistencias = Inconsistencias();
+            cSituacaoOrcamento = inconsistencias.Any(i => (int)i["tipoiconsistencia"] == Pendencia && !(bool)i["autorizado"]) ? "5" : "1";
+            return !inconsistencias.Any(i => !(bool)i["autorizado"]);
+        }
+
+        /// <summary>The inconsistencies (of the types named, comma separated, when any are): TipoInconsistenciaOrcamento 0 error, 4 pendency.</summary>
+        public string ConsultarInconsistencias(string tipos = "")
+        {
+            var nomes = string.IsNullOrEmpty(tipos) ? null : tipos.Split(',').Select(n => n.Trim()).ToList();
+            return Listar(Inconsistencias().Where(i => nomes == null || nomes.Contains((string)i["nometipo"])));
+        }
+
+        /// <summary>Releases the pending discounts with the password of a salesperson who manages others and a reason.</summary>
+        public bool LiberarPendencias(string senha, string motivo)
+        {
+            var vendedores = Dados.Linhas("vendedores");
+            var gerente = vendedores.FirstOrDefault(v => (string)v["senha"] == senha && vendedores.Any(o => (string)o["codigoGerente"] == (string)v["codigo"]));
+            if (gerente == null)
+                return Recusar("Senha de liberação inválida.");
+
+            if (string.IsNullOrWhiteSpace(motivo))
+                return Recusar("Informe o motivo da liberação das pendências.");
+
+            foreach (var item in oItens.Lista.Where(i => i.DescontoPendente()))
+                item.PrecoLiberado = item.nPreco;
+
+            Registrar(string.Format("Pendências liberadas por {0}: {1}", (string)gerente["nome"], motivo));
+            return true;
+        }
+
+        private const int Erro = 0, Pendencia = 4;
+
+        private List<JObject> Inconsistencias()
+        {
+            var lista = new List<JObject>();
+            if (oCliente.Linha == null)
+                lista.Add(Inconsistencia("CLIENTE", Erro, "Informe o cliente do orçamento.", false));
+
+            if (!oItens.Lista.Any())
+                lista.Add(Inconsistencia("ITENS", Erro, "O orçamento não tem itens.", false));
+
+            foreach (var item in oItens.Lista.Where(i => i.DescontoPendente()))
+                lista.Add(Inconsistencia("DESCONTO" + item.ObterIDObjeto(), Pendencia, string.Format(CultureInfo.InvariantCulture,
+                    "Desconto de {0:0.##}% no item {1} acima do permitido ({2:0.##}%).", item.PercentualDesconto(), item.oProduto.ObterDescricaoProduto(), item.DescontoMaximo),
+                    item.PrecoLiberado == item.nPreco));
+
+            return lista;
+        }
+
+        private static JObject Inconsistencia(string codigo, int tipo, string mensagem, bool autorizado)
+        {
+            return new JObject
+            {
+                ["idinconsistencia"] = codigo, ["tipoiconsistencia"] = tipo, ["nometipo"] = tipo == Erro ? "Erro" : "Pendencia",
+                ["mensagemusuario"] = mensagem, ["cor"] = tipo == Erro ? "#d9534f" : "#f0ad4e", ["autorizado"] = autorizado,
+                ["modulo"] = "ORCAMENTO", ["motivoobrigatorio"] = tipo == Pendencia, ["mensagemliberacao"] = tipo == Pendencia ? "Liberação de desconto" : null
+            };
         }
 
         public int? ObterNumeroPedido() => _numero;
@@ -196,7 +386,6 @@ namespace fenix
             if (!_gravados.TryGetValue(numero, out gravado))
                 return Recusar(string.Format("Orçamento {0} não encontrado.", numero));
 
-            _idObjeto = gravado._idObjeto;
             _numero = gravado._numero;
             _somenteLeitura = somenteLeitura;
             cTipoOrcamento = gravado.cTipoOrcamento;
@@ -206,6 +395,20 @@ namespace fenix
             oEndereco = gravado.oEndereco;
             oItens = gravado.oItens;
             oParcelamento = gravado.oParcelamento;
+            oFrete = gravado.oFrete;
+            cSituacaoOrcamento = gravado.cSituacaoOrcamento;
+            dPrevisaoEntrega = gravado.dPrevisaoEntrega;
+            dEntregaMarcada = gravado.dEntregaMarcada;
+            cTurnoEntrega = gravado.cTurnoEntrega;
+            _entregaPosterior = gravado._entregaPosterior;
+            Historico = gravado.Historico;
+            DataPedido = gravado.DataPedido;
+            cNumeroPedidoCompraDoCliente = gravado.cNumeroPedidoCompraDoCliente;
+            dValidade = gravado.dValidade;
+            _finalidade = gravado._finalidade;
+            cObservacaoOrcamento = gravado.cObservacaoOrcamento;
+            cObservacaoNF = gravado.cObservacaoNF;
+            lUsaObservacaoTextoLivreNF = gravado.lUsaObservacaoTextoLivreNF;
             return true;
         }
 
@@ -253,6 +456,18 @@ namespace fenix
 
             /// <summary>Delivery route of the address: this stand-in keeps none.</summary>
             public string ObterRoteiroEntrega() => null;
+
+            /// <summary>Reloads the addresses from the quote's client: they are read from it whenever listed.</summary>
+            public bool Atualizar() => true;
+
+            /// <summary>The addresses chosen for delivery, billing and invoicing: the client's one address (code 0) serves all three.</summary>
+            public bool DefinirEnderecoEntrega(int codigo) => Escolher(codigo);
+
+            public bool DefinirEnderecoCobranca(int codigo) => Escolher(codigo);
+
+            public bool DefinirEnderecoFaturamento(int codigo) => Escolher(codigo);
+
+            private bool Escolher(int codigo) => codigo == 0 || Recusar(string.Format("Endereço {0} não pertence ao cliente do orçamento.", codigo));
         }
 
         /// <summary>The items, in the order they were added; positions (Obter) count from 1.</summary>
@@ -290,13 +505,15 @@ namespace fenix
 
             public Item Obter(int indice) => indice >= 1 && indice <= Lista.Count ? Lista[indice - 1] : null;
 
+            public Item ObterPorId(int idObjeto) => Lista.FirstOrDefault(i => i.ObterIDObjeto() == idObjeto);
+
             public bool RemoverPorID(int idObjeto)
             {
                 return Lista.RemoveAll(i => i.ObterIDObjeto() == idObjeto) > 0 || Recusar(string.Format("Item {0} não encontrado no orçamento.", idObjeto));
             }
 
             /// <summary>The items (the one of idObjeto, when not 0); the stand-in's items have no sub-items, so the flag changes nothing.</summary>
-            public string ObterListaItens(bool subItens, int idObjeto)
+            public string ObterListaItens(bool subItens, int idObjeto = 0)
             {
                 return Listar(Lista.Select((item, i) => item.Linha(i + 1)).Where(l => idObjeto == 0 || (int)l["Identificador"] == idObjeto));
             }
@@ -352,7 +569,7 @@ namespace fenix
                 _produto = produto;
                 _cor = cor;
                 _quantidade = (double?)produto["qtdminimavenda"] ?? 1;
-                nPreco = (double)produto["precoven"] + ((double?)cor?["preco"] ?? 0);
+                nPreco = PrecoTabela;
                 cTipoEntrega = tipoEntrega;
                 oProduto = new Produto(produto, cor);
             }
@@ -389,6 +606,32 @@ namespace fenix
             /// <summary>"M" (morning) or "T" (afternoon).</summary>
             public string cTurnoEntrega { get; set; }
 
+            /// <summary>The product's table price and the largest discount (%) given without release ("descontomaximo", 0 when absent).</summary>
+            internal double PrecoTabela => (double)_produto["precoven"] + ((double?)_cor?["preco"] ?? 0);
+
+            internal double DescontoMaximo => (double?)_produto["descontomaximo"] ?? 0;
+
+            /// <summary>The price whose discount was released (LiberarPendencias), if any.</summary>
+            internal double? PrecoLiberado { get; set; }
+
+            internal double PercentualDesconto() => Math.Round((PrecoTabela - nPreco) / PrecoTabela * 100, 2);
+
+            internal bool DescontoPendente() => ObterDescontoPendente(nPreco);
+
+            /// <summary>Whether the price gives a discount above the product's maximum.</summary>
+            public bool ObterDescontoPendente(double preco) => Math.Round((PrecoTabela - preco) / PrecoTabela * 100, 2) > DescontoMaximo;
+
+            private int _encomenda;
+
+            /// <summary>Whether the item is sold to order (1) or not (0).</summary>
+            public int ObterEncomenda() => _encomenda;
+
+            public bool DefinirEncomenda(int encomenda)
+            {
+                _encomenda = encomenda;
+                return true;
+            }
+
             public bool DefinirEntregaPosterior(int entregaPosterior)
             {
                 _entregaPosterior = entregaPosterior == 1;
@@ -399,6 +642,15 @@ namespace fenix
 
             public double ObterValorTotal() => Math.Round(nPreco * nQuantidade, 2);
 
+            /// <summary>The item's product as the quote lists it: the product's row (without the codes of its availability and tint system) under the names both generations read.</summary>
+            private JObject ProdutoDoItem()
+            {
+                var produto = new JObject(_produto) { ["descr"] = oProduto.ObterDescricaoProduto(), ["Codigo"] = _produto["codpro"], ["Descricao"] = oProduto.ObterDescricaoProduto() };
+                produto.Remove("disponibilidade");
+                produto.Remove("sistematintometrico");
+                return produto;
+            }
+
             /// <summary>The item as the quote lists it, at its position (from 1).</summary>
             internal JObject Linha(int indice)
             {
@@ -407,13 +659,18 @@ namespace fenix
                     ["Identificador"] = _id,
                     ["CodigoItemOrcamento"] = _id,
                     ["Index"] = indice,
+                    ["Codigo"] = oProduto.ObterIdProduto(),
                     ["CodigoProduto"] = oProduto.ObterIdProduto(),
                     ["DescricaoProduto"] = oProduto.ObterDescricaoProduto(),
-                    ["Produto"] = new JObject(_produto) { ["descr"] = oProduto.ObterDescricaoProduto() },
+                    ["Produto"] = ProdutoDoItem(),
                     ["Unidade"] = _produto["unid1"],
                     ["Quantidade"] = nQuantidade,
                     ["QuantidadeEstoque"] = nQtdeDisponivel,
                     ["PrecoProduto"] = nPreco,
+                    ["PrecoUnitarioTabela"] = PrecoTabela,
+                    ["PercentualDesconto"] = PercentualDesconto(),
+                    ["descontomaximo"] = DescontoMaximo,
+                    ["DescontoPendente"] = DescontoPendente() && PrecoLiberado != nPreco,
                     ["ValorTotal"] = ObterValorTotal(),
                     ["DespesasInclusas"] = lRatearOutrasDespesas,
                     ["CodigoTipoEntrega"] = cTipoEntrega,
@@ -463,6 +720,12 @@ namespace fenix
 
             public bool lUsarPlanoDePagamento { get; set; }
 
+            /// <summary>The payment plan's financing (a plan instead of a payment method: lUsarPlanoDePagamento).</summary>
+            public ControlePlanoDePagamento oControlePlanodePagamento { get; internal set; }
+
+            /// <summary>The instalments are computed from the quote whenever they are read.</summary>
+            public bool GerarParcelas() => true;
+
             public bool Validar()
             {
                 var forma = oFormaDePagamento.Linha;
@@ -476,16 +739,28 @@ namespace fenix
             }
 
             /// <summary>The instalments without a payment plan (plan code 0).</summary>
+            /// <summary>The instalments, and the payment plan's choices when the quote uses one (plan code 0 when it doesn't).</summary>
             public string ObterParcelamento()
             {
                 var parcelas = Parcelas();
-                return JsonConvert.SerializeObject(new { CodigoPlanoPagamento = 0, QuantidadeParcelas = parcelas.Count, Parcelas = parcelas });
+                var controle = oControlePlanodePagamento;
+                var plano = lUsarPlanoDePagamento ? controle.oPlanoDePagamento.Linha : null;
+                return JsonConvert.SerializeObject(new
+                {
+                    CodigoPlanoPagamento = (int?)plano?["oid"] ?? 0, DescricaoPlanoPagamento = (string)plano?["nome"],
+                    CodigoParcela = plano == null ? null : (int?)controle.oParcelaPlano.Linha?["oid"], CodigoCarencia = plano == null ? null : (int?)controle.oCarenciaParcela.Linha?["oid"],
+                    ComEntrada = plano != null && controle.lTemEntrada, ValorEntrada = plano != null && controle.lTemEntrada ? controle.nValorParcelaEntrada : 0,
+                    QuantidadeParcelas = parcelas.Count, Parcelas = parcelas
+                });
             }
 
             public string ObterParcelas() => Listar(Parcelas());
 
             private List<JObject> Parcelas()
             {
+                if (lUsarPlanoDePagamento)
+                    return ParcelasPlano();
+
                 var parcelas = new List<JObject>();
                 var forma = oFormaDePagamento.Linha;
                 if (forma == null)
@@ -514,6 +789,35 @@ namespace fenix
 
                 return parcelas;
             }
+
+            /// <summary>A plan's instalments: the down payment, if any, then equal financed instalments, the first after the grace days (30 without one).</summary>
+            private List<JObject> ParcelasPlano()
+            {
+                var parcelas = new List<JObject>();
+                var controle = oControlePlanodePagamento;
+                controle.nValorTotal = _orcamento.ValorTotal();
+                var valor = controle.ObterValorParcelaFinanciamento();
+                if (valor <= 0)
+                    return parcelas;
+
+                if (controle.lTemEntrada)
+                    parcelas.Add(Parcela(1, 1, controle.oTipoDeDocumentoEntrada, controle.nValorParcelaEntrada, DateTime.Today));
+
+                var dias = (int?)controle.oCarenciaParcela.Linha?["dias"] ?? 30;
+                for (var i = 0; i < (int)controle.oParcelaPlano.Linha["quantparcelas"]; i++)
+                    parcelas.Add(Parcela(parcelas.Count + 1, 2, oTipoDeDocumento, valor, DateTime.Today.AddDays(dias + 30 * i)));
+
+                return parcelas;
+            }
+
+            private static JObject Parcela(int codigo, int tipo, TipoDeDocumento documento, double valor, DateTime vencimento)
+            {
+                return new JObject
+                {
+                    ["Codigo"] = codigo, ["Index"] = codigo, ["Tipo"] = tipo, ["IdTipoDocumento"] = documento.ObterOID(), ["Documento"] = documento.ObterNome(),
+                    ["Valor"] = valor, ["Vencimento"] = vencimento.ToString(FormatoData, CultureInfo.InvariantCulture)
+                };
+            }
         }
 
         /// <summary>A salesperson of the quote, as ObterVendedor answers it.</summary>
@@ -538,6 +842,8 @@ namespace fenix
         /// <summary>A party of the quote (authorised client, carrier): none is set in this stand-in.</summary>
         public class Participante : ObjetoFenix
         {
+            public int ObterOID() => 0;
+
             public string ObterCodigo() => null;
 
             public string ObterNome() => null;
@@ -545,10 +851,21 @@ namespace fenix
             public string ObterObservacao() => null;
         }
 
-        /// <summary>The quote's freight: none in this stand-in (type 9, "sem frete").</summary>
+        /// <summary>The quote's freight: type 9 ("sem frete") until a value is given (DefinirValor), which the total adds.</summary>
         public class Frete : ObjetoFenix
         {
-            public string ObterTipo() => "9";
+            internal double ValorFrete { get; private set; }
+
+            public string ObterTipo() => ValorFrete > 0 ? "1" : "9";
+
+            public bool DefinirValor(double valor)
+            {
+                if (valor < 0)
+                    return Recusar("O valor do frete não pode ser negativo.");
+
+                ValorFrete = valor;
+                return true;
+            }
         }
 
         #endregion

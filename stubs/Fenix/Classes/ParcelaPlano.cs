@@ -12,9 +12,15 @@ namespace fenix
 
         internal JObject Linha { get; private set; }
 
+        public bool LimparPropriedades()
+        {
+            Linha = null;
+            return true;
+        }
+
         public string BuscarLista() => Listar(Filtrar(Dados.Linhas("parcelasPlano")));
 
-        public bool DefinirValor(int oid)
+        public bool DefinirValor(int? oid)
         {
             Linha = Dados.Linhas("parcelasPlano").FirstOrDefault(p => (int)p["oid"] == oid);
             return Linha != null || Recusar(string.Format("Parcela do plano de pagamento {0} não encontrada.", oid));

@@ -4,6 +4,6 @@ namespace fenix
 {
     public class TipoDeEntrega : ObjetoNegocio
     {
-        public string BuscarLista() => Listar(Dados.Linhas("tiposEntrega"));
+        public string BuscarLista(string filtro = "") => Listar(Dados.Linhas("tiposEntrega"));
     }
 }
