@@ -490,3 +490,29 @@ insert into ADITIVO (OID, SVALOR, NVALOR, RITEM, RDEFINICAO) values
     (16601, null, 3200, 1001, 100101),
     (16602, 'Professora', null, 1001, 100102)
 on conflict do nothing;
+
+-- 064-068 quotes: client 1003 as a person (PESSOA on its ITEM, CNPJ as the stand-in's) with its e-mail
+-- (COMUNICACAO, type 1073) and Ana Souza's, which the quote's e-mail data reads; order 18701 of client
+-- 1003 by Ana Souza at branch 01, awaiting invoicing (SITVEN '1'), with two items not invoiced (SITFAT
+-- '0') and its sale (VENDASSCAD, no receivables under its document), which the cancellation jobs read
+-- and cancel.
+
+insert into ITEM (OID, NOME) values (1003, 'CONSTRUTORA HORIZONTE LTDA') on conflict do nothing;
+
+insert into PESSOA (OID, IDENTIFICADOR, RAZAOSOCIAL) values (1003, '11.444.777/0001-61', 'CONSTRUTORA HORIZONTE LTDA') on conflict do nothing;
+
+insert into COMUNICACAO (OID, VALOR, RTIPO, RITEM) values
+    (18751, 'compras@horizonte.example.com', '1073', 1003),
+    (18752, 'ana.souza@galraro.example.com', '1073', 16701)
+on conflict do nothing;
+
+insert into PEDICLICAD (NUMPED, DTPEDIDO, DTVALIDADE, VALPED, SITVEN, CODCLIE, CODVEND, FILIAL)
+select 18701, '2026-12-01', '2026-12-31', 295.70, '1', 1003, '000101', '01'
+where not exists (select 1 from PEDICLICAD where NUMPED = 18701);
+
+insert into ITEMCLICAD (ITEM, QUANT, QUANTENT, PRECO, SITFAT, UNID, NUMPED, CODPRO, FILIAL) values
+    (187011, 3, 0, 38.90, '0', 'SC', 18701, '2001', '01'),
+    (187012, 2, 0, 89.50, '0', 'BD', 18701, '1002', '01')
+on conflict do nothing;
+
+insert into VENDASSCAD (NUMORD, OIDDOCDEORIGEM, DTVEN, NUMPED) values (18701, 18701, '2026-12-01', 18701) on conflict do nothing;
