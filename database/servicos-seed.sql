@@ -247,6 +247,44 @@ on conflict do nothing;
 
 insert into VENDASSCAD (NUMORD, DTVEN, NUMPED) values (16501, '2026-10-10', 16501) on conflict do nothing;
 
+-- 070's salespeople load only with their person (RPESSOA: their contacts, Comunicacoes, are keyed by
+-- it), which the rows above leave empty: people 16701-16703, on ITEM and PESSOA.
+
+insert into ITEM (OID, NOME) values
+    (16701, 'Ana Souza'),
+    (16702, 'Bruno Lima'),
+    (16703, 'Carla Mendes')
+on conflict do nothing;
+
+insert into PESSOA (OID, IDENTIFICADOR, RAZAOSOCIAL) values
+    (16701, null, 'Ana Souza'),
+    (16702, null, 'Bruno Lima'),
+    (16703, null, 'Carla Mendes')
+on conflict do nothing;
+
+update VENDEDOCAD set RPESSOA = 16701 where CODVEND = '000101' and RPESSOA is null;
+update VENDEDOCAD set RPESSOA = 16702 where CODVEND = '000102' and RPESSOA is null;
+update VENDEDOCAD set RPESSOA = 16703 where CODVEND = '000103' and RPESSOA is null;
+
+-- 019's credit record: the fields of a person's record (DADOADICIONAL above 100000, under item 45)
+-- and client 1001's values (ADITIVO).
+
+insert into CATEGORIA_R (OID, NOME, NOMEINTERNO, RSUPER) values
+    (16601, 'Valor', 'FICHA_CREDIARIO_VALOR', null),
+    (16602, 'Texto', 'FICHA_CREDIARIO_TEXTO', null)
+on conflict do nothing;
+
+insert into DADOADICIONAL (OID, VALOR, RITEM, RTIPO) values
+    (100101, 'Renda mensal', 45, 16601),
+    (100102, 'Profissão', 45, 16602),
+    (100103, 'Referência comercial', 45, 16602)
+on conflict do nothing;
+
+insert into ADITIVO (OID, SVALOR, NVALOR, RITEM, RDEFINICAO) values
+    (16601, null, 3200, 1001, 100101),
+    (16602, 'Professora', null, 1001, 100102)
+on conflict do nothing;
+
 -- 051/052 products: the units and statuses they use, the fiscal classes of two NCMs (a product saved
 -- with NCM 7318.15.00 gets class 7318), an image and a second reference of 1001, the people of the
 -- branches (a promotion is authorized for every branch through them), the payment methods and
@@ -451,44 +489,6 @@ on conflict do nothing;
 
 insert into ItemConhecimentoTransporte (ID, NUMEROCONHECIMENTO, NUMEROLISTA, VALORFRETE, NUMPED, RITEM) values
     (18311, 18301, 1, 20.00, 17102, 171021)
-on conflict do nothing;
-
--- 070's salespeople load only with their person (RPESSOA: their contacts, Comunicacoes, are keyed by
--- it), which the rows above leave empty: people 16701-16703, on ITEM and PESSOA.
-
-insert into ITEM (OID, NOME) values
-    (16701, 'Ana Souza'),
-    (16702, 'Bruno Lima'),
-    (16703, 'Carla Mendes')
-on conflict do nothing;
-
-insert into PESSOA (OID, IDENTIFICADOR, RAZAOSOCIAL) values
-    (16701, null, 'Ana Souza'),
-    (16702, null, 'Bruno Lima'),
-    (16703, null, 'Carla Mendes')
-on conflict do nothing;
-
-update VENDEDOCAD set RPESSOA = 16701 where CODVEND = '000101' and RPESSOA is null;
-update VENDEDOCAD set RPESSOA = 16702 where CODVEND = '000102' and RPESSOA is null;
-update VENDEDOCAD set RPESSOA = 16703 where CODVEND = '000103' and RPESSOA is null;
-
--- 019's credit record: the fields of a person's record (DADOADICIONAL above 100000, under item 45)
--- and client 1001's values (ADITIVO).
-
-insert into CATEGORIA_R (OID, NOME, NOMEINTERNO, RSUPER) values
-    (16601, 'Valor', 'FICHA_CREDIARIO_VALOR', null),
-    (16602, 'Texto', 'FICHA_CREDIARIO_TEXTO', null)
-on conflict do nothing;
-
-insert into DADOADICIONAL (OID, VALOR, RITEM, RTIPO) values
-    (100101, 'Renda mensal', 45, 16601),
-    (100102, 'Profissão', 45, 16602),
-    (100103, 'Referência comercial', 45, 16602)
-on conflict do nothing;
-
-insert into ADITIVO (OID, SVALOR, NVALOR, RITEM, RDEFINICAO) values
-    (16601, null, 3200, 1001, 100101),
-    (16602, 'Professora', null, 1001, 100102)
 on conflict do nothing;
 
 -- 064-068 quotes: client 1003 as a person (PESSOA on its ITEM, CNPJ as the stand-in's) with its e-mail
