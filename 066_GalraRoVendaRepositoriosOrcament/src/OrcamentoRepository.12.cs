@@ -42,7 +42,7 @@ namespace GalraRo.Venda.Repositorios.Orcamento
                                 Nome = c.Read((dynamic i) => i.ObterNome(), (dynamic i) => i.oTransportadoraRedespacho)
                             },
                     TipoFrete = (TipoFrete?)c.Read((dynamic i) => ObjectExtensions.ToInt32(i.ObterTipo()), (dynamic i) => i.oFrete),
-                    CodigoRoteiroEntrega = c.Read((dynamic i) => i.ObterRoteiroEntrega().ObterCodigo(), (dynamic i) => i.oEndereco),
+                    CodigoRoteiroEntrega = c.Read((dynamic i) => i.ObterRoteiroEntrega(), (dynamic i) => i.oEndereco),
                     ObservacaoNF = c.Read((dynamic i) => i.cObservacaoNF),
                     ObservacaoOrcamento = c.Read((dynamic i) => i.cObservacaoOrcamento)
                 };
