@@ -7,7 +7,6 @@ using GalraRo.Integracao.Fenix;
 using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Regras.Venda.Orcamento;
 using GalraRo.Repositorios.Venda.Orcamento;
-using GalraRo.Spring.Data.Expressions;
 using GalraRo.Entidades.Financeiro;
 using GalraRo.Entidades.Vendedor;
 using GalraRo.Entidades.Produto;
@@ -30,17 +29,17 @@ namespace GalraRo.Venda.Regras.Orcamento
                 if (codigoCarencia.HasValue && codigoCarencia.Value > 7)
                 {
                     context.Call(i => i.DefinirValor(codigoCarencia),
-                        i => i.oCarenciaParcela.oControlePlanodePagamento.oParcelamento, true, false, null, true);
+                        i => i.oParcelamento.oControlePlanodePagamento.oCarenciaParcela, true, false, null, true);
                 }
                 else
                 {
                     context.Call(i => i.LimparPropriedades(),
-                        i => i.oCarenciaParcela.oControlePlanodePagamento.oParcelamento, true, false, null, true);
+                        i => i.oParcelamento.oControlePlanodePagamento.oCarenciaParcela, true, false, null, true);
                 }
 
                 // Reloaded after the call because the external system recomputes the instalments;
                 // the local list is stale until then.
-                orcamento.Parcelamento = Repository.ObterParcelamento(orcamento);
+                orcamento.Parcelamento = GalraRo.Spring.Data.DomainBase<Entidades.Venda.Orcamento.Orcamento, GalraRo.Repositorios.Venda.Orcamento.IOrcamentoRepository, GalraRo.Regras.Venda.Orcamento.IOrcamentoRules>.Repository.ObterParcelamento(orcamento);
             }
         }
 

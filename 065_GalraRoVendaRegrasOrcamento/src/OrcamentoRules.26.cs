@@ -10,15 +10,11 @@ namespace GalraRo.Venda.Regras.Orcamento
 
     using GalraRo.Comum;
     using GalraRo.Core;
-    using GalraRo.Entidades.Venda.Base;
     using GalraRo.Entidades.Venda.Orcamento;
     using GalraRo.Integracao.Fenix;
     using GalraRo.Regras.Venda.Orcamento;
     using GalraRo.Venda.Contratos.Orcamento;
-    using GalraRo.Venda.Contratos.Orcamento.Profissionais;
     using GalraRo.Venda.Contratos.Orcamento.Produto;
-    using GalraRo.Venda.Contratos.Orcamento.Equipamento;
-    using GalraRo.Venda.Contratos.Orcamento.ValoresAcessorios;
     using GalraRo.Vendedor.Contratos;
 
     #endregion Using
@@ -30,7 +26,7 @@ namespace GalraRo.Venda.Regras.Orcamento
             using (var context = new InvokeContext(orcamento))
             {
                 // Only the installment plan under the payment-plan control is cleared.
-                context.Call(i => i.Limpar(), i => i.oControlePlanodePagamento.oParcelamento);
+                context.Call(i => i.Limpar(), i => i.oParcelamento.oControlePlanodePagamento);
             }
         }
 

@@ -1,32 +1,11 @@
 #region Dependencias.
 
 using GalraRo.Core;
-using GalraRo.DataAnnotations;
 using GalraRo.Entidades.Produto;
 using GalraRo.Integracao.Fenix;
-using GalraRo.Regras.Financeiro.Parcelamento;
 using GalraRo.Regras.Produto;
 using GalraRo.Regras.Venda.Orcamento;
-using GalraRo.Regras.Vendedor.Meta;
-using GalraRo.Repositorios.Financeiro.Koquest;
-using GalraRo.Repositorios.Financeiro.OrdenacaoPreferidaParcela;
-using GalraRo.Repositorios.Financeiro.RegraParcelamento;
-using GalraRo.Repositorios.Financeiro.Simulacao;
-using GalraRo.Repositorios.Fiscal.GrupoICMS;
-using GalraRo.Repositorios.Produto.EmpresaKit;
-using GalraRo.Repositorios.Produto.EmpresaProduto;
-using GalraRo.Repositorios.Produto.Kit;
-using GalraRo.Repositorios.Produto.Produto;
-using GalraRo.Repositorios.Venda.CancelamentoDesconto;
-using GalraRo.Repositorios.Venda.Devolucao;
 using GalraRo.Repositorios.Venda.Orcamento;
-using GalraRo.Repositorios.Venda.RegraVendaAtacado;
-using GalraRo.Repositorios.Venda.Venda;
-using GalraRo.Repositorios.Venda.ZoomVenda;
-using GalraRo.Repositorios.Vendedor.Equipes;
-using GalraRo.Repositorios.Vendedor.PerfilAlteracaoVenda;
-using GalraRo.Repositorios.Vendedor.ServicoVendaAcessorio;
-using GalraRo.Repositorios.Vendedor.MetasVendedorLoja;
 using GalraRo.Spring.Data;
 #endregion
 
@@ -65,7 +44,7 @@ namespace GalraRo.Venda.Regras.Orcamento
                     // in step below.
                     context.Call(i => i.lUsarPlanoDePagamento = false, i => i.oParcelamento);
 
-                    context.Call(i => i.DefinirValor(codigoFormaPagamento), i => i.oFormaDePagamento.oParcelamento);
+                    context.Call(i => i.DefinirValor(codigoFormaPagamento), i => i.oParcelamento.oFormaDePagamento);
 
                     orcamento.UtilizaPlanoPagamento = false;
                 }
@@ -73,15 +52,15 @@ namespace GalraRo.Venda.Regras.Orcamento
                 {
                     // A code of 7 or less only clears the payment-method properties; the plan mode
                     // and UtilizaPlanoPagamento are left as they were.
-                    context.Call(i => i.LimparPropriedades(), i => i.oFormaDePagamento.oParcelamento);
+                    context.Call(i => i.LimparPropriedades(), i => i.oParcelamento.oFormaDePagamento);
                 }
 
                 // A null document type, or one of 7 or less, clears the document-type plan instead
                 // of setting it, matching the payment-method rule above.
                 if (codigoTipoDocumento != null && codigoTipoDocumento > 7)
-                    context.Call(i => i.DefinirValor((int)codigoTipoDocumento), i => i.oTipoDeDocumento.oParcelamento);
+                    context.Call(i => i.DefinirValor((int)codigoTipoDocumento), i => i.oParcelamento.oTipoDeDocumento);
                 else
-                    context.Call(i => i.LimparPropriedades(), i => i.oTipoDeDocumento.oParcelamento);
+                    context.Call(i => i.LimparPropriedades(), i => i.oParcelamento.oTipoDeDocumento);
 
                 // Validation runs only when both codes passed the > 7 checks above, so it never
                 // fires against a cleared payment method or document type.

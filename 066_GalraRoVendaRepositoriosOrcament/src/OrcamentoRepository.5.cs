@@ -7,7 +7,6 @@ using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Integracao.Fenix;
 using GalraRo.Security;
 using GalraRo.Repositorios.Venda.Orcamento;
-using Spring.Context.Attributes;
 using System.Linq;
 
 namespace GalraRo.Venda.Repositorios.Orcamento
@@ -84,7 +83,7 @@ namespace GalraRo.Venda.Repositorios.Orcamento
                 if (codigoFormaPagamento > 0) invoke.Call(x => x.oFormaDePagamento.DefinirValor(codigoFormaPagamento), y => parcelamento, true);
 
                 return
-                    invoke.Execute<List<TipoDocumento>>((o, c) => o.oTipoDeDocumento.BuscarLista(), parcelamento, false,
+                    invoke.Execute<List<TipoDocumento>>((o, c) => o.oTipoDeDocumento.BuscarLista(), (object)parcelamento, false,
                         false);
             }
         }
@@ -95,7 +94,7 @@ namespace GalraRo.Venda.Repositorios.Orcamento
             {
                 // Down-payment document types are read from the installment plan under the payment
                 // plan control, not from the quote root.
-                var tipoDocEntrada = invoke.List<TipoDocumento>((o, c) => c.BuscarLista(o.oTipoDeDocumentoEntrada), x => x.oControlePlanodePagamento.oParcelamento, false);
+                var tipoDocEntrada = invoke.List<TipoDocumento>((o, c) => c.BuscarLista(o.oTipoDeDocumentoEntrada), x => x.oParcelamento.oControlePlanodePagamento, false);
 
                 return tipoDocEntrada?.Entities.ToList();
             }

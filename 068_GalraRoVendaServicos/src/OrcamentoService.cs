@@ -7,7 +7,6 @@ using GalraRo.Comum;
 using GalraRo.Comum.Contratos;
 using GalraRo.Core;
 using GalraRo.Data.Pagging;
-using GalraRo.Dominio.FuncoesObjetosValor;
 using GalraRo.Entidades.Cliente;
 using GalraRo.Entidades.Comum;
 using GalraRo.Entidades.Produto.Lote;
@@ -20,16 +19,8 @@ using GalraRo.Repositorios.Venda.Orcamento;
 using GalraRo.Spring.Data;
 using GalraRo.Venda.Contratos.Orcamento;
 using GalraRo.Venda.Contratos.Orcamento.Cliente;
-using GalraRo.Venda.Contratos.Orcamento.Endereco;
-using GalraRo.Venda.Contratos.Orcamento.Financeiro.Parcelamento.FormaPagamento;
-using GalraRo.Venda.Contratos.Orcamento.Financeiro.Parcelamento.PlanoPagamento;
-using GalraRo.Venda.Contratos.Orcamento.Markup;
 using GalraRo.Venda.Contratos.Orcamento.Produto;
-using GalraRo.Venda.Contratos.Orcamento.Profissionais;
-using GalraRo.Venda.Contratos.Orcamento.Transporte;
-using GalraRo.Venda.Contratos.Orcamento.Vendedor;
 using TipoEntrega = GalraRo.Entidades.Venda.Orcamento.TipoEntrega;
-using TipoEntregaContract = GalraRo.Venda.Contratos.Orcamento.Transporte.TipoEntregaContract;
 
 namespace GalraRo.Venda.Servicos
 {
@@ -64,7 +55,7 @@ namespace GalraRo.Venda.Servicos
             return itensOrcamento != null && itensOrcamento.Any() ? itensOrcamento.TransformList<ItemOrcamentoContract>() : null;
         }
 
-        public AdicionarProfissionaisContract AdicionarProfissionais(string identificadorOrcamento, IList<Contratos.Orcamento.Profissionais.ProfissionalContract> profissionais)
+        public AdicionarProfissionaisContract AdicionarProfissionais(string identificadorOrcamento, IList<ProfissionalContract> profissionais)
         {
             var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             orcamento.AdicionarProfissionais(profissionais);
@@ -126,7 +117,7 @@ namespace GalraRo.Venda.Servicos
             orcamento.AtualizarEntrega(
                 atualizarEntrega.DataPrevisaoEntrega,
                 atualizarEntrega.DataMarcadaEntrega,
-                atualizarEntrega.TurnoEntrega,
+                (TurnosEntrega?)atualizarEntrega.TurnoEntrega,
                 atualizarEntrega.EntregaPosterior);
 
             return orcamento.Transform<AtualizarEntregaContract>();
@@ -243,10 +234,10 @@ namespace GalraRo.Venda.Servicos
                         orcamentoContract.CodigoTipoDocumento,
                         true);
 
-                // Only the status is set here. A null status defaults to EmAndamento.
+                // Only the status is set here. A null status defaults to AguardandoFaturamento.
                 orcamento.Atualizar(new OrcamentoContract()
                 {
-                    Situacao = orcamentoContract.Situacao == null ? GalraRo.Comum.SituacaoVenda.EmAndamento : orcamentoContract.Situacao
+                    Situacao = orcamentoContract.Situacao == null ? GalraRo.Comum.SituacaoVenda.AguardandoFaturamento : orcamentoContract.Situacao
                 });
 
                 // Discounts are applied after items and payment so they act on the totals built so
@@ -304,11 +295,11 @@ namespace GalraRo.Venda.Servicos
             return orcamento.Transform<ItensTotaisOrcamentoContract>();
         }
         
-        public Contratos.Orcamento.Autorizado.DefinirAutorizadoContract DefinirAutorizado(Contratos.Orcamento.Autorizado.DefinirAutorizadoEntradaContract definirAutorizado)
+        public DefinirAutorizadoContract DefinirAutorizado(DefinirAutorizadoEntradaContract definirAutorizado)
         {
             var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(definirAutorizado.IdentificadorOrcamento);
             orcamento.DefinirAutorizado(definirAutorizado);
-            return orcamento.Transform<Contratos.Orcamento.Autorizado.DefinirAutorizadoContract>();            
+            return orcamento.Transform<DefinirAutorizadoContract>();            
         }
         
         public ItensTotaisOrcamentoContract DefinirDataMarcadaEntregaItemOrcamento(string identificadorOrcamento, int identificador, DateTime? dataMarcadaEntrega)
@@ -728,7 +719,7 @@ namespace GalraRo.Venda.Servicos
         
         /// <summary>
         /// Loads the quote by number with the same flag that ObterOrcamentoPorNumero names
-        /// somenteLeitura set to false. It resets the status to EmAndamento, validates, releases
+        /// somenteLeitura set to false. It resets the status to AguardandoFaturamento, validates, releases
         /// pending approvals with the password and reason, and saves only if no errors or pending
         /// items remain.
         /// </summary>
@@ -740,7 +731,7 @@ namespace GalraRo.Venda.Servicos
                 orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(contract.NumeroOrcamento, false, contract.SenhaVendedor);
                 orcamento.Atualizar(new OrcamentoContract()
                 {
-                    Situacao = GalraRo.Comum.SituacaoVenda.EmAndamento
+                    Situacao = GalraRo.Comum.SituacaoVenda.AguardandoFaturamento
                 });
                 // Validation must run before the release so the pending items exist to be released
                 // and the error and pending flags are current.
@@ -762,13 +753,13 @@ namespace GalraRo.Venda.Servicos
         /// <summary>
         /// Lists buyers authorised for the quote's customer, paged by the filters.
         /// </summary>
-        public PageMessage<GalraRo.Venda.Contratos.Orcamento.Autorizado.AutorizadoContract> ListarAutorizados(
-            GalraRo.Venda.Contratos.Orcamento.Autorizado.FiltrosListarAutorizadosContract filtros)
+        public PageMessage<AutorizadoContract> ListarAutorizados(
+            FiltrosListarAutorizadosContract filtros)
         {            
             var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(filtros.IdentificadorOrcamento);
             
             var autorizados = DomainBaseNoRules<Entidades.Venda.Orcamento.Autorizado, Repositorios.Venda.Orcamento.IAutorizadoRepository>.Repository.Listar(orcamento, filtros);
-            return autorizados == null ? null : autorizados.Transform<PageMessage<GalraRo.Venda.Contratos.Orcamento.Autorizado.AutorizadoContract>>();
+            return autorizados == null ? null : autorizados.Transform<PageMessage<AutorizadoContract>>();
         }
 
         /// <summary>
@@ -821,7 +812,7 @@ namespace GalraRo.Venda.Servicos
         }
 
         public PageMessage<FreteContract> ListarFretes(
-            GalraRo.Venda.Contratos.Orcamento.Transporte.FiltrosListarFretesContract filtros)
+            FiltrosListarFretesContract filtros)
         {
             var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(filtros.IdentificadorOrcamento);
             var fretes = DomainBaseNoRules<Frete, GalraRo.Repositorios.Venda.Orcamento.IFreteRepository>.Repository.Listar(orcamento, filtros);
@@ -832,15 +823,15 @@ namespace GalraRo.Venda.Servicos
         {
             var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
             IList<TipoInconsistencia> inconsistencias = orcamento.ListarInconsistencias();
-            return null;
+            return inconsistencias?.SelectMany(t => t.Inconsistencias).TransformList<InconsistenciaContract>();
         }
                 
-        public PageMessage<GalraRo.Venda.Contratos.Orcamento.Cliente.IndicadorContract> ListarIndicadores(GalraRo.Venda.Contratos.Orcamento.Cliente.FiltrosIndicadorContract filtros)
+        public PageMessage<IndicadorContract> ListarIndicadores(FiltrosIndicadorContract filtros)
         {
             var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(filtros.IdentificadorOrcamento);
 
             var indicador = DomainBaseNoRules<Entidades.Cliente.Indicador, GalraRo.Repositorios.Venda.Orcamento.IIndicadorRepository>.Repository.Listar(orcamento, filtros);
-            return indicador == null ? null : indicador.Transform<PageMessage<GalraRo.Venda.Contratos.Orcamento.Cliente.IndicadorContract>>();
+            return indicador == null ? null : indicador.Transform<PageMessage<IndicadorContract>>();
         }
         
         public PageMessage<OrcamentoListaContract> ListarOrcamentos(FiltrosPesquisarOrcamentoContract filtros)
@@ -869,11 +860,11 @@ namespace GalraRo.Venda.Servicos
             return produtos == null ? null : produtos.Transform<PageMessage<GalraRo.Produto.Contratos.Lote.ProdutoControleLoteContract>>();
         }
 
-        public PageMessage<GalraRo.Venda.Contratos.Orcamento.Profissionais.ProfissionalContract> ListarProfissionais(
-            GalraRo.Venda.Contratos.Orcamento.Profissionais.FiltrosListarProfissionaisContract filtros)
+        public PageMessage<ProfissionalContract> ListarProfissionais(
+            FiltrosListarProfissionaisContract filtros)
         {
             var profissional = DomainBaseNoRules<Profissional, GalraRo.Repositorios.Venda.Orcamento.IProfissionalRepository>.Repository.Listar(filtros);
-            return profissional == null ? null : profissional.Transform<PageMessage<GalraRo.Venda.Contratos.Orcamento.Profissionais.ProfissionalContract>>();
+            return profissional == null ? null : profissional.Transform<PageMessage<ProfissionalContract>>();
         }
 
         public IList<RoteiroEntregaContract> ListarRoteirosEntrega(string identificadorOrcamento)
@@ -902,7 +893,7 @@ namespace GalraRo.Venda.Servicos
             return tipoEntregas?.TransformList<TipoEntregaContract>();
         }
 
-        public PageMessage<TipoEntregaOrcamentoContract> ListarTiposEntregaOrcamento(GalraRo.Venda.Contratos.Orcamento.Transporte.FiltrosListarTiposEntregaContract filtros)
+        public PageMessage<TipoEntregaOrcamentoContract> ListarTiposEntregaOrcamento(FiltrosListarTiposEntregaContract filtros)
         {
             var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(filtros.IdentificadorOrcamento);
             var tipoEntregaOrcamentos = DomainBaseNoRules<TipoEntregaOrcamento, Repositorios.Venda.Orcamento.ITipoEntregaOrcamentoRepository>.Repository.Listar(orcamento, filtros);            
@@ -941,12 +932,12 @@ namespace GalraRo.Venda.Servicos
             return vendedores == null ? null : vendedores.Transform<PageMessage<GalraRo.Vendedor.Contratos.VendedorContract>>();
         }
 
-        public GalraRo.Venda.Contratos.Orcamento.Autorizado.AutorizadoContract ObterAutorizado(string identificadorOrcamento)
+        public AutorizadoContract ObterAutorizado(string identificadorOrcamento)
         {
             var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
 
             var autorizado = orcamento.ObterAutorizado();
-            return autorizado == null ? null : autorizado.Transform<GalraRo.Venda.Contratos.Orcamento.Autorizado.AutorizadoContract>();
+            return autorizado == null ? null : autorizado.Transform<AutorizadoContract>();
         }
 
         public string ObterDAV(string identificadorOrcamento)
@@ -1327,14 +1318,14 @@ namespace GalraRo.Venda.Servicos
         /// Lists the order's items that are pending stock, by order number. Returns null when the
         /// repository returns none.
         /// </summary>
-        public IList<Contratos.Orcamento.Produto.ItemOrcamentoContract> ObterItensPendenteOrcamento(int numeroOrcamento)
+        public IList<ItemOrcamentoContract> ObterItensPendenteOrcamento(int numeroOrcamento)
         {
             IList<ItemPedido> itensPendente = DomainBaseRepository<Entidades.Venda.ItemPedido, IItemPedidoRepository>.Repository.ListarItensPendenteEstoque(
                 numeroOrcamento);
                         
             return itensPendente == null
                    ? null
-                   : itensPendente.TransformList<Contratos.Orcamento.Produto.ItemOrcamentoContract>();
+                   : itensPendente.TransformList<ItemOrcamentoContract>();
         }        
         #endregion
     }
