@@ -175,6 +175,7 @@ namespace GalraRo.Tests.Atualizador
             File.SetLastWriteTime(Path.Combine(job, "config.xml"), DateTime.Now.AddHours(-1));
             var jenkins = Directory.CreateDirectory(Path.Combine(_servico, "pacote-jenkins")).FullName;
             File.Copy(Path.Combine(dados, "jenkins-pacote.xml"), Path.Combine(jenkins, "config.xml"));
+            File.SetLastWriteTime(Path.Combine(jenkins, "config.xml"), DateTime.Now);
             Publicar("GalraRo.Atualizador.Plugins.UpdateJenkinsOrcamentoWebConfigPlugin", jenkins);
 
             Rodar(exe, "", "Execução dos plugins finalizada", Path.Combine(_servico, "ProgramFiles"));
