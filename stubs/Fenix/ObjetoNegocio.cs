@@ -3,7 +3,9 @@
 // return type and the paging of JSON lists.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -96,5 +98,14 @@ namespace fenix
             objeto.Sessao = Sessao;
             return filho;
         }
+
+        /// <summary>A date of the rows, written "dd/MM/yyyy" as Fenix answers dates.</summary>
+        protected static DateTime Data(JToken valor) => DateTime.ParseExact((string)valor, "dd/MM/yyyy", CultureInfo.InvariantCulture);
+
+        /// <summary>The digits of a CPF/CNPJ (or any code), without its punctuation.</summary>
+        protected static string Digitos(string valor) => Regex.Replace(valor ?? "", @"\D", "");
+
+        /// <summary>The row of "cidades" of a city's name and state.</summary>
+        protected JObject Cidade(string nome, string uf) => Dados.Linhas("cidades").FirstOrDefault(c => (string)c["nome"] == nome && (string)c["uf"] == uf);
     }
 }

@@ -22,7 +22,7 @@ namespace fenix
                 return Recusar(string.Format("Cliente {0} não encontrado.", valor));
 
             _cliente = cliente;
-            var cidade = Dados.Linhas("cidades").FirstOrDefault(c => (string)c["nome"] == (string)cliente["cidade"] && (string)c["uf"] == (string)cliente["uf"]);
+            var cidade = Cidade((string)cliente["cidade"], (string)cliente["uf"]);
             oEndereco = new EnderecoCliente(cliente, cidade);
             return true;
         }

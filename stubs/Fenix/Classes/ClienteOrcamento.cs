@@ -98,8 +98,8 @@ namespace fenix
             if (string.IsNullOrWhiteSpace(cIdentificador))
                 return Recusar("Informe o CPF/CNPJ do cliente.");
 
-            var digitos = new string(cIdentificador.Where(char.IsDigit).ToArray());
-            if (Dados.Linhas("clientes").Any(c => c != _linha && new string(((string)c["cgc"] ?? "").Where(char.IsDigit).ToArray()) == digitos))
+            var digitos = Digitos(cIdentificador);
+            if (Dados.Linhas("clientes").Any(c => c != _linha && Digitos((string)c["cgc"]) == digitos))
                 return Recusar(string.Format("Já existe um cliente com o CPF/CNPJ {0}.", cIdentificador));
 
             if (_linha == null)
@@ -143,8 +143,6 @@ namespace fenix
         public double ObterOIDSegmento() => _oidSegmento;
 
         public double ObterOIDVendedorRelacionado() => _oidVendedorRelacionado;
-
-        private JObject Cidade(string nome, string uf) => Dados.Linhas("cidades").FirstOrDefault(c => (string)c["nome"] == nome && (string)c["uf"] == uf);
 
         /// <summary>The client's addresses: a cursor, whose current address the members read and set.</summary>
         public class Enderecos : ObjetoFenix

@@ -2,7 +2,6 @@
 // "ctrClassConsultarAcompanhamento": the follow-up notes of a client ("acompanhamentos" of the
 // database), newest first.
 using System;
-using System.Globalization;
 using System.Linq;
 
 namespace fenix
@@ -15,7 +14,7 @@ namespace fenix
         {
             return Listar(Dados.Linhas("acompanhamentos")
                 .Where(a => (int)a["cliente"] == nIdConsultar)
-                .OrderByDescending(a => DateTime.ParseExact((string)a["data"], "dd/MM/yyyy", CultureInfo.InvariantCulture)));
+                .OrderByDescending(a => Data(a["data"])));
         }
     }
 }

@@ -2,7 +2,6 @@
 // "ctrClassConsultarContaAReceber": the open documents (accounts receivable) of a client, from the
 // database's "contasAReceber", with the days overdue ("atraso") counted from the due date to today.
 using System;
-using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
@@ -22,7 +21,7 @@ namespace fenix
                 .Select(d =>
                 {
                     var documento = (JObject)d.DeepClone();
-                    var vencimento = DateTime.ParseExact((string)d["dtvenc"], "dd/MM/yyyy", CultureInfo.InvariantCulture);
+                    var vencimento = Data(d["dtvenc"]);
                     documento["atraso"] = Math.Max(0, (DateTime.Today - vencimento).Days);
                     return documento;
                 }));

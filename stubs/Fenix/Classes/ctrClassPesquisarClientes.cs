@@ -4,7 +4,6 @@
 // the state, "CID" the person type: 45 a person, 46 a company).
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 
 namespace fenix
@@ -53,7 +52,5 @@ namespace fenix
         {
             return string.IsNullOrEmpty(filtro) || (valor ?? "").IndexOf(filtro, StringComparison.OrdinalIgnoreCase) >= 0;
         }
-
-        private static string Digitos(string valor) => Regex.Replace(valor ?? "", @"\D", "");
     }
 }

@@ -3,7 +3,6 @@
 // salesperson, dates of the order, branch, client and situation; ObterTotalOrcamentos sums the value of
 // those the last search found.
 using System;
-using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
@@ -31,7 +30,7 @@ namespace fenix
                 .Where(l => string.IsNullOrEmpty(cFiltroFilial) || (string)l["filial"] == cFiltroFilial)
                 .Where(l => nFiltroOIDCliente == 0 || (int)l["codclie"] == nFiltroOIDCliente)
                 .Where(l => string.IsNullOrEmpty(cFiltroSituacaoPedido) || (string)l["sitven"] == cFiltroSituacaoPedido)
-                .Where(l => Data(l) >= (dFiltroDataInicial?.Date ?? DateTime.MinValue) && Data(l) <= (dFiltroDataFinal?.Date ?? DateTime.MaxValue))
+                .Where(l => Data(l["dtpedido"]) >= (dFiltroDataInicial?.Date ?? DateTime.MinValue) && Data(l["dtpedido"]) <= (dFiltroDataFinal?.Date ?? DateTime.MaxValue))
                 .OrderByDescending(l => (int)l["numped"])
                 .ToList();
 
@@ -40,7 +39,5 @@ namespace fenix
         }
 
         public double ObterTotalOrcamentos() => _total;
-
-        private static DateTime Data(JObject linha) => DateTime.ParseExact((string)linha["dtpedido"], "dd/MM/yyyy", CultureInfo.InvariantCulture);
     }
 }
