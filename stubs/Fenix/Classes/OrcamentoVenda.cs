@@ -21,7 +21,7 @@ using Newtonsoft.Json.Linq;
 
 namespace fenix
 {
-    public class OrcamentoVenda : ObjetoNegocio
+    public partial class OrcamentoVenda : ObjetoNegocio
     {
         private const string FormatoData = "dd/MM/yyyy";
         private static int _ultimoId;
@@ -428,7 +428,7 @@ namespace fenix
         #region Classes dos sub-objetos
 
         /// <summary>The quote's addresses: those of its client.</summary>
-        public class Endereco : ObjetoNegocio
+        public partial class Endereco : ObjetoNegocio
         {
             private readonly OrcamentoVenda _orcamento;
 
@@ -471,7 +471,7 @@ namespace fenix
         }
 
         /// <summary>The items, in the order they were added; positions (Obter) count from 1.</summary>
-        public class Itens : ObjetoNegocio
+        public partial class Itens : ObjetoNegocio
         {
             private static int _ultimoId;
 
@@ -528,7 +528,7 @@ namespace fenix
         }
 
         /// <summary>Tint items: a product in a colour of the tinting system (section "coresTinta"), priced with the colour.</summary>
-        public class ControleTinta : ObjetoNegocio
+        public partial class ControleTinta : ObjetoNegocio
         {
             private readonly Itens _itens;
 
@@ -555,7 +555,7 @@ namespace fenix
             }
         }
 
-        public class Item : ObjetoFenix
+        public partial class Item : ObjetoFenix
         {
             private readonly int _id;
             private readonly JObject _produto;
@@ -684,7 +684,7 @@ namespace fenix
             }
         }
 
-        public class Produto
+        public partial class Produto
         {
             private readonly JObject _produto;
             private readonly JObject _cor;
@@ -705,7 +705,7 @@ namespace fenix
         /// instalments (the down payment, "entrada", and the instalments 30 days apart; one in cash when
         /// the method has none).
         /// </summary>
-        public class Parcelamento : ObjetoNegocio
+        public partial class Parcelamento : ObjetoNegocio
         {
             private readonly OrcamentoVenda _orcamento;
 
@@ -821,7 +821,7 @@ namespace fenix
         }
 
         /// <summary>A salesperson of the quote, as ObterVendedor answers it.</summary>
-        public class VendedorOrcamento : ObjetoFenix
+        public partial class VendedorOrcamento : ObjetoFenix
         {
             internal VendedorOrcamento(Vendedor vendedor)
             {
@@ -840,7 +840,7 @@ namespace fenix
         }
 
         /// <summary>A party of the quote (authorised client, carrier): none is set in this stand-in.</summary>
-        public class Participante : ObjetoFenix
+        public partial class Participante : ObjetoFenix
         {
             public int ObterOID() => 0;
 
@@ -852,7 +852,7 @@ namespace fenix
         }
 
         /// <summary>The quote's freight: type 9 ("sem frete") until a value is given (DefinirValor), which the total adds.</summary>
-        public class Frete : ObjetoFenix
+        public partial class Frete : ObjetoFenix
         {
             internal double ValorFrete { get; private set; }
 
