@@ -2,9 +2,10 @@
 // "OrcamentoVenda": a sales quote kept in memory by the object itself (the session holds it while
 // the salesperson works), with its sub-objects: salesperson (oVendedor), branch (oFilial), client
 // (oCliente) and its address (oEndereco), items (oItens, tint items through oItens.oControleTinta),
-// payment (oParcelamento with oFormaDePagamento and oTipoDeDocumento), and the parties this stand-in
-// never sets (authorised client, carriers, freight). Totals and instalments are computed from the
-// items; Gravar gives the quote the next order number of the database (section "contadores") and
+// payment (oParcelamento with oFormaDePagamento and oTipoDeDocumento) and freight (oFrete); discount
+// and charges, delivery, and the other people on the quote stand in OrcamentoVenda.Desconto.cs,
+// .Entrega.cs and .Participantes.cs. Totals and instalments are computed from the items and these;
+// Gravar gives the quote the next order number of the database (section "contadores") and
 // keeps it in the process, where Buscar and BuscarSomenteLeitura find it by that number.
 // Validar and ConsultarInconsistencias check the quote: errors (no client, no items) and pending
 // discounts (an item priced below its table price by more than its product's "descontomaximo");
@@ -64,13 +65,18 @@ namespace fenix
 
         public Parcelamento oParcelamento { get; private set; }
 
-        public Participante oClienteAutorizado { get; } = new Participante();
+        private Frete _frete = new Frete();
 
-        public Participante oTransportadora { get; } = new Participante();
-
-        public Participante oTransportadoraRedespacho { get; } = new Participante();
-
-        public Frete oFrete { get; private set; } = new Frete();
+        /// <summary>The freight, bound to the quote that reads it (its loads are that quote's items).</summary>
+        public Frete oFrete
+        {
+            get
+            {
+                _frete.Orcamento = this;
+                return _frete;
+            }
+            private set { _frete = value; }
+        }
 
         #endregion
 
@@ -130,7 +136,7 @@ namespace fenix
 
         public string ObterFinalidade() => _finalidade;
 
-        /// <summary>Whether an authorised buyer of the client was named: this stand-in names none.</summary>
+        /// <summary>Whether an authorised buyer of the client was named.</summary>
         public bool VerificarVendaComAutorizado() => oClienteAutorizado.ObterNome() != null;
 
         /// <summary>The quote's type of operation: none in this stand-in's database (code 0).</summary>
@@ -171,18 +177,21 @@ namespace fenix
         public string ObterTotais()
         {
             var mercadorias = ValorMercadorias();
-            return JsonConvert.SerializeObject(new { ValorTotalMercadorias = mercadorias, SubTotal = mercadorias, oFrete.ValorFrete, ValorTotal = ValorTotal() });
+            return JsonConvert.SerializeObject(new
+            {
+                ValorTotalMercadorias = mercadorias, SubTotal = mercadorias, ValorFrete = oFrete.ValorTotal(), ValorTotal = ValorTotal(),
+                ValorDesconto, PercentualDesconto = oDesconto.nPercentualDesconto, DescontoAcumulado = oDesconto.nValorDescontoAcumulado,
+                PercentualDescontoAcumulado = oDesconto.nPercentualDescontoAcumulado, ValorAcrescimoFinanceiro = nValorAcrescimoFinanceiro,
+                ValorSeguroEntrega = nValorSeguro, PercentualSeguroEntrega = nPercSeguro
+            });
         }
 
         internal double ValorMercadorias() => Math.Round(oItens.Lista.Sum(i => i.ObterValorTotal()), 2);
 
-        /// <summary>The goods and the freight.</summary>
-        internal double ValorTotal() => Math.Round(ValorMercadorias() + oFrete.ValorFrete, 2);
+        /// <summary>The goods less the discount, with the freight, the insurance and the financial surcharge.</summary>
+        internal double ValorTotal() => Math.Round(ValorMercadorias() - ValorDesconto + oFrete.ValorTotal() + nValorSeguro + nValorAcrescimoFinanceiro, 2);
 
-        public IList<VendedorOrcamento> ObterVendedores()
-        {
-            return oVendedor.ObterCodigo() == null ? new List<VendedorOrcamento>() : new List<VendedorOrcamento> { new VendedorOrcamento(oVendedor) };
-        }
+        public IList<VendedorOrcamento> ObterVendedores() => Vendedores().Select(v => new VendedorOrcamento(v)).ToList();
 
         public VendedorOrcamento ObterVendedor(int indice) => ObterVendedores()[indice];
 
@@ -297,6 +306,7 @@ namespace fenix
             oParcelamento.oTipoDeDocumento = Filho(new TipoDeDocumento { FormaDePagamento = oParcelamento.oFormaDePagamento });
             oParcelamento.oControlePlanodePagamento = Filho(new ControlePlanoDePagamento());
             oParcelamento.oControlePlanodePagamento.Inicializar(Sessao.Id);
+            LimparEntregaEParticipantes();
             return true;
         }
 
@@ -409,6 +419,7 @@ namespace fenix
             cObservacaoOrcamento = gravado.cObservacaoOrcamento;
             cObservacaoNF = gravado.cObservacaoNF;
             lUsaObservacaoTextoLivreNF = gravado.lUsaObservacaoTextoLivreNF;
+            CarregarEntregaEParticipantes(gravado);
             return true;
         }
 
@@ -454,8 +465,8 @@ namespace fenix
                 });
             }
 
-            /// <summary>Delivery route of the address: this stand-in keeps none.</summary>
-            public string ObterRoteiroEntrega() => null;
+            /// <summary>The delivery route chosen (DefinirRoteiroEntrega), by its code.</summary>
+            public string ObterRoteiroEntrega() => _roteiro;
 
             /// <summary>Reloads the addresses from the quote's client: they are read from it whenever listed.</summary>
             public bool Atualizar() => true;
@@ -839,24 +850,20 @@ namespace fenix
             public string FILIAL { get; }
         }
 
-        /// <summary>A party of the quote (authorised client, carrier): none is set in this stand-in.</summary>
+        /// <summary>The quote's type of operation (oTpo): none is set in this stand-in.</summary>
         public partial class Participante : ObjetoFenix
         {
             public int ObterOID() => 0;
 
-            public string ObterCodigo() => null;
-
             public string ObterNome() => null;
-
-            public string ObterObservacao() => null;
         }
 
-        /// <summary>The quote's freight: type 9 ("sem frete") until a value is given (DefinirValor), which the total adds.</summary>
-        public partial class Frete : ObjetoFenix
+        /// <summary>The quote's freight: its type (DefinirTipo; else 9, "sem frete", until a value is given by DefinirValor) and value, which the total adds.</summary>
+        public partial class Frete : ObjetoNegocio
         {
             internal double ValorFrete { get; private set; }
 
-            public string ObterTipo() => ValorFrete > 0 ? "1" : "9";
+            public string ObterTipo() => _tipo ?? (ValorFrete > 0 ? "1" : "9");
 
             public bool DefinirValor(double valor)
             {
