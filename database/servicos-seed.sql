@@ -108,7 +108,8 @@ on conflict do nothing;
 -- the general parameters (category under item 2023, value on item 1) that the client, address and
 -- e-mail jobs read; the stand-in's states and cities (PROVINCIA and CIDADE, the names on ITEM), units
 -- of measure (OIDs above 100000), reasons, an item found by its code, the supplier 501 as a person
--- (PESSOA on its ITEM, CNPJ as the stand-in's) and a report template, the default of the action 1 ("Incluir" clients).
+-- (PESSOA on its ITEM, CNPJ as the stand-in's), like 502 and 503, under category 2125 (CLASSIFICACAO:
+-- FORNECEDOR_R lists them) and a report template, the default of the action 1 ("Incluir" clients).
 
 insert into CONTROLAOID (ULTIMOOID) select 900000 where not exists (select 1 from CONTROLAOID);
 
@@ -183,7 +184,9 @@ insert into ITEM (OID, NOME, CODIGO) values
     (16101, 'Tinta acrílica', 'ITEM-TA'),
     (160001, 'LITRO', null),
     (160002, 'GALAO', null),
-    (501, 'TINTAS DO SUL', null)
+    (501, 'TINTAS DO SUL', null),
+    (502, 'CIMENTEIRA NACIONAL', null),
+    (503, 'CERAMICA SERRA', null)
 on conflict do nothing;
 
 insert into UNIDADE (OID, SIMBOLO) values
@@ -198,7 +201,15 @@ insert into MOTIVOSCAD (MOTIVO, NOME) values
 on conflict do nothing;
 
 insert into PESSOA (OID, IDENTIFICADOR, RAZAOSOCIAL) values
-    (501, '12.345.678/0001-95', 'TINTAS DO SUL LTDA')
+    (501, '12.345.678/0001-95', 'TINTAS DO SUL LTDA'),
+    (502, '23.456.789/0001-94', 'CIMENTEIRA NACIONAL SA'),
+    (503, '34.567.890/0001-93', 'CERAMICA SERRA LTDA')
+on conflict do nothing;
+
+insert into CLASSIFICACAO (OID, RITEM, RCATEGORIA) values
+    (5010, 501, 2125),
+    (5020, 502, 2125),
+    (5030, 503, 2125)
 on conflict do nothing;
 
 insert into web.TemplateRelatorio (Codigo, Descricao, Ativo) values
@@ -245,7 +256,21 @@ insert into ITEMCLICAD (ITEM, QUANT, QUANTENT, PRECO, SITFAT, UNID, NUMPED, CODP
     (165012, 1, 0, 85.00, '0', 'BD', 16501, '1002', '01', '000101')
 on conflict do nothing;
 
-insert into VENDASSCAD (NUMORD, DTVEN, NUMPED) values (16501, '2026-10-10', 16501) on conflict do nothing;
+insert into VENDASSCAD (NUMORD, OIDDOCDEORIGEM, DTVEN, NUMPED) values (16501, 16501, '2026-10-10', 16501) on conflict do nothing;
+
+-- Purchase order 7101 was bought for the massa corrida of order 16501 (item 165012): that item cannot be
+-- cancelled; the competitors a lost quote names (CONCORRENTE_V, listed while the parameter
+-- UTILIZAR_CONCORRENTE_POR_CLASSIFICACAO is not 'S').
+
+insert into PEDIDOCOMPRA (NUMPED) values (7101) on conflict do nothing;
+
+insert into PEDIDOCOMPRAITEMVENDA (ID, NUMPEDCOMPRA, ITEM) values (7101, 7101, 165012) on conflict do nothing;
+
+insert into CONCORRENTE_V (OID, NOME, UTILIZAR_CONCORRENTE_POR_CLASSIFICACAO) values
+    (16801, 'CASA DAS TINTAS', 'N'),
+    (16802, 'DEPOSITO CONSTRUFORTE', 'N'),
+    (16803, 'HOME CENTER SUL', 'N')
+on conflict do nothing;
 
 -- 070's salespeople load only with their person (RPESSOA: their contacts, Comunicacoes, are keyed by
 -- it), which the rows above leave empty: people 16701-16703, on ITEM and PESSOA.
@@ -291,6 +316,40 @@ on conflict do nothing;
 insert into ADITIVO (OID, SVALOR, NVALOR, RITEM, RDEFINICAO) values
     (16601, null, 3200, 1001, 100101),
     (16602, 'Professora', null, 1001, 100102)
+on conflict do nothing;
+
+-- 049's products (the same rows as its seed): their classes, the products of suppliers 501-503 and
+-- their stock per branch; 1003's availability (ENCOMENDA).
+
+insert into CATEGORIA_R (OID, NOME, NOMEINTERNO, RSUPER) values (1301, 'ENCOMENDA', 'DISPONIBILIDADE_DE_COMPRA_ENCOMENDA', null) on conflict do nothing;
+
+insert into CLASSIFCAD (CLASPROD, DESCR) values
+    ('01', 'TINTAS'),
+    ('02', 'CIMENTOS E ARGAMASSAS'),
+    ('03', 'PISOS E REVESTIMENTOS')
+on conflict do nothing;
+
+insert into PRODUTOCAD (CODPRO, CODINTERNO, DESCR, UNID1, UNID2, PRECOVEN, MODELO, STATUS, PRECOCOMP, FACONV, COMISVENDA, DISPONIBILIDADE, CODFOR, CLASPROD, DTCADAST) values
+    ('1001', 'TA18B', 'TINTA ACRILICA BRANCA 18L', 'LT', 'LT', 289.90, null, 'A', 180.00, 1, 2, null, 501, '01', '2026-01-05'),
+    ('1002', 'MC25', 'MASSA CORRIDA 25KG', 'BD', 'BD', 89.50, null, 'A', 52.00, 1, 2, null, 501, '01', '2026-01-05'),
+    ('1003', 'TE36AZ', 'TINTA ESMALTE SINTETICO AZUL 3,6L', 'GL', 'GL', 79.90, null, 'A', 48.00, 1, 2, 1301, 501, '01', '2026-01-05'),
+    ('2001', 'CP2-50', 'CIMENTO CP II 50KG', 'SC', 'SC', 38.90, null, 'A', 29.00, 1, 1, null, 502, '02', '2026-01-05'),
+    ('3001', 'PC4545', 'PISO CERAMICO 45X45', 'M2', 'CX', 42.00, null, 'A', 25.00, 2.5, 3, null, 503, '03', '2026-01-05')
+on conflict do nothing;
+
+insert into ITEMFILEST (CODPRO, FILIAL, QUANT, QTDERESERV, VENDAMINIMA, QTDETRANSITO) values
+    ('1001', '01', 12, 2, 1, 0),
+    ('1001', '02', 5, 0, 1, 0),
+    ('1001', '90', 120, 10, 1, 24),
+    ('1002', '01', 30, 0, 1, 0),
+    ('1002', '03', 8, 1, 1, 0),
+    ('1003', '01', 20, 4, 1, 0),
+    ('1003', '90', 60, 0, 1, 0),
+    ('2001', '01', 200, 40, 1, 0),
+    ('2001', '02', 150, 0, 1, 0),
+    ('2001', '90', 2000, 300, 1, 500),
+    ('3001', '01', 75, 12.5, 2.5, 0),
+    ('3001', '90', 900, 0, 2.5, 0)
 on conflict do nothing;
 
 -- 051/052 products: the units and statuses they use, the fiscal classes of two NCMs (a product saved
@@ -508,8 +567,8 @@ insert into RELACIONAMENTOFRANQUIA (ID, CM, NCM) values
     (1902, 'M9', '9015.30.00')
 on conflict do nothing;
 
-insert into PRODUTOCAD (CODPRO, CODINTERNO, DESCR, UNID1, UNID2, PRECOVEN, MODELO, STATUS, PRECOCOMP, FACONV, COMISVENDA, CLASPROD) values
-    ('1951', 'FRQ-9001', 'TRENA 5M', 'PC', 'PC', 39.0, 'FRQ-9001', 'A', 21.0, 1, 0, '04')
+insert into PRODUTOCAD (CODPRO, CODINTERNO, DESCR, UNID1, UNID2, PRECOVEN, MODELO, STATUS, PRECOCOMP, FACONV, COMISVENDA, CLASPROD, DTCADAST) values
+    ('1951', 'FRQ-9001', 'TRENA 5M', 'PC', 'PC', 39.0, 'FRQ-9001', 'A', 21.0, 1, 0, '04', '2026-06-01')
 on conflict do nothing;
 
 -- 064-068 quotes: client 1003 as a person (PESSOA on its ITEM, CNPJ as the stand-in's) with its e-mail

@@ -419,7 +419,8 @@ create table if not exists TBATIVICAD (
 );
 
 -- 067 GalraRo.Venda.Repositorios: orders and their items with their complements, sales, invoiced,
--- cancelled and lost items, cancelled orders, the orders' history. PEDICLICAD and PEDICLICOMPLEMENTO
+-- cancelled and lost items, cancelled orders, the orders' history, the purchase orders bought for an
+-- order's item (PEDIDOCOMPRAITEMVENDA). PEDICLICAD and PEDICLICOMPLEMENTO
 -- are 049's as well (PEDICLICAD keyed by Numero for 025's map): the columns 067's maps add come after,
 -- NUMPED numbered as its map's identity. web.HistoricoPesquisa is 049's.
 
@@ -493,6 +494,18 @@ create table if not exists VENDASSCAD (
     DTVEN timestamp,
     NUMPED int4,
     primary key (NUMORD)
+);
+
+create table if not exists PEDIDOCOMPRA (
+    NUMPED int4 not null,
+    primary key (NUMPED)
+);
+
+create table if not exists PEDIDOCOMPRAITEMVENDA (
+    ID int4 not null,
+    NUMPEDCOMPRA int4,
+    ITEM int4,
+    primary key (ID)
 );
 
 create table if not exists ItemFaturado (
@@ -577,18 +590,14 @@ create table if not exists web.HistoricoPesquisa (
     primary key (Id)
 );
 
--- 011 GalraRo.Fornecedor.Repositorios.Mapeamentos: suppliers, 049's FORNECEDOR_R with the columns
--- 011's map adds.
+-- 011 GalraRo.Fornecedor.Repositorios.Mapeamentos (and 049's 025 map): the suppliers are the people
+-- (ITEM, PESSOA) classified under category 2125, Fornecedor, as 041 FornecedorService saves them.
+-- 049's schema.sql defines the same view.
 
-create table if not exists FORNECEDOR_R (
-    OID int4 not null,
-    NOME varchar(255),
-    primary key (OID)
-);
-
-alter table FORNECEDOR_R add column if not exists IDENTIFICADOR varchar(255);
-
-alter table FORNECEDOR_R add column if not exists RAZAOSOCIAL varchar(255);
+create or replace view FORNECEDOR_R as
+select i.OID, i.NOME, p.IDENTIFICADOR, p.RAZAOSOCIAL
+from ITEM i join PESSOA p on p.OID = i.OID
+where exists (select 1 from CLASSIFICACAO c where c.RITEM = i.OID and c.RCATEGORIA = 2125);
 
 -- 051 GalraRo.Produto.Repositorios: products and their complements, classes, statuses, images,
 -- other references, technical texts (PRODGESCAD, with the ten text columns ProdutoMap's formula

@@ -68,11 +68,26 @@ create table if not exists FILIALCAD (
     primary key (OID)
 );
 
-create table if not exists FORNECEDOR_R (
+-- The suppliers: the people classified under category 2125, Fornecedor (as database/servicos.sql).
+
+create table if not exists PESSOA (
     OID int4 not null,
-    NOME varchar(255),
+    IDENTIFICADOR varchar(255),
+    RAZAOSOCIAL varchar(255),
     primary key (OID)
 );
+
+create table if not exists CLASSIFICACAO (
+    OID int4 not null,
+    RITEM int4,
+    RCATEGORIA int4,
+    primary key (OID)
+);
+
+create or replace view FORNECEDOR_R as
+select i.OID, i.NOME, p.IDENTIFICADOR, p.RAZAOSOCIAL
+from ITEM i join PESSOA p on p.OID = i.OID
+where exists (select 1 from CLASSIFICACAO c where c.RITEM = i.OID and c.RCATEGORIA = 2125);
 
 create table if not exists CLASSIFCAD (
     CLASPROD varchar(255) not null,
@@ -97,6 +112,9 @@ create table if not exists PRODUTOCAD (
     CLASPROD varchar(255),
     primary key (CODPRO)
 );
+
+-- The registration date, which the service layer's products read (database/servicos.sql).
+alter table PRODUTOCAD add column if not exists DTCADAST timestamp;
 
 create table if not exists COMPLEMENTOPRODUTO (
     CODPRO varchar(255) not null,

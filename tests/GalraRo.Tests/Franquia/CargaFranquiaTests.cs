@@ -86,9 +86,11 @@ namespace GalraRo.Tests.Franquia
                 Assert.Equal(1L, Consultar("select count(*) from PRODUTOPROMOCAO where CODIGOEXTERNO1 = @valor", codigo));
                 // Its NCM's tax message code, through FranquiaService (RELACIONAMENTOFRANQUIA in the seed).
                 Assert.Equal("M9", Consultar("select CM from PRODUTOCAD where CODPRO = @valor", codigo));
-                // FR-9001 updated 1951 with the load's price; the supplier came from the API.
+                // FR-9001 updated 1951 with the load's price; the supplier came from the API, saved as a
+                // person that FORNECEDOR_R lists: the new product's supplier.
                 Assert.Equal(preco, Consultar("select PRECOVEN from PRODUTOCAD where CODPRO = @valor", "1951"));
                 Assert.Equal(1L, Consultar("select count(*) from PESSOA where IDENTIFICADOR = @valor", cnpjFornecedor));
+                Assert.Equal(Consultar("select OID from PESSOA where IDENTIFICADOR = @valor", cnpjFornecedor), Consultar("select CODFOR from PRODUTOCAD where CODPRO = @valor", codigo));
                 Assert.True(Registrou("Produto novo:  " + codigo));
 
                 // The load was handed out once: a second run finds none and imports nothing.

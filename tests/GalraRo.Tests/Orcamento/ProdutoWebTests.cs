@@ -50,7 +50,7 @@ namespace GalraRo.Tests.Orcamento
             Assert.Equal(2, (int)resposta["RowsCount"]);
             var acrilica = resposta["Entities"][0];
             Assert.Equal("1001", (string)acrilica["Codigo"]);
-            Assert.Equal("TINTAS DO SUL LTDA", (string)acrilica["Fornecedor"]);
+            Assert.Equal("TINTAS DO SUL", (string)acrilica["Fornecedor"]);
             Assert.Equal(10, (double)acrilica["QuantidadeEstoqueCD"]);            // filial 01: 12 - 2 reservados
             Assert.Equal(115, (double)acrilica["QuantidadeEstoqueOutraFilial"]);  // 02: 5, 90: 120 - 10
             Assert.Equal("1003", (string)resposta["Entities"][1]["Codigo"]);

@@ -9,7 +9,8 @@ namespace GalraRo.Tests.Servicos
 {
     /// <summary>
     /// 029 IFilialService (045 FilialService) through ServiceContext (see UsuarioServiceTests): the
-    /// branches of the Fenix stand-in and FILIALCAD, their look in web.ConfiguracaoFilial.
+    /// branches of the Fenix stand-in and FILIALCAD, their look in web.ConfiguracaoFilial; 029
+    /// IConcorrenteService (083 ConcorrenteService): the competitors of CONCORRENTE_V.
     /// </summary>
     public class FilialServiceTests
     {
@@ -34,6 +35,14 @@ namespace GalraRo.Tests.Servicos
             Servico.SalvarConfiguracao(new ConfiguracaoFilialContract { CodigoFilial = "T1", Cor = cor });
 
             Assert.Equal(cor, Servico.ObterConfiguracao("T1").Cor);
+        }
+
+        [Fact]
+        public void ConcorrentesSemClassificacao()
+        {
+            // UTILIZAR_CONCORRENTE_POR_CLASSIFICACAO is not set: the competitors flagged 'N'.
+            var concorrentes = new ServiceContext<IConcorrenteService>().Service.ListarConcorrentes();
+            Assert.Contains(concorrentes, c => c.Codigo == 16802 && c.Nome == "DEPOSITO CONSTRUFORTE");
         }
     }
 }

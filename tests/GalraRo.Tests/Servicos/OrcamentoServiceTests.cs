@@ -72,6 +72,17 @@ namespace GalraRo.Tests.Servicos
             Assert.Equal("3 2 2", Executar("select string_agg(SITVEN, ' ') from (select SITVEN from PEDICLICAD where NUMPED = 18701 union all select SITFAT from ITEMCLICAD where NUMPED = 18701) s"));
         }
 
+        [Fact]
+        public void ItemComEncomendaNaoPodeSerCancelado()
+        {
+            var servico = new ServiceContext<ICancelamentoOrcamentoService>(UsuarioServiceTests.Autenticar()).Service;
+
+            // Purchase order 7101 was bought for item 165012 of order 16501 (seed); 165011 has none.
+            Assert.True(servico.PermitidoCancelarItemPedido(165011));
+            var erro = Assert.Throws<GalraRo.Venda.Excecoes.Orcamento.ProdutoComEncomendaRelacionadaException>(() => servico.PermitidoCancelarItemPedido(165012));
+            Assert.Contains("pedido de compra 7101", erro.Message);
+        }
+
         private static string Executar(string sql)
         {
             using (var conexao = new NpgsqlConnection("Server=127.0.0.1;Port=5432;Database=galraro;User Id=galraro;Password=galraro"))
