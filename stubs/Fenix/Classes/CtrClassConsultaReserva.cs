@@ -1,6 +1,7 @@
 // A plain stand-in for a host program, written for GalraRo: the legacy ERP "Fenix", class
 // "CtrClassConsultaReserva": the reservations of a product at a branch: the customer orders
-// ("pedidosCliente") not yet delivered, with the client's and salesperson's names.
+// ("pedidosCliente") not yet delivered, with the client's and salesperson's names. Its dates go as
+// JSON dates (ISO), which its reader, 043 RepositoryBase (Newtonsoft's defaults), reads.
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
@@ -20,8 +21,8 @@ namespace fenix
                     ["codclie"] = p["codclie"],
                     ["nomecliente"] = Dados.Linhas("clientes").FirstOrDefault(c => (int)c["codigo"] == (int)p["codclie"])?["razsoc"],
                     ["nomevendedor"] = Dados.Linhas("vendedores").FirstOrDefault(v => (string)v["codigo"] == (string)p["vendedor"])?["nome"],
-                    ["dtpedido"] = p["dtpedido"],
-                    ["dtprevent"] = p["dtprevent"],
+                    ["dtpedido"] = Data(p["dtpedido"]),
+                    ["dtprevent"] = Data(p["dtprevent"]),
                     ["situacaoPedido"] = p["sitven"],
                     ["quantreservada"] = p["naoentr"]
                 }));
