@@ -15,6 +15,7 @@ namespace fenix
     {
         private string _stringConexao;
         private string _tipoRetornoDados;
+        private bool _filho;
 
         /// <summary>Rows per page of a list; 0 takes the size set on ConfiguracaoFenix.</summary>
         public int nTamanhoDaPagina { get; set; }
@@ -65,7 +66,10 @@ namespace fenix
 
         /// <summary>
         /// Answers rows as a JSON array, one page of them when a page is asked for; every row
-        /// carries the total number of rows ("totalrecords").
+        /// carries the total number of rows ("totalrecords"). No rows: an object made by its class
+        /// name (a query, a list of the database) answers an empty string, which 043 reads as "no
+        /// record found"; a sub-object (Filho: a quote's items, parcels...) answers an empty array,
+        /// which its readers take as a list with none (a new quote's items).
         /// </summary>
         protected string Listar(IEnumerable<JObject> linhas)
         {
@@ -85,7 +89,7 @@ namespace fenix
                 resposta.Add(copia);
             }
 
-            return resposta.ToString(Formatting.None);
+            return resposta.Count == 0 && !_filho ? "" : resposta.ToString(Formatting.None);
         }
 
         /// <summary>
@@ -96,6 +100,7 @@ namespace fenix
             ObjetoNegocio objeto = filho;
             objeto._stringConexao = _stringConexao;
             objeto.Sessao = Sessao;
+            objeto._filho = true;
             return filho;
         }
 

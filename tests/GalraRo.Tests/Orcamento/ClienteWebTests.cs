@@ -46,11 +46,11 @@ namespace GalraRo.Tests.Orcamento
         }
 
         [Fact]
-        public async Task PesquisaSemResultadoRespondeNull()
+        public async Task PesquisaSemResultadoDaAMensagemDoDominio()
         {
             await Autenticar();
 
-            Assert.Equal("null", await Postar("/Cliente/Pesquisar", new Dictionary<string, string> { ["Nome"] = "NINGUEM" }));
+            Assert.Contains("\"message\": \"Nenhum registro encontrado.\"", await Postar("/Cliente/Pesquisar", new Dictionary<string, string> { ["Nome"] = "NINGUEM" }));
         }
 
         [Fact]

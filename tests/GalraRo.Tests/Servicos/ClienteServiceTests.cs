@@ -82,7 +82,7 @@ namespace GalraRo.Tests.Servicos
             Assert.Contains("Cliente 9999 não encontrado.", Assert.Throws<DomainLayerException>(() => Servico.ObterCliente(9999)).Message);
             Assert.Null(Servico.ObterCliente(0));
             Assert.Equal(0, Servico.ObterCliente(0, true).Codigo);
-            Assert.Throws<RegisterNotFoundException>(() => Servico.PesquisarDocumentos(Consulta(1002)));
+            Assert.Equal("Nenhum registro encontrado.", Assert.Throws<DomainLayerException>(() => Servico.PesquisarDocumentos(Consulta(1002))).Message);
         }
 
         [Fact]
