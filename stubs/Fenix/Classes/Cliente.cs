@@ -1,7 +1,9 @@
 // A plain stand-in for a host program, written for GalraRo: the legacy ERP "Fenix", class "Cliente":
 // the clients of the database (section "clientes"), positioned by code (DefinirValor("cdCliente", n))
 // and read field by field, with the client's address as a cursor of one address (oEndereco) whose
-// city and state codes come from the section "cidades". The quote's oCliente is one of these.
+// city and state codes come from the section "cidades". The quote's oCliente is one of these. Like
+// every business object it keeps its address whether or not a client is loaded: without one, the
+// fields read empty and the cursor has no address.
 using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -22,8 +24,7 @@ namespace fenix
                 return Recusar(string.Format("Cliente {0} não encontrado.", valor));
 
             _cliente = cliente;
-            var cidade = Cidade((string)cliente["cidade"], (string)cliente["uf"]);
-            oEndereco = new EnderecoCliente(cliente, cidade);
+            oEndereco.Posicionar(cliente, Cidade((string)cliente["cidade"], (string)cliente["uf"]));
             return true;
         }
 
@@ -33,11 +34,11 @@ namespace fenix
         public bool LimparPropriedades()
         {
             _cliente = null;
-            oEndereco = null;
+            oEndereco.Posicionar(null, null);
             return true;
         }
 
-        public EnderecoCliente oEndereco { get; private set; }
+        public EnderecoCliente oEndereco { get; } = new EnderecoCliente();
 
         internal JObject Linha => _cliente;
 
@@ -80,36 +81,36 @@ namespace fenix
         /// <summary>The client's address: a cursor (Primeiro, Proximo) over the one address of its row.</summary>
         public class EnderecoCliente : ObjetoFenix
         {
-            private readonly JObject _cliente;
-            private readonly JObject _cidade;
+            private JObject _cliente;
+            private JObject _cidade;
 
-            internal EnderecoCliente(JObject cliente, JObject cidade)
+            internal void Posicionar(JObject cliente, JObject cidade)
             {
                 _cliente = cliente;
                 _cidade = cidade;
             }
 
-            public bool Primeiro() => true;
+            public bool Primeiro() => _cliente != null;
 
             public bool Proximo() => false;
 
-            public int ObterOIDEndereco() => (int)_cliente["oid"];
+            public int ObterOIDEndereco() => (int?)_cliente?["oid"] ?? 0;
 
-            public string cRua => (string)_cliente["endereco"];
+            public string cRua => (string)_cliente?["endereco"];
 
-            public string cNumero => (string)_cliente["numero"];
+            public string cNumero => (string)_cliente?["numero"];
 
-            public string cComplemento => (string)_cliente["complemento"];
+            public string cComplemento => (string)_cliente?["complemento"];
 
-            public string cReferencia => (string)_cliente["referencia"];
+            public string cReferencia => (string)_cliente?["referencia"];
 
-            public string cBairro => (string)_cliente["bairro"];
+            public string cBairro => (string)_cliente?["bairro"];
 
-            public string cCep => (string)_cliente["cep"];
+            public string cCep => (string)_cliente?["cep"];
 
-            public string cCidade => (string)_cliente["cidade"];
+            public string cCidade => (string)_cliente?["cidade"];
 
-            public string cUF => (string)_cliente["uf"];
+            public string cUF => (string)_cliente?["uf"];
 
             public int ObterOIDCidade() => (int?)_cidade?["oid"] ?? 0;
 
