@@ -9,6 +9,10 @@
 
 create schema if not exists web;
 
+-- The product texts that the searches compare with LIKE (description, long description, technical
+-- text) are citext, compared in any case (049's schema.sql). A trusted extension: the owner creates it.
+create extension if not exists citext;
+
 -- SQL Server pieces that the maps' formulas use: isnull(a, b) and + on strings.
 create or replace function isnull(anycompatible, anycompatible) returns anycompatible
     language sql immutable as 'select coalesce($1, $2)';
@@ -18,6 +22,18 @@ begin
     if not exists (select 1 from pg_operator where oprname = '+'
                    and oprleft = 'text'::regtype and oprright = 'text'::regtype) then
         create operator + (leftarg = text, rightarg = text, function = textcat);
+    end if;
+end $$;
+
+-- + on citext gives citext, so the technical text that ProdutoMap joins compares in any case too.
+create or replace function citextcat(citext, citext) returns citext
+    language sql immutable as 'select ($1::text || $2::text)::citext';
+
+do $$
+begin
+    if not exists (select 1 from pg_operator where oprname = '+'
+                   and oprleft = 'citext'::regtype and oprright = 'citext'::regtype) then
+        create operator + (leftarg = citext, rightarg = citext, function = citextcat);
     end if;
 end $$;
 
@@ -786,7 +802,7 @@ create table if not exists PROMOCAOPLANO (
 create table if not exists PRODUTOCAD (
     CODPRO varchar(255) not null,
     CODINTERNO varchar(255),
-    DESCR varchar(255),
+    DESCR citext,
     UNID1 varchar(255),
     UNID2 varchar(255),
     PRECOVEN float8,
@@ -885,7 +901,7 @@ create table if not exists COMPLEMENTOPRODUTO (
     TAXAFINANCEIRAESPECIAL int4,
     VENDAMINIMA float8,
     TIPOCOMPONENTE varchar(255),
-    DESCRICAOLONGA varchar(255),
+    DESCRICAOLONGA citext,
     CODIGOCEST varchar(255),
     TIPOENTREGA varchar(255),
     OBSERVACAO varchar(255),
@@ -949,18 +965,27 @@ alter table COMPLEMENTOPRODUTO add column if not exists UNIDCOMPRA varchar(255);
 
 create table if not exists PRODGESCAD (
     CODPRO varchar(255) not null,
-    TEXTO01 varchar(255),
-    TEXTO02 varchar(255),
-    TEXTO03 varchar(255),
-    TEXTO04 varchar(255),
-    TEXTO05 varchar(255),
-    TEXTO06 varchar(255),
-    TEXTO07 varchar(255),
-    TEXTO08 varchar(255),
-    TEXTO09 varchar(255),
-    TEXTO10 varchar(255),
+    TEXTO01 citext,
+    TEXTO02 citext,
+    TEXTO03 citext,
+    TEXTO04 citext,
+    TEXTO05 citext,
+    TEXTO06 citext,
+    TEXTO07 citext,
+    TEXTO08 citext,
+    TEXTO09 citext,
+    TEXTO10 citext,
     primary key (CODPRO)
 );
+
+alter table PRODUTOCAD alter column DESCR type citext;
+
+alter table COMPLEMENTOPRODUTO alter column DESCRICAOLONGA type citext;
+
+alter table PRODGESCAD alter column TEXTO01 type citext, alter column TEXTO02 type citext, alter column TEXTO03 type citext,
+    alter column TEXTO04 type citext, alter column TEXTO05 type citext, alter column TEXTO06 type citext,
+    alter column TEXTO07 type citext, alter column TEXTO08 type citext, alter column TEXTO09 type citext,
+    alter column TEXTO10 type citext;
 
 create table if not exists CADTEXTCAD (
     CODPRO varchar(255) not null,

@@ -6,6 +6,11 @@
 
 create schema if not exists web;
 
+-- The text columns that the product search compares with LIKE (024 ProdutoRepository: the
+-- description, the long description and the technical text) are citext: they compare in any case,
+-- as they did on SQL Server. citext is a trusted extension: the database's owner creates it.
+create extension if not exists citext;
+
 -- SQL Server pieces that the maps' formulas use: isnull(a, b) (025 OfertaMap) and + on strings
 -- (025 ProdutoMap, TextoTecnico). anycompatible, so isnull(float8 column, 0) finds one type.
 create or replace function isnull(anycompatible, anycompatible) returns anycompatible
@@ -16,6 +21,18 @@ begin
     if not exists (select 1 from pg_operator where oprname = '+'
                    and oprleft = 'text'::regtype and oprright = 'text'::regtype) then
         create operator + (leftarg = text, rightarg = text, function = textcat);
+    end if;
+end $$;
+
+-- + on citext gives citext, so the technical text that ProdutoMap joins still compares in any case.
+create or replace function citextcat(citext, citext) returns citext
+    language sql immutable as 'select ($1::text || $2::text)::citext';
+
+do $$
+begin
+    if not exists (select 1 from pg_operator where oprname = '+'
+                   and oprleft = 'citext'::regtype and oprright = 'citext'::regtype) then
+        create operator + (leftarg = citext, rightarg = citext, function = citextcat);
     end if;
 end $$;
 
@@ -83,7 +100,7 @@ create table if not exists CLASSIFCAD (
 create table if not exists PRODUTOCAD (
     CODPRO varchar(255) not null,
     CODINTERNO varchar(255),
-    DESCR varchar(255),
+    DESCR citext,
     UNID1 varchar(255),
     UNID2 varchar(255),
     PRECOVEN float8,
@@ -104,7 +121,7 @@ create table if not exists COMPLEMENTOPRODUTO (
     TAXAFINANCEIRAESPECIAL int4,
     VENDAMINIMA float8,
     TIPOCOMPONENTE varchar(255),
-    DESCRICAOLONGA varchar(255),
+    DESCRICAOLONGA citext,
     SISTEMATINTOMETRICO int4,
     primary key (CODPRO)
 );
@@ -112,10 +129,18 @@ create table if not exists COMPLEMENTOPRODUTO (
 -- TEXTO01..TEXTO10: read only by ProdutoMap's TextoTecnico formula.
 create table if not exists PRODGESCAD (
     CODPRO varchar(255) not null,
-    TEXTO01 varchar(255), TEXTO02 varchar(255), TEXTO03 varchar(255), TEXTO04 varchar(255), TEXTO05 varchar(255),
-    TEXTO06 varchar(255), TEXTO07 varchar(255), TEXTO08 varchar(255), TEXTO09 varchar(255), TEXTO10 varchar(255),
+    TEXTO01 citext, TEXTO02 citext, TEXTO03 citext, TEXTO04 citext, TEXTO05 citext,
+    TEXTO06 citext, TEXTO07 citext, TEXTO08 citext, TEXTO09 citext, TEXTO10 citext,
     primary key (CODPRO)
 );
+
+-- The same columns of a database made before they were citext.
+alter table PRODUTOCAD alter column DESCR type citext;
+alter table COMPLEMENTOPRODUTO alter column DESCRICAOLONGA type citext;
+alter table PRODGESCAD alter column TEXTO01 type citext, alter column TEXTO02 type citext, alter column TEXTO03 type citext,
+    alter column TEXTO04 type citext, alter column TEXTO05 type citext, alter column TEXTO06 type citext,
+    alter column TEXTO07 type citext, alter column TEXTO08 type citext, alter column TEXTO09 type citext,
+    alter column TEXTO10 type citext;
 
 create table if not exists ITEMFILEST (
     CODPRO varchar(255) not null,
