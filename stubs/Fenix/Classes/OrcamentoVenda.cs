@@ -171,13 +171,13 @@ namespace fenix
         public string ObterTotais()
         {
             var mercadorias = ValorMercadorias();
-            return JsonConvert.SerializeObject(new { ValorTotalMercadorias = mercadorias, SubTotal = mercadorias, oFrete.ValorFrete, ValorTotal = ValorTotal() });
+            return JsonConvert.SerializeObject(new { ValorTotalMercadorias = mercadorias, SubTotal = mercadorias, oFrete.ValorFrete, ValorIPI = ValorIPI(), ValorTotal = ValorTotal() });
         }
 
         internal double ValorMercadorias() => Math.Round(oItens.Lista.Sum(i => i.ObterValorTotal()), 2);
 
-        /// <summary>The goods and the freight.</summary>
-        internal double ValorTotal() => Math.Round(ValorMercadorias() + oFrete.ValorFrete, 2);
+        /// <summary>The goods, their IPI and the freight.</summary>
+        internal double ValorTotal() => Math.Round(ValorMercadorias() + ValorIPI() + oFrete.ValorFrete, 2);
 
         public IList<VendedorOrcamento> ObterVendedores()
         {
@@ -498,7 +498,7 @@ namespace fenix
                     return string.Format("Produto {0} não encontrado.", codigo);
 
                 var tipoEntrega = (string)Dados.Linhas("tiposEntrega").FirstOrDefault()?["codigo"];
-                item = new Item(Interlocked.Increment(ref _ultimoId), produto, cor, tipoEntrega);
+                item = new Item(Interlocked.Increment(ref _ultimoId), produto, cor, tipoEntrega) { Itens = this };
                 Lista.Add(item);
                 return null;
             }
@@ -672,6 +672,9 @@ namespace fenix
                     ["descontomaximo"] = DescontoMaximo,
                     ["DescontoPendente"] = DescontoPendente() && PrecoLiberado != nPreco,
                     ["ValorTotal"] = ObterValorTotal(),
+                    ["AliquotaIPI"] = nAliquotaIPI,
+                    ["ValorIPI"] = nValorIPI,
+                    ["PedidoCompraCliente"] = nLinhaOrdemCompraCliente == 0 ? null : nLinhaOrdemCompraCliente.ToString(CultureInfo.InvariantCulture),
                     ["DespesasInclusas"] = lRatearOutrasDespesas,
                     ["CodigoTipoEntrega"] = cTipoEntrega,
                     ["Ambiente"] = cAmbiente,
@@ -697,7 +700,7 @@ namespace fenix
 
             public string ObterIdProduto() => (string)_produto["codpro"];
 
-            public string ObterDescricaoProduto() => _cor == null ? (string)_produto["descr"] : (string)_produto["descr"] + " - " + (string)_cor["descricao"];
+            public string ObterDescricaoProduto() => Descricao ?? (_cor == null ? (string)_produto["descr"] : (string)_produto["descr"] + " - " + (string)_cor["descricao"]);
         }
 
         /// <summary>
