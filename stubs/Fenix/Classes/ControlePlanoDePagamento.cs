@@ -1,9 +1,11 @@
 // A plain stand-in for a host program, written for GalraRo: the legacy ERP "Fenix", class
 // "ControlePlanoDePagamento": a financing simulated on a plan (oPlanoDePagamento, its monthly rate),
 // a number of instalments (oParcelaPlano) and a grace period (oCarenciaParcela, the days to the
-// first instalment; 30 without one), with or without a down payment. Instalments by the price
+// first instalment; 30 without one), with or without a down payment, whose document type can be
+// chosen (oTipoDeDocumentoEntrada, locked otherwise) while there is one. Instalments by the price
 // table: the amount financed (total less the down payment) grows by the rate for the days of grace
-// beyond 30, then is paid in equal instalments.
+// beyond 30, then is paid in equal instalments; GerarParcelas generates them anew (the quote's
+// instalments edited before give way to them).
 using System;
 
 namespace fenix
@@ -40,9 +42,34 @@ namespace fenix
         public CarenciaParcela oCarenciaParcela { get; private set; }
         public TipoDeDocumento oTipoDeDocumentoEntrada { get; private set; }
 
-        public bool lTemEntrada { get; set; }
+        private bool _temEntrada;
+
+        public bool lTemEntrada
+        {
+            get { return _temEntrada; }
+            set
+            {
+                _temEntrada = value;
+                oTipoDeDocumentoEntrada.lPodeAlterar = value;
+            }
+        }
+
         public double nValorParcelaEntrada { get; set; }
         public double nValorTotal { get; set; }
+
+        /// <summary>How many times the instalments were generated.</summary>
+        internal int Geracoes { get; private set; }
+
+        public bool GerarParcelas()
+        {
+            int parcelas;
+            double taxa, fatorCarencia;
+            if (!Condicoes(out parcelas, out taxa, out fatorCarencia))
+                return false;
+
+            Geracoes++;
+            return true;
+        }
 
         public double ObterValorParcelaFinanciamento()
         {

@@ -253,11 +253,12 @@ namespace fenix
             return true;
         }
 
-        /// <summary>Another object over the same sub-objects: what Gravar keeps, so LimparPropriedades leaves it whole.</summary>
+        /// <summary>Another object over the same sub-objects (the payment's own, computing from the copy): what Gravar keeps, so LimparPropriedades leaves it whole.</summary>
         private OrcamentoVenda Copia()
         {
             var copia = (OrcamentoVenda)MemberwiseClone();
             copia._somenteLeitura = false;
+            copia.oParcelamento = oParcelamento.Copia(copia);
             return copia;
         }
 
@@ -394,7 +395,7 @@ namespace fenix
             oCliente = gravado.oCliente;
             oEndereco = gravado.oEndereco;
             oItens = gravado.oItens;
-            oParcelamento = gravado.oParcelamento;
+            oParcelamento = gravado.oParcelamento.Copia(this);
             oFrete = gravado.oFrete;
             cSituacaoOrcamento = gravado.cSituacaoOrcamento;
             dPrevisaoEntrega = gravado.dPrevisaoEntrega;
@@ -706,11 +707,11 @@ namespace fenix
         /// <summary>
         /// The payment of the quote: its method and document type, and the total split into the method's
         /// instalments (the down payment, "entrada", and the instalments 30 days apart; one in cash when
-        /// the method has none).
+        /// the method has none); edited instalments in OrcamentoVenda.Financeiro.cs.
         /// </summary>
         public partial class Parcelamento : ObjetoNegocio
         {
-            private readonly OrcamentoVenda _orcamento;
+            private OrcamentoVenda _orcamento;
 
             internal Parcelamento(OrcamentoVenda orcamento)
             {
@@ -726,8 +727,12 @@ namespace fenix
             /// <summary>The payment plan's financing (a plan instead of a payment method: lUsarPlanoDePagamento).</summary>
             public ControlePlanoDePagamento oControlePlanodePagamento { get; internal set; }
 
-            /// <summary>The instalments are computed from the quote whenever they are read.</summary>
-            public bool GerarParcelas() => true;
+            /// <summary>Drops the edited instalments: they are computed from the quote again.</summary>
+            public bool GerarParcelas()
+            {
+                _editadas = null;
+                return true;
+            }
 
             public bool Validar()
             {
@@ -753,6 +758,7 @@ namespace fenix
                     CodigoPlanoPagamento = (int?)plano?["oid"] ?? 0, DescricaoPlanoPagamento = (string)plano?["nome"],
                     CodigoParcela = plano == null ? null : (int?)controle.oParcelaPlano.Linha?["oid"], CodigoCarencia = plano == null ? null : (int?)controle.oCarenciaParcela.Linha?["oid"],
                     ComEntrada = plano != null && controle.lTemEntrada, ValorEntrada = plano != null && controle.lTemEntrada ? controle.nValorParcelaEntrada : 0,
+                    CodigoDocumentoEntrada = plano != null && controle.lTemEntrada ? controle.oTipoDeDocumentoEntrada.ObterOID() : 0, NomeDocumentoEntrada = plano != null && controle.lTemEntrada ? controle.oTipoDeDocumentoEntrada.ObterNome() : null,
                     QuantidadeParcelas = parcelas.Count, Parcelas = parcelas
                 });
             }
@@ -761,6 +767,10 @@ namespace fenix
 
             private List<JObject> Parcelas()
             {
+                var editadas = ParcelasEditadas();
+                if (editadas != null)
+                    return editadas;
+
                 if (lUsarPlanoDePagamento)
                     return ParcelasPlano();
 
@@ -801,7 +811,11 @@ namespace fenix
                 controle.nValorTotal = _orcamento.ValorTotal();
                 var valor = controle.ObterValorParcelaFinanciamento();
                 if (valor <= 0)
+                {
+                    // Reading the instalments of an incomplete plan refuses nothing.
+                    controle.LimparLogErro();
                     return parcelas;
+                }
 
                 if (controle.lTemEntrada)
                     parcelas.Add(Parcela(1, 1, controle.oTipoDeDocumentoEntrada, controle.nValorParcelaEntrada, DateTime.Today));
