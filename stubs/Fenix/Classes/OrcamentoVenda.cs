@@ -223,7 +223,8 @@ namespace fenix
                 ["Bairro"] = c["bairro"],
                 ["Cep"] = c["cep"],
                 ["NomeCidade"] = c["cidade"],
-                ["SiglaUf"] = c["uf"]
+                ["SiglaUf"] = c["uf"],
+                ["Enderecos"] = new JArray { new JObject { ["Codigo"] = c["oid"], ["Logradouro"] = c["endereco"], ["Bairro"] = c["bairro"], ["Cep"] = c["cep"] } }
             }.ToString(Formatting.None);
         }
 

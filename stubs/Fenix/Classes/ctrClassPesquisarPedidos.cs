@@ -1,7 +1,7 @@
 // A plain stand-in for a host program, written for GalraRo: the legacy ERP "Fenix", class
 // "ctrClassPesquisarPedidos": the search of the quotes saved (OrcamentoVenda.Gravar) by number,
 // salesperson, dates of the order, branch, client and situation; ObterTotalOrcamentos sums the value of
-// those the last search found.
+// those the last search found; ObterListaSituacaoVenda lists the sale situations (section "situacoesVenda").
 using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -39,5 +39,8 @@ namespace fenix
         }
 
         public double ObterTotalOrcamentos() => _total;
+
+        /// <summary>The argument is not read.</summary>
+        public string ObterListaSituacaoVenda(object parametros) => Listar(Dados.Linhas("situacoesVenda"));
     }
 }
