@@ -179,7 +179,7 @@ namespace fenix
             var mercadorias = ValorMercadorias();
             return JsonConvert.SerializeObject(new
             {
-                ValorTotalMercadorias = mercadorias, SubTotal = mercadorias, ValorFrete = oFrete.ValorTotal(), ValorTotal = ValorTotal(),
+                ValorTotalMercadorias = mercadorias, SubTotal = mercadorias, ValorFrete = oFrete.ValorTotal(), ValorIPI = ValorIPI(), ValorTotal = ValorTotal(),
                 ValorDesconto, PercentualDesconto = oDesconto.nPercentualDesconto, DescontoAcumulado = oDesconto.nValorDescontoAcumulado,
                 PercentualDescontoAcumulado = oDesconto.nPercentualDescontoAcumulado, ValorAcrescimoFinanceiro = nValorAcrescimoFinanceiro,
                 ValorSeguroEntrega = nValorSeguro, PercentualSeguroEntrega = nPercSeguro
@@ -188,8 +188,8 @@ namespace fenix
 
         internal double ValorMercadorias() => Math.Round(oItens.Lista.Sum(i => i.ObterValorTotal()), 2);
 
-        /// <summary>The goods less the discount, with the freight, the insurance and the financial surcharge.</summary>
-        internal double ValorTotal() => Math.Round(ValorMercadorias() - ValorDesconto + oFrete.ValorTotal() + nValorSeguro + nValorAcrescimoFinanceiro, 2);
+        /// <summary>The goods less the discount, with their IPI, the freight, the insurance and the financial surcharge.</summary>
+        internal double ValorTotal() => Math.Round(ValorMercadorias() - ValorDesconto + ValorIPI() + oFrete.ValorTotal() + nValorSeguro + nValorAcrescimoFinanceiro, 2);
 
         public IList<VendedorOrcamento> ObterVendedores() => Vendedores().Select(v => new VendedorOrcamento(v)).ToList();
 
@@ -232,7 +232,8 @@ namespace fenix
                 ["Bairro"] = c["bairro"],
                 ["Cep"] = c["cep"],
                 ["NomeCidade"] = c["cidade"],
-                ["SiglaUf"] = c["uf"]
+                ["SiglaUf"] = c["uf"],
+                ["Enderecos"] = new JArray { new JObject { ["Codigo"] = c["oid"], ["Logradouro"] = c["endereco"], ["Bairro"] = c["bairro"], ["Cep"] = c["cep"] } }
             }.ToString(Formatting.None);
         }
 
@@ -262,11 +263,12 @@ namespace fenix
             return true;
         }
 
-        /// <summary>Another object over the same sub-objects: what Gravar keeps, so LimparPropriedades leaves it whole.</summary>
+        /// <summary>Another object over the same sub-objects (the payment's own, computing from the copy): what Gravar keeps, so LimparPropriedades leaves it whole.</summary>
         private OrcamentoVenda Copia()
         {
             var copia = (OrcamentoVenda)MemberwiseClone();
             copia._somenteLeitura = false;
+            copia.oParcelamento = oParcelamento.Copia(copia);
             return copia;
         }
 
@@ -404,7 +406,7 @@ namespace fenix
             oCliente = gravado.oCliente;
             oEndereco = gravado.oEndereco;
             oItens = gravado.oItens;
-            oParcelamento = gravado.oParcelamento;
+            oParcelamento = gravado.oParcelamento.Copia(this);
             oFrete = gravado.oFrete;
             cSituacaoOrcamento = gravado.cSituacaoOrcamento;
             dPrevisaoEntrega = gravado.dPrevisaoEntrega;
@@ -509,7 +511,7 @@ namespace fenix
                     return string.Format("Produto {0} não encontrado.", codigo);
 
                 var tipoEntrega = (string)Dados.Linhas("tiposEntrega").FirstOrDefault()?["codigo"];
-                item = new Item(Interlocked.Increment(ref _ultimoId), produto, cor, tipoEntrega);
+                item = new Item(Interlocked.Increment(ref _ultimoId), produto, cor, tipoEntrega) { Itens = this };
                 Lista.Add(item);
                 return null;
             }
@@ -683,6 +685,9 @@ namespace fenix
                     ["descontomaximo"] = DescontoMaximo,
                     ["DescontoPendente"] = DescontoPendente() && PrecoLiberado != nPreco,
                     ["ValorTotal"] = ObterValorTotal(),
+                    ["AliquotaIPI"] = nAliquotaIPI,
+                    ["ValorIPI"] = nValorIPI,
+                    ["PedidoCompraCliente"] = nLinhaOrdemCompraCliente == 0 ? null : nLinhaOrdemCompraCliente.ToString(CultureInfo.InvariantCulture),
                     ["DespesasInclusas"] = lRatearOutrasDespesas,
                     ["CodigoTipoEntrega"] = cTipoEntrega,
                     ["Ambiente"] = cAmbiente,
@@ -708,17 +713,17 @@ namespace fenix
 
             public string ObterIdProduto() => (string)_produto["codpro"];
 
-            public string ObterDescricaoProduto() => _cor == null ? (string)_produto["descr"] : (string)_produto["descr"] + " - " + (string)_cor["descricao"];
+            public string ObterDescricaoProduto() => Descricao ?? (_cor == null ? (string)_produto["descr"] : (string)_produto["descr"] + " - " + (string)_cor["descricao"]);
         }
 
         /// <summary>
         /// The payment of the quote: its method and document type, and the total split into the method's
         /// instalments (the down payment, "entrada", and the instalments 30 days apart; one in cash when
-        /// the method has none).
+        /// the method has none); edited instalments in OrcamentoVenda.Financeiro.cs.
         /// </summary>
         public partial class Parcelamento : ObjetoNegocio
         {
-            private readonly OrcamentoVenda _orcamento;
+            private OrcamentoVenda _orcamento;
 
             internal Parcelamento(OrcamentoVenda orcamento)
             {
@@ -734,8 +739,12 @@ namespace fenix
             /// <summary>The payment plan's financing (a plan instead of a payment method: lUsarPlanoDePagamento).</summary>
             public ControlePlanoDePagamento oControlePlanodePagamento { get; internal set; }
 
-            /// <summary>The instalments are computed from the quote whenever they are read.</summary>
-            public bool GerarParcelas() => true;
+            /// <summary>Drops the edited instalments: they are computed from the quote again.</summary>
+            public bool GerarParcelas()
+            {
+                _editadas = null;
+                return true;
+            }
 
             public bool Validar()
             {
@@ -761,6 +770,7 @@ namespace fenix
                     CodigoPlanoPagamento = (int?)plano?["oid"] ?? 0, DescricaoPlanoPagamento = (string)plano?["nome"],
                     CodigoParcela = plano == null ? null : (int?)controle.oParcelaPlano.Linha?["oid"], CodigoCarencia = plano == null ? null : (int?)controle.oCarenciaParcela.Linha?["oid"],
                     ComEntrada = plano != null && controle.lTemEntrada, ValorEntrada = plano != null && controle.lTemEntrada ? controle.nValorParcelaEntrada : 0,
+                    CodigoDocumentoEntrada = plano != null && controle.lTemEntrada ? controle.oTipoDeDocumentoEntrada.ObterOID() : 0, NomeDocumentoEntrada = plano != null && controle.lTemEntrada ? controle.oTipoDeDocumentoEntrada.ObterNome() : null,
                     QuantidadeParcelas = parcelas.Count, Parcelas = parcelas
                 });
             }
@@ -769,6 +779,10 @@ namespace fenix
 
             private List<JObject> Parcelas()
             {
+                var editadas = ParcelasEditadas();
+                if (editadas != null)
+                    return editadas;
+
                 if (lUsarPlanoDePagamento)
                     return ParcelasPlano();
 
@@ -809,7 +823,11 @@ namespace fenix
                 controle.nValorTotal = _orcamento.ValorTotal();
                 var valor = controle.ObterValorParcelaFinanciamento();
                 if (valor <= 0)
+                {
+                    // Reading the instalments of an incomplete plan refuses nothing.
+                    controle.LimparLogErro();
                     return parcelas;
+                }
 
                 if (controle.lTemEntrada)
                     parcelas.Add(Parcela(1, 1, controle.oTipoDeDocumentoEntrada, controle.nValorParcelaEntrada, DateTime.Today));
