@@ -411,10 +411,11 @@ namespace GalraRo.Core
                             }
                             else
                             {
-                                // A Nullable<> destination takes the value unchanged; any other
+                                // A Nullable<> destination takes the value unchanged (an enum's
+                                // value as the destination's enum of the same number); any other
                                 // generic destination is rebuilt as a list of its first type
                                 // argument.
-                                property.SetValue(newObject, property.PropertyType.GetGenericTypeDefinition() == typeof(Nullable<>) ? value :
+                                property.SetValue(newObject, property.PropertyType.GetGenericTypeDefinition() == typeof(Nullable<>) ? (genericTypes[0].IsEnum ? Enum.ToObject(genericTypes[0], value) : value) :
                                     TransformList(value as IEnumerable, genericTypes[0], useMapAttribute, noMapValue, cache), null);
                             }
                         }

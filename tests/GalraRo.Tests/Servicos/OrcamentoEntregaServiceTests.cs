@@ -51,7 +51,7 @@ namespace GalraRo.Tests.Servicos
             Assert.Equal("0601 0602 0603", r["transportadoras"]);
             Assert.Equal("0602 0603", r["redespacho"]);
             Assert.Equal("R041 R042", r["roteiros"]);                      // of Curitiba, the client's city
-            Assert.Equal("0601 0602 R042", r["definida"]);
+            Assert.Equal("0601 0602 R042 PorContaDestinatario", r["definida"]);
             Assert.Equal("Transportadora 0601 não encontrada entre as de redespacho.", r["recusa"]);
             Assert.Equal("1 2001 1|2 3001 2", r["cargas"]);                // load, product and dispatch type of each item
             Assert.Equal("1 150 0 |2 92.5 35 TK-2", r["fretes"]);          // 3 x 50 kg; 5 x 18,5 kg
@@ -129,7 +129,7 @@ namespace GalraRo.Tests.Servicos
 
             Servico.DefinirTransportadora(id, new TransportadoraOrcamentoContract { CodigoTransportadora = "0601", CodigoTransportadoraRedespacho = "0602", TipoFrete = TipoFrete.PorContaDestinatario, CodigoRoteiroEntrega = "R042" });
             var definida = Servico.ObterTransportadora(id);
-            r["definida"] = T(definida.CodigoTransportadora, definida.CodigoTransportadoraRedespacho, definida.CodigoRoteiroEntrega);
+            r["definida"] = T(definida.CodigoTransportadora, definida.CodigoTransportadoraRedespacho, definida.CodigoRoteiroEntrega, definida.TipoFrete);
             try
             {
                 Servico.DefinirTransportadora(id, new TransportadoraOrcamentoContract { CodigoTransportadora = "0602", CodigoTransportadoraRedespacho = "0601" });
