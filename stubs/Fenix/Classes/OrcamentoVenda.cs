@@ -263,12 +263,13 @@ namespace fenix
             return true;
         }
 
-        /// <summary>Another object over the same sub-objects (the payment's own, computing from the copy): what Gravar keeps, so LimparPropriedades leaves it whole.</summary>
+        /// <summary>Another object over the same sub-objects (the payment's and the addresses' own, reading the copy): what Gravar keeps, so LimparPropriedades leaves it whole.</summary>
         private OrcamentoVenda Copia()
         {
             var copia = (OrcamentoVenda)MemberwiseClone();
             copia._somenteLeitura = false;
             copia.oParcelamento = oParcelamento.Copia(copia);
+            copia.oEndereco = oEndereco.Copia(copia);
             return copia;
         }
 
@@ -443,11 +444,19 @@ namespace fenix
         /// <summary>The quote's addresses: those of its client.</summary>
         public partial class Endereco : ObjetoNegocio
         {
-            private readonly OrcamentoVenda _orcamento;
+            private OrcamentoVenda _orcamento;
 
             internal Endereco(OrcamentoVenda orcamento)
             {
                 _orcamento = orcamento;
+            }
+
+            /// <summary>The same addresses and route, of another quote's client.</summary>
+            internal Endereco Copia(OrcamentoVenda orcamento)
+            {
+                var copia = (Endereco)MemberwiseClone();
+                copia._orcamento = orcamento;
+                return copia;
             }
 
             public string ObterListaEndereco()

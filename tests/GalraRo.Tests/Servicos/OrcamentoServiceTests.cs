@@ -37,7 +37,7 @@ namespace GalraRo.Tests.Servicos
             // 3 x 38,90 + 2 x 89,50, in the 3 instalments of method 12 (30/60/90 days).
             Assert.Equal(295.70, r.ValorMercadorias, 2);
             Assert.Equal(new[] { 98.57, 98.57, 98.56 }, r.Parcelas);
-            Assert.Equal("CONSTRUTORA HORIZONTE LTDA", r.Cliente);
+            Assert.Equal("CONSTRUTORA HORIZONTE LTDA 80020-310", r.Cliente);
             Assert.Equal(new[] { "2001", "1002" }, r.Produtos);
             Assert.Equal(295.70, r.ValorTotal, 2);
             Assert.Equal("30/60/90 DIAS", r.FormaPagamento);
@@ -128,7 +128,7 @@ namespace GalraRo.Tests.Servicos
             r.Numero = Servico.SalvarOrcamento(new OrcamentoContract { IdentificadorOrcamento = id }).Numero.Value;
 
             var salvo = Servico.ObterOrcamentoPorNumero(r.Numero);
-            r.Cliente = salvo.NomeCliente;
+            r.Cliente = salvo.NomeCliente + " " + Servico.ListarEnderecos(salvo.IdentificadorOrcamento).Single().Cep;
             r.Produtos = salvo.ItensOrcamento.Select(i => i.CodigoProduto).ToArray();
             r.ValorTotal = salvo.ValorTotal;
             r.FormaPagamento = salvo.NomeFormaPagamento;
