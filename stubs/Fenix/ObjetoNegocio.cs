@@ -107,6 +107,9 @@ namespace fenix
         /// <summary>A date of the rows, written "dd/MM/yyyy" as Fenix answers dates.</summary>
         protected static DateTime Data(JToken valor) => DateTime.ParseExact((string)valor, "dd/MM/yyyy", CultureInfo.InvariantCulture);
 
+        /// <summary>Whether a text holds a part, in any case; an empty part (no filter) is held by every text.</summary>
+        protected static bool Contem(string valor, string parte) => string.IsNullOrEmpty(parte) || (valor ?? "").IndexOf(parte, StringComparison.OrdinalIgnoreCase) >= 0;
+
         /// <summary>The digits of a CPF/CNPJ (or any code), without its punctuation.</summary>
         protected static string Digitos(string valor) => Regex.Replace(valor ?? "", @"\D", "");
 

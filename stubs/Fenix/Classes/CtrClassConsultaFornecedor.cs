@@ -11,12 +11,10 @@ namespace fenix
     {
         public string ConsultaFornecedor(string codigo, string nome, string cnpjCpf, string inscricaoEstadual, string razaoSocial, bool prestadorDeServicos, string categoriaPrestador)
         {
-            Func<string, string, bool> contem = (valor, parte) => string.IsNullOrEmpty(parte) || (valor ?? "").IndexOf(parte, StringComparison.OrdinalIgnoreCase) >= 0;
-
             return Listar(Dados.Linhas("fornecedores").Where(f =>
                 (string.IsNullOrEmpty(codigo) || (string)f["codfor"] == codigo)
-                && contem((string)f["nome"], nome)
-                && contem((string)f["razsoc"], razaoSocial)
+                && Contem((string)f["nome"], nome)
+                && Contem((string)f["razsoc"], razaoSocial)
                 && (string.IsNullOrEmpty(cnpjCpf) || (string)f["cgc"] == cnpjCpf)
                 && (string.IsNullOrEmpty(inscricaoEstadual) || (string)f["inscrestadual"] == inscricaoEstadual)
                 && (!prestadorDeServicos || ((bool?)f["prestadorservicos"] == true && (string.IsNullOrEmpty(categoriaPrestador) || (string)f["categoriaprestador"] == categoriaPrestador)))));

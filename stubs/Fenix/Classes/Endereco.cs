@@ -11,7 +11,7 @@ namespace fenix
         public string ObterListaBairros(string bairro)
         {
             return Listar(Dados.Linhas("bairros")
-                .Where(b => string.IsNullOrEmpty(bairro) || ((string)b["bairro"]).IndexOf(bairro, StringComparison.OrdinalIgnoreCase) >= 0));
+                .Where(b => Contem((string)b["bairro"], bairro)));
         }
     }
 }

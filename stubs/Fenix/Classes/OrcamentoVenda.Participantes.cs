@@ -57,8 +57,6 @@ namespace fenix
 
         private IEnumerable<Vendedor> Vendedores() => oVendedor.ObterCodigo() == null ? oOutroVendedorLista.Lista : new[] { oVendedor }.Concat(oOutroVendedorLista.Lista);
 
-        private static bool Contem(string texto, string parte) => string.IsNullOrEmpty(parte) || texto?.IndexOf(parte, StringComparison.OrdinalIgnoreCase) >= 0;
-
         #endregion
 
         /// <summary>The person the quote's client authorised to buy for it, with a note.</summary>

@@ -25,7 +25,7 @@ namespace fenix
         {
             return Listar(Dados.Linhas("coresTinta")
                 .Where(c => _produto != null && (string.IsNullOrEmpty(codigoCor) || ((string)c["codigoExterno"]).StartsWith(codigoCor, StringComparison.OrdinalIgnoreCase))
-                    && (string.IsNullOrEmpty(descricaoCor) || ((string)c["descricao"]).IndexOf(descricaoCor, StringComparison.OrdinalIgnoreCase) >= 0))
+                    && Contem((string)c["descricao"], descricaoCor))
                 .Select(c => new JObject { ["codcomponente"] = c["codigoExterno"], ["nomecomponente"] = c["descricao"], ["codcomponenteexterno"] = c["codigoExterno"], ["inativo"] = false }));
         }
     }

@@ -1,7 +1,6 @@
 // A plain stand-in for a host program, written for GalraRo: the legacy ERP "Fenix", class
 // "ProfissionalLista": the professionals (architects, painters...) of the database who may be related
 // to a quote (section "profissionais": oid, profissional (the name), externo).
-using System;
 using System.Linq;
 
 namespace fenix
@@ -11,7 +10,7 @@ namespace fenix
         /// <summary>The professionals whose name has the text given (all when none is).</summary>
         public string ObterListaDeProfissionais(string nome)
         {
-            return Listar(Dados.Linhas("profissionais").Where(p => string.IsNullOrEmpty(nome) || ((string)p["profissional"]).IndexOf(nome, StringComparison.OrdinalIgnoreCase) >= 0));
+            return Listar(Dados.Linhas("profissionais").Where(p => Contem((string)p["profissional"], nome)));
         }
     }
 }

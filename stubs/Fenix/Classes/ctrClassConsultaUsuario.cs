@@ -21,7 +21,7 @@ namespace fenix
             var usuarios = Dados.Linhas("usuarios").AsEnumerable();
 
             if (!string.IsNullOrEmpty(cFiltroUsuario))
-                usuarios = usuarios.Where(u => Contem(u["nome"], cFiltroUsuario) || Contem(u["login"], cFiltroUsuario));
+                usuarios = usuarios.Where(u => Contem((string)u["nome"], cFiltroUsuario) || Contem((string)u["login"], cFiltroUsuario));
 
             if (nFiltroOIDGrupo > 0)
             {
@@ -33,11 +33,6 @@ namespace fenix
                 usuarios = usuarios.Where(u => (int?)u["oidSuperior"] == nFiltroOIDUsuario);
 
             return Listar(usuarios.Select(u => new JObject { ["oid"] = u["oid"], ["nome"] = u["nome"] }));
-        }
-
-        private static bool Contem(JToken valor, string parte)
-        {
-            return ((string)valor)?.IndexOf(parte, StringComparison.OrdinalIgnoreCase) >= 0;
         }
     }
 }

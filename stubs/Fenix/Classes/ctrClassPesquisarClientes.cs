@@ -47,10 +47,5 @@ namespace fenix
 
             return Listar(clientes);
         }
-
-        private static bool Contem(string valor, string filtro)
-        {
-            return string.IsNullOrEmpty(filtro) || (valor ?? "").IndexOf(filtro, StringComparison.OrdinalIgnoreCase) >= 0;
-        }
     }
 }
