@@ -16,16 +16,8 @@ namespace fenix
 {
     public partial class OrcamentoVenda
     {
-        /// <summary>The filters of the quote's lists (the field named by oENum, its value).</summary>
-        internal Dictionary<string, string> Filtros { get; } = new Dictionary<string, string>();
-
+        /// <summary>The fields of the quote's filters (AdicionarFiltro).</summary>
         public CamposOrcamento oENum { get; } = new CamposOrcamento();
-
-        public bool AdicionarFiltro(object campo, object valor)
-        {
-            Filtros[campo.ToString()] = valor?.ToString();
-            return true;
-        }
 
         /// <summary>The fields of the quote's filters.</summary>
         public class CamposOrcamento

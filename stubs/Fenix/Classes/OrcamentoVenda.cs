@@ -22,7 +22,7 @@ using Newtonsoft.Json.Linq;
 
 namespace fenix
 {
-    public partial class OrcamentoVenda : ObjetoNegocio
+    public partial class OrcamentoVenda : ObjetoComFiltro
     {
         private const string FormatoData = "dd/MM/yyyy";
         private static int _ultimoId;
