@@ -571,6 +571,41 @@ insert into PRODUTOCAD (CODPRO, CODINTERNO, DESCR, UNID1, UNID2, PRECOVEN, MODEL
     ('1951', 'FRQ-9001', 'TRENA 5M', 'PC', 'PC', 39.0, 'FRQ-9001', 'A', 21.0, 1, 0, '04', '2026-06-01')
 on conflict do nothing;
 
+-- 082 FranquiaService, the franchisor's side: the console's franchise (33.444.555/0001-81, as 010's
+-- App.config names it) is a person whose sales area (ADITIVO of field 38076, the value) is 1, and its
+-- load 1961 of that area (to send, valid through 2099) holds product 1951; franchise 66.777.888/0001-81,
+-- of area 3, has no load.
+
+insert into AREAVENCAD (AREAVEND, DESCR) values
+    (1, 'FRANQUIAS SP'),
+    (3, 'FRANQUIAS PR')
+on conflict do nothing;
+
+insert into ITEM (OID, NOME) values
+    (1961, 'FRANQUIA CENTRO'),
+    (1962, 'FRANQUIA CURITIBA')
+on conflict do nothing;
+
+insert into PESSOA (OID, IDENTIFICADOR, RAZAOSOCIAL) values
+    (1961, '33.444.555/0001-81', 'FRANQUIA CENTRO LTDA'),
+    (1962, '66.777.888/0001-81', 'FRANQUIA CURITIBA LTDA')
+on conflict do nothing;
+
+insert into DADOADICIONAL (OID, VALOR, RTIPO) values (38076, 'Área de venda da franquia', null) on conflict do nothing;
+
+insert into ADITIVO (OID, SVALOR, NVALOR, RITEM, RDEFINICAO) values
+    (1961, null, 1, 1961, 38076),
+    (1962, null, 3, 1962, 38076)
+on conflict do nothing;
+
+insert into CargaFranquia (ID, Enviar, DataLimite, Nome, RAREAVENDA) values
+    (1961, true, '2099-12-31', 'Ferragens - lançamento', 1)
+on conflict do nothing;
+
+insert into ProdutoCargaFranquia (IDCargaFranquia, CodPro, Excluido, PrecoVenda, PrecoCompra, Markup) values
+    (1961, '1951', false, 39.9, 22.5, 1.77)
+on conflict do nothing;
+
 -- 064-068 quotes: client 1003 as a person (PESSOA on its ITEM, CNPJ as the stand-in's) with its e-mail
 -- (COMUNICACAO, type 1073) and Ana Souza's, which the quote's e-mail data reads; order 18701 of client
 -- 1003 by Ana Souza at branch 01, awaiting invoicing (SITVEN '1'), with two items not invoiced (SITFAT

@@ -21,7 +21,7 @@ namespace GalraRo.Empresa.Franquia.Servicos
         public IList<CargaContract> ListarCargasValidas(string numeroCnpjFranquia)
         {
             var codigoUsuario = UsuarioLogado.Current.UserCredential.GetData<int>("OidUsuario");
-            return Carga.ListarValidas(numeroCnpjFranquia, codigoUsuario).Transform<IList<CargaContract>>();
+            return Carga.ListarValidas(numeroCnpjFranquia, codigoUsuario).TransformList<CargaContract>();
         }
 
         [Transaction(ReadOnly = true)]
@@ -36,7 +36,7 @@ namespace GalraRo.Empresa.Franquia.Servicos
                 TamanhoPagina = int.MaxValue
             };
             var promocoes = Promocao.Repository.ListarPromocoesProduto(filtros);
-            return promocoes?.Entities?.Transform<IList<OfertaProdutoContract>>();
+            return promocoes?.Entities?.TransformList<OfertaProdutoContract>();
         }
 
         [Transaction(ReadOnly = true)]
