@@ -461,8 +461,9 @@ namespace GalraRo.Core
                         else if (property2.Type != property.PropertyType)
                         {
                             // Convert.ChangeType needs the value to implement IConvertible and
-                            // uses the current culture.
-                            property.SetValue(newObject, Convert.ChangeType(value, property.PropertyType), null);
+                            // uses the current culture; an enum takes the value as the
+                            // destination's enum of the same number.
+                            property.SetValue(newObject, property.PropertyType.IsEnum ? Enum.ToObject(property.PropertyType, value) : Convert.ChangeType(value, property.PropertyType), null);
                         }
                         else
                         {

@@ -13,10 +13,7 @@ namespace GalraRo.Comum.Contratos
         [Map("Endereco.Codigo")]
         public int? CodigoEndereco { get; set; }
 
-        /// <summary>
-        /// Mapped from Item.Oid, not from an Item code.
-        /// </summary>
-        [Map("Item.Oid")]
+        [Map("Item.Codigo")]
         public int CodigoItem { get; set; }
 
         public TipoComunicacao Tipo { get; set; }

@@ -29,7 +29,7 @@ namespace GalraRo.Comum.Contratos
         [Map("Filial.Oid")]
         public Int32 OidFilial { get; set; }
 
-        [Map("Filial.Descricao")]
+        [Map("Filial.Nome")]
         public String Filial { get; set; }
 
         public String Nome { get; set; }

@@ -42,7 +42,7 @@ namespace GalraRo.Tests.Servicos
             Assert.Equal("ARGAMASSAS VALE LTDA", fornecedor.RazaoSocial);
             Assert.Equal("45.723.174/0001-10", fornecedor.CpfCnpj);
             Assert.Equal("CURITIBA", Assert.Single(fornecedor.Enderecos).Cidade.Nome);
-            Assert.Equal("(41) 3333-4000", Assert.Single(fornecedor.Comunicacoes).Valor);
+            Assert.Equal("(41) 3333-4000 " + codigo, Assert.Single(fornecedor.Comunicacoes).Valor + " " + fornecedor.Comunicacoes[0].CodigoItem);
         }
 
         [Fact]

@@ -69,8 +69,9 @@ namespace GalraRo.Tests.Servicos
             {
                 // Method 12 takes documents 23 and 24, both for term instalments.
                 "CARTEIRA BANCO", "23 24;",
-                "1:38.90:23 2:38.90:23", "1:38.90:23 2:38.90:23 3:38.90:24", "1:38.90:23:BOL-1 2:38.90:23 3:38.90:24",
-                "1:38.90:23:BOL-1 2:38.90:23 3:38.90:24"
+                "1:38.90:23 2:38.90:23", "1:38.90:23 2:38.90:23 3:38.90:24",
+                // Instalment 1 made a down payment; the saved quote found again, and its client's state.
+                "1:38.90:23:BOL-1 2:38.90:23 3:38.90:24 Entrada Prazo Prazo", "1:38.90:23:BOL-1 2:38.90:23 3:38.90:24 Entrada Prazo Prazo PR"
             }, _exemplo.Value.Parcelas());
         }
 
@@ -80,7 +81,7 @@ namespace GalraRo.Tests.Servicos
             Assert.Equal(new[]
             {
                 // 116,70 less 16,70 down at 2,5% a month in 3 instalments; with 100,00 of freight, 200,00.
-                "DINHEIRO", "1:16.70:21 2:35.01:0:CT-2 3:35.01:0 4:35.01:0",
+                "1:16.70:11056 2:35.01:0 3:35.01:0 4:35.01:0 Entrada Prazo Prazo Prazo PR", "DINHEIRO", "1:16.70:21 2:35.01:0:CT-2 3:35.01:0 4:35.01:0",
                 "1:16.70:21 2:35.01:0:CT-2 3:35.01:0 4:35.01:0", "1:16.70:21 2:70.03:0 3:70.03:0 4:70.03:0"
             }, _exemplo.Value.Plano());
         }
@@ -113,6 +114,8 @@ namespace GalraRo.Tests.Servicos
 
         private static string Parcelas(System.Collections.Generic.IEnumerable<dynamic> parcelas) =>
             string.Join(" ", parcelas.Select(p => p.Codigo + ":" + N(p.Valor) + ":" + p.IdTipoDocumento + (p.NumeroDocumento == null ? "" : ":" + p.NumeroDocumento)));
+
+        private static string Tipos(System.Collections.Generic.IEnumerable<dynamic> parcelas) => string.Join(" ", parcelas.Select(p => p.Tipo));
 
         private string Iniciar(params ProdutoContract[] produtos)
         {
@@ -193,12 +196,13 @@ namespace GalraRo.Tests.Servicos
                 + string.Join(" ", Financeiro.ListarTiposDocumentoParaEdicao(id, TipoParcela.Vista)?.Select(t => t.Codigo) ?? new int[0]);
             var excluida = Financeiro.ExcluirParcelas(id, new[] { new ParcelaContract { Codigo = 3 } });
             var inserida = Financeiro.AtualizarParcela(id, new ParcelaContract { IdTipoDocumento = 24, Valor = 38.90, Tipo = TipoParcela.Prazo, Vencimento = DateTime.Today.AddDays(90) });
-            var alterada = Financeiro.AtualizarParcela(id, new ParcelaContract { Codigo = 1, IdTipoDocumento = 23, Valor = 38.90, Tipo = TipoParcela.Prazo, Vencimento = DateTime.Today.AddDays(30), NumeroDocumento = "BOL-1" });
+            var alterada = Financeiro.AtualizarParcela(id, new ParcelaContract { Codigo = 1, IdTipoDocumento = 23, Valor = 38.90, Tipo = TipoParcela.Entrada, Vencimento = DateTime.Today, NumeroDocumento = "BOL-1" });
             var numero = Servico.SalvarOrcamento(new OrcamentoContract { IdentificadorOrcamento = id }).Numero.Value;
+            var salvo = Servico.ObterOrcamentoPorNumero(numero);
             return new[]
             {
-                contas, tipos, Parcelas(excluida.ParcelasFormaPagamento), Parcelas(inserida.ParcelasFormaPagamento), Parcelas(alterada.ParcelasFormaPagamento),
-                Parcelas(Servico.ObterOrcamentoPorNumero(numero).ParcelasFormaPagamento)
+                contas, tipos, Parcelas(excluida.ParcelasFormaPagamento), Parcelas(inserida.ParcelasFormaPagamento), Parcelas(alterada.ParcelasFormaPagamento) + " " + Tipos(alterada.ParcelasFormaPagamento),
+                Parcelas(salvo.ParcelasFormaPagamento) + " " + Tipos(salvo.ParcelasFormaPagamento) + " " + salvo.Uf
             };
         }
 
@@ -207,14 +211,14 @@ namespace GalraRo.Tests.Servicos
             var id = Iniciar(Cimento);
             PlanoPagamento.DefinirPlanoPagamento(id, 31);
             PlanoPagamento.DefinirParcelaPlanoPagamento(id, 311);
-            PlanoPagamento.GerarParcelasPlanoPagamento(new Contratos.GerarParcelasContract { IdentificadorOrcamento = id, ComEntrada = true, CodigoDocumentoEntrada = 11056, ValorEntrada = 16.70 });
+            var plano = PlanoPagamento.GerarParcelasPlanoPagamento(new Contratos.GerarParcelasContract { IdentificadorOrcamento = id, ComEntrada = true, CodigoDocumentoEntrada = 11056, ValorEntrada = 16.70 });
             var entrada = PlanoPagamento.DefinirDocumentoEntrada(id, 21).NomeDocumentoEntrada;
             Financeiro.AtualizarParcelaContrato(id, new ParcelaContract { Codigo = 2, NumeroDocumento = "CT-2" });
             var geradas = Servico.DefinirValorFrete(id, 0).ParcelasFormaPagamento;
             PlanoPagamento.AtualizarRecalcularParcelas(id, false);
             var mantidas = Servico.DefinirValorFrete(id, 100).ParcelasFormaPagamento;
             PlanoPagamento.AtualizarRecalcularParcelas(id, true);
-            return new[] { entrada, Parcelas(geradas), Parcelas(mantidas), Parcelas(Servico.DefinirValorFrete(id, 100).ParcelasFormaPagamento) };
+            return new[] { Parcelas(plano.Parcelas) + " " + Tipos(plano.Parcelas) + " " + Servico.ObterOrcamento(id).Uf, entrada, Parcelas(geradas), Parcelas(mantidas), Parcelas(Servico.DefinirValorFrete(id, 100).ParcelasFormaPagamento) };
         }
     }
 }

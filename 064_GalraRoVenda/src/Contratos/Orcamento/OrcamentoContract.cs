@@ -130,7 +130,7 @@ namespace GalraRo.Venda.Contratos.Orcamento
         public string TipoOperacaoDescricao { get; set; }
         public TransportadoraOrcamentoContract Transportadora { get; set; }
         public Nullable<TurnosEntrega> TurnoEntrega { get; set; }
-        [Map("Cliente.Uf")]
+        [Map("Cliente.SiglaUf")]
         public string Uf { get; set; }
         public bool UtilizaPlanoPagamento { get; set; }
         public bool Valido { get; set; }

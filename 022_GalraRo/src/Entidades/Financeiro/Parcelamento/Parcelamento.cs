@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Newtonsoft.Json;
 
 namespace GalraRo.Entidades.Financeiro.Parcelamento
@@ -37,6 +38,8 @@ namespace GalraRo.Entidades.Financeiro.Parcelamento
         public Parcela Entrada { get; set; }
 
         public string NomeDocumentoEntrada { get; set; }
+
+        public IList<Parcela> Parcelas { get; set; }
 
         public int QuantidadeParcelas { get; set; }
 
