@@ -47,19 +47,22 @@ namespace fenix
 
             public ParcelaOrcamento ObterPorId(int codigo) => Editaveis().FirstOrDefault(p => p.Codigo == codigo);
 
-            /// <summary>Adds an instalment (tipo: TipoParcela's code, 0 cash, 1 down payment, 2 term).</summary>
+            /// <summary>
+            /// Adds an instalment (tipo: TipoParcela's code, 0 cash, 1 down payment, 2 term). A refused one
+            /// (LogUsuario) is answered all the same, on no list: its caller goes on setting its fields.
+            /// </summary>
             public ParcelaOrcamento InserirParcela(DateTime? vencimento, double valor, int idTipoDocumento, string tipo)
             {
                 if (valor <= 0)
                 {
                     Recusar("O valor da parcela deve ser maior que zero.");
-                    return null;
+                    return new ParcelaOrcamento(this, 0);
                 }
 
                 if (!Dados.Linhas("tiposDocumento").Any(t => (int)t["oid"] == idTipoDocumento))
                 {
                     Recusar(string.Format("Tipo de documento {0} não encontrado.", idTipoDocumento));
-                    return null;
+                    return new ParcelaOrcamento(this, 0);
                 }
 
                 var parcelas = Editaveis();

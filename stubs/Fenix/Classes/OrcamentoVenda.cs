@@ -227,10 +227,12 @@ namespace fenix
                 ["cgc"] = c["cgc"],
                 ["inscricao_estadual"] = c["inscricao_estadual"],
                 ["Telefone"] = c["telefone"],
+                ["Celular"] = c["celular"],
                 ["Email"] = c["email"],
                 ["Endereco"] = c["endereco"],
                 ["Bairro"] = c["bairro"],
                 ["Cep"] = c["cep"],
+                ["Cidade"] = new JObject { ["Codigo"] = oCliente.oEndereco.ObterOIDCidade() },
                 ["NomeCidade"] = c["cidade"],
                 ["SiglaUf"] = c["uf"],
                 ["Enderecos"] = new JArray { new JObject { ["Codigo"] = c["oid"], ["Logradouro"] = c["endereco"], ["Bairro"] = c["bairro"], ["Cep"] = c["cep"] } }
@@ -511,6 +513,9 @@ namespace fenix
                 return item;
             }
 
+            /// <summary>A blank item, for a product sold out of stock: it goes on the list when its product is defined (DefinirProduto).</summary>
+            public Item Adicionar() => new Item(Interlocked.Increment(ref _ultimoId), null, null, (string)Dados.Linhas("tiposEntrega").FirstOrDefault()?["codigo"]) { Itens = this };
+
             /// <summary>Adds an item of a product of the database (with a tint colour or not); answers the refusal, if any.</summary>
             internal string Incluir(string codigo, JObject cor, out Item item)
             {
@@ -580,7 +585,7 @@ namespace fenix
         public partial class Item : ObjetoFenix
         {
             private readonly int _id;
-            private readonly JObject _produto;
+            private JObject _produto;
             private readonly JObject _cor;
             private double _quantidade;
             private bool _entregaPosterior;
@@ -588,15 +593,34 @@ namespace fenix
             internal Item(int id, JObject produto, JObject cor, string tipoEntrega)
             {
                 _id = id;
-                _produto = produto;
                 _cor = cor;
-                _quantidade = (double?)produto["qtdminimavenda"] ?? 1;
-                nPreco = PrecoTabela;
                 cTipoEntrega = tipoEntrega;
-                oProduto = new Produto(produto, cor);
+                if (produto != null)
+                    Definir(produto);
             }
 
-            public Produto oProduto { get; }
+            private void Definir(JObject produto)
+            {
+                _produto = produto;
+                _quantidade = (double?)produto["qtdminimavenda"] ?? 1;
+                nPreco = PrecoTabela;
+                oProduto = new Produto(produto, _cor);
+            }
+
+            /// <summary>The product of a blank item: one sold out of stock (section "produtosForaEstoque"), priced at its unit price.</summary>
+            public bool DefinirProduto(string codigo)
+            {
+                var servico = Itens.Linhas("produtosForaEstoque").FirstOrDefault(p => (string)p["codigo"] == codigo);
+                if (servico == null)
+                    return Recusar(string.Format("Produto {0} não encontrado.", codigo));
+
+                if (_produto == null)
+                    Itens.Lista.Add(this);
+                Definir(new JObject { ["codpro"] = servico["codigo"], ["descr"] = servico["descricao"], ["unid1"] = servico["unidade"], ["precoven"] = servico["precounitario"] });
+                return true;
+            }
+
+            public Produto oProduto { get; private set; }
 
             /// <summary>A quantity of zero or less is refused and the item keeps its quantity.</summary>
             public double nQuantidade

@@ -69,7 +69,7 @@ namespace GalraRo.Tests.Servicos
             Assert.Equal("True", r["removido"]);
             Assert.Equal("1601 1602", r["indicadores"]);                   // those related to client 1003
             Assert.Equal("ESCRITORIO ALVES ARQUITETURA 116.7 3.5 True", r["indicador"]); // 3% of the goods
-            Assert.Equal("0", r["sem indicador"]);
+            Assert.Equal("0 True", r["sem indicador"]);                  // and the quote has none
             Assert.Equal("PEDRO SANTOS (PINTOR)", r["profissionais"]);
             Assert.Equal("000101 000103", r["vendedores"]);
             Assert.Equal("Senha do vendedor do orçamento inválida.", r["senha errada"]);
@@ -170,7 +170,7 @@ namespace GalraRo.Tests.Servicos
             r["indicador"] = T(indicador.Nome, indicador.BaseCalculoComissao, indicador.ValorComissao, indicador.LiberarPagamentoComissaoCaixa);
             Servico.RemoverIndicador(id);
             // Named by its code, the referrer removed earns nothing on the quote.
-            r["sem indicador"] = T(Servico.ObterIndicador(id, 1601).ValorComissao);
+            r["sem indicador"] = T(Servico.ObterIndicador(id, 1601).ValorComissao, Servico.ObterIndicador(id, null) == null);
 
             r["profissionais"] = T(Servico.ListarProfissionais(new FiltrosListarProfissionaisContract { Nome = "pintor" }).Entities, p => p.Nome);
             var outro = new[] { new VendedorContract { Codigo = "000103", CodigoVendedor = "000103" } };

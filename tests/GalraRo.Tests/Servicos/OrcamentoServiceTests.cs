@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using GalraRo.Core.Security.Credentials;
+using GalraRo.Financeiro;
 using GalraRo.Produto.Contratos;
+using GalraRo.Produto.Servicos;
 using GalraRo.Seguranca.Servicos;
 using GalraRo.Spring.Services;
 using GalraRo.Venda.Contratos.Orcamento;
@@ -11,11 +13,12 @@ using GalraRo.Venda.Contratos.Orcamento.Cancelamento;
 using GalraRo.Venda.Servicos;
 using Npgsql;
 using Xunit;
+using ParcelaContract = GalraRo.Financeiro.Contratos.Parcelamento.ParcelaContract;
 
 namespace GalraRo.Tests.Servicos
 {
     /// <summary>
-    /// 068 OrcamentoService and CancelamentoOrcamentoService through ServiceContext. A quote lives in the
+    /// 068 OrcamentoService, FinanceiroOrcamentoService and CancelamentoOrcamentoService through ServiceContext. A quote lives in the
     /// Fenix session of the user who logged in, from call to call: App.config's Fenix is in test mode (a
     /// session per call), so the quote's calls run in a domain of their own on the example's
     /// configuration (examples/Servicos/App.config, copied beside the tests), as a program would.
@@ -42,6 +45,18 @@ namespace GalraRo.Tests.Servicos
             Assert.Equal(295.70, r.ValorTotal, 2);
             Assert.Equal("30/60/90 DIAS", r.FormaPagamento);
             Assert.Equal(new[] { r.Numero }, r.Encontrados);
+            Assert.Equal("(41) 99999-1003 4106902", r.ClienteSalvo);     // the client's mobile and city (Curitiba)
+        }
+
+        [Fact]
+        public void ProdutoForaDeEstoqueNoOrcamentoEParcelaSemValorRecusada()
+        {
+            var r = _exemplo.Value.ForaDeEstoqueEParcelaRecusada();
+
+            Assert.Equal("9001 ASSENTAMENTO PISO 60X60 12 18 216", r.Produtos.Last());
+            Assert.Equal(332.70, r.ValorMercadorias, 2);                  // 3 x 38,90 + 12 x 18,00
+            Assert.Equal("O valor da parcela deve ser maior que zero.", r.Erro);
+            Assert.Equal(new[] { 110.9, 110.9, 110.9 }, r.Parcelas);      // the method's 3 instalments stay
         }
 
         [Fact]
@@ -102,7 +117,7 @@ namespace GalraRo.Tests.Servicos
         {
             public double ValorMercadorias, ValorTotal;
             public double[] Parcelas;
-            public string Cliente, FormaPagamento, Erro;
+            public string Cliente, FormaPagamento, Erro, ClienteSalvo;
             public string[] Produtos, Pendencias;
             public int Numero;
             public int[] Encontrados;
@@ -125,6 +140,10 @@ namespace GalraRo.Tests.Servicos
             var id = Iniciar(new ProdutoContract { Codigo = "2001", Quantidade = 3 }, new ProdutoContract { Codigo = "1002", Quantidade = 2 });
             var r = new Resultado { ValorMercadorias = Servico.ObterTotaisOrcamento(id).ValorTotalMercadorias };
             r.Parcelas = Servico.AtualizarFormaPagamentoOrcamento(id, 12, 23, true).ParcelasFormaPagamento.Select(p => p.Valor).ToArray();
+            var cliente = new ServiceContext<GalraRo.Cliente.Servicos.IClienteService>(_credencial).Service.ObterCliente(1003);
+            cliente.Celular = "(41) 99999-1003";
+            cliente = Servico.SalvarCliente(id, cliente);
+            r.ClienteSalvo = cliente.Celular + " " + cliente.CodigoCidade;
             r.Numero = Servico.SalvarOrcamento(new OrcamentoContract { IdentificadorOrcamento = id }).Numero.Value;
 
             var salvo = Servico.ObterOrcamentoPorNumero(r.Numero);
@@ -133,6 +152,23 @@ namespace GalraRo.Tests.Servicos
             r.ValorTotal = salvo.ValorTotal;
             r.FormaPagamento = salvo.NomeFormaPagamento;
             r.Encontrados = Servico.ListarOrcamentos(new FiltrosPesquisarOrcamentoContract { NumeroPedido = r.Numero, NumeroPagina = 1, TamanhoPagina = 10 }).Entities.Select(o => o.NumeroPedido).ToArray();
+            return r;
+        }
+
+        public Resultado ForaDeEstoqueEParcelaRecusada()
+        {
+            var id = Iniciar(new ProdutoContract { Codigo = "2001", Quantidade = 3 });
+            var servico = new ServiceContext<IEstoqueService>(_credencial).Service.ListarProdutosForaEstoque().First();
+            servico.Descricao = "ASSENTAMENTO PISO 60X60";
+            servico.Quantidade = 12;
+            var r = new Resultado { Produtos = Servico.AdicionarProdutosForaEstoque(id, new[] { servico }).Select(i => string.Join(" ", i.CodigoProduto, i.DescricaoProduto, i.Quantidade, i.PrecoProduto, i.ValorTotal)).ToArray() };
+            r.ValorMercadorias = Servico.ObterTotaisOrcamento(id).ValorTotalMercadorias;
+
+            Servico.AtualizarFormaPagamentoOrcamento(id, 12, 23, true);
+            var financeiro = new ServiceContext<IFinanceiroOrcamentoService>(_credencial).Service;
+            var recusada = financeiro.AtualizarParcela(id, new ParcelaContract { IdTipoDocumento = 23, Valor = 0, Tipo = TipoParcela.Prazo, Vencimento = DateTime.Today.AddDays(120) });
+            r.Erro = recusada.UserMessage?.Trim();
+            r.Parcelas = recusada.ParcelasFormaPagamento.Select(p => p.Valor).ToArray();
             return r;
         }
 

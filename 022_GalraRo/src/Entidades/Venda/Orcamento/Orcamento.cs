@@ -1035,6 +1035,7 @@ namespace GalraRo.Entidades.Venda.Orcamento
         public void RemoverIndicador()
         {
             Rules.RemoverIndicador(this);
+            Indicador = null;
         }
 
         public void RemoverPlanoPagamento()
