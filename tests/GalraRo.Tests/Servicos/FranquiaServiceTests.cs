@@ -2,7 +2,6 @@ using System.Linq;
 using GalraRo.Empresa.Franquia.Excecoes;
 using GalraRo.Empresa.Franquia.Servicos;
 using GalraRo.Spring.Services;
-using Npgsql;
 using Xunit;
 
 namespace GalraRo.Tests.Servicos
@@ -13,15 +12,8 @@ namespace GalraRo.Tests.Servicos
     /// </summary>
     public class FranquiaServiceTests
     {
-        private static long Acessos()
-        {
-            using (var conexao = new NpgsqlConnection("Server=127.0.0.1;Port=5432;Database=galraro;User Id=galraro;Password=galraro"))
-            {
-                conexao.Open();
-                using (var comando = new NpgsqlCommand("select count(*) from LogCargaFranquia where IDCargaFranquia = 1961 and CnpjFranquia = '33.444.555/0001-81' and RUsuario = 20", conexao))
-                    return (long)comando.ExecuteScalar();
-            }
-        }
+        private static long Acessos() =>
+            long.Parse(OrcamentoServiceTests.Executar("select count(*) from LogCargaFranquia where IDCargaFranquia = 1961 and CnpjFranquia = '33.444.555/0001-81' and RUsuario = 20"));
 
         [Fact]
         public void CargaValidaDaFranquiaListadaERegistradaFranquiaSemCargaLevantaExcecao()

@@ -98,7 +98,7 @@ namespace GalraRo.Tests.Servicos
             Assert.Contains("pedido de compra 7101", erro.Message);
         }
 
-        private static string Executar(string sql)
+        internal static string Executar(string sql)
         {
             using (var conexao = new NpgsqlConnection("Server=127.0.0.1;Port=5432;Database=galraro;User Id=galraro;Password=galraro"))
             {

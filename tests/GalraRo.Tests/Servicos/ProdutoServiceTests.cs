@@ -7,7 +7,6 @@ using GalraRo.Produto.Contratos;
 using GalraRo.Produto.Contratos.Estoque;
 using GalraRo.Produto.Servicos;
 using GalraRo.Spring.Services;
-using Npgsql;
 using Xunit;
 
 namespace GalraRo.Tests.Servicos
@@ -71,12 +70,7 @@ namespace GalraRo.Tests.Servicos
             // A unit is saved once: the second time it is already registered.
             for (var vez = 0; vez < 2; vez++)
                 Servico.VerificarUnidadeCadastrada(new List<UnidadeMedidaContract> { new UnidadeMedidaContract { Sigla = "TU", Nome = "UNIDADE DE TESTES" } });
-            using (var conexao = new NpgsqlConnection("Server=127.0.0.1;Port=5432;Database=galraro;User Id=galraro;Password=galraro"))
-            {
-                conexao.Open();
-                using (var comando = new NpgsqlCommand("select count(*) from UNIDADE where SIMBOLO = 'TU'", conexao))
-                    Assert.Equal(1L, (long)comando.ExecuteScalar());
-            }
+            Assert.Equal("1", OrcamentoServiceTests.Executar("select count(*) from UNIDADE where SIMBOLO = 'TU'"));
         }
 
         [Fact]
