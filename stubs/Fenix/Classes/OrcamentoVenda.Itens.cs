@@ -84,11 +84,14 @@ namespace fenix
 
             public string ObterDescricaoProduto(Produto produto) => produto.ObterDescricaoProduto();
 
-            /// <summary>The same item on another list (a quote imported): product, colour, quantity, price, IPI, description, room and delivery type.</summary>
+            /// <summary>
+            /// The same item on another list (a quote imported): product (one sold out of stock on a blank
+            /// item), colour, quantity, price, IPI, description, room and delivery type.
+            /// </summary>
             internal void Duplicar(Itens itens)
             {
                 Item copia;
-                if (itens.Incluir(oProduto.ObterIdProduto(), _cor, out copia) != null)
+                if (itens.Incluir(oProduto.ObterIdProduto(), _cor, out copia) != null && !(copia = itens.Adicionar()).DefinirProduto(oProduto.ObterIdProduto()))
                     return;
 
                 copia.nQuantidade = nQuantidade;

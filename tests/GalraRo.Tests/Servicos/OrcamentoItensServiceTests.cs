@@ -59,7 +59,8 @@ namespace GalraRo.Tests.Servicos
         [Fact]
         public void OrcamentoDuplicadoSituacoesEClienteSalvo()
         {
-            Assert.Equal(new[] { "2001:3 sem número", "1 A", "0 1 2 3 4 5 A H", "(41) 3333-7777" }, _exemplo.Value.DuplicarSituacoesECliente());
+            // The out-of-stock item (9002) is duplicated too: 3 x 38,90 + 4 x 6,50.
+            Assert.Equal(new[] { "2001:3:38.90 9002:4:6.50 142.70 sem número", "1 A", "0 1 2 3 4 5 A H", "(41) 3333-7777" }, _exemplo.Value.DuplicarSituacoesECliente());
         }
 
         [Fact]
@@ -172,6 +173,9 @@ namespace GalraRo.Tests.Servicos
         public string[] DuplicarSituacoesECliente()
         {
             var id = Iniciar(Cimento);
+            var corte = new ServiceContext<IEstoqueService>(_credencial).Service.ListarProdutosForaEstoque().Single(p => p.Codigo == "9002");
+            corte.Quantidade = 4;
+            Servico.AdicionarProdutosForaEstoque(id, new[] { corte });
             Servico.AtualizarFormaPagamentoOrcamento(id, 12, 23, true);
             var numero = Servico.SalvarOrcamento(new OrcamentoContract { IdentificadorOrcamento = id }).Numero.Value;
 
@@ -180,7 +184,8 @@ namespace GalraRo.Tests.Servicos
             cliente.Telefone = "(41) 3333-7777";
             return new[]
             {
-                string.Join(" ", Servico.ObterItensOrcamento(novo).Select(i => i.CodigoProduto + ":" + i.Quantidade)) + (Servico.ObterOrcamento(novo).Numero == null ? " sem número" : ""),
+                string.Join(" ", Servico.ObterItensOrcamento(novo).Select(i => i.CodigoProduto + ":" + i.Quantidade + ":" + N(i.PrecoProduto))) + " " + N(Servico.ObterTotaisOrcamento(novo).ValorTotalMercadorias)
+                    + (Servico.ObterOrcamento(novo).Numero == null ? " sem número" : ""),
                 string.Join(" ", Servico.ListarSituacoesOrcamento(novo).Select(s => s.Situacao)),
                 string.Join(" ", Servico.ListarSituacoesVenda().Select(s => s.Codigo)),
                 Servico.SalvarCliente(novo, cliente).Telefone
