@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using GalraRo.Core.Security.Credentials;
 using GalraRo.Orcamento.Comum.Contratos;
@@ -23,12 +22,7 @@ namespace GalraRo.Tests.Servicos
     /// </summary>
     public class OrcamentoEntregaServiceTests
     {
-        private static readonly Lazy<OrcamentosEntrega> _exemplo = new Lazy<OrcamentosEntrega>(() =>
-        {
-            var pasta = AppDomain.CurrentDomain.BaseDirectory;
-            var dominio = AppDomain.CreateDomain("exemplo-entrega", null, new AppDomainSetup { ApplicationBase = pasta, ConfigurationFile = Path.Combine(pasta, "GalraRo.Servicos.Exemplo.exe.config") });
-            return (OrcamentosEntrega)dominio.CreateInstanceAndUnwrap(typeof(OrcamentosEntrega).Assembly.FullName, typeof(OrcamentosEntrega).FullName);
-        });
+        private static readonly Lazy<OrcamentosEntrega> _exemplo = new Lazy<OrcamentosEntrega>(() => OrcamentoServiceTests.NoExemplo<OrcamentosEntrega>("exemplo-entrega"));
 
         [Fact]
         public void DescontoAcrescimoESeguroMudamOsTotaisEAsParcelas()

@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using GalraRo.Core.Security.Credentials;
 using GalraRo.Financeiro;
@@ -23,12 +22,7 @@ namespace GalraRo.Tests.Servicos
     /// </summary>
     public class OrcamentoItensServiceTests
     {
-        private static readonly Lazy<OrcamentoItens> _exemplo = new Lazy<OrcamentoItens>(() =>
-        {
-            var pasta = AppDomain.CurrentDomain.BaseDirectory;
-            var dominio = AppDomain.CreateDomain("itens", null, new AppDomainSetup { ApplicationBase = pasta, ConfigurationFile = Path.Combine(pasta, "GalraRo.Servicos.Exemplo.exe.config") });
-            return (OrcamentoItens)dominio.CreateInstanceAndUnwrap(typeof(OrcamentoItens).Assembly.FullName, typeof(OrcamentoItens).FullName);
-        });
+        private static readonly Lazy<OrcamentoItens> _exemplo = new Lazy<OrcamentoItens>(() => OrcamentoServiceTests.NoExemplo<OrcamentoItens>("itens"));
 
         [Fact]
         public void ItemDeTintaIPIDescricaoPedidoDoClienteEEncomenda()

@@ -25,12 +25,15 @@ namespace GalraRo.Tests.Servicos
     /// </summary>
     public class OrcamentoServiceTests
     {
-        private static readonly Lazy<Orcamentos> _exemplo = new Lazy<Orcamentos>(() =>
+        private static readonly Lazy<Orcamentos> _exemplo = new Lazy<Orcamentos>(() => NoExemplo<Orcamentos>("exemplo"));
+
+        /// <summary>An object of T made in a new domain (named nome) on the example's configuration.</summary>
+        internal static T NoExemplo<T>(string nome)
         {
             var pasta = AppDomain.CurrentDomain.BaseDirectory;
-            var dominio = AppDomain.CreateDomain("exemplo", null, new AppDomainSetup { ApplicationBase = pasta, ConfigurationFile = Path.Combine(pasta, "GalraRo.Servicos.Exemplo.exe.config") });
-            return (Orcamentos)dominio.CreateInstanceAndUnwrap(typeof(Orcamentos).Assembly.FullName, typeof(Orcamentos).FullName);
-        });
+            var dominio = AppDomain.CreateDomain(nome, null, new AppDomainSetup { ApplicationBase = pasta, ConfigurationFile = Path.Combine(pasta, "GalraRo.Servicos.Exemplo.exe.config") });
+            return (T)dominio.CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName);
+        }
 
         [Fact]
         public void OrcamentoComClienteEItensPrecificadoComFormaDePagamentoSalvoEEncontradoPeloNumero()
