@@ -30,7 +30,7 @@ namespace GalraRo.Core
 
         public static T ExecuteInNewAppDomain<T>(string domainName, Type targetType, string method, params object[] parameters)
         {
-            var instance = CreateInstanceinNewAppDomain<T>(domainName, targetType);
+            var instance = CreateInstanceinNewAppDomain(domainName, targetType);
             return (T)MethodHelper.InvokeMethod(instance, method, parameters);
         }
 
