@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Security.Cryptography;
 using System.Text;
 using System.Web;
 
@@ -54,7 +55,8 @@ namespace GalraRo.Core
         {
             try
             {
-                this.ClassName = this.ClassName.Length > 100 ? this.ClassName.Substring(0, 100) : this.ClassName;
+                var nameSource = this.Expression + string.Concat(this.Expressions.Select(e => "\0" + e.Expression));
+                this.ClassName = this.ClassName.Length >= 100 ? this.ClassName.Substring(0, 100) + ComputeNameHash(nameSource) : this.ClassName;
                 var classPattern = new StringBuilder();
                 classPattern.AppendLine("namespace GalraRo.Core { ");
                 classPattern.AppendLine($"public class {this.ClassName} {{ ");
@@ -77,7 +79,7 @@ namespace GalraRo.Core
 
                             var objRefType = MemberHelper.GetValue(this.Scope, propertyName);
                             var propertyType = objRefType?.GetType() ?? property.PropertyType;
-                            if (!this.Namespaces.Contains(propertyType.Namespace))
+                            if (propertyType.Namespace != null && !this.Namespaces.Contains(propertyType.Namespace))
                                 this.Namespaces.Add(propertyType.Namespace);
 
                             classPattern.AppendLine($"public dynamic {propertyName} {{get; set;}} ");
@@ -175,7 +177,7 @@ namespace GalraRo.Core
                     var compilationResult = compilation.Emit(dllPath);
 
                     if (!compilationResult.Success)
-                        return null;
+                        throw new InvalidOperationException(string.Join(Environment.NewLine, compilationResult.Diagnostics.Where(d => d.Severity == DiagnosticSeverity.Error).Select(d => d.ToString())));
 
                     File.WriteAllText(pathExpressionFile, fullCode);
 
@@ -216,6 +218,12 @@ namespace GalraRo.Core
             {
                 return $"Expressão: {this.Expression}, Falha: {(ex.InnerException?.Message ?? ex.Message)}";
             }
+        }
+
+        private static string ComputeNameHash(string text)
+        {
+            using (var sha = SHA256.Create())
+                return BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(text))).Replace("-", "");
         }
     }
 }
