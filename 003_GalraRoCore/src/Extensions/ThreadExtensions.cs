@@ -45,6 +45,10 @@ namespace GalraRo.Core.Extensions
         public static void ForEachMultiThreading<T>(this List<T> collection, int maxItens, System.Action<T> action)
         {
             int countItens = collection.Count;
+            if (countItens == 0)
+            {
+                return;
+            }
             // maxItens must be above zero; otherwise the division throws.
             int numeroThreads = maxItens > collection.Count
                     ? 1
