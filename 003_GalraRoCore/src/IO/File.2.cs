@@ -132,9 +132,14 @@ namespace GalraRo.Core.IO
             // When impersonation fails, this returns null instead of throwing.
             if (Impersonation.Impersonate(impersonationDomain, impersonationUser, impersonationPassword))
             {
-                stream = Read(path, filename);
-
-                Impersonation.Undo();
+                try
+                {
+                    stream = Read(path, filename);
+                }
+                finally
+                {
+                    Impersonation.Undo();
+                }
             }
 
             return stream;
@@ -144,9 +149,14 @@ namespace GalraRo.Core.IO
         {
             if (Impersonation.Impersonate(impersonationDomain, impersonationUser, impersonationPassword))
             {
-                Write(path, filename, stream);
-
-                Impersonation.Undo();
+                try
+                {
+                    Write(path, filename, stream);
+                }
+                finally
+                {
+                    Impersonation.Undo();
+                }
             }
             else
             {
@@ -188,9 +198,14 @@ namespace GalraRo.Core.IO
         {
             if (Impersonation.Impersonate(impersonationDomain, impersonationUser, impersonationPassword))
             {
-                Write(path, filename, fileContent);
-
-                Impersonation.Undo();
+                try
+                {
+                    Write(path, filename, fileContent);
+                }
+                finally
+                {
+                    Impersonation.Undo();
+                }
             }
             else
             {
