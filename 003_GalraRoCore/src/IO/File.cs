@@ -140,8 +140,14 @@ namespace GalraRo.Core.IO
 
             if (Td.Impersonate(impersonationDomain, impersonationUser, impersonationPassword))
             {
-                stream = Read(path, filename);
-                Td.Undo();
+                try
+                {
+                    stream = Read(path, filename);
+                }
+                finally
+                {
+                    Td.Undo();
+                }
             }
 
             return stream;
