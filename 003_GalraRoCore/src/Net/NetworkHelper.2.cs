@@ -33,6 +33,7 @@ namespace GalraRo.Core.Net
                 var stdError = p.StandardError;
 
                 string content = stdOutput.ReadToEnd() + stdError.ReadToEnd();
+                p.WaitForExit();
                 string exitStatus = p.ExitCode.ToString();
 
                 if (exitStatus != "0") return null;
