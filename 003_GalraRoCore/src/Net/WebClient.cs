@@ -21,7 +21,8 @@ namespace GalraRo.Core.Net
         protected override WebRequest GetWebRequest(Uri address)
         {
             var result = base.GetWebRequest(address);
-            result.Timeout = Timeout;
+            if (Timeout != 0)
+                result.Timeout = Timeout;
             return result;
         }
     }
