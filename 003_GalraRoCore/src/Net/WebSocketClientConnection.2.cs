@@ -55,6 +55,7 @@ namespace GalraRo.Core.Net
             builder.AppendLine("Connection: Upgrade");
             builder.AppendLine($"Sec-WebSocket-Accept: {hash}");
             builder.AppendLine("Connection: Upgrade");
+            builder.AppendLine();
 
             _socket.Send(Encoding.UTF8.GetBytes(builder.ToString()));
         }
