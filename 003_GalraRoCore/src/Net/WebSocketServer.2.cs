@@ -20,6 +20,7 @@ namespace GalraRo.Core.Net
         private void OnClientConnect(IAsyncResult ar)
         {
             var clientConnection = new WebSocketClientConnection(_listener, ar);
+            _listener.BeginAccept(OnClientConnect, null);
             clientConnection.Start();
         }
 
