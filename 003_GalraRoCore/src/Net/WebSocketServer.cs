@@ -22,6 +22,7 @@ namespace GalraRo.Core.Net
         private void OnClientConnect(IAsyncResult ar)
         {
             var clientConnection = new WebSocketClientConnection(_listener, ar);
+            _listener.BeginAccept(OnClientConnect, null);
             clientConnection.Start();
         }
 
@@ -31,7 +32,7 @@ namespace GalraRo.Core.Net
             _listener.Bind(new IPEndPoint(IPAddress.Any, Port));
             // A missing or non-positive BackLog falls back to 100 pending connections.
             _listener.Listen(BackLog != null && BackLog.Value > 0 ? BackLog.Value : 100);
-            // Only one accept is posted, and OnClientConnect does not post another.
+            // The first accept is posted here; OnClientConnect posts each following one.
             _listener.BeginAccept(OnClientConnect, null);
         }
     }
