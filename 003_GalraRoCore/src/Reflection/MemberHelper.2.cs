@@ -89,10 +89,9 @@ namespace GalraRo.Core.Reflection
 				// the name as a path on the MemberInfo object itself rather than reading the
 				// member from instance.
 				object value = memberInfo.GetValue(instance);
-				// A null value in the middle of a path stops the walk and returns the intermediate
-				// member instead of null.
-				if (propertyMembers.Length > 0 && value != null)
-					member = GetMember(value, propertyMembers.ToString());
+				// A null value in the middle of a path stops the walk and returns null.
+				if (propertyMembers.Length > 0)
+					member = value != null ? GetMember(value, propertyMembers.ToString()) : null;
 				else
 					member = new Member
 					{
@@ -151,10 +150,11 @@ namespace GalraRo.Core.Reflection
 
 		public static bool IsCollection(this MemberInfo member)
 		{
-			// Checks the type that declares the member, not the member's own type.
-			return member.DeclaringType.Implements(typeof(IList)) ||
-				member.DeclaringType.Implements(typeof(ICollection)) ||
-				member.DeclaringType.Implements(typeof(IEnumerable));
+			// Checks the member's own type.
+			Type type = member.GetReturnedType();
+			return type != null && (typeof(IList).IsAssignableFrom(type) ||
+				typeof(ICollection).IsAssignableFrom(type) ||
+				typeof(IEnumerable).IsAssignableFrom(type));
 		}
 
 		public static void SetValue(this object instance, string memberName, object value)
@@ -164,9 +164,8 @@ namespace GalraRo.Core.Reflection
 			if (member == null)
 				return;
 
-			// The member is set on the outer instance even when the path pointed into a nested
-			// object.
-			SetValue(member.Info, instance, value);
+			// The member is set on the object that holds it, which may be nested in the path.
+			SetValue(member.Info, member.Source, value);
 		}
 
 		public static void SetValue(this MemberInfo member, object instance, object value)
