@@ -74,7 +74,7 @@ namespace GalraRo.Core.Reflection
                         {
                             result = GetMember(member, newSufix.ToString());
                         }
-                        else
+                        else if (newSufix.Length == 0)
                         {
                             result = new Member
                             {
@@ -142,9 +142,11 @@ namespace GalraRo.Core.Reflection
 
         public static bool IsCollection(this MemberInfo member)
         {
-            return TypeHelper.Implements(member.DeclaringType, typeof(IList)) ||
-                   TypeHelper.Implements(member.DeclaringType, typeof(ICollection)) ||
-                   TypeHelper.Implements(member.DeclaringType, typeof(IEnumerable));
+            var type = member.GetReturnedType();
+            return type != null &&
+                   (typeof(IList).IsAssignableFrom(type) ||
+                    typeof(ICollection).IsAssignableFrom(type) ||
+                    typeof(IEnumerable).IsAssignableFrom(type));
         }
 
         public static void SetValue(this object instance, string memberName, object value)
