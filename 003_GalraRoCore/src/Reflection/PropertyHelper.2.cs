@@ -34,11 +34,11 @@ namespace GalraRo.Core.Reflection
 			if (instance is IDynamicMetaObjectProvider)
 			{
 				var dynamicProperty = GetPropertyValue((IDynamicMetaObjectProvider)instance, sufix);
-				// Throws when the dynamic member holds null.
-				var type = dynamicProperty.GetType();
+				// A dynamic member holding null yields a property with a null value and type.
+				var type = dynamicProperty?.GetType();
 				return new Property
 				{
-					Name = type.Name,
+					Name = type?.Name,
 					Type = type,
 					Source = instance,
 					Value = dynamicProperty
@@ -103,10 +103,11 @@ namespace GalraRo.Core.Reflection
 
 
 			Property currentProperty = propertyGraph != null && propertyGraph.ContainsKey(propertyPath)
+				&& ReferenceEquals(propertyGraph[propertyPath].Source, instance)
 				? propertyGraph[propertyPath] : null;
 
 
-			// A value cached in the graph is reused instead of reading the property again; a
+			// A value cached in the graph for the same source instance is reused instead of reading the property again; a
 			// cached null is read again.
 			object value = currentProperty?.Value ?? propertyInfo.GetValue(instance, null);
 
@@ -119,6 +120,7 @@ namespace GalraRo.Core.Reflection
 				{
 					Name = nomeTopLevelPropriedade,
 					PropertyInfo = propertyInfo,
+					Source = instance,
 					Value = value,
 					Type = value?.GetType()
 				};
