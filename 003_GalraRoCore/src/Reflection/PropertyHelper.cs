@@ -68,12 +68,17 @@ namespace GalraRo.Core.Reflection
         {
             if (instance is IDynamicMetaObjectProvider)
             {
-                object value = GetPropertyValue(instance as IDynamicMetaObjectProvider, sufix);
-                var valueType = value.GetType();
+                var dot = sufix?.IndexOf('.') ?? -1;
+                object value = GetPropertyValue(instance as IDynamicMetaObjectProvider, dot < 0 ? sufix : sufix.Substring(0, dot));
+                if (dot >= 0 && value != null)
+                {
+                    return GetProperty(value, sufix.Substring(dot + 1), propertyGraph);
+                }
+                var valueType = value?.GetType();
 
                 return new Property()
                 {
-                    Name = valueType.Name,
+                    Name = valueType?.Name,
                     Type = valueType,
                     Source = instance,
                     Value = value,
