@@ -244,7 +244,7 @@ namespace GalraRo.Core.Reflection
 
 				foreach (var subType in generics)
 				{
-					if (IsInstanceOf(subType, requiredType))
+					if (requiredType.IsAssignableFrom(subType))
 						return true;
 					// The result of this nested check is discarded, so only the direct type
 					// arguments decide the answer.
@@ -253,7 +253,7 @@ namespace GalraRo.Core.Reflection
 			}
 			else
 			{
-				return IsInstanceOf(type, requiredType);
+				return requiredType.IsAssignableFrom(type);
 			}
 
 			return false;
@@ -274,9 +274,8 @@ namespace GalraRo.Core.Reflection
 		/// </returns>
 		public static bool IsInstanceOf(this object instance, Type requiredType)
 		{
-			// This tests the System.Type object passed in, not the instance, so for a Type
-			// argument it answers whether requiredType is a Type of that runtime type.
-			return instance.GetType().IsInstanceOfType(requiredType);
+			// Tests whether the instance is of requiredType or of a type derived from it.
+			return requiredType.IsInstanceOfType(instance);
 		}
 
 		#endregion [ METHODS ]
