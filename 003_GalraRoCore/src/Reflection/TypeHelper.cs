@@ -106,19 +106,19 @@ namespace GalraRo.Core.Reflection
 
                 foreach (var item in arguments)
                 {
-                    if (IsInstanceOf(item, requiredType))
+                    if (requiredType.IsAssignableFrom(item))
                     {
                         return true;
                     }
-                    else
+                    else if (IsExtends(item, requiredType))
                     {
-                        IsExtends(item, requiredType);
+                        return true;
                     }
                 }
             }
             else
             {
-                return IsInstanceOf(type, requiredType);
+                return requiredType.IsAssignableFrom(type);
             }
 
             return false;
@@ -126,7 +126,7 @@ namespace GalraRo.Core.Reflection
 
         public static bool IsInstanceOf(this object instance, Type requiredType)
         {
-            return instance.GetType().IsInstanceOfType(requiredType);
+            return requiredType.IsInstanceOfType(instance);
         }
     }
 }
