@@ -249,9 +249,8 @@ namespace GalraRo.Core.Security.Credentials
 
             // A repeated name overwrites the earlier value and its type instead of throwing.
             AdditionalData[name] = JsonConvert.SerializeObject(data);
-            // A null data value throws here, after the JSON text has already been stored under the
-            // name.
-            AdditionalDataTypes[name] = data.GetType().FullName;
+            // A null data value is recorded with a null type name.
+            AdditionalDataTypes[name] = data?.GetType().FullName;
         }
 
         /// <summary>
