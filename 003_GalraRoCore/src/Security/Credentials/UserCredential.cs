@@ -49,7 +49,7 @@ namespace GalraRo.Core.Security.Credentials
             AdditionalDataTypes = AdditionalDataTypes ?? new Dictionary<string, string>();
 
             AdditionalData[name] = JsonConvert.SerializeObject(data);
-            AdditionalDataTypes[name] = data.GetType().FullName;
+            AdditionalDataTypes[name] = data?.GetType().FullName;
         }
 
         public void ClearData()
@@ -91,7 +91,7 @@ namespace GalraRo.Core.Security.Credentials
             foreach (var item in AdditionalData)
             {
                 object value = null;
-                string typeName = AdditionalDataTypes?[item.Key];
+                string typeName = AdditionalDataTypes != null && AdditionalDataTypes.TryGetValue(item.Key, out var storedType) ? storedType : null;
                 if (!string.IsNullOrEmpty(typeName))
                 {
                     var type = Type.GetType(typeName);
