@@ -16,7 +16,10 @@ namespace GalraRo.Core.Serialization
 
         public static void Serialize<T>(T entity, Stream output, CultureInfo cultureInfo)
         {
+            CultureInfo previousCulture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = cultureInfo;
+            try
+            {
 
             Type type = typeof(T);
             object[] attr = type.GetCustomAttributes(typeof(CustomSerializationAttribute), true);
@@ -55,6 +58,11 @@ namespace GalraRo.Core.Serialization
 
             //Set position to 0 for output
             output.Position = 0;
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = previousCulture;
+            }
         }
 
         private static void WriteElement(XmlWriter writer, CustomSerializationAttribute attr, string valor)
