@@ -328,20 +328,24 @@ namespace GalraRo.Core
                         if (property.Type.IsGenericType && genericTypes.Length > 0)
                         {
                             if (destinyPI.PropertyType.GetGenericTypeDefinition() == typeof(Dictionary<,>))
-                                destinyPI.SetValue(destinationObj, typeof(TransformContext<T>).GetMethod("TransformDictionary", BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).MakeGenericMethod(genericTypes).Invoke(this, new[] { sourceValue, genericTypes, useMapAttribute, noMapValue, cache }), null);
+                                destinyPI.SetValue(destinationObj, typeof(TransformContext<T>).GetMethod("TransformDictionary", BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).MakeGenericMethod(property.Type.GetGenericArguments()).Invoke(this, new[] { sourceValue, genericTypes, useMapAttribute, noMapValue, cache }), null);
                             else
                                 destinyPI.SetValue(destinationObj, destinyPI.PropertyType.GetGenericTypeDefinition() == typeof(Nullable<>) ? sourceValue : TransformList(sourceValue as IEnumerable, genericTypes[0], useMapAttribute, noMapValue, cache), null);
                         }
                         else if (property.Type.IsArray && destinyPI.PropertyType.IsGenericType)
                             destinyPI.SetValue(destinationObj, TransformArrayToGenericList((object[])sourceValue, genericTypes[0], useMapAttribute, noMapValue, cache), null);
+                        else if (destinyPI.PropertyType.IsArray && property.Type.IsGenericType && destinyPI.PropertyType.GetElementType().IsValueType)
+                            destinyPI.SetValue(destinationObj, CopyToValueArray(sourceValue as IEnumerable, destinyPI.PropertyType.GetElementType()), null);
                         else if (destinyPI.PropertyType.IsArray && property.Type.IsGenericType)
                             destinyPI.SetValue(destinationObj, TransformListToArray(sourceValue as IEnumerable, destinyPI.PropertyType.GetElementType(), useMapAttribute, noMapValue, cache), null);
                         else if (destinyPI.PropertyType.IsArray && property.Type.IsArray && sourceValue is Int32[])
                             destinyPI.SetValue(destinationObj, TransformInt32ArrayToInt32Array((Int32[])sourceValue), null);
                         else if (destinyPI.PropertyType.IsArray && destinyPI.PropertyType.GetElementType() == typeof(byte) && property.Type.IsArray && sourceValue is Byte[])
                             destinyPI.SetValue(destinationObj, sourceValue, null);
+                        else if (destinyPI.PropertyType.IsArray && property.Type.IsArray && destinyPI.PropertyType.GetElementType().IsValueType)
+                            destinyPI.SetValue(destinationObj, CopyToValueArray((IEnumerable)sourceValue, destinyPI.PropertyType.GetElementType()), null);
                         else if (destinyPI.PropertyType.IsArray && property.Type.IsArray)
-                            destinyPI.SetValue(destinationObj, TransformArrayToArray((IEnumerable)(object[])sourceValue, destinyPI.PropertyType.GetElementType(), useMapAttribute, noMapValue, cache), null);
+                            destinyPI.SetValue(destinationObj, TransformArrayToArray((IEnumerable)sourceValue, destinyPI.PropertyType.GetElementType(), useMapAttribute, noMapValue, cache), null);
                         else if (!property.Type.IsPrimitive && !sourceTypeFirstNameSpace.Equals("System") && !property.Type.IsEnum && !sourceType.IsPrimitive && !sourceType.Namespace.StartsWith("System") && !sourceType.IsEnum)
                             destinyPI.SetValue(destinationObj, Transform(sourceValue, destinyPI.PropertyType, null, useMapAttribute, noMapValue, cache), null);
                         else if (!property.Type.Equals(typeof(string)) && destinyPI.PropertyType.Equals(typeof(string)))
@@ -392,7 +396,7 @@ namespace GalraRo.Core
             {
                 // Null elements stay null in the new array instead of being passed to Transform.
                 if (list[i] != null)
-                    objectArray[i] = Transform(list[i], objectType, null, useMapAttribute, noMapValue, cache);
+                    objectArray[i] = objectType == typeof(string) ? list[i] : Transform(list[i], objectType, null, useMapAttribute, noMapValue, cache);
             }
 
             return objectArray;
@@ -416,7 +420,7 @@ namespace GalraRo.Core
             var objectArray = (object[])Activator.CreateInstance(objectArrayType, arrayList.Length);
 
             for (var i = 0; i < arrayList.Length; i++)
-                objectArray[i] = Transform(arrayList[i], genericListType, null, useMapAttribute, noMapValue, cache);
+                objectArray[i] = genericListType == typeof(string) ? arrayList[i] : Transform(arrayList[i], genericListType, null, useMapAttribute, noMapValue, cache);
 
             var type = typeof(List<>).MakeGenericType(genericListType);
 
@@ -460,6 +464,15 @@ namespace GalraRo.Core
             }
 
             return newDictionary;
+        }
+
+        private Array CopyToValueArray(IEnumerable source, Type elementType)
+        {
+            var items = source.Cast<object>().ToList();
+            var newArray = Array.CreateInstance(elementType, items.Count);
+            for (var i = 0; i < items.Count; i++)
+                newArray.SetValue(items[i], i);
+            return newArray;
         }
 
         private object TransformInt32ArrayToInt32Array(Int32[] array)
