@@ -42,6 +42,9 @@ namespace GalraRo.Core.Validators
                        .Replace("/", string.Empty);
             if (cnpj.Length != 14)
                 return false;
+            foreach (char ch in cnpj)
+                if (ch < '0' || ch > '9')
+                    return false;
 
             string digitos = cnpj.Substring(12, 2);
             string digitosCalculados = CalculaDigitosCnpj(cnpj);
