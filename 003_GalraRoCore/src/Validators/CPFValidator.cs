@@ -41,6 +41,10 @@ namespace GalraRo.Core.Validators
             if (cpf.Length != 11)
                 return false;
 
+            foreach (char c in cpf)
+                if (c < '0' || c > '9')
+                    return false;
+
             string digitos = cpf.Substring(9, 2);
             string digitosCalculados = CalculaDigitosCpf(cpf);
 
