@@ -46,8 +46,7 @@ namespace GalraRo.Instalador.Entities.CheckInstallers
 
                 var version = entry.GetValue(registryPath.KeyVersion);
 
-                return _CheckForPython() && version.ToString().Trim().Replace(".", string.Empty).ToDouble() >= 
-                    Package.Version.Trim().Replace(".", string.Empty).ToDouble() && RequiredFilesExist();
+                return _CheckForPython() && PythonInstallerMaintenance.CompareVersionText(version.ToString(), Package.Version) >= 0 && RequiredFilesExist();
             }
 
             return false;
