@@ -88,6 +88,10 @@ namespace GalraRo.Instalador.Entities.CheckInstallers
 
             process.Start();
 
+            process.BeginErrorReadLine();
+
+            var output = process.StandardOutput.ReadToEnd();
+
             process.WaitForExit();
 
             if (process.ExitCode != 0)
@@ -95,7 +99,7 @@ namespace GalraRo.Instalador.Entities.CheckInstallers
                 return null;
             }
 
-            return process.StandardOutput.ReadToEnd().Trim();
+            return output.Trim();
         }
     }
 }
