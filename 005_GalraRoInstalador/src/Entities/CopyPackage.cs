@@ -25,6 +25,7 @@ namespace GalraRo.Instalador.Entities
             else if (Overwrite)
             {
                 Directory.Delete(path, true);
+                Directory.CreateDirectory(path);
             }
 
             // Copia com robocopy para preservar a estrutura de subdiretorios.
