@@ -36,13 +36,23 @@ namespace GalraRo.Instalador.Entities.Requisites
 
                         LogManager.GetLogger<VerifyConnectionRequisiteAction>().Info($"exitcode: {result}");
 
-                        return result == 0;
+                        if (result == 0)
+                        {
+                            return true;
+                        }
+
+                        continue;
                     }
 
                     result = PsTools.New().PsExec(MuTools.GetInstance()
                             .GetFullPathAndArguments(remoteAddress.Address, remoteAddress.Port), null, RunAs.Login, RunAs.Password);
 
-                    return result == 0;
+                    if (result == 0)
+                    {
+                        return true;
+                    }
+
+                    continue;
                 }
 
                 if (MuTools.GetInstance().CheckConnection(remoteAddress.Address, remoteAddress.Port))
