@@ -12,7 +12,7 @@ namespace GalraRo.Instalador.Entities
         {
             if (string.IsNullOrEmpty(path))
             {
-                return Environment.Is64BitProcess ? x64 : x86;
+                return Environment.Is64BitOperatingSystem ? x64 : x86;
             }
 
             return Path.Combine(path, (Environment.Is64BitOperatingSystem ? x64 : x86));
