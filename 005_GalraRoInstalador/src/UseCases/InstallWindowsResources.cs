@@ -41,7 +41,7 @@ namespace GalraRo.Instalador.UseCases
             // PowerShell may refuse the downloaded .ps1.
             PowerShell
                 .Create()
-                .AddScript("Set-ExecutionPolicy Unrestricted")
+                .AddScript("Set-ExecutionPolicy Unrestricted -Scope Process")
                 .Invoke();
 
             PowerShell
