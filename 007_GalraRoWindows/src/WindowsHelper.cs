@@ -79,7 +79,7 @@ namespace GalraRo.Windows
         private static extern bool WTSQuerySessionInformation(IntPtr hServer, int sessionId, WTS_INFO_CLASS wtsInfoClass, out IntPtr ppBuffer, out uint pBytesReturned);
 
         //https://docs.microsoft.com/en-us/windows/desktop/api/processthreadsapi/nf-processthreadsapi-createprocessasusera
-        [DllImport("advapi32.dll", EntryPoint = "CreateProcessAsUser", CharSet = CharSet.Auto, SetLastError = true)]
+        [DllImport("advapi32.dll", EntryPoint = "CreateProcessAsUser", CharSet = CharSet.Ansi, SetLastError = true)]
         [return: MarshalAs(UnmanagedType.Bool)]
         public static extern bool CreateProcessAsUser(
             IntPtr hToken,
@@ -150,8 +150,8 @@ namespace GalraRo.Windows
 
         /// <summary>
         /// Parses quser output and expects the session id in the third space-separated column. A
-        /// line without a session name shifts the columns, which makes the parse fail or compare
-        /// the wrong field.
+        /// line without a session name shifts the columns, and the id is then read from the
+        /// second column.
         /// </summary>
         public static string GetUserName(int sessionId)
         {
@@ -176,7 +176,8 @@ namespace GalraRo.Windows
                 foreach (var line in stringBuilder.ToString().Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Skip(1))
                 {
                     var columns = line.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
-                    if (int.Parse(columns[2].Trim()) == sessionId)
+                    int id;
+                    if ((int.TryParse(columns[2].Trim(), out id) || int.TryParse(columns[1].Trim(), out id)) && id == sessionId)
                     {
                         // quser marks the caller's own session with a leading ">", which is
                         // removed here.
@@ -184,8 +185,8 @@ namespace GalraRo.Windows
                     }
                 }
 
-                // When no row matches, the whole raw quser text is returned, not an empty string.
-                return stringBuilder.ToString();
+                // When no row matches, an empty string is returned.
+                return string.Empty;
             }
             catch (Exception)
             {
