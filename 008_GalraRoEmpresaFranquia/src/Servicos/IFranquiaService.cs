@@ -8,6 +8,7 @@ using GalraRo.Produto.Contratos.Preco;
 namespace GalraRo.Empresa.Franquia.Servicos
 {
     [ObjectMap("FranquiaService")]
+    [ServiceContract]
     public interface IFranquiaService
     {
         /// <summary>
