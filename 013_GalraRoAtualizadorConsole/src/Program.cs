@@ -182,7 +182,8 @@ namespace GalraRo.Atualizador.Console
 
             Logger.Info($"Parando o serviço {WindowsServiceName}");
 
-            serviceController.Stop();
+            if (serviceController.Status != ServiceControllerStatus.Stopped && serviceController.Status != ServiceControllerStatus.StopPending)
+                serviceController.Stop();
 
             serviceController.WaitForStatus(ServiceControllerStatus.Stopped);
 
