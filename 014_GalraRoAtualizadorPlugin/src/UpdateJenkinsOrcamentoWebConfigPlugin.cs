@@ -195,10 +195,10 @@ namespace GalraRo.Atualizador.Plugin
                 return;
             }
 
-            // A line is split on '\n' only. Lines without exactly one '=' are ignored, and a
+            // A line is split on '\n' only, and at its first '='. Lines without '=' are ignored, and a
             // repeated key makes ToDictionary throw, which ends the run in Execute's catch.
-            var originalProps = originalValue.Split('\n').Select(prop => prop.Split('=')).Where(arrProp => arrProp.Length == 2).ToDictionary(arrProp => arrProp[0], arrProp => arrProp[1]);
-            var newProps = newValue.Split('\n').Select(prop => prop.Split('=')).Where(arrProp => arrProp.Length == 2).ToDictionary(arrProp => arrProp[0], arrProp => arrProp[1]);
+            var originalProps = originalValue.Split('\n').Select(prop => prop.Split(new[] { '=' }, 2)).Where(arrProp => arrProp.Length == 2).ToDictionary(arrProp => arrProp[0], arrProp => arrProp[1]);
+            var newProps = newValue.Split('\n').Select(prop => prop.Split(new[] { '=' }, 2)).Where(arrProp => arrProp.Length == 2).ToDictionary(arrProp => arrProp[0], arrProp => arrProp[1]);
 
             var sb = new StringBuilder();
 
