@@ -195,17 +195,19 @@ namespace GalraRo.Atualizador.Plugin
                 return;
             }
 
-            // Lines with no "=" or more than one are dropped, and a key repeated on two lines
-            // makes ToDictionary throw. Example: "A=1\nB=x=y\nC" yields only A.
+            // Lines with no "=" are dropped; the value is everything after the first "=", and a
+            // key repeated on two lines keeps its last value. Example: "A=1\nB=x=y\nC" yields A and B.
             var oldPropertiesValues = oldPropertiesContent.Split('\n')
-                .Select(prop => prop.Split('='))
+                .Select(prop => prop.Split(new[] { '=' }, 2))
                 .Where(arrProp => arrProp.Length == 2)
-                .ToDictionary(arrProp => arrProp[0], arrProp => arrProp[1]);
+                .GroupBy(arrProp => arrProp[0])
+                .ToDictionary(group => group.Key, group => group.Last()[1]);
 
             var newPropertiesValues = newPropertiesContent.Split('\n')
-                .Select(prop => prop.Split('='))
+                .Select(prop => prop.Split(new[] { '=' }, 2))
                 .Where(arrProp => arrProp.Length == 2)
-                .ToDictionary(arrProp => arrProp[0], arrProp => arrProp[1]);
+                .GroupBy(arrProp => arrProp[0])
+                .ToDictionary(group => group.Key, group => group.Last()[1]);
 
             var sbPropertiesContent = new StringBuilder();
 
