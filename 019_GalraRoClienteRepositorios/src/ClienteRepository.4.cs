@@ -88,15 +88,16 @@ namespace GalraRo.Cliente.Repositorios
                 return null;
             }
 
-            InvokeContext chamada = new InvokeContext(FenixSession.GetCurrent(), ClienteClasse);
+            using (InvokeContext chamada = new InvokeContext(FenixSession.GetCurrent(), ClienteClasse))
+            {
+                // The code is set on the external instance before CarregarCliente reads it, so this
+                // call must come first.
+                chamada.Call(o => o.DefinirValor(codigoCliente));
 
-            // The code is set on the external instance before CarregarCliente reads it, so this
-            // call must come first.
-            chamada.Call(o => o.DefinirValor(codigoCliente));
+                Entidades.Cliente.Cliente cliente = CarregarCliente(chamada.DynamicInstance);
 
-            Entidades.Cliente.Cliente cliente = CarregarCliente(chamada.DynamicInstance);
-
-            return cliente;
+                return cliente;
+            }
         }
     }
 }
