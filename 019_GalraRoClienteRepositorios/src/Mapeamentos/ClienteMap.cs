@@ -27,7 +27,7 @@ namespace GalraRo.Cliente.Repositorios.Mapeamentos
             .Where($"RDEFINICAO  = {20202} AND NVALOR > 7")
             .LazyLoad()
             .Fetch.Select()
-            .Cascade.AllDeleteOrphan();
+            .Cascade.SaveUpdate();
         }
     }
 
