@@ -163,8 +163,8 @@ namespace GalraRo.Cliente.Servicos
         /// <param name="pesquisa">Pesquisa com as informações do código do cliente</param>
         public PesquisarDocumentosAbertoContract PesquisarDocumentos(PesquisaClienteConsultasPadraoContract pesquisa)
         {
-            // The totals below read documentos.Entities directly, so a null result throws there
-            // even though the list itself allows null.
+            // The totals below are zero when the repository returns null, as the list itself is
+            // null then.
             var documentos = DomainBase<Entidades.Cliente.Cliente, IClienteRepository, IClienteRules>.Repository.PesquisarDocumentos(pesquisa);
 
             // Documents not yet overdue (Atraso of zero or less) count as to fall due, the rest as
@@ -172,13 +172,13 @@ namespace GalraRo.Cliente.Servicos
             return new PesquisarDocumentosAbertoContract()
             {
                 Documentos = documentos != null ? documentos.Entities.TransformList<DocumentoContract>() : null,
-                TotalValorDocumento = documentos.Entities.Sum(d => d.Valor),
-                TotalCreditos = documentos.Entities.Sum(d => d.Creditos),
-                TotalEncargos = documentos.Entities.Sum(d => d.Encargos),
-                TotalDescontos = documentos.Entities.Sum(d => d.Desconto),
-                TotalFinal = documentos.Entities.Sum(d => d.ValorTotal),
-                TotalDocumentoAVencer = documentos.Entities.Where(d => d.Atraso <= 0).Sum(d => d.Valor - d.Creditos),
-                TotalDocumentoVencido = documentos.Entities.Where(d => d.Atraso > 0).Sum(d => d.Valor - d.Creditos)
+                TotalValorDocumento = documentos != null ? documentos.Entities.Sum(d => d.Valor) : 0,
+                TotalCreditos = documentos != null ? documentos.Entities.Sum(d => d.Creditos) : 0,
+                TotalEncargos = documentos != null ? documentos.Entities.Sum(d => d.Encargos) : 0,
+                TotalDescontos = documentos != null ? documentos.Entities.Sum(d => d.Desconto) : 0,
+                TotalFinal = documentos != null ? documentos.Entities.Sum(d => d.ValorTotal) : 0,
+                TotalDocumentoAVencer = documentos != null ? documentos.Entities.Where(d => d.Atraso <= 0).Sum(d => d.Valor - d.Creditos) : 0,
+                TotalDocumentoVencido = documentos != null ? documentos.Entities.Where(d => d.Atraso > 0).Sum(d => d.Valor - d.Creditos) : 0
             };
         }
 
