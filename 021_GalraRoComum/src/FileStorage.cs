@@ -50,15 +50,16 @@ namespace GalraRo.Comum
         }
 
         /// <summary>
-        /// Downloads when the file is missing or its write time differs from the one just read; the
-        /// two reads come from the same file.
+        /// Downloads when the file is missing or its write time differs from the remote
+        /// Last-Modified value, when the remote address gives one.
         /// </summary>
         private static void DownloadIfNeeded(string storage, int fileId)
         {
-            var fileInfo = new FileInfo(GetFileNameWithDirectory(storage, fileId));
             DateTime? lastModified = GetLastModifiedDateTime(storage, fileId);
+            string url = GetUrl(storage, fileId);
+            DateTime? lastModifiedUrl = string.IsNullOrEmpty(url) ? null : WebHelper.GetLastModifiedDateTimeFromUrl(url);
 
-            if (lastModified == null || lastModified.Value != fileInfo.LastWriteTime)
+            if (lastModified == null || (lastModifiedUrl != null && lastModified.Value != lastModifiedUrl.Value))
                 Download(storage, fileId);
         }
 
