@@ -11,6 +11,7 @@ namespace GalraRo.Comum.Servicos
     /// Registered under the name "RelatorioService" through ObjectMap, so renaming that string
     /// changes how the service is mapped.
     /// </summary>
+    [ServiceContract]
     [ObjectMap("RelatorioService")]
     public interface IRelatorioService
     {
