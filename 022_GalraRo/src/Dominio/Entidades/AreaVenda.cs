@@ -41,14 +41,17 @@ namespace GalraRo.Dominio.Entidades
 
         public override bool Equals(object obj)
         {
-            // Equality rests only on matching hash codes, with no type check on obj.
-            return obj != null && this.GetHashCode() == obj.GetHashCode();
+            // Equality compares the product code and the area code of another AreaVenda.
+            var other = obj as AreaVenda;
+            return other != null && object.Equals(this.Produto.Codigo, other.Produto.Codigo) && this.Codigo == other.Codigo;
         }
         public override int GetHashCode()
         {
-            // Produto must be set or this throws. Codes are joined as text before conversion:
-            // product 12 and area 3 give "123".
-            return String.Format("{0}{1}", this.Produto.Codigo, this.Codigo).ToInt32();
+            // Produto must be set or this throws. Codes are combined arithmetically.
+            unchecked
+            {
+                return (this.Produto.Codigo.GetHashCode() * 397) ^ this.Codigo.GetHashCode();
+            }
         }
     }
 }
