@@ -145,10 +145,10 @@ namespace GalraRo.Dominio.Entidades
                     var desconto = !string.IsNullOrEmpty(Parametro.Obter("DESCONTO_A_VISTA_PARA_DEVOLUCAO"))
                         ? Parametro.Obter("DESCONTO_A_VISTA_PARA_DEVOLUCAO").ToDouble()
                         : Parametro.Obter("DESCONTO_VENDA_VISTA").ToDouble();
-                    // The price is multiplied by the percentage itself, so a discount of 10 gives
-                    // 100 × 10/100 = 10, not 90.
+                    // The price is reduced by the percentage, so a discount of 10 gives
+                    // 100 × (1 − 10/100) = 90.
                     if (desconto > 0)
-                        _precoAVista *= (desconto/100.0);
+                        _precoAVista *= (1 - desconto/100.0);
                 }
 
                 return _precoAVista.Value;
@@ -310,8 +310,8 @@ namespace GalraRo.Dominio.Entidades
                 if (ofertasPorEstoque)
                     return Oferta.Repository.ProdutoEmOfertaComEstoque(Codigo);
 
-                // Unlike the rule above, this branch reads UserCredential without a null check.
-                if(ofertasPorFilial)
+                // Like the rule above, this branch is used only when there is a logged-in credential.
+                if(ofertasPorFilial && UsuarioLogado.Current?.UserCredential != null)
                     return Oferta.Repository.ProdutoEmOfertaSemEstoqueComFilial(Codigo, UsuarioLogado.Current.UserCredential.CodigoFilial) || Oferta.Repository.ProdutoEmOfertaSemEstoqueSemFilial(Codigo);
 
                 return Oferta.Repository.ProdutoEmOfertaSemEstoqueSemFilial(Codigo);
@@ -367,7 +367,7 @@ namespace GalraRo.Dominio.Entidades
             if (ofertasPorEstoque)
                 return Oferta.Repository.ObterPrecoEmOfertaComEstoque(Codigo);
 
-            if(ofertasPorFilial)
+            if(ofertasPorFilial && UsuarioLogado.Current?.UserCredential != null)
             {
                 var preco = Oferta.Repository.ObterPrecoEmOfertaSemEstoqueComFilial(Codigo, UsuarioLogado.Current.UserCredential.CodigoFilial);
                 return preco > 0 ? preco : Oferta.Repository.ObterPrecoEmOfertaSemEstoqueSemFilial(Codigo);
