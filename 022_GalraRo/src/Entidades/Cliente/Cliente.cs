@@ -263,13 +263,15 @@ namespace GalraRo.Entidades.Cliente
 			foreach (var endereco in enderecos)
 			{
 				if (endereco.Codigo != 0)
-					nEndereco = Enderecos.FirstOrDefault(e => e.Codigo == endereco.Codigo);
+					nEndereco = Enderecos?.FirstOrDefault(e => e.Codigo == endereco.Codigo);
 				else
 				{
 					nEndereco = new EnderecoCliente(this);
 					if (Enderecos == null) { Enderecos = new List<EnderecoCliente>();}
 					Enderecos.Add(nEndereco);
 				}
+
+				if (nEndereco == null) continue;
 
 				nEndereco
 					.SetClassificacoes(endereco.Classificacoes)
