@@ -150,9 +150,9 @@ namespace GalraRo.Entidades.Comum
 		{
 			base.SaveOrUpdate();
 
-            // The category is created after the base save so the item code exists; Novo is never
-            // cleared here, so each save of a new person repeats it.
-            if(Novo) CriarCategoria();
+            // The category is created after the base save so the item code exists; Novo is then
+            // cleared, so it is created only once.
+            if(Novo) { CriarCategoria(); Novo = false; }
 		}
 
 		#region Construtores
