@@ -35,12 +35,12 @@ namespace GalraRo.Entidades.Comum.Relatorio
 
 		public override bool Equals(object obj)
 		{
-			return GetHashCode() == obj.GetHashCode();
+			return obj is TemplateAcao other && Equals(Template.Codigo, other.Template.Codigo) && Equals(Acao.Codigo, other.Acao.Codigo);
 		}
 
 		public override int GetHashCode()
 		{
-			// Hash and equality come from template code and action code concatenated, for example
+			// Hash comes from template code and action code concatenated, for example
 			// 1 and 23 give 123, the same as 12 and 3.
 			return $"{Template.Codigo}{Acao.Codigo}".ToInt32();
 		}
