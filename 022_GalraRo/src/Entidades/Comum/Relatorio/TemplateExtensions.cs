@@ -71,11 +71,11 @@ namespace GalraRo.Entidades.Comum.Relatorio
                 foreach (var item in acoes)
                 {
                     var templateAcao = Acoes?.FirstOrDefault(ac => ac.Acao.Codigo == item.CodigoAcao);
-                    // A deleted entry that has no link is not skipped: it is added or updated like
-                    // any other entry.
-                    if (templateAcao != null && item.Excluido)
+                    // A deleted entry that has no link is skipped; other entries are added or
+                    // updated.
+                    if (item.Excluido)
                     {
-                        Acoes.Remove(templateAcao);
+                        if (templateAcao != null) Acoes.Remove(templateAcao);
                     }
                     else
                     {
