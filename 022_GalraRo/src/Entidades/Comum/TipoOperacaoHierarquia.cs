@@ -16,14 +16,17 @@ namespace GalraRo.Entidades.Comum
 
         public override bool Equals(object obj)
         {
-            return this.GetHashCode().Equals(obj.GetHashCode());
+            var outro = obj as TipoOperacaoHierarquia;
+            if (outro == null)
+                return false;
+            return object.Equals(this.TipoOperacaoAscendente.Oid, outro.TipoOperacaoAscendente.Oid)
+                && object.Equals(this.TipoOperacaoDescendente.Oid, outro.TipoOperacaoDescendente.Oid);
         }
 
         public override int GetHashCode()
         {
-            // The two Oids are concatenated before conversion, so 1 and 23 equal 12 and 3 (both
-            // "123"), and long pairs can go past the int range.
-            return $"{this.TipoOperacaoAscendente.Oid}{this.TipoOperacaoDescendente.Oid}".ToInt32();
+            // The hashes of the two Oids are combined, keeping the order of ascendant and descendant.
+            return unchecked((this.TipoOperacaoAscendente.Oid.GetHashCode() * 397) ^ this.TipoOperacaoDescendente.Oid.GetHashCode());
         }
     }
 }
