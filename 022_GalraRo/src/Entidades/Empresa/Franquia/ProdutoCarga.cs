@@ -25,12 +25,13 @@ namespace GalraRo.Entidades.Empresa.Franquia
         public virtual double? MarkupConsumidor { get; set; }
 
         /// <summary>
-        /// Two instances count as equal when their hash codes match, so this relies on Carga and
+        /// Two instances count as equal when their load and product codes match, so this relies on Carga and
         /// Produto being set.
         /// </summary>
         public override bool Equals(object obj)
         {
-            return base.GetHashCode().Equals(obj.GetHashCode());
+            var outro = obj as ProdutoCarga;
+            return outro != null && Equals(Carga.Codigo, outro.Carga.Codigo) && Equals(Produto.Codigo, outro.Produto.Codigo);
         }
 
         public override int GetHashCode()
