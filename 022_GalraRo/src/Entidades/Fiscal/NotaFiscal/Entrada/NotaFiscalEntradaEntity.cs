@@ -41,7 +41,7 @@ namespace GalraRo.Entidades.Fiscal.NotaFiscal.Entrada
 
         public override int GetHashCode()
         {
-            return string.Format("{0}{1}", NotaFiscal.Codigo, Codigo).ToInt32();
+            return unchecked((NotaFiscal.Codigo.GetHashCode() * 397) ^ Codigo.GetHashCode());
         }
 
         /// <summary>
@@ -54,7 +54,8 @@ namespace GalraRo.Entidades.Fiscal.NotaFiscal.Entrada
         /// <filterpriority>2</filterpriority>
         public override bool Equals(object obj)
         {
-            return obj != null && obj.GetHashCode().Equals(GetHashCode());
+            var outro = obj as ItemNotaFiscalEntrada;
+            return outro != null && Equals(outro.NotaFiscal.Codigo, NotaFiscal.Codigo) && Equals(outro.Codigo, Codigo);
         }
     }
 
