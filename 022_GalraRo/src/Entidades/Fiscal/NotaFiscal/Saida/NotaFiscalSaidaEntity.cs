@@ -102,7 +102,21 @@ namespace GalraRo.Entidades.Fiscal.NotaFiscal.Saida
 
         public override int GetHashCode()
         {
-            return string.Format("{0}{1}", NotaFiscal.Codigo, Codigo).ToInt32();
+            if (NotaFiscal == null)
+                return Codigo.GetHashCode();
+            return Tuple.Create(NotaFiscal.Codigo, Codigo).GetHashCode();
+        }
+
+        public override bool Equals(object obj)
+        {
+            var outro = obj as ItemNotaFiscalSaida;
+            if (outro == null)
+                return false;
+            if (ReferenceEquals(this, outro))
+                return true;
+            if (NotaFiscal == null || outro.NotaFiscal == null)
+                return false;
+            return object.Equals(NotaFiscal.Codigo, outro.NotaFiscal.Codigo) && object.Equals(Codigo, outro.Codigo);
         }
     }
 
