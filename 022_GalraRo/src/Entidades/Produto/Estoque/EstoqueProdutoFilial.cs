@@ -41,9 +41,10 @@ namespace GalraRo.Entidades.Produto.Estoque
         ///<inheritdoc/>
         public override bool Equals(object obj)
         {
-            // Equality is hash equality, so two different keys that give the same number compare
-            // equal; obj must not be null.
-            return GetHashCode() == obj.GetHashCode();
+            // Equal when product code and branch code both match; any other object is not equal.
+            var outro = obj as EstoqueProdutoFilial;
+            if (outro == null) return false;
+            return object.Equals(CodigoFilial, outro.CodigoFilial) && object.Equals(Produto.Codigo, outro.Produto.Codigo);
         }
 
         ///<inheritdoc/>
