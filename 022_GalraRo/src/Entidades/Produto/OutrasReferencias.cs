@@ -23,12 +23,12 @@ namespace GalraRo.Entidades.Produto
         public virtual string CodigoBarraEAN { get; set; }
 
         /// <summary>
-        /// Equality compares hash codes only, so any object whose hash matches counts as equal,
-        /// even of another type.
+        /// Equal when the reference and the product code both match.
         /// </summary>
         public override bool Equals(object obj)
         {
-            return obj != null && base.GetHashCode().Equals(obj.GetHashCode());
+            var outra = obj as OutrasReferencias;
+            return outra != null && Referencia == outra.Referencia && Equals(Produto.Codigo, outra.Produto.Codigo);
         }
 
         /// <summary>
