@@ -190,7 +190,7 @@ namespace GalraRo.Entidades.Produto
 
                 // Applied last among the rules, so when enabled it overrides every stock-checked
                 // result above.
-                if (listaOfertasPorFilial)
+                if (listaOfertasPorFilial && UsuarioLogado.Current?.UserCredential != null)
                 {
                     var produtoEmOferta = DomainBaseRepository<Preco.Oferta, Repositorios.Produto.Preco.IOfertaRepository>.Repository
                         .ProdutoEmOfertaSemEstoqueComFilial(Codigo, UsuarioLogado.Current.UserCredential.GetData<string>("CodigoFilial"));
@@ -423,7 +423,7 @@ namespace GalraRo.Entidades.Produto
                 return DomainBaseRepository<Preco.Oferta, Repositorios.Produto.Preco.IOfertaRepository>.Repository.ObterPrecoEmOfertaComEstoquePorFormaPagamento(Codigo);
             else if (conferirEstoqueOferta)
                 return DomainBaseRepository<Preco.Oferta, Repositorios.Produto.Preco.IOfertaRepository>.Repository.ObterPrecoEmOfertaComEstoque(Codigo);
-            else if (listaOfertasPorFilial)
+            else if (listaOfertasPorFilial && UsuarioLogado.Current?.UserCredential != null)
             {
                 var precoEmOferta = DomainBaseRepository<Preco.Oferta, Repositorios.Produto.Preco.IOfertaRepository>.Repository
                         .ObterPrecoEmOfertaSemEstoqueComFilial(Codigo, UsuarioLogado.Current.UserCredential.Data?.CodigoFilial);
