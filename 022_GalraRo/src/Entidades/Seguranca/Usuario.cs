@@ -134,8 +134,7 @@ namespace GalraRo.Entidades.Seguranca
         /// <returns>O objeto instânciado</returns>
         public virtual Usuario DefinirAdministrador(bool administrador)
         {
-            var usuario = Repository.Get(Codigo);
-            usuario.Administrador = administrador;
+            Administrador = administrador;
             return this;
         }
 
