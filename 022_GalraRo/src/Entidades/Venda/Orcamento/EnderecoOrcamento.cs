@@ -18,17 +18,17 @@ namespace GalraRo.Entidades.Venda.Orcamento
         bool _entrega;
         bool _faturamento;
         [JsonProperty("SelecionadoCobranca")]
-        public bool Cobranca { get => _cobranca; set { _cobranca = value; Classificacoes = Classificacoes ?? new List<TipoClassificacaoEndereco>(); if (Classificacoes.All(c => c != TipoClassificacaoEndereco.Cobranca)) Classificacoes.Add(TipoClassificacaoEndereco.Cobranca); } }
+        public bool Cobranca { get => _cobranca; set { _cobranca = value; Classificacoes = Classificacoes ?? new List<TipoClassificacaoEndereco>(); if (value && Classificacoes.All(c => c != TipoClassificacaoEndereco.Cobranca)) Classificacoes.Add(TipoClassificacaoEndereco.Cobranca); } }
         [JsonProperty("oidcidade")]
-        public int CodigoCidade { set { Cidade = Cidade ?? new Cidade(value); } }
+        public int CodigoCidade { set { var nome = Cidade?.Nome; Cidade = new Cidade(value); if (nome != null) Cidade.Nome = nome; } }
         [JsonProperty("oidestado")]
         public int CodigoEstado { set { Estado = Estado ?? new Estado(value); } }
         [JsonProperty("cor")]
         public new string Cor { get; set; }
         [JsonProperty("SelecionadoEntrega")]
-        public bool Entrega { get => _entrega; set { _entrega = value; Classificacoes = Classificacoes ?? new List<TipoClassificacaoEndereco>(); if (Classificacoes.All(c => c != TipoClassificacaoEndereco.Entrega)) Classificacoes.Add(TipoClassificacaoEndereco.Entrega); } }
+        public bool Entrega { get => _entrega; set { _entrega = value; Classificacoes = Classificacoes ?? new List<TipoClassificacaoEndereco>(); if (value && Classificacoes.All(c => c != TipoClassificacaoEndereco.Entrega)) Classificacoes.Add(TipoClassificacaoEndereco.Entrega); } }
         [JsonProperty("SelecionadoFaturamento")]
-        public bool Faturamento { get => _faturamento; set { _faturamento = value; Classificacoes = Classificacoes ?? new List<TipoClassificacaoEndereco>(); if (Classificacoes.All(c => c != TipoClassificacaoEndereco.Faturamento)) Classificacoes.Add(TipoClassificacaoEndereco.Faturamento); } }
+        public bool Faturamento { get => _faturamento; set { _faturamento = value; Classificacoes = Classificacoes ?? new List<TipoClassificacaoEndereco>(); if (value && Classificacoes.All(c => c != TipoClassificacaoEndereco.Faturamento)) Classificacoes.Add(TipoClassificacaoEndereco.Faturamento); } }
         [JsonProperty("cidade")]
         public string NomeCidade { set { Cidade = Cidade ?? new Cidade(); Cidade.Nome = value; } }
         [JsonProperty("cobranca")]
