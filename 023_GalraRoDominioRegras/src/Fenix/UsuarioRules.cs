@@ -17,14 +17,15 @@ namespace GalraRo.Dominio.Regras.Fenix
 
         public UserCredential Autenticar(string usuario, string senha, string estacao) {
             // Reuses the current session context when one exists, otherwise opens a new one.
-            FenixContext context = FenixSession.GetCurrent() ?? new FenixContext();
+            FenixContext current = FenixSession.GetCurrent();
+            FenixContext context = current ?? new FenixContext();
             // A zero result means the sign-in failed; the context's log text becomes the exception
             // message.
             if (context.FazerLoginUsuario(usuario, senha, estacao) == 0) {
                 string msg = context.LogUsuario;
-                // Disposed before throwing so a failed sign-in never leaves an open context
-                // behind.
-                context.Dispose();
+                // A context opened here is disposed before throwing so a failed sign-in never
+                // leaves an open context behind; the shared session context is kept.
+                if (context != current) context.Dispose();
                 throw new DomainLayerException(msg);
             }
             // Registered before the repository lookup, which reads the signed-in user through the
