@@ -15,10 +15,10 @@ namespace GalraRo.Dominio.Repositorio.Fenix
         private const string ParametroClasse = "ParametroFenix";
 
         /// <summary>
-        /// Cache key holds only the parameter name, not company, branch or user, and ignores
-        /// usarCache, so the first caller's value is served to every later user.
+        /// Cache key holds the parameter name plus the logged user's company, branch and user,
+        /// and ignores usarCache.
         /// </summary>
-        [CacheResult("ObterParametroCache", "'nomeInterno=' + #nomeInterno")]
+        [CacheResult("ObterParametroCache", "'nomeInterno=' + #nomeInterno + ((T(GalraRo.Security.UsuarioLogado).Current == null or T(GalraRo.Security.UsuarioLogado).Current.UserCredential == null) ? '' : (';empresa=' + T(GalraRo.Security.UsuarioLogado).Current.UserCredential.OidEmpresa + ';filial=' + T(GalraRo.Security.UsuarioLogado).Current.UserCredential.OidFilial + ';usuario=' + T(GalraRo.Security.UsuarioLogado).Current.UserCredential.OidUsuario))")]
         public string ObterParametro(string nomeInterno, bool usarCache = true)
         {
             if (UsuarioLogado.Current == null || UsuarioLogado.Current.UserCredential == null)

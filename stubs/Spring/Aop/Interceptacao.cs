@@ -190,52 +190,157 @@ namespace Spring.Aop.Framework
     }
 
     /// <summary>
-    /// As expressões de chave dos atributos de cache: literais entre aspas simples, #parametro
-    /// (com .Propriedade encadeadas) e '+' para concatenar, por exemplo "'Cliente' + #codigo".
+    /// As expressões de chave dos atributos de cache: literais entre aspas simples, null, #parametro
+    /// e T(Tipo.Completo) (com .Propriedade encadeadas), '+' para concatenar, '==' e '!=', 'or' e
+    /// 'and', parênteses e 'cond ? a : b', por exemplo "'Cliente' + #codigo".
     /// </summary>
     internal static class Expressao
     {
         internal static object Avaliar(string expressao, Chamada chamada)
         {
-            var termos = new List<string>();
-            var atual = new System.Text.StringBuilder();
-            bool emAspas = false;
-            foreach (var c in expressao)
-            {
-                if (c == '\'')
-                    emAspas = !emAspas;
-                if (c == '+' && !emAspas)
-                {
-                    termos.Add(atual.ToString());
-                    atual.Clear();
-                }
-                else
-                    atual.Append(c);
-            }
-            termos.Add(atual.ToString());
-
-            var valores = termos.Select(t => Termo(t.Trim(), chamada)).ToList();
-            return valores.Count == 1 ? valores[0] : string.Concat(valores.Select(v => Convert.ToString(v)));
+            int pos = 0;
+            var valor = Condicional(expressao, ref pos, chamada);
+            Espacos(expressao, ref pos);
+            if (pos < expressao.Length)
+                throw new FormatException("Expressão de cache não suportada: " + expressao.Substring(pos));
+            return valor;
         }
 
-        private static object Termo(string termo, Chamada chamada)
+        private static object Condicional(string e, ref int pos, Chamada chamada)
         {
-            if (termo.Length >= 2 && termo[0] == '\'' && termo[termo.Length - 1] == '\'')
-                return termo.Substring(1, termo.Length - 2).Replace("''", "'");
+            var condicao = Binario(e, ref pos, chamada, 0);
+            if (!Consumir(e, ref pos, "?"))
+                return condicao;
+            var sim = Condicional(e, ref pos, chamada);
+            if (!Consumir(e, ref pos, ":"))
+                throw new FormatException("Expressão de cache não suportada: falta ':' em " + e);
+            var nao = Condicional(e, ref pos, chamada);
+            return Convert.ToBoolean(condicao) ? sim : nao;
+        }
 
-            if (!termo.StartsWith("#"))
-                throw new FormatException("Expressão de cache não suportada: " + termo);
+        private static readonly string[][] _operadores = { new[] { "or" }, new[] { "and" }, new[] { "==", "!=" }, new[] { "+" } };
 
-            var caminho = termo.Substring(1).Split('.');
-            var parametros = chamada.MetodoAlvo.GetParameters();
-            int indice = Array.FindIndex(parametros, p => p.Name == caminho[0]);
-            if (indice < 0)
-                throw new FormatException("Parâmetro não encontrado na expressão de cache: " + termo);
+        private static object Binario(string e, ref int pos, Chamada chamada, int nivel)
+        {
+            if (nivel == _operadores.Length)
+                return Termo(e, ref pos, chamada);
 
-            object valor = chamada.Argumentos[indice];
-            foreach (var nome in caminho.Skip(1))
-                valor = valor?.GetType().GetProperty(nome).GetValue(valor, null);
+            var valor = Binario(e, ref pos, chamada, nivel + 1);
+            string op;
+            while ((op = Operador(e, ref pos, _operadores[nivel])) != null)
+            {
+                var direita = Binario(e, ref pos, chamada, nivel + 1);
+                switch (op)
+                {
+                    case "or": valor = Convert.ToBoolean(valor) || Convert.ToBoolean(direita); break;
+                    case "and": valor = Convert.ToBoolean(valor) && Convert.ToBoolean(direita); break;
+                    case "==": valor = Equals(valor, direita); break;
+                    case "!=": valor = !Equals(valor, direita); break;
+                    default: valor = string.Concat(Convert.ToString(valor), Convert.ToString(direita)); break;
+                }
+            }
             return valor;
+        }
+
+        private static string Operador(string e, ref int pos, string[] operadores)
+        {
+            foreach (var op in operadores)
+                if (Consumir(e, ref pos, op))
+                    return op;
+            return null;
+        }
+
+        private static object Termo(string e, ref int pos, Chamada chamada)
+        {
+            Espacos(e, ref pos);
+            if (Consumir(e, ref pos, "("))
+            {
+                var interno = Condicional(e, ref pos, chamada);
+                if (!Consumir(e, ref pos, ")"))
+                    throw new FormatException("Expressão de cache não suportada: falta ')' em " + e);
+                return interno;
+            }
+
+            if (pos < e.Length && e[pos] == '\'')
+            {
+                var texto = new System.Text.StringBuilder();
+                for (pos++; pos < e.Length; pos++)
+                {
+                    if (e[pos] == '\'' && (++pos >= e.Length || e[pos] != '\''))
+                        return texto.ToString();
+                    texto.Append(e[pos]);
+                }
+                throw new FormatException("Expressão de cache não suportada: aspas abertas em " + e);
+            }
+
+            object valorInicial;
+            Type tipo = null;
+            if (Consumir(e, ref pos, "#"))
+            {
+                var nome = Nome(e, ref pos);
+                var parametros = chamada.MetodoAlvo.GetParameters();
+                int indice = Array.FindIndex(parametros, p => p.Name == nome);
+                if (indice < 0)
+                    throw new FormatException("Parâmetro não encontrado na expressão de cache: #" + nome);
+                valorInicial = chamada.Argumentos[indice];
+            }
+            else if (Consumir(e, ref pos, "T("))
+            {
+                int fim = e.IndexOf(')', pos);
+                var nomeTipo = e.Substring(pos, fim - pos).Trim();
+                pos = fim + 1;
+                tipo = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(nomeTipo)).FirstOrDefault(t => t != null)
+                    ?? throw new FormatException("Tipo não encontrado na expressão de cache: " + nomeTipo);
+                valorInicial = null;
+            }
+            else if (Consumir(e, ref pos, "null"))
+                return null;
+            else
+                throw new FormatException("Expressão de cache não suportada: " + e.Substring(pos));
+
+            object valor = valorInicial;
+            while (pos < e.Length && e[pos] == '.')
+            {
+                pos++;
+                var nome = Nome(e, ref pos);
+                if (tipo != null)
+                {
+                    valor = tipo.GetProperty(nome, BindingFlags.Public | BindingFlags.Static).GetValue(null, null);
+                    tipo = null;
+                }
+                else
+                    valor = valor?.GetType().GetProperty(nome).GetValue(valor, null);
+            }
+            return valor;
+        }
+
+        private static string Nome(string e, ref int pos)
+        {
+            int inicio = pos;
+            while (pos < e.Length && (char.IsLetterOrDigit(e[pos]) || e[pos] == '_'))
+                pos++;
+            return e.Substring(inicio, pos - inicio);
+        }
+
+        private static void Espacos(string e, ref int pos)
+        {
+            while (pos < e.Length && char.IsWhiteSpace(e[pos]))
+                pos++;
+        }
+
+        /// <summary>
+        /// Avança sobre o símbolo, se ele vem a seguir; palavras (or, and, null) só inteiras.
+        /// </summary>
+        private static bool Consumir(string e, ref int pos, string simbolo)
+        {
+            Espacos(e, ref pos);
+            if (string.CompareOrdinal(e, pos, simbolo, 0, simbolo.Length) != 0)
+                return false;
+            int fim = pos + simbolo.Length;
+            if (char.IsLetter(simbolo[simbolo.Length - 1]) && fim < e.Length && (char.IsLetterOrDigit(e[fim]) || e[fim] == '_'))
+                return false;
+            pos = fim;
+            return true;
         }
     }
 }
