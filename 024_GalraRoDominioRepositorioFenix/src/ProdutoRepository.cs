@@ -260,6 +260,7 @@ namespace GalraRo.Dominio.Repositorio.Fenix
 
                 // The minimum sale quantity comes from the quote branch's stock row and is written
                 // to the same alias as the product column. Take(1) keeps the subquery scalar.
+                if (!string.IsNullOrEmpty(pesquisa.CodigosFilialOrcamento))
                 projecoes.SelectSubQuery(
                             QueryOver.Of<EstoqueProdutoFilial>(() => quantidadeMinimaVendaFilialAlias)
                                 .Where(() => quantidadeMinimaVendaFilialAlias.Produto.Codigo == produtoAlias.Codigo
