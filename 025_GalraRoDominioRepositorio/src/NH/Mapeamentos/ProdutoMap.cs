@@ -88,7 +88,7 @@ namespace GalraRo.Dominio.Repositorio.NH.Mapeamentos
                 j.KeyColumn("CODPRO");
 
                 // The ten text columns are joined in order, and the result is read-only.
-                j.Map(m => m.TextoTecnico).Formula("(texto01 + texto02 + texto03 + texto04 + texto05 + texto06 + texto07 + texto08 + texto09 + texto10)");
+                j.Map(m => m.TextoTecnico).Formula("(coalesce(texto01, '') + coalesce(texto02, '') + coalesce(texto03, '') + coalesce(texto04, '') + coalesce(texto05, '') + coalesce(texto06, '') + coalesce(texto07, '') + coalesce(texto08, '') + coalesce(texto09, '') + coalesce(texto10, ''))");
             });
         }
     }
