@@ -195,8 +195,8 @@ namespace GalraRo.Dominio.Repositorio.NH
 		/// <returns>Valor do produto em oferta.</returns>
 		public double ObterPrecoOfertaComEstoqueFilial(string codigoProduto, string codigoFilial, IList<int> codigosAreasVenda = null)
 		{
-			// The codigosAreasVenda argument is not forwarded, so the price ignores sales areas.
-			return ObterPrecoEmOferta(codigoProduto, true, codigoFilial);
+			// The codigosAreasVenda argument is forwarded, so the price respects sales areas.
+			return ObterPrecoEmOferta(codigoProduto, true, codigoFilial, codigosAreasVenda);
 		}
 
         /// <summary>
