@@ -23,7 +23,7 @@ namespace GalraRo.Dominio.Repositorios.Mapeamentos.TpO
             Map(m => m.AceitaLancamento, "ACEITALANCAMENTO");
 
             // Links through UTILIZACAO, with RITEM holding this type and RUTILIZADO the branch.
-            HasManyToMany(m => m.Filiais).Table("UTILIZACAO").ParentKeyColumn("RITEM").ChildKeyColumn("RUTILIZADO").LazyLoad().Fetch.Select().Cascade.AllDeleteOrphan();
+            HasManyToMany(m => m.Filiais).Table("UTILIZACAO").ParentKeyColumn("RITEM").ChildKeyColumn("RUTILIZADO").LazyLoad().Fetch.Select().Cascade.SaveUpdate();
 
             // Rows where this type is the superior (RSUPER), whatever the property name suggests.
             HasMany(m => m.TiposOperacaoAscendentes).KeyColumn("RSUPER").LazyLoad().Fetch.Select().Cascade.AllDeleteOrphan();
