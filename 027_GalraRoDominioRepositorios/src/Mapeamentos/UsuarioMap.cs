@@ -22,8 +22,8 @@ namespace GalraRo.Dominio.Repositorios.Mapeamentos
 
                 j.References(m => m.UsuarioSuperior, "RESCOPO").LazyLoad().Fetch.Select();
                 // Subordinates share the RESCOPO column with UsuarioSuperior; removing one from
-                // this collection deletes that user.
-                j.HasMany(m => m.Usuarios).KeyColumn("RESCOPO").LazyLoad().Fetch.Select().Cascade.AllDeleteOrphan();
+                // this collection clears its superior link.
+                j.HasMany(m => m.Usuarios).KeyColumn("RESCOPO").LazyLoad().Fetch.Select().Cascade.SaveUpdate();
             });
 
             Join("web.Usuario", j =>
