@@ -13,6 +13,7 @@ namespace GalraRo.Empresa.Servicos
     [ObjectMap("ConcorrenteService")]
     public interface IConcorrenteService
     {
+        [OperationContract]
         IList<ConcorrenteContract> ListarConcorrentes();
     }
 }
