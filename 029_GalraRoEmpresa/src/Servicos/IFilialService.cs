@@ -37,7 +37,7 @@ namespace GalraRo.Empresa.Servicos
         /// <summary>
         /// Obter a filial pelo o codigo da filial
         /// </summary>
-        [OperationContract]
+        [OperationContract(Name = "ObterFilialPorCodigo")]
         [FaultContract(typeof(Core.Services.Exceptions.GenericFaultException))]
         FilialContract ObterFilial(string codigoFilial);
 
