@@ -89,8 +89,8 @@ namespace Galraro.Empresa.Franquia.Library.Services
         public bool AtualizarClasse(ClasseContract contract)
         {
             var service = ObjectFactory.GetObject<IProdutoService>();
-            // Starts as true, so a failed save still reports success.
-            var retorno = true;
+            // Starts as false, so a failed save reports failure.
+            var retorno = false;
             try
             {
                 retorno = service.SalvarClasse(contract);
