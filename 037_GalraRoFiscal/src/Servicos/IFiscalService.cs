@@ -11,6 +11,7 @@ namespace GalraRo.Fiscal.Servicos
     /// <summary>
     /// Representa a interface de serviço relacionada a consulta fiscal.
     /// </summary>
+    [ServiceContract]
     [ObjectMap("FiscalService")]
     public interface IFiscalService
     {
