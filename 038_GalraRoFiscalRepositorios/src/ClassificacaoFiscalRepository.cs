@@ -38,10 +38,11 @@ namespace GalraRo.Fiscal.Repositorios
 
             var query = Session.QueryOver<RelacionamentoFranquia>(() => relacionamentoFranquia);
 
-            // With no NCM given the query is unfiltered, so the message code comes from whichever
-            // relationship row the database returns first.
-            if (!string.IsNullOrEmpty(codigoNCM))
-                query.Where(q => q.CodigoNCM == codigoNCM);
+            // With no NCM given there is no message code to look up, so null is returned.
+            if (string.IsNullOrEmpty(codigoNCM))
+                return null;
+
+            query.Where(q => q.CodigoNCM == codigoNCM);
 
             query.Select(Projections.Property(() => relacionamentoFranquia.CodigoMensagem));
 
