@@ -60,6 +60,7 @@ namespace GalraRo.Fiscal.Repositorios
                         .Where(() => itemNotaFiscalEntradaAlias.NotaFiscal.Codigo == codigoNotaFiscalEntrada)
                         .Select(Projections.Property(() => itemNotaFiscalEntradaAlias.Codigo))
                         .Take(1))
+                    .Take(1)
                     .SingleOrDefault();
 
             return notaFiscal;
