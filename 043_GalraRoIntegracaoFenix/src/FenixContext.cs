@@ -22,6 +22,8 @@ namespace GalraRo.Integracao.Fenix
 
         private ConcurrentDictionary<string, Object> _instances = new ConcurrentDictionary<string, object>();
 
+        private ConcurrentDictionary<string, Object> _instanciasCacheadas = new ConcurrentDictionary<string, object>();
+
         private Object _connection;
 
         /// <summary>
@@ -127,7 +129,9 @@ namespace GalraRo.Integracao.Fenix
             if (IdSessao <= 0)
                 throw new Exception(string.Format("Não é possível criar uma instância da classe {0}, a sessão não está iniciada.", classe));
 
-            dynamic instance = FenixFactory.GetOrCreateInstance(classe, cachearInstancia);
+            dynamic instance = cachearInstancia
+                ? _instanciasCacheadas.GetOrAdd(classe, c => (Object)FenixFactory.GetOrCreateInstance(c, false))
+                : FenixFactory.GetOrCreateInstance(classe, false);
 
             // Binds the object, possibly a cached one, to this context's session.
             instance.Inicializar(IdSessao);
@@ -144,6 +148,7 @@ namespace GalraRo.Integracao.Fenix
             _sistemaFenixInstance = null;
             _connection = null;
             _instances?.Clear();
+            _instanciasCacheadas?.Clear();
         }
 
         public void Dispose()
