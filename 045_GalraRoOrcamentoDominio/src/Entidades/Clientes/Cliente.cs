@@ -271,6 +271,9 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Clientes
                 {
                     // Matches on Codigo only; the first match wins if codes repeat.
                     enderecoBanco = Enderecos.FirstOrDefault(e => e.Codigo == enderecoContract.Codigo);
+
+                    if (enderecoBanco == null)
+                        continue;
                 }
                 else
                 {
