@@ -33,7 +33,7 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
         [JsonProperty("oidcidade")]
         public int CodigoCidade
         {
-            set { Cidade = Cidade ?? new Cidade(value); }
+            set { Cidade = Cidade == null ? new Cidade(value) : new Cidade(value) { Nome = Cidade.Nome }; }
         }
 
         [JsonProperty("cidade")]
@@ -49,7 +49,7 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
         [JsonProperty("oidestado")]
         public int CodigoEstado
         {
-            set { Estado = Estado ?? new Estado(value); }
+            set { Estado = Estado == null ? new Estado(value) : new Estado(value) { Sigla = Estado.Sigla }; }
         }
 
         [JsonProperty("uf")]
@@ -65,20 +65,18 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
         }
 
         /// <summary>
-        /// Each "Selecionado" setter also adds its type to Classificacoes, once only.
+        /// Each "Selecionado" setter set to true also adds its type to Classificacoes, once only.
         /// </summary>
         private bool _cobranca;
         [JsonProperty("SelecionadoCobranca")]
         public bool Cobranca
         {
             get { return _cobranca; }
-            // The type is added even when the value is false and is never taken out, so
-            // Classificacoes cannot show a deselection.
             set
             {
                 _cobranca = value;
                 Classificacoes = Classificacoes ?? new List<TipoClassificacaoEndereco>();
-                if (Classificacoes.All(c=> c != TipoClassificacaoEndereco.Cobranca))
+                if (value && Classificacoes.All(c=> c != TipoClassificacaoEndereco.Cobranca))
                 {
                     Classificacoes.Add(TipoClassificacaoEndereco.Cobranca);
                 }
@@ -94,7 +92,7 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
             {
                 _entrega = value;
                 Classificacoes = Classificacoes ?? new List<TipoClassificacaoEndereco>();
-                if (Classificacoes.All(c => c != TipoClassificacaoEndereco.Entrega))
+                if (value && Classificacoes.All(c => c != TipoClassificacaoEndereco.Entrega))
                 {
                     Classificacoes.Add(TipoClassificacaoEndereco.Entrega);
                 }
@@ -110,7 +108,7 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
             {
                 _faturamento = value;
                 Classificacoes = Classificacoes ?? new List<TipoClassificacaoEndereco>();
-                if (Classificacoes.All(c => c != TipoClassificacaoEndereco.Faturamento))
+                if (value && Classificacoes.All(c => c != TipoClassificacaoEndereco.Faturamento))
                 {
                     Classificacoes.Add(TipoClassificacaoEndereco.Faturamento);
                 }
