@@ -31,7 +31,7 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
         public string MensagemUsuario
         {
             get { return _mensagemUsuario; }
-            set { _mensagemUsuario = value.Replace('\r'.ToString(), string.Empty).Replace('\n'.ToString(), "<br>").Replace('\f'.ToString(), string.Empty); }
+            set { _mensagemUsuario = value?.Replace('\r'.ToString(), string.Empty).Replace('\n'.ToString(), "<br>").Replace('\f'.ToString(), string.Empty); }
         }
 
         [JsonProperty("modulo")]
