@@ -641,10 +641,8 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
 
                 var carencias = DomainBase<Orcamento, IOrcamentoRepository, IOrcamentoRules>.Repository.ListarCarenciasParcelaPlanoPagamento(this, codigoParcelaPlanoPagamento);
 
-				if (carencias == null || !carencias.Any())
-					return;
-
-				DefinirCarenciaPlanoPagamento(carencias.First().Codigo);
+				if (carencias != null && carencias.Any())
+					DefinirCarenciaPlanoPagamento(carencias.First().Codigo);
 			}
 
 			AtualizarParcelamento();
