@@ -164,6 +164,7 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
 
             var existeClassificacao = context.Call(i => i.Primeiro(), i => i.oEndereco.oClassificacao);
             var indice = 1;
+            var indicesRemover = new System.Collections.Generic.List<int>();
             // Classifications on the ERP address that are not in the requested list are removed. A
             // null list removes them all.
             while (existeClassificacao)
@@ -173,12 +174,16 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
                 var tipoClassificacao = (TipoClassificacaoEndereco)context.Read(i => i.nrCategoria, i => classificacao);
                 if (endereco.Classificacoes == null || endereco.Classificacoes.All(e => e != tipoClassificacao))
                 {
-                    context.Call(i => i.Remover(indice), i => i.oEndereco.oClassificacao);
+                    indicesRemover.Add(indice);
                 }
 
                 existeClassificacao = context.Call(i => i.Proximo(), i => i.oEndereco.oClassificacao);
                 indice++;
             }
+
+            indicesRemover.Reverse();
+            foreach (var indiceRemover in indicesRemover)
+                context.Call(i => i.Remover(indiceRemover), i => i.oEndereco.oClassificacao);
 
             // Only classifications not already present are added, so none are duplicated.
             if (endereco.Classificacoes != null && endereco.Classificacoes.Any())
