@@ -29,7 +29,7 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
         // from the new type.
         itemOrcamento.DataMarcadaEntrega = contexto.Read(i => i.dEntregaMarcada, i => item);
         itemOrcamento.DataPrevisaoEntrega = contexto.Read(i => i.dPrevisaoEntrega, i => item);
-        itemOrcamento.VendaSobEncomenda = contexto.Call(i => i.ObterEncomenda() == 1, i => item, true, false, null);
+        itemOrcamento.VendaSobEncomenda = contexto.Call(i => i.ObterEncomenda() > 0, i => item, true, false, null);
 
         // Totals are refreshed before the error checks, so messages raised while recalculating are
         // also thrown.
