@@ -16,7 +16,8 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
         {
             // Reuses the current session's context when one exists; otherwise a new context is
             // opened for this login.
-            var fenixContext = FenixSession.GetCurrent() ?? new FenixContext();
+            var sessaoAtual = FenixSession.GetCurrent();
+            var fenixContext = sessaoAtual ?? new FenixContext();
 
             var autenticou = fenixContext.FazerLoginUsuario(usuario, senha);
 
@@ -25,7 +26,8 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
                 var msgErro = fenixContext.LogUsuario;
                 // The error text is read before Dispose, since the context is no longer used after
                 // disposal.
-                fenixContext.Dispose();
+                if (sessaoAtual == null)
+                    fenixContext.Dispose();
                 throw new DomainLayerException(msgErro);
             }
 
