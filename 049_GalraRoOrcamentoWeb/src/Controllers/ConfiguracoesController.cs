@@ -40,6 +40,7 @@ namespace GalraRo.Orcamento.Web.Controllers
         }
 
         [HttpPost]
+        [Authorize]
         public ActionResult SalvarConfiguracaoFilial(FormCollection form)
         {
             byte[] bytes = null;
