@@ -49,7 +49,7 @@ namespace GalraRo.Produto.Repositorios.Mapeamentos.Preco
                 .ReadOnly()
                 .LazyLoad()
                 .Fetch.Select()
-                .Cascade.AllDeleteOrphan();
+                .Cascade.None();
         }
     }
 }
