@@ -124,6 +124,7 @@ namespace GalraRo.Produto.Repositorios.Preco
 
 			Oferta o = null;
 			OfertaFilial of = null;
+			FormaPagamento fp = null;
 			Filial f = null;
 
 			var c = Session.QueryOver(() => o)
@@ -149,6 +150,10 @@ namespace GalraRo.Produto.Repositorios.Preco
 			{
 				c.Where(() => o.Preco > 0);
 			}
+
+			// Inner join only, so offers with no payment methods are excluded.
+			if (verificarFormaPagamento)
+				c.JoinAlias(() => o.FormasPagamento, () => fp);
 
 			// A row count of 1 or more means the product is on offer.
 			return c.Select(Projections.RowCount()).SingleOrDefault<int>() > 0;
