@@ -80,7 +80,7 @@ namespace GalraRo.Seguranca.Dominio.Servicos
         {
             if (string.IsNullOrEmpty(token)) return null;
             var tokenUsuario = DomainBaseRepository<TokenUsuario, ITokenUsuarioRepository>.Repository.ObterPorHash(token);
-            if (tokenUsuario == null) return null;
+            if (tokenUsuario == null || !tokenUsuario.Validar(tokenUsuario.Token.Ip)) return null;
             UsuarioLogado.SetCredential(new UserCredential { Login = tokenUsuario.Token.Usuario, Password = tokenUsuario.Token.Senha, Estacao = tokenUsuario.Token.Ip });
             var usuario = DomainBase<Usuario, IUsuarioRepository, IUsuarioRules>.Repository.Obter(tokenUsuario.CodigoUsuario);
             if (usuario == null) return null;
