@@ -102,8 +102,8 @@ namespace GalraRo.Spring.Data
 
         public string CreateParameterName(string name)
         {
-            // For name "id" this yields "__id"; the metadata prefix is "@".
-            return string.Format("__{0}", name);
+            // For name "id" this yields "@id", matching the metadata prefix "@".
+            return string.Format("@{0}", name);
         }
 
         public string CreateParameterNameForCollection(string name)
@@ -124,7 +124,7 @@ namespace GalraRo.Spring.Data
                   typeof(SqlParameter),
                   typeof(SqlDataAdapter),
                   typeof(SqlCommandBuilder), "DeriveParameters",
-                  typeof(SqlParameter), "DBType", "IsNullable", "@",
+                  typeof(SqlDbType), "SqlDbType", "IsNullable", "@",
                   typeof(SqlException), true, true, true, "Errors[0].Number.ToString()"
                   );
             }
