@@ -46,10 +46,12 @@ namespace GalraRo.Transporte.Repositorios
         {
             ConhecimentoTransporte conhecimentoTransporteAlias = null;
             ItemConhecimentoTransporte itemConhecimentoTransporteAlias = null;
+            ItemFaturado itemFaturadoAlias = null;
 
             return Session.QueryOver(() => conhecimentoTransporteAlias)
                 .JoinAlias(() => conhecimentoTransporteAlias.ItemConhecimentoTransporte, () => itemConhecimentoTransporteAlias)
-                .Where(() => itemConhecimentoTransporteAlias.ItemFaturado.Codigo == codigoItem)
+                .JoinAlias(() => itemConhecimentoTransporteAlias.ItemFaturado, () => itemFaturadoAlias)
+                .Where(() => itemFaturadoAlias.Codigo == codigoItem)
                 .SingleOrDefault();
         }
 
@@ -60,9 +62,11 @@ namespace GalraRo.Transporte.Repositorios
         public Entidades.Transporte.ItemConhecimentoTransporte ObterItemConhecimentoTransporte(int codigoItem)
         {
             Entidades.Transporte.ItemConhecimentoTransporte itemConhecimentoTransporteAlias = null;
+            ItemFaturado itemFaturadoAlias = null;
 
             return Session.QueryOver(() => itemConhecimentoTransporteAlias) 
-                .Where(() => itemConhecimentoTransporteAlias.ItemFaturado.Codigo == codigoItem)
+                .JoinAlias(() => itemConhecimentoTransporteAlias.ItemFaturado, () => itemFaturadoAlias)
+                .Where(() => itemFaturadoAlias.Codigo == codigoItem)
                 .SingleOrDefault();
         }
     }
