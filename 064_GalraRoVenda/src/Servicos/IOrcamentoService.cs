@@ -365,14 +365,14 @@ namespace GalraRo.Venda.Servicos
         ItemOrcamentoContract EditarItemOrcamento(string identificadorOrcamento, ItemOrcamentoContract item);
 
         /// <summary>
-        /// These two operations share the name EditarOrcamento. One addresses the quote by int
+        /// These two methods share the name EditarOrcamento. One addresses the quote by int
         /// number and the other by string identifier.
         /// </summary>
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
         OrcamentoContract EditarOrcamento(int numeroOrcamento, string senhaVendedor);
 
-        [OperationContract]
+        [OperationContract(Name = "EditarOrcamentoPorIdentificador")]
         [FaultContract(typeof(GenericFaultException))]
         OrcamentoContract EditarOrcamento(string identificadorOrcamento, string senhaVendedor);
 
@@ -533,10 +533,10 @@ namespace GalraRo.Venda.Servicos
         EnviarEmailContract ObterInformacoesEnvioEmailCliente(string identificadorOrcamento);
 
         /// <summary>
-        /// These two operations share the name ObterInformacoesEnvioEmailCliente. One addresses the
+        /// These two methods share the name ObterInformacoesEnvioEmailCliente. One addresses the
         /// quote by string identifier and the other by order number.
         /// </summary>
-        [OperationContract]
+        [OperationContract(Name = "ObterInformacoesEnvioEmailClientePorNumeroPedido")]
         [FaultContract(typeof(GenericFaultException))]
         EnviarEmailContract ObterInformacoesEnvioEmailCliente(int numeroPedido);
 
@@ -553,14 +553,14 @@ namespace GalraRo.Venda.Servicos
         LotesProdutoContract ObterLotesProduto(FiltrosListarLotesProdutoContract filtros);
 
         /// <summary>
-        /// These two operations share the name ObterMarkup. Both require a password, and they
+        /// These two methods share the name ObterMarkup. Both require a password, and they
         /// differ only in whether the quote is addressed by string or by int.
         /// </summary>
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
         MarkupContract ObterMarkup(string identificadorOrcamento, string senha);
 
-        [OperationContract]
+        [OperationContract(Name = "ObterMarkupPorNumero")]
         [FaultContract(typeof(GenericFaultException))]
         MarkupContract ObterMarkup(int identificadorOrcamento, string senha);
 
@@ -675,14 +675,14 @@ namespace GalraRo.Venda.Servicos
         ValidarOrcamentoContract Validar(int numeroOrcamento, string senhaVendedor);
 
         /// <summary>
-        /// These two operations share the name ValidarOrcamento. One addresses the quote by string
+        /// These two methods share the name ValidarOrcamento. One addresses the quote by string
         /// identifier and the other by number and seller password.
         /// </summary>
         [OperationContract]
         [FaultContract(typeof(GenericFaultException))]
         ValidarOrcamentoContract ValidarOrcamento(string identificadorOrcamento);
 
-        [OperationContract]
+        [OperationContract(Name = "ValidarOrcamentoPorNumero")]
         [FaultContract(typeof(GenericFaultException))]
         ValidarOrcamentoContract ValidarOrcamento(int numero, string senhaVendedor);
 
