@@ -58,6 +58,8 @@ namespace GalraRo.Venda.Regras.Orcamento
                 var itemOrcamento = produtoContract.CorTinta == null
                     ? AdicionarItem(orcamento, produtoContract, false)
                     : AdicionarItemTinta(orcamento, produtoContract);
+                if (itemOrcamento == null)
+                    continue;
                 // The position is the quote's current line count; with three lines already
                 // present, this one gets 3.
                 itemOrcamento.Index = orcamento.ItensOrcamento.Count;
