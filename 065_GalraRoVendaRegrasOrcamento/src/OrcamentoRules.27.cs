@@ -41,6 +41,7 @@ namespace GalraRo.Venda.Regras.Orcamento
                     //RETORNO DE ERROR UNATENDED
                     if (!context.HasErrors && !context.HasUserMessage)
                         context.AddUserMessage("O orçamento não pode ser salvo.\r\n Verifique se existem pendências no cadastro antes de prosseguir.");
+                    return false;
                 }
             }
 
