@@ -20,7 +20,7 @@ namespace GalraRo.Venda.Regras.Orcamento
             GalraRo.Produto.Contratos.ProdutoContract produto,
             bool atualizarTotais = true)
         {
-            var invoker = new InvokeContext(orcamento);
+            using (var invoker = new InvokeContext(orcamento))
             {
                 dynamic item = new object();
                 dynamic itens = invoker.Read(i => i.oItens);
