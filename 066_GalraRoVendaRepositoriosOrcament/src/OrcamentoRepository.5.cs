@@ -25,7 +25,7 @@ namespace GalraRo.Venda.Repositorios.Orcamento
                 // A DBNull value here means the quote has no product-quoting object, so the method
                 // returns null rather than an empty list.
                 if (vendedor is DBNull) return null;
-                var quantidade = (int)invoke.Read(x => x.itemProfissional, y => y.Count);
+                var quantidade = (int)invoke.Read(x => x.Count, y => y.itemProfissional);
                 // A quote with no professionals also yields null, never an empty list, so callers
                 // must check for null.
                 if (quantidade == 0) return null;
