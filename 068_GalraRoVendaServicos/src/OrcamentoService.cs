@@ -159,7 +159,7 @@ namespace GalraRo.Venda.Servicos
                 {
                     clientes = DomainBase<Entidades.Cliente.Cliente, Repositorios.Cliente.IClienteRepository, Regras.Cliente.IClienteRules>.Repository.PesquisarClientes(new Cliente.Contratos.PesquisaClienteContract()
                     {
-                        CpfCnpj = orcamentoContract.Cliente.CpfCnpj.Replace(".", string.Empty).Replace("-", string.Empty).Replace("_", string.Empty).Replace("//", string.Empty)
+                        CpfCnpj = orcamentoContract.Cliente.CpfCnpj.Replace(".", string.Empty).Replace("-", string.Empty).Replace("_", string.Empty).Replace("/", string.Empty)
                     });
                 }
                 catch
@@ -791,9 +791,9 @@ namespace GalraRo.Venda.Servicos
                 && classificacoesEndereco.Any(c => c.Codigo == 1064 || c.Codigo == 1068))
             {
                 classificacoesEndereco.Remove(
-                   classificacoesEndereco.First(c => c.Codigo == 1068));
+                   classificacoesEndereco.FirstOrDefault(c => c.Codigo == 1068));
                 classificacoesEndereco.Remove(
-                   classificacoesEndereco.First(c => c.Codigo == 1064));
+                   classificacoesEndereco.FirstOrDefault(c => c.Codigo == 1064));
             }
             return classificacoesEndereco;
         }
