@@ -39,7 +39,7 @@ namespace GalraRo.Vendedor.Servicos
                 Filial = vendedorEntity.Filial?.Nome,
                 OidFilial = vendedorEntity.Filial?.Oid ?? 0, 
                 Nome = vendedorEntity.Nome,
-                SenhaVendedor = vendedorEntity.SenhaVendedor,
+                SenhaVendedor = null,
                 UltimoPedido = vendedorEntity.UltimoPedido,
                 FilialUltimoPedido = vendedorEntity.FilialUltimoPedido,
                 GerenciaOutrosVendedores = vendedorEntity.GerenciaOutrosVendedores 
