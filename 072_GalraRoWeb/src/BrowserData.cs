@@ -34,7 +34,7 @@ namespace GalraRo.Web
 
                 if (Version == null) return true;
                 if (bdata.Length < 2) return true; // Não foi determinada a versão mínima pra esse Browser
-                var browserMinVersion = new Version(bdata[1]);
+                var browserMinVersion = new Version(bdata[1].Contains(".") ? bdata[1] : bdata[1] + ".0");
                 if (Version >= browserMinVersion) return true;
             }
             return false;
