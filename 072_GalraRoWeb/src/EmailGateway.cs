@@ -160,7 +160,7 @@ namespace GalraRo.Web
             {
                 _smtpClient.Send(_mailMessage);
             }
-            catch
+            catch when (!_smtpClient.EnableSsl)
             {
                 _smtpClient.EnableSsl = !_smtpClient.EnableSsl;
                 _smtpClient.Send(_mailMessage);
