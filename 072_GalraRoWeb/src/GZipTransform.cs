@@ -26,8 +26,9 @@ namespace GalraRo.Web
             MemoryStream ms = new MemoryStream();
             GZipOutputStream gzip = new GZipOutputStream(ms);
             gzip.Write(bytes, 0, bytes.Length);
+            gzip.Finish();
 
-            byte[] compressed = ms.GetBuffer();
+            byte[] compressed = ms.ToArray();
             response.Content = Convert.ToBase64String(compressed);
 
             // Set Content-Encoding header
