@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Threading;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.WebPages;
@@ -9,6 +11,7 @@ namespace GalraRo.Web
 {
     public static class HtmlExtensions
     {
+        private static long _templateSequence;
 
         public static MvcHtmlString BodyHtml(this HtmlHelper htmlHelper, Func<dynamic, HelperResult> template, string prefix = null)
         {
@@ -37,7 +40,7 @@ namespace GalraRo.Web
 
         public static IHtmlString RenderTemplates(this HtmlHelper htmlHelper, string prefix)
         {
-            foreach (var key in htmlHelper.ViewContext.HttpContext.Items.Keys)
+            foreach (var key in htmlHelper.ViewContext.HttpContext.Items.Keys.Cast<object>().OrderBy(k => k.ToString(), StringComparer.Ordinal).ToList())
             {
                 if (!string.IsNullOrEmpty(prefix) && !key.ToString().StartsWith(prefix))
                     continue;
@@ -58,7 +61,7 @@ namespace GalraRo.Web
 
         public static MvcHtmlString Template(this HtmlHelper htmlHelper, Func<dynamic, HelperResult> template, string prefix)
         {
-            htmlHelper.ViewContext.HttpContext.Items[string.Format("{0}{1}", prefix, Guid.NewGuid())] = template;
+            htmlHelper.ViewContext.HttpContext.Items[string.Format("{0}{1:D19}_{2}", prefix, Interlocked.Increment(ref _templateSequence), Guid.NewGuid())] = template;
             return MvcHtmlString.Empty;
         }
 
