@@ -116,6 +116,10 @@ namespace GalraRo.Web
                 fileReader = new FileReader(new ImportedFilePathResolver(currentFilePath));
                 importer.FileReader = fileReader;
             }
+            else
+            {
+                ((ImportedFilePathResolver)fileReader.PathResolver).CurrentFilePath = currentFilePath;
+            }
         }
     }
 
