@@ -210,7 +210,7 @@ namespace GalraRo.Web
             if (async)
             {
                 cliente.SendCompleted += new SendCompletedEventHandler(smtpClient_SendCompleted);
-                cliente.SendAsync(mailMessage, null);
+                cliente.SendAsync(MailMessage, MailMessage);
             }
             else
                 cliente.Send(MailMessage);
