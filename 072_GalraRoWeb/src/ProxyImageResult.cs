@@ -18,22 +18,25 @@ namespace GalraRo.Web
         public override void ExecuteResult(ControllerContext context)
         {
             var req = WebRequest.Create(Url);
-            var res = req.GetResponse().GetResponseStream();
-            if (res == null)
-                throw new Exception("Url returns no data");
-
             HttpResponseBase response = context.HttpContext.Response;
-            response.ContentType = MimeMapping.GetMimeMapping(Path.GetFileName(Url));
-
-            byte[] buffer = new byte[4096];
-            while (true)
+            using (var webRes = req.GetResponse())
+            using (var res = webRes.GetResponseStream())
             {
-                int read = res.Read(buffer, 0, buffer.Length);
-                if (read == 0)
+                if (res == null)
+                    throw new Exception("Url returns no data");
+
+                response.ContentType = MimeMapping.GetMimeMapping(Path.GetFileName(Url));
+
+                byte[] buffer = new byte[4096];
+                while (true)
                 {
-                    break;
+                    int read = res.Read(buffer, 0, buffer.Length);
+                    if (read == 0)
+                    {
+                        break;
+                    }
+                    response.OutputStream.Write(buffer, 0, read);
                 }
-                response.OutputStream.Write(buffer, 0, read);
             }
 
             response.End();
