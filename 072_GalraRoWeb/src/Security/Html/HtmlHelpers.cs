@@ -43,8 +43,8 @@ namespace GalraRo.Web.Security.Html
 		public static bool UsuarioPermitidoAcao(this HtmlHelper htmlHelper, params string[] acoes)
 		{
 			var actionName = (string)htmlHelper.ViewContext.RouteData.Values["action"];
-			var method = htmlHelper.ViewContext.Controller.GetType().GetMethod(actionName);
-			var customAttributes = method.GetCustomAttributes(typeof(AuthorizeAttribute), true);
+			var methods = htmlHelper.ViewContext.Controller.GetType().GetMethods().Where(m => string.Equals(m.Name, actionName, StringComparison.OrdinalIgnoreCase));
+			var customAttributes = methods.SelectMany(m => m.GetCustomAttributes(typeof(AuthorizeAttribute), true)).ToArray();
 			if (customAttributes.Length == 0) return true;
 
 			var authorizeAttribute = customAttributes.FirstOrDefault() as AuthorizeAttribute;
