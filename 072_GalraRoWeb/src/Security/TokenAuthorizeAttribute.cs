@@ -20,7 +20,12 @@ namespace GalraRo.Web.Security
         {
             // The whole body is read as a string and parsed as dynamic JSON, so a missing token
             // property reads as null instead of throwing.
-            dynamic data = JsonConvert.DeserializeObject(actionContext.Request.Content.ReadAsStringAsync().Result);
+            dynamic data = null;
+            try {
+                data = JsonConvert.DeserializeObject(actionContext.Request.Content.ReadAsStringAsync().Result);
+            } catch (JsonException) {
+                data = null;
+            }
             if( data == null || data.token == null || String.IsNullOrEmpty(data.token.ToString()) ) {
                 // The query string is used only when the body has no non-empty token. Two "token"
                 // query keys make ToDictionary throw.
