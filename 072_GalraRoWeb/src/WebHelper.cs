@@ -159,7 +159,7 @@ namespace GalraRo.Web
 
             // Only top-level JSON properties are found; Value returns the primitive value of a
             // JValue.
-            return jsonParams != null && jsonParams[parameterName] != null ? jsonParams[parameterName].Value : null;
+            return jsonParams != null && jsonParams[parameterName] != null ? Convert.ToString(jsonParams[parameterName].Value, System.Globalization.CultureInfo.InvariantCulture) : null;
         }
     }
 }
