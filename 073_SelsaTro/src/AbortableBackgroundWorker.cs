@@ -20,6 +20,9 @@ namespace SelsaTro {
                     // block and end the pool thread.
                     Thread.ResetAbort();
                 }
+                finally {
+                    workerThread = null;
+                }
             }
         }
         public void Abort() {
