@@ -21,7 +21,7 @@ namespace SelsaTro.CasosDeUso.ArquivoDeConfiguracao
             {
                 // Dot-sourcing defines the script's functions in this runspace; the policy change
                 // applies only to this process.
-                powerShell.AddScript($"Set-ExecutionPolicy Bypass -Scope Process -Force; . {enderecoScriptConfiguracoes}", false).Invoke();
+                powerShell.AddScript($"Set-ExecutionPolicy Bypass -Scope Process -Force; . '{enderecoScriptConfiguracoes.Replace("'", "''")}'", false).Invoke();
                 
                 // Clears the dot-source command so the next Invoke runs only the save call.
                 powerShell.Commands.Clear();
@@ -31,7 +31,10 @@ namespace SelsaTro.CasosDeUso.ArquivoDeConfiguracao
                     .AddParameter("enderecoChavePublica", enderecoChavePublica)
                     .AddParameter("configuracoes", configuracoes)
                     .AddParameter("excluirArquivoLimpo", excluirArquivoLimpo);
+                powerShell.Streams.Error.Clear();
                 powerShell.Invoke();
+                if (powerShell.Streams.Error.Count > 0)
+                    throw new RuntimeException(powerShell.Streams.Error[0].ToString(), powerShell.Streams.Error[0].Exception);
             }
         }
     }
