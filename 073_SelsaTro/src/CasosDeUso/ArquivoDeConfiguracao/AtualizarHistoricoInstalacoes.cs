@@ -24,7 +24,7 @@ namespace SelsaTro.CasosDeUso.ArquivoDeConfiguracao
                 enderecoArquivoConfiguracao,
                 senha);
             
-            var historicoInstalacoes = (configuracoes.Properties["historicoInstalacoes"].Value as object[]);
+            var historicoInstalacoes = (configuracoes.Properties["historicoInstalacoes"]?.Value as object[]);
             
             // A missing or non-array history starts a new list rather than failing.
             var registros = historicoInstalacoes != null ?
@@ -33,7 +33,10 @@ namespace SelsaTro.CasosDeUso.ArquivoDeConfiguracao
                 
             registros.Add($"{DateTime.Now:yyyy-MM-dd-HH-mm}:{identificadorCommit}");
             
-            configuracoes.Properties["historicoInstalacoes"].Value = registros.ToArray();
+            if (configuracoes.Properties["historicoInstalacoes"] == null)
+                configuracoes.Properties.Add(new PSNoteProperty("historicoInstalacoes", registros.ToArray()));
+            else
+                configuracoes.Properties["historicoInstalacoes"].Value = registros.ToArray();
 
             new AlterarConfiguracoes().salvar(
                 enderecoArquivoConfiguracao, 
