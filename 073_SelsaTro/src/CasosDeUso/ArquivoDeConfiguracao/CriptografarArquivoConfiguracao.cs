@@ -17,10 +17,11 @@ namespace SelsaTro.CasosDeUso.ArquivoDeConfiguracao
             string enderecoChavePublica,
             bool excluirArquivoOriginal)
         {
+            bool houveErro = false;
             using (PowerShell powerShell = PowerShell.Create())
             {
                 // Each encryption gets a fresh runspace with the utilities dot-sourced again.
-                powerShell.AddScript($"Set-ExecutionPolicy Bypass -Scope Process -Force; . {enderecoScriptEncryptUtils}", false).Invoke();
+                powerShell.AddScript($"Set-ExecutionPolicy Bypass -Scope Process -Force; . '{enderecoScriptEncryptUtils.Replace("'", "''")}'", false).Invoke();
                 
                 powerShell.Commands.Clear();
                 powerShell.AddCommand("mu.criptografarArquivoConfiguracaoUsandoSenha")
@@ -29,12 +30,13 @@ namespace SelsaTro.CasosDeUso.ArquivoDeConfiguracao
                     .AddParameter("senha", senha)
                     .AddParameter("excluirArquivoLimpo", false);
                 powerShell.Invoke();
+                houveErro |= powerShell.HadErrors;
             }
             
             // The public-key copy is written in a separate runspace after the password copy.
             using (PowerShell powerShell = PowerShell.Create())
             {
-                powerShell.AddScript($"Set-ExecutionPolicy Bypass -Scope Process -Force; . {enderecoScriptEncryptUtils}", false).Invoke();
+                powerShell.AddScript($"Set-ExecutionPolicy Bypass -Scope Process -Force; . '{enderecoScriptEncryptUtils.Replace("'", "''")}'", false).Invoke();
                 
                 powerShell.Commands.Clear();
                 powerShell.AddCommand("mu.criptografarArquivoConfiguracaoUsandoChavePublica")
@@ -44,10 +46,11 @@ namespace SelsaTro.CasosDeUso.ArquivoDeConfiguracao
                     .AddParameter("senha", senha)
                     .AddParameter("excluirArquivoLimpo", false);
                 powerShell.Invoke();
+                houveErro |= powerShell.HadErrors;
             }
 
-            // The original is removed only after both encryption calls have returned.
-            if(excluirArquivoOriginal)
+            // The original is removed only after both encryption calls have returned without errors.
+            if(excluirArquivoOriginal && !houveErro)
                 File.Delete(enderecoArquivoConfiguracao);
         }
     }
