@@ -18,7 +18,7 @@ namespace SelsaTro.CasosDeUso
         public void Executar()
         {
             ConfiguracoesAtualizador config = new ConfiguracoesAtualizador();
-            PowerShell.Create().AddScript("Set-ExecutionPolicy Unrestricted").Invoke();
+            PowerShell.Create().AddScript("Set-ExecutionPolicy Unrestricted -Scope Process").Invoke();
             string enderecoScript = config.diretorioScriptsImplantacao() + "\\atualizacoes-configuracoes-padrao\\executarAcps.ps1";
             var powershellExecucao = PowerShell.Create()
                 .AddCommand(enderecoScript)
