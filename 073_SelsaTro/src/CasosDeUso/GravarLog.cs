@@ -17,7 +17,14 @@ namespace SelsaTro.CasosDeUso
             {
                 lock (LogToFileLock) //locking here
                 {
-                    File.AppendAllText(filePath, textToWrite);
+                    try
+                    {
+                        File.AppendAllText(filePath, textToWrite);
+                    }
+                    catch (Exception)
+                    {
+                        // log write failed; ignore so the process keeps running
+                    }
                 }
                 return;
             });
