@@ -21,8 +21,11 @@ namespace SelsaTro.CasosDeUso
                 UseShellExecute = false,
                 Arguments = "enterprise\\listarImagensETagsExistentes.js " + token
             });
+            var erros = processo.StandardError.ReadToEndAsync();
+            var saida = processo.StandardOutput.ReadToEnd();
             processo.WaitForExit();
-            return processo.StandardOutput.ReadToEnd();}
+            erros.Wait();
+            return saida;}
             )();
         }
     }
