@@ -27,11 +27,13 @@ namespace SelsaTro.CasosDeUso
                     Arguments = "lorlaVo\\listarImagensETagsExistentes.js " + token
                 });
                 
+                var erro = processo.StandardError.ReadToEndAsync();
+                var saida = processo.StandardOutput.ReadToEnd();
                 processo.WaitForExit();
                 
                 // Only standard output is returned; anything written to standard error is not
                 // included in the result.
-                return processo.StandardOutput.ReadToEnd();
+                return saida;
             })();
         }
     }
