@@ -27,11 +27,14 @@ namespace SelsaTro.CasosDeUso
                     Arguments = "microkafka\\listarImagensETagsExistentes.js " + token
                 });
                 
+                var leituraErro = processo.StandardError.ReadToEndAsync();
+                var saida = processo.StandardOutput.ReadToEnd();
                 processo.WaitForExit();
+                leituraErro.Wait();
                 
                 // Only standard output is returned; anything written to standard error is not
                 // included in the result.
-                return processo.StandardOutput.ReadToEnd();
+                return saida;
             })();
         }
     }
