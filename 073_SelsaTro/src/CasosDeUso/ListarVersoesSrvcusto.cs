@@ -25,11 +25,14 @@ namespace SelsaTro.CasosDeUso
                     Arguments = "fensaRa\\srvcusto\\listarImagensETagsExistentes.js "
                 });
                 
+                var erro = processo.StandardError.ReadToEndAsync();
+                var saida = processo.StandardOutput.ReadToEnd();
                 processo.WaitForExit();
+                erro.Wait();
                 
                 // Only standard output is returned; anything written to standard error is not
                 // included in the result.
-                return processo.StandardOutput.ReadToEnd();
+                return saida;
             })();
         }
     }
