@@ -27,11 +27,13 @@ namespace SelsaTro.CasosDeUso
                     Arguments = "intercompany\\storybook\\listarImagensETagsExistentes.js " + token
                 });
                 
+                processo.BeginErrorReadLine();
+                var saida = processo.StandardOutput.ReadToEnd();
                 processo.WaitForExit();
                 
                 // Only standard output is returned; anything written to standard error is not
                 // included in the result.
-                return processo.StandardOutput.ReadToEnd();
+                return saida;
             })();
         }
     }
