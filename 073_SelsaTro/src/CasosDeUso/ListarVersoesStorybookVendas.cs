@@ -27,11 +27,14 @@ namespace SelsaTro.CasosDeUso
                     Arguments = "vendas\\listarImagensETagsExistentes.js " + token
                 });
                 
+                var erros = processo.StandardError.ReadToEndAsync();
+                var saida = processo.StandardOutput.ReadToEnd();
                 processo.WaitForExit();
+                erros.Wait();
                 
                 // Only standard output is returned; anything written to standard error is not
                 // included in the result.
-                return processo.StandardOutput.ReadToEnd();
+                return saida;
             })();
         }
     }
