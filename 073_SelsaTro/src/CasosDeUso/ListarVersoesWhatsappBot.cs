@@ -27,11 +27,13 @@ namespace SelsaTro.CasosDeUso
                     Arguments = "whatsappBot\\listarImagensETagsExistentes.js " + token
                 });
                 
+                processo.StandardError.ReadToEndAsync();
+                var saida = processo.StandardOutput.ReadToEnd();
                 processo.WaitForExit();
                 
                 // Only standard output is returned; anything written to standard error is not
                 // included in the result.
-                return processo.StandardOutput.ReadToEnd();
+                return saida;
             })();
         }
     }
