@@ -180,6 +180,7 @@ namespace SelsaTro {
         }
 
         public void receberSenhaERedirecionar(string senha) {
+            SenhaArquivoConfiguracao = senha;
             content.Content = obterTelaPadrao(senha);
         }
 
@@ -230,8 +231,8 @@ namespace SelsaTro {
                         });
 
                     } catch(Exception ex) {
-                        // If any step throws, liberarEsperaBloqueante is never reached and the
-                        // waiting screen stays up.
+                        // If any step throws, the waiting screen is released here.
+                        Dispatcher.Invoke(this.liberarEsperaBloqueante);
                         GravarLog.LogToFile("Falha ao restaurar versão\n" + ObterStackTraceCompleta.Obter(ex));
                         MessageBox.Show("Falha ao restaurar versão. Contacte o suporte", "Erro", MessageBoxButton.OK, MessageBoxImage.Error);
                     }
