@@ -247,7 +247,7 @@ namespace SelsaTro.Views
             ((ConfiguracoesInstalacao.Properties["acessos"].Value as PSObject).Properties["banco"].Value as PSObject).Properties["usuario"].Value = usuarioBanco;
             ((ConfiguracoesInstalacao.Properties["acessos"].Value as PSObject).Properties["banco"].Value as PSObject).Properties["senha"].Value = senhaBanco != null ? senhaBanco.Pipe(CriptografiaSenha.Criptografar) : null;
             ((ConfiguracoesInstalacao.Properties["enderecos"].Value as PSObject).Properties["urlImagensProdutos"]).Value = urlImagens == "" ? "http://localhost/fotos/" : urlImagens;
-            ((ConfiguracoesInstalacao.Properties["servicos"].Value as PSObject).Properties["imagensProdutos"].Value as PSObject).Properties["diretorioAbsolutoInstalacao"].Value = caminhoBaseImagens == "" ? "c:\\inetpubs\\wwwroot\\fotos" : caminhoBaseImagens;
+            ((ConfiguracoesInstalacao.Properties["servicos"].Value as PSObject).Properties["imagensProdutos"].Value as PSObject).Properties["diretorioAbsolutoInstalacao"].Value = caminhoBaseImagens == "" ? "c:\\inetpub\\wwwroot\\fotos" : caminhoBaseImagens;
             ((ConfiguracoesInstalacao.Properties["acessos"].Value as PSObject).Properties["usuarioAdministrador"].Value as PSObject).Properties["usuario"].Value = usuarioSistema;
             ((ConfiguracoesInstalacao.Properties["acessos"].Value as PSObject).Properties["usuarioAdministrador"].Value as PSObject).Properties["senha"].Value = senhaSistema != null ? senhaSistema.Pipe(CriptografiaSenha.Criptografar) : null;
             ((ConfiguracoesInstalacao.Properties["enderecos"].Value as PSObject).Properties["ipHost"]).Value = enderecoIpHost;
