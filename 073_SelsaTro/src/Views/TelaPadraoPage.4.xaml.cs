@@ -31,7 +31,16 @@ namespace SelsaTro.Views
             // encrypted again. An empty box leaves the stored value untouched.
             if (!string.IsNullOrEmpty(txtKeyItau.Text))
             {
-                string textoKey = System.IO.File.ReadAllText(txtKeyItau.Text);
+                string textoKey;
+                try
+                {
+                    textoKey = System.IO.File.ReadAllText(txtKeyItau.Text);
+                }
+                catch (System.Exception ex)
+                {
+                    MessageBox.Show("Não foi possível ler o arquivo da chave: " + ex.Message);
+                    return;
+                }
                 byte[] textoComByte = Encoding.UTF8.GetBytes(textoKey);
                 // The UTF-8 bytes are zero-padded before encryption. The key file and the
                 // certificate each use their own AES key.
@@ -58,7 +67,16 @@ namespace SelsaTro.Views
             if (!string.IsNullOrEmpty(txtCrtItau.Text))
             {
 
-                string textoCrt = System.IO.File.ReadAllText(txtCrtItau.Text);
+                string textoCrt;
+                try
+                {
+                    textoCrt = System.IO.File.ReadAllText(txtCrtItau.Text);
+                }
+                catch (System.Exception ex)
+                {
+                    MessageBox.Show("Não foi possível ler o arquivo do certificado: " + ex.Message);
+                    return;
+                }
                 byte[] textoComByte = Encoding.UTF8.GetBytes(textoCrt);
                 byte[] textoComPadding = AplicarPaddingZero(textoComByte);
                 itauCrtCriptografado = AesGcmCrypto.Encrypt(textoComPadding, AppKeys.AesKeyItauCrt);
