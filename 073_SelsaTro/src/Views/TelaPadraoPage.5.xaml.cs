@@ -108,6 +108,8 @@ namespace SelsaTro.Views
         internal CheckBox chkAtivarEventHandlerEnterprise;
         internal TextBox txtHostMicrokafkaEnterpriseEventHandler;
         internal TextBox txtApiKeyWebHookLiquidacaoBoletoTecnoSpeed;
+        internal Button btnGerarApiKey;
+        internal Button btnExcluirApiKey;
         internal CheckBox chkAtivarReprocesamentoCustoMedioOnline;
         internal TextBox txtHoraReprocessamentoCustoMedioOnline;
         internal TextBox txtMinutoReprocessamentoCustoMedioOnline;
@@ -117,12 +119,14 @@ namespace SelsaTro.Views
         /// </summary>
         internal TextBox txtCrtItau;
         internal Button btnAdiconarCrtItau;
+        internal Button btnExcluirCrtItau;
         /// <summary>
         /// This box and txtKeymTLS share txtKey_TextChanged, so the handler serves both the Itau
         /// key and the mTLS key.
         /// </summary>
         internal TextBox txtKeyItau;
         internal Button btnAdiconarKeyItau;
+        internal Button btnExcluirKeyItau;
         internal Label lblAvisoServidorLinuxNaoConfiguradoApiEnterprise;
         internal TabItem tabLorlaVo;
         /// <summary>
@@ -224,8 +228,10 @@ namespace SelsaTro.Views
         internal TextBox txtNomeServidormTLS;
         internal TextBox txtCrtmTLS;
         internal Button btnAdiconarCrtmTLS;
+        internal Button btnExcluirCrtmTLS;
         internal TextBox txtKeymTLS;
         internal Button btnAdiconarKeymTLS;
+        internal Button btnExcluirKeymTLS;
         internal TabItem tabColetaDePreco;
         internal StackPanel stackPanelConteudoAbaColetaDePreco;
         internal CheckBox chkConfigurarColetaDePreco;
@@ -398,9 +404,9 @@ namespace SelsaTro.Views
             chkAtivarEventHandlerEnterprise = Criar<CheckBox>(nameof(chkAtivarEventHandlerEnterprise));
             txtHostMicrokafkaEnterpriseEventHandler = Criar<TextBox>(nameof(txtHostMicrokafkaEnterpriseEventHandler));
             txtApiKeyWebHookLiquidacaoBoletoTecnoSpeed = Criar<TextBox>(nameof(txtApiKeyWebHookLiquidacaoBoletoTecnoSpeed));
-            Button btnGerarApiKey = new Button();
+            btnGerarApiKey = Criar<Button>(nameof(btnGerarApiKey));
             btnGerarApiKey.Click += BtnGerarApiKey_Click;
-            Button btnExcluirApiKey = new Button();
+            btnExcluirApiKey = Criar<Button>(nameof(btnExcluirApiKey));
             btnExcluirApiKey.Click += BtnExcluirApiKey_Click;
             chkAtivarReprocesamentoCustoMedioOnline = Criar<CheckBox>(nameof(chkAtivarReprocesamentoCustoMedioOnline));
             txtHoraReprocessamentoCustoMedioOnline = Criar<TextBox>(nameof(txtHoraReprocessamentoCustoMedioOnline));
@@ -410,13 +416,13 @@ namespace SelsaTro.Views
             txtCrtItau.TextChanged += txtCrt_TextChanged_1;
             btnAdiconarCrtItau = Criar<Button>(nameof(btnAdiconarCrtItau));
             btnAdiconarCrtItau.Click += SelecionarCrtItau_Click;
-            Button btnExcluirCrtItau = new Button();
+            btnExcluirCrtItau = Criar<Button>(nameof(btnExcluirCrtItau));
             btnExcluirCrtItau.Click += ExcluirCrtItau_Click;
             txtKeyItau = Criar<TextBox>(nameof(txtKeyItau));
             txtKeyItau.TextChanged += txtKey_TextChanged;
             btnAdiconarKeyItau = Criar<Button>(nameof(btnAdiconarKeyItau));
             btnAdiconarKeyItau.Click += SelecionarKeyItau_Click;
-            Button btnExcluirKeyItau = new Button();
+            btnExcluirKeyItau = Criar<Button>(nameof(btnExcluirKeyItau));
             btnExcluirKeyItau.Click += ExcluirKeyItau_Click;
             lblAvisoServidorLinuxNaoConfiguradoApiEnterprise = Criar<Label>(nameof(lblAvisoServidorLinuxNaoConfiguradoApiEnterprise));
 
@@ -527,13 +533,13 @@ namespace SelsaTro.Views
             txtCrtmTLS.TextChanged += txtCrt_TextChanged_1;
             btnAdiconarCrtmTLS = Criar<Button>(nameof(btnAdiconarCrtmTLS));
             btnAdiconarCrtmTLS.Click += SelecionarCrtmTLS_Click;
-            Button btnExcluirCrtmTLS = new Button();
+            btnExcluirCrtmTLS = Criar<Button>(nameof(btnExcluirCrtmTLS));
             btnExcluirCrtmTLS.Click += ExcluirCrtmTLS_Click;
             txtKeymTLS = Criar<TextBox>(nameof(txtKeymTLS));
             txtKeymTLS.TextChanged += txtKey_TextChanged;
             btnAdiconarKeymTLS = Criar<Button>(nameof(btnAdiconarKeymTLS));
             btnAdiconarKeymTLS.Click += SelecionarKeymTLS_Click;
-            Button btnExcluirKeymTLS = new Button();
+            btnExcluirKeymTLS = Criar<Button>(nameof(btnExcluirKeymTLS));
             btnExcluirKeymTLS.Click += ExcluirKeymTLS_Click;
 
             tabColetaDePreco = Criar<TabItem>(nameof(tabColetaDePreco));
