@@ -187,10 +187,9 @@ namespace SelsaTro.Views
 			// agree.
 			chkUsarConexaoWSL.IsChecked = usarConexaoWSL;
 			// Cleanup is shown as on only when the profile enables it and the Linux server box is
-			// also checked. Either one being false or missing leaves it off. "servidorLinux" is
-			// read with plain "." here, so a profile that has "acessos" but no "servidorLinux"
-			// throws at this line.
-			chkConfigurarLimpezaImagensDocker.IsChecked = ((((ConfiguracoesInstalacao.Properties["acessos"]?.Value as PSObject)?.Properties["servidorLinux"].Value as PSObject)
+			// also checked. Either one being false or missing leaves it off. A profile that has
+			// "acessos" but no "servidorLinux" also leaves it off.
+			chkConfigurarLimpezaImagensDocker.IsChecked = ((((ConfiguracoesInstalacao.Properties["acessos"]?.Value as PSObject)?.Properties["servidorLinux"]?.Value as PSObject)
 				?.Properties["limpezaImagensDocker"]?.Value as PSObject)
 					?.Properties["configurar"]?.Value as bool? ?? false)
 						&& (chkConfigurarServidorLinux.IsChecked ?? false);
@@ -363,10 +362,10 @@ namespace SelsaTro.Views
 			chkConfigurarmTLSApiGateway.IsChecked = ((ConfiguracoesInstalacao.Properties["api-gateway"]
 					?.Value as PSObject)
 					.Properties["mtls"]?.Value as PSObject)
-						.Properties["configurar"]?.Value as bool?
+						?.Properties["configurar"]?.Value as bool?
 							?? false;
 			// The whole chain is null-tolerant, so a profile without mtls leaves these boxes null.
-			// The check box above uses plain "." and needs both api-gateway and mtls.
+			// The check box above needs api-gateway; a missing mtls leaves it false.
 			txtNomeServidormTLS.Text = ((ConfiguracoesInstalacao.Properties["api-gateway"]
 				?.Value as PSObject)
 				?.Properties?["mtls"]?.Value as PSObject)
