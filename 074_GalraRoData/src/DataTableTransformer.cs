@@ -58,10 +58,11 @@ namespace GalraRo.Data
 
                         // Same-typed columns are assigned directly; others go through
                         // Convert.ChangeType, which throws for types without IConvertible support.
-                        if (destinyProperty.PropertyType == dataTable.Columns[propMap].DataType)
+                        Type targetType = Nullable.GetUnderlyingType(destinyProperty.PropertyType) ?? destinyProperty.PropertyType;
+                        if (targetType == dataTable.Columns[propMap].DataType)
                             value = dataRow[propMap];
                         else
-                            value = Convert.ChangeType(dataRow[propMap], destinyProperty.PropertyType);
+                            value = Convert.ChangeType(dataRow[propMap], targetType);
 
                         destinyProperty.SetValue(destinyObject, value, null);
                     }
