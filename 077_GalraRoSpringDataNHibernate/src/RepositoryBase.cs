@@ -204,9 +204,8 @@ namespace GalraRo.Spring.Data.NHibernate
                 aliasOrigem = string.Format("A{0}", ++cont);
                 criteria.CreateAlias(aliasElemento, aliasOrigem);
 
-                // Replace changes every occurrence of the segment text, including any inside later
-                // segments.
-                pathField = pathField.Replace(aliasElemento, aliasOrigem);
+                // Only the leading segment text is rewritten; later segments are left as they are.
+                pathField = aliasOrigem + pathField.Substring(aliasElemento.Length);
 
             }
         }
@@ -278,11 +277,11 @@ namespace GalraRo.Spring.Data.NHibernate
             List<TEntity> result;
 
             // TransformList is used only when TEntity is neither T nor a direct subclass of T.
-            // Otherwise the list is cast, and the result is null if it is not a List<TEntity>.
+            // Otherwise the list is used as is, or its items are cast when it is not a List<TEntity>.
             if (typeof(T) != typeof(TEntity) && typeof(TEntity).BaseType != typeof(T))
                 result = collections.TransformList<TEntity>() as List<TEntity>;
             else
-                result = collections as List<TEntity>;
+                result = collections as List<TEntity> ?? collections.Cast<TEntity>().ToList();
 
             return new PageMessage<TEntity>(pageMessage.StartIndex, pageMessage.PageSize, pageMessage.RowsCount, result, pageMessage.ActualPage);
         }
