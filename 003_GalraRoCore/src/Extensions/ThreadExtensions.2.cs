@@ -38,6 +38,8 @@ namespace GalraRo.Core.Extensions
     public static void ForEachMultiThreading<T>(this List<T> collection, int maxItens, Action<T> action)
     {
       int count = collection.Count;
+      if (count == 0)
+        return;
       // Number of batches, rounded up: 10 items with maxItens 4 gives 3 batches of 4, 4 and 2.
       int countThread = maxItens > collection.Count ? 1 : (int)Math.Ceiling((decimal)count / maxItens);
 
