@@ -160,8 +160,14 @@ namespace GalraRo.Core.IO
         {
             if (Td.Impersonate(impersonationDomain, impersonationUser, impersonationPassword))
             {
-                Write(path, filename, stream);
-                Td.Undo();
+                try
+                {
+                    Write(path, filename, stream);
+                }
+                finally
+                {
+                    Td.Undo();
+                }
             }
             else
             {
@@ -196,8 +202,14 @@ namespace GalraRo.Core.IO
         {
             if (Td.Impersonate(impersonationDomain, impersonationUser, impersonationPassword))
             {
-                Write(path, filename, fileContent);
-                Td.Undo();
+                try
+                {
+                    Write(path, filename, fileContent);
+                }
+                finally
+                {
+                    Td.Undo();
+                }
             }
             else
             {
