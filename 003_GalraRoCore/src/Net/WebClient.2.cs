@@ -23,7 +23,8 @@ namespace GalraRo.Core.Net
         protected override WebRequest GetWebRequest(Uri address)
         {
             var request = base.GetWebRequest(address);
-            request.Timeout = Timeout;
+            if (Timeout != 0)
+                request.Timeout = Timeout;
             return request;
         }
     }
