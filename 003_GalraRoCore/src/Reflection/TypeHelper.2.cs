@@ -246,9 +246,8 @@ namespace GalraRo.Core.Reflection
 				{
 					if (requiredType.IsAssignableFrom(subType))
 						return true;
-					// The result of this nested check is discarded, so only the direct type
-					// arguments decide the answer.
-					IsExtends(subType, requiredType);
+					if (IsExtends(subType, requiredType))
+						return true;
 				}
 			}
 			else
