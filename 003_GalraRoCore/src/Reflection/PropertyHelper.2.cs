@@ -29,11 +29,14 @@ namespace GalraRo.Core.Reflection
 		/// </remarks>
 		public static Property GetProperty(object instance, string sufix, Dictionary<string, Property> propertyGraph = null)
 		{
-			// Dynamic objects are read as one member name without splitting on dots, and the
-			// result is wrapped without a PropertyInfo.
+			// Dynamic objects are read by the first name of the path, the rest of the path on its
+			// value; the result is wrapped without a PropertyInfo.
 			if (instance is IDynamicMetaObjectProvider)
 			{
-				var dynamicProperty = GetPropertyValue((IDynamicMetaObjectProvider)instance, sufix);
+				var dot = sufix?.IndexOf('.') ?? -1;
+				var dynamicProperty = GetPropertyValue((IDynamicMetaObjectProvider)instance, dot < 0 ? sufix : sufix.Substring(0, dot));
+				if (dot >= 0 && dynamicProperty != null)
+					return GetProperty(dynamicProperty, sufix.Substring(dot + 1), propertyGraph);
 				// A dynamic member holding null yields a property with a null value and type.
 				var type = dynamicProperty?.GetType();
 				return new Property
