@@ -142,7 +142,7 @@ namespace GalraRo.Core.Reflection
 
             var key = (propertyInfo.DeclaringType != null) ? propertyInfo.DeclaringType.Name + "." + property : property;
 
-            var graph = propertyGraph != null && propertyGraph.ContainsKey(key) ? propertyGraph[key] : null;
+            var graph = propertyGraph != null && propertyGraph.ContainsKey(key) && ReferenceEquals(propertyGraph[key].Source, instance) ? propertyGraph[key] : null;
             var member = graph?.Value ?? propertyInfo.GetValue(instance, null);
             propertyGraph = propertyGraph ?? new Dictionary<string, Property>();
             if (newSufix.Length > 0)
@@ -151,6 +151,7 @@ namespace GalraRo.Core.Reflection
                 {
                     Name = property,
                     PropertyInfo = propertyInfo,
+                    Source = instance,
                     Value = member,
                     Type = member?.GetType()
                 };
