@@ -320,9 +320,8 @@ namespace GalraRo.Core.Security.Credentials
             {
                 object realValue = null;
 
-                // The indexer throws KeyNotFoundException if AdditionalDataTypes exists but lacks
-                // this key.
-                var realType = AdditionalDataTypes?[item.Key];
+                // A key missing from AdditionalDataTypes has no recorded type.
+                var realType = AdditionalDataTypes != null && AdditionalDataTypes.TryGetValue(item.Key, out var storedType) ? storedType : null;
 
                 if (!string.IsNullOrEmpty(realType))
                 {
