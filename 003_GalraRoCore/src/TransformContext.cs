@@ -396,14 +396,13 @@ namespace GalraRo.Core
                         // nested objects, then string, nullable and plain conversions.
                         if (property2.Type.IsGenericType && genericTypes.Length > 0)
                         {
-                            // TransformDictionary is closed over the destination's key and value
-                            // types by reflection; the source value must implement IDictionary
-                            // with those same types.
+                            // TransformDictionary is closed over the source's key and value types
+                            // by reflection, and builds a dictionary of the destination's types.
                             if (property.PropertyType.GetGenericTypeDefinition() == typeof(Dictionary<,>))
                             {
                                 MethodInfo tempDictionaryMethod = typeof(TransformContext<T>).GetMethod("TransformDictionary", BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
 
-                                var tempDictionaryGeneric = tempDictionaryMethod.MakeGenericMethod(genericTypes);
+                                var tempDictionaryGeneric = tempDictionaryMethod.MakeGenericMethod(property2.Type.GetGenericArguments());
 
                                 var dictionary = tempDictionaryGeneric.Invoke(this, new[] { value, genericTypes, useMapAttribute, noMapValue, cache });
 
@@ -423,6 +422,10 @@ namespace GalraRo.Core
                         {
                             property.SetValue(newObject,TransformArrayToGenericList((object[])value,genericTypes[0],useMapAttribute,noMapValue,cache),null);
                         }
+                        else if (property.PropertyType.IsArray && property2.Type.IsGenericType && property.PropertyType.GetElementType().IsValueType)
+                        {
+                            property.SetValue(newObject, CopyToValueArray(value as IEnumerable, property.PropertyType.GetElementType()), null);
+                        }
                         else if (property.PropertyType.IsArray && property2.Type.IsGenericType)
                         {
                             property.SetValue(newObject, TransformListToArray(value as IEnumerable, property.PropertyType.GetElementType(), useMapAttribute, noMapValue, cache), null);
@@ -438,6 +441,10 @@ namespace GalraRo.Core
                             // Byte arrays are assigned by reference, so source and destination
                             // share the same array.
                             property.SetValue(newObject, value, null);
+                        }
+                        else if (property.PropertyType.IsArray && property2.Type.IsArray && property.PropertyType.GetElementType().IsValueType)
+                        {
+                            property.SetValue(newObject, CopyToValueArray((IEnumerable)value, property.PropertyType.GetElementType()), null);
                         }
                         else if (property.PropertyType.IsArray && property2.Type.IsArray)
                         {
@@ -520,7 +527,7 @@ namespace GalraRo.Core
             {
                 if (list[i] != null)
                 {
-                    listResulted[i] = Transform(list[i], objectType, null, useMapAttribute, noMapValue, cache);
+                    listResulted[i] = objectType == typeof(string) ? list[i] : Transform(list[i], objectType, null, useMapAttribute, noMapValue, cache);
                 }
             }
 
@@ -552,7 +559,7 @@ namespace GalraRo.Core
 
             for (int i = 0; i < arrayList.Length; i++)
             {
-                arrayResult[i] = Transform(arrayList[i], genericListType, null, useMapAttribute, noMapValue, cache);
+                arrayResult[i] = genericListType == typeof(string) ? arrayList[i] : Transform(arrayList[i], genericListType, null, useMapAttribute, noMapValue, cache);
             }
 
             return (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(genericListType), new object[] { arrayResult });
@@ -613,6 +620,18 @@ namespace GalraRo.Core
             }
 
             return destinyDictionary;
+        }
+
+        private Array CopyToValueArray(IEnumerable source, Type elementType)
+        {
+            var items = source.Cast<object>().ToList();
+            var newArray = Array.CreateInstance(elementType, items.Count);
+            for (var i = 0; i < items.Count; i++)
+            {
+                newArray.SetValue(items[i], i);
+            }
+
+            return newArray;
         }
 
         private object TransformInt32ArrayToInt32Array(Int32[] array)
