@@ -23,6 +23,13 @@ namespace GalraRo.Tests.Core
         }
 
         [Fact]
+        public void CPFOuCNPJComLetraNaoEValido()
+        {
+            Assert.False(CPFValidator.Validate("529.98O.247-25"));
+            Assert.False(CNPJValidator.Validate("11.222.3l3/0001-81"));
+        }
+
+        [Fact]
         public void ValorPorExtenso()
         {
             Assert.Equal("Um mil e duzentos e trinta e quatro reais e cinquenta e seis centavos", new CurrencyConverterPtBR().GetCurrencyInWords(1234.56m));
