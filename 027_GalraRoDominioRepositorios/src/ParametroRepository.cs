@@ -21,10 +21,9 @@ namespace GalraRo.Dominio.Repositorios
         #region IParametroRepository Members
 
         /// <summary>
-        /// The cache key holds only the name, not the company, branch or user, so the first value
-        /// read for a name is returned to every later caller until the cache is cleared.
+        /// The cache key holds the name plus the logged user's company, branch and user.
         /// </summary>
-        [CacheResult("ObterParametroCache", "'nomeInterno=' + #nomeInterno")]
+        [CacheResult("ObterParametroCache", "'nomeInterno=' + #nomeInterno + ((T(GalraRo.Security.UsuarioLogado).Current == null or T(GalraRo.Security.UsuarioLogado).Current.UserCredential == null) ? '' : (';empresa=' + T(GalraRo.Security.UsuarioLogado).Current.UserCredential.OidEmpresa + ';filial=' + T(GalraRo.Security.UsuarioLogado).Current.UserCredential.OidFilial + ';usuario=' + T(GalraRo.Security.UsuarioLogado).Current.UserCredential.OidUsuario))")]
         public string ObterParametro(string nomeInterno)
         {
             // Without a logged-in user or credential no scope can be resolved, so null is
