@@ -31,16 +31,16 @@ namespace GalraRo.Entidades.Produto.Preco
         ///<inheritdoc/>
         public override bool Equals(object obj)
         {
-            // Equality is hash equality; obj must not be null.
-            return GetHashCode() == obj.GetHashCode();
+            // Equal when product code and area code both match; any other object is not equal.
+            var outro = obj as ProdutoAreaVenda;
+            return outro != null && object.Equals(Produto.Codigo, outro.Produto.Codigo) && Codigo == outro.Codigo;
         }
 
         ///<inheritdoc/>
         public override int GetHashCode()
         {
-            // Concatenates product code and area code and parses it, e.g. "123" and 45 give 12345;
-            // Produto must be set.
-            return string.Format("{0}{1}", this.Produto.Codigo, Codigo).ToInt32();
+            // Combines the hashes of product code and area code; Produto must be set.
+            return unchecked((this.Produto.Codigo.GetHashCode() * 397) ^ Codigo.GetHashCode());
         }
         #endregion
     }
