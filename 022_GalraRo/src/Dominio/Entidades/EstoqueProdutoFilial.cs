@@ -15,8 +15,9 @@ namespace GalraRo.Dominio.Entidades
 
         public override bool Equals(object obj)
         {
-            // Same rule as AreaVenda: equal hash codes mean equal objects.
-            return obj != null && this.GetHashCode() == obj.GetHashCode();
+            // Equal when product code and branch code both match; any other object is not equal.
+            var outro = obj as EstoqueProdutoFilial;
+            return outro != null && object.Equals(this.Produto.Codigo, outro.Produto.Codigo) && object.Equals(this.CodigoFilial, outro.CodigoFilial);
         }
         public override int GetHashCode()
         {
