@@ -22,7 +22,7 @@ namespace GalraRo.Entidades.Venda.Orcamento
         [JsonProperty("oidcidade")]
         public int CodigoCidade { set { var nome = Cidade?.Nome; Cidade = new Cidade(value); if (nome != null) Cidade.Nome = nome; } }
         [JsonProperty("oidestado")]
-        public int CodigoEstado { set { Estado = Estado ?? new Estado(value); } }
+        public int CodigoEstado { set { var sigla = Estado?.Sigla; Estado = new Estado(value); if (sigla != null) Estado.Sigla = sigla; } }
         [JsonProperty("cor")]
         public new string Cor { get; set; }
         [JsonProperty("SelecionadoEntrega")]
