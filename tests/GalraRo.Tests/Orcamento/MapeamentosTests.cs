@@ -31,5 +31,17 @@ namespace GalraRo.Tests.Orcamento
             Assert.NotNull(configuracao.GetClassMapping(typeof(GalraRo.Dominio.Entidades.HistoricoPesquisa)));
             Assert.NotNull(configuracao.GetClassMapping(typeof(GalraRo.Orcamento.Dominio.Entidades.Orcamento.HistoricoPesquisa)));
         }
+
+        // 025 AreaVendaMap keys a sales area by area code plus product, so the entity's equality is its identity.
+        [Fact]
+        public void AreasDeVendaCujosCodigosSeJuntamNosMesmosDigitosSaoDistintas()
+        {
+            var area = new GalraRo.Dominio.Entidades.AreaVenda { Codigo = 3, Produto = new GalraRo.Dominio.Entidades.Produto { Codigo = "12" } };
+            var outra = new GalraRo.Dominio.Entidades.AreaVenda { Codigo = 23, Produto = new GalraRo.Dominio.Entidades.Produto { Codigo = "1" } };
+            var mesma = new GalraRo.Dominio.Entidades.AreaVenda { Codigo = 3, Produto = new GalraRo.Dominio.Entidades.Produto { Codigo = "12" } };
+
+            Assert.False(area.Equals(outra));
+            Assert.True(area.Equals(mesma));
+        }
     }
 }
