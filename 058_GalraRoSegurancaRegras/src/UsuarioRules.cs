@@ -25,16 +25,18 @@ namespace GalraRo.Seguranca.Regras
 		}
 		public UserCredential Autenticar(string usuario, string senha, string estacao)
 		{
-			FenixContext fenixContext = FenixSession.GetCurrent() ?? new FenixContext();
+			FenixContext sessaoAtual = FenixSession.GetCurrent();
+			FenixContext fenixContext = sessaoAtual ?? new FenixContext();
 			// A result of 0 means the login was refused; LogUsuario then holds the message shown
 			// to the caller.
 			int loginOK = fenixContext.FazerLoginUsuario(usuario, senha, estacao);
 			if (loginOK == 0)
 			{
 				string mensagemOn = fenixContext.LogUsuario;
-				// The context is disposed before throwing so a refused login leaves no open
-				// session behind.
-				fenixContext.Dispose();
+				// A context opened for this login is disposed before throwing, so a refused login
+				// leaves no open session behind; a current session context stays usable.
+				if (sessaoAtual == null)
+					fenixContext.Dispose();
 				throw new DomainLayerException(mensagemOn); 
 			}
 			// The session is registered before looking up the logged user, since that lookup reads
