@@ -55,8 +55,8 @@ namespace GalraRo.Venda.Regras.Orcamento
                 invokeContext.CallWithouException(i => i.cTipoEntrega = codigoTipoEntrega, i => iIndexItem);
                 itemOrcamento.DataMarcadaEntrega = invokeContext.Read(i => i.dEntregaMarcada, i => iIndexItem);
                 itemOrcamento.DataPrevisaoEntrega = invokeContext.Read(i => i.dPrevisaoEntrega, i => iIndexItem);
-                // The on-order flag is true only when the back-office result equals 1.
-                itemOrcamento.VendaSobEncomenda = invokeContext.Read(i => i.ObterEncomenda() == 1, i => iIndexItem);
+                // The on-order flag is true when the back-office result is above zero.
+                itemOrcamento.VendaSobEncomenda = invokeContext.Read(i => i.ObterEncomenda() > 0, i => iIndexItem);
 
                 // Totals are recalculated after the item change so the quote reflects the new
                 // values.
