@@ -21,7 +21,7 @@ namespace SelsaTro.CasosDeUso.ArquivoDeConfiguracao
             {
                 // Dot-sourcing defines the utility functions in this runspace; the policy change
                 // applies only to this process.
-                powerShell.AddScript($"Set-ExecutionPolicy Bypass -Scope Process -Force; . {enderecoScriptEncryptUtils}", false).Invoke();
+                powerShell.AddScript($"Set-ExecutionPolicy Bypass -Scope Process -Force; . '{enderecoScriptEncryptUtils.Replace("'", "''")}'", false).Invoke();
                 // Clears the dot-source command so the next Invoke runs only the decryption.
                 powerShell.Commands.Clear();
                 powerShell.AddCommand("mu.decriptografarArquivoConfiguracaoUsandoChavePrivada")
