@@ -26,7 +26,7 @@ namespace SelsaTro.CasosDeUso
             string enderecoChavePublica, string senha)
         {
             // Runs in its own instance before the script instance is created.
-            PowerShell.Create().AddScript("Set-ExecutionPolicy Unrestricted").Invoke();
+            PowerShell.Create().AddScript("Set-ExecutionPolicy Unrestricted -Scope Process").Invoke();
 
             using (PowerShell powerShell = PowerShell.Create())
             {
