@@ -70,6 +70,57 @@ namespace GalraRo.Tests.SelsaTro
         }
 
         [Fact]
+        public void ListarVersoesTerminaQuandoOScriptEscreveMuitoNaSaidaENoErro()
+        {
+            Directory.CreateDirectory(_configuracoes.diretorioScriptsImplantacao());
+            // This "node" writes 1 MB to standard output and 1 MB to standard error, more than a pipe holds.
+            var bin = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "selsatro-node-" + Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllText(Path.Combine(bin, "node"), "#!/bin/sh\nhead -c 1048576 /dev/zero | tr '\\0' e >&2\nhead -c 1048576 /dev/zero | tr '\\0' s\n");
+            Process.Start("chmod", "+x " + Path.Combine(bin, "node")).WaitForExit();
+            var path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + path);
+            try
+            {
+                var listagens = new Func<string>[] {
+                    () => new ListarVersoesIntercompany()._("senha"),
+                    () => new ListarVersoesReleaseWeb()._("senha"),
+                    () => new ListarVersoesEnterprise().Listar("senha")
+                };
+                foreach (var listar in listagens)
+                {
+                    var listagem = System.Threading.Tasks.Task.Run(listar);
+                    Assert.True(listagem.Wait(TimeSpan.FromSeconds(60)), "a listagem não terminou");
+                    Assert.Equal(new string('s', 1048576), listagem.Result);
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(bin, true);
+            }
+        }
+
+        [Fact]
+        public void LogQueNaoPodeSerGravadoNaoDerrubaOPrograma()
+        {
+            // On Linux the log's "c:\temp\..." path is a file name in the current folder; a folder
+            // of that name makes the write fail, as a missing c:\temp does on Windows.
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "selsatro-log-" + Guid.NewGuid().ToString("N"))).FullName;
+            Directory.CreateDirectory(Path.Combine(pasta, "c:\\temp\\SelsaTro." + DateTime.Now.ToString("yyyy-MM-dd") + ".log"));
+            var atual = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = pasta;
+            try
+            {
+                Assert.True(GravarLog.LogToFile("mensagem").Join(TimeSpan.FromSeconds(30)));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = atual;
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        [Fact]
         public void AtualizarConfiguracaoSemOArquivoOuSemOModeloFalha()
         {
             Directory.CreateDirectory(_configuracoes.diretorioScriptsImplantacao());
