@@ -32,10 +32,10 @@ namespace GalraRo.Entidades.Venda.Orcamento
 
         /// <summary>
         /// Carriage returns and form feeds are dropped and line feeds become "&lt;br&gt;" for HTML
-        /// display; a null value throws.
+        /// display; a null value stays null.
         /// </summary>
         [JsonProperty("mensagemusuario")]
-        public string MensagemUsuario { get => _mensagemUsuario; set => _mensagemUsuario = value.Replace('\r'.ToString(), string.Empty).Replace('\n'.ToString(), "<br>").Replace('\f'.ToString(), string.Empty); }
+        public string MensagemUsuario { get => _mensagemUsuario; set => _mensagemUsuario = value?.Replace('\r'.ToString(), string.Empty).Replace('\n'.ToString(), "<br>").Replace('\f'.ToString(), string.Empty); }
 
         [JsonProperty("modulo")]
         public string Modulo { get; set; }
