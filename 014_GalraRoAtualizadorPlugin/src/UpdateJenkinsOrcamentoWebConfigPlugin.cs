@@ -196,9 +196,9 @@ namespace GalraRo.Atualizador.Plugin
             }
 
             // A line is split on '\n' only, and at its first '='. Lines without '=' are ignored, and a
-            // repeated key makes ToDictionary throw, which ends the run in Execute's catch.
-            var originalProps = originalValue.Split('\n').Select(prop => prop.Split(new[] { '=' }, 2)).Where(arrProp => arrProp.Length == 2).ToDictionary(arrProp => arrProp[0], arrProp => arrProp[1]);
-            var newProps = newValue.Split('\n').Select(prop => prop.Split(new[] { '=' }, 2)).Where(arrProp => arrProp.Length == 2).ToDictionary(arrProp => arrProp[0], arrProp => arrProp[1]);
+            // repeated key keeps its last value.
+            var originalProps = originalValue.Split('\n').Select(prop => prop.Split(new[] { '=' }, 2)).Where(arrProp => arrProp.Length == 2).GroupBy(arrProp => arrProp[0]).ToDictionary(group => group.Key, group => group.Last()[1]);
+            var newProps = newValue.Split('\n').Select(prop => prop.Split(new[] { '=' }, 2)).Where(arrProp => arrProp.Length == 2).GroupBy(arrProp => arrProp[0]).ToDictionary(group => group.Key, group => group.Last()[1]);
 
             var sb = new StringBuilder();
 
