@@ -10,7 +10,8 @@ namespace GalraRo.Instalador.Entities.Actions
         public override void Execute()
         {
             var serviceController = new ServiceController(Name);
-            serviceController.Stop();
+            if (serviceController.Status != ServiceControllerStatus.Stopped && serviceController.Status != ServiceControllerStatus.StopPending)
+                serviceController.Stop();
 
             if (Wait)
             {
