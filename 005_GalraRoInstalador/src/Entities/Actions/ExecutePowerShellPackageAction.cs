@@ -32,7 +32,7 @@ namespace GalraRo.Instalador.Entities.Actions
             // PowerShell Standard (the served reference) has no RunspaceInvoke nor Pipeline: the
             // PowerShell class runs the same commands in this runspace.
             var invoker = PowerShell.Create(); invoker.Runspace = runspace;
-            invoker.AddScript("Set-ExecutionPolicy Unrestricted").Invoke();
+            invoker.AddScript("Set-ExecutionPolicy Unrestricted -Scope Process").Invoke();
 
             var pipelineObject = PowerShell.Create(); pipelineObject.Runspace = runspace;
 
