@@ -186,5 +186,28 @@ namespace GalraRo.Tests.Atualizador
                 config.Descendants("propertiesContent").Single().Value.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
             Assert.Equal("senha-da-loja", config.Descendants("EnvInjectPasswordEntry").Single().Element("value").Value);
         }
+
+        [Fact]
+        public void PluginDoJenkinsMantemAsPropriedadesComIgualNoValor()
+        {
+            var exe = Instalar("080_GalraRoAtualizadorWS", "GalraRo.Atualizador.WS.exe", "01:00:00");
+            var plugins = Directory.CreateDirectory(Path.Combine(_servico, "pacote-plugins")).FullName;
+            File.Copy(Path.Combine(Arvore, "014_GalraRoAtualizadorPlugin", "bin", "Debug", "GalraRo.Atualizador.Plugin.dll"), Path.Combine(plugins, "GalraRo.Atualizador.Plugin.dll"));
+            Publicar("GalraRo.Atualizador.Plugins", plugins);
+            const string config = "<project><customWorkspace>C:\\build\\OrcamentoWeb</customWorkspace><buildWrappers><EnvInjectBuildWrapper><info>" +
+                                  "<propertiesContent>{0}</propertiesContent></info></EnvInjectBuildWrapper></buildWrappers></project>";
+            var job = Directory.CreateDirectory(Path.Combine(_servico, "ProgramFiles", "Jenkins", "jobs", "orcamentoweb")).FullName;
+            File.WriteAllText(Path.Combine(job, "config.xml"), string.Format(config, "SERVIDOR=loja01\nCONEXAO=Server=loja01;Database=galraro_loja01"));
+            File.SetLastWriteTime(Path.Combine(job, "config.xml"), DateTime.Now.AddHours(-1));
+            var jenkins = Directory.CreateDirectory(Path.Combine(_servico, "pacote-jenkins")).FullName;
+            File.WriteAllText(Path.Combine(jenkins, "config.xml"), string.Format(config, "SERVIDOR=servidor\nCONEXAO=Server=servidor;Database=galraro\nVERSAO=2.0"));
+            File.SetLastWriteTime(Path.Combine(jenkins, "config.xml"), DateTime.Now);
+            Publicar("GalraRo.Atualizador.Plugins.UpdateJenkinsOrcamentoWebConfigPlugin", jenkins);
+
+            Rodar(exe, "", "Execução dos plugins finalizada", Path.Combine(_servico, "ProgramFiles"));
+
+            Assert.Equal(new[] { "SERVIDOR=loja01", "CONEXAO=Server=loja01;Database=galraro_loja01", "VERSAO=2.0" },
+                XDocument.Load(Path.Combine(job, "config.xml")).Descendants("propertiesContent").Single().Value.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+        }
     }
 }
