@@ -13,6 +13,7 @@ namespace GalraRo.Produto.Servicos
   /// signatures form the WCF contract, so clients must change with them.
   /// </summary>
   [ObjectMap("EstoqueService")]
+  [ServiceContract]
   public interface IEstoqueService
   {
     /// <summary>
