@@ -7,6 +7,7 @@ using System.ServiceModel;
 namespace GalraRo.Produto.Servicos
 {
     [ObjectMap("OfertaService")]
+    [ServiceContract]
     public interface IOfertaService
     {
         /// <summary>
