@@ -9,6 +9,7 @@ namespace GalraRo.Produto.Servicos
   /// Registered under "LoteService"; both operations take the same filter type.
   /// </summary>
   [ObjectMap("LoteService")]
+  [ServiceContract]
   public interface ILoteService
   {
     [OperationContract]
