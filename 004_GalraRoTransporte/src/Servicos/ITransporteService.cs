@@ -6,6 +6,7 @@ using GalraRo.Transporte.Contratos.ConhecimentoTransporte;
 namespace GalraRo.Transporte.Servicos
 {
     [ObjectMap("TransporteService")]
+    [ServiceContract]
     public interface ITransporteService
     {
         /// <summary>
