@@ -11,6 +11,7 @@ namespace GalraRo.Financeiro.Servicos.Parcelamento
     /// Mapped by the name given in ObjectMap, so renaming the interface does not change that key.
     /// </summary>
     [ObjectMap("FormaPagamentoService")]
+    [ServiceContract]
     public interface IFormaPagamentoService
     {
         [OperationContract]
