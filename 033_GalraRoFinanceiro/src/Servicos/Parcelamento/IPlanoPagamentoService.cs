@@ -7,6 +7,7 @@ using System.ServiceModel;
 namespace GalraRo.Financeiro.Servicos.Parcelamento
 {
     [ObjectMap("PlanoPagamentoService")]
+    [ServiceContract]
     public interface IPlanoPagamentoService
     {
         #region CarenciaParcelaPlanoPagamento
