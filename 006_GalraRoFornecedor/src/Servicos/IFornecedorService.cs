@@ -12,6 +12,7 @@ namespace GalraRo.Fornecedor.Servicos
     /// failures as that fault type. ObjectMap names this contract FornecedorService.
     /// </summary>
     [ObjectMap("FornecedorService")]
+    [ServiceContract]
     public interface IFornecedorService
     {
         [OperationContract]
