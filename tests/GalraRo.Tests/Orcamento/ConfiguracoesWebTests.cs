@@ -73,5 +73,17 @@ namespace GalraRo.Tests.Orcamento
             Assert.Contains($"\"Cor\": \"{cor}\"", configuracao);
             Assert.Contains("\"ExtensaoLogo\": \".png\"", configuracao);
         }
+
+        [Fact]
+        public async Task SalvarSemLogInNaoMudaACor()
+        {
+            var navegador = await Autenticar();
+            var cor = NovaCor();
+            await Salvar(navegador, cor, null);
+
+            await Salvar(Navegador(), "#ffffff", null);
+
+            Assert.Contains($"\"Cor\": \"{cor}\"", await Obter(navegador));
+        }
     }
 }

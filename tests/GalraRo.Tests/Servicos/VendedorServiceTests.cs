@@ -28,6 +28,12 @@ namespace GalraRo.Tests.Servicos
         }
 
         [Fact]
+        public void AutenticarNaoDevolveASenhaDoVendedor()
+        {
+            Assert.Null(Servico.Autenticar(new VendedorContract { SenhaVendedor = "1234" }).SenhaVendedor);
+        }
+
+        [Fact]
         public void ListasPorFilialSubordinadosERelacionados()
         {
             Assert.Equal(new[] { "Ana Souza", "Carla Mendes" }, Servico.ListarPorFilial("01").Select(v => v.Nome));
