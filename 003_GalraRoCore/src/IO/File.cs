@@ -1,12 +1,12 @@
 using System.IO;
 using GalraRo.Core.IO;
-using Td = GalraRo.Core.Security.Impersonation;
+using GalraRo.Core.Security;
 
 namespace GalraRo.Core.IO
 {
     /// <summary>
-    /// Static file helpers. The overloads taking domain, user and password call Td.Impersonate
-    /// first and Td.Undo afterwards.
+    /// Static file helpers. The overloads taking domain, user and password call Impersonation.Impersonate
+    /// first and Impersonation.Undo afterwards.
     /// </summary>
     public static class File
     {
@@ -46,10 +46,10 @@ namespace GalraRo.Core.IO
         /// </summary>
         public static void Delete(string impersonationDomain, string impersonationUser, string impersonationPassword, string path, string filename)
         {
-            if (Td.Impersonate(impersonationDomain, impersonationUser, impersonationPassword))
+            if (Impersonation.Impersonate(impersonationDomain, impersonationUser, impersonationPassword))
             {
                 Delete(path, filename);
-                Td.Undo();
+                Impersonation.Undo();
             }
         }
 
@@ -60,10 +60,10 @@ namespace GalraRo.Core.IO
         {
             byte[] arquivoEmBytes = null;
             
-            if (Td.Impersonate(domain, user, password))
+            if (Impersonation.Impersonate(domain, user, password))
             {
                 arquivoEmBytes = FileToByteArray(filePath);
-                Td.Undo();
+                Impersonation.Undo();
             }
             else
             {
@@ -138,7 +138,7 @@ namespace GalraRo.Core.IO
         {
             Stream stream = null;
 
-            if (Td.Impersonate(impersonationDomain, impersonationUser, impersonationPassword))
+            if (Impersonation.Impersonate(impersonationDomain, impersonationUser, impersonationPassword))
             {
                 try
                 {
@@ -146,7 +146,7 @@ namespace GalraRo.Core.IO
                 }
                 finally
                 {
-                    Td.Undo();
+                    Impersonation.Undo();
                 }
             }
 
@@ -158,7 +158,7 @@ namespace GalraRo.Core.IO
         /// </summary>
         public static void Write(string impersonationDomain, string impersonationUser, string impersonationPassword, string path, string filename, Stream stream)
         {
-            if (Td.Impersonate(impersonationDomain, impersonationUser, impersonationPassword))
+            if (Impersonation.Impersonate(impersonationDomain, impersonationUser, impersonationPassword))
             {
                 try
                 {
@@ -166,7 +166,7 @@ namespace GalraRo.Core.IO
                 }
                 finally
                 {
-                    Td.Undo();
+                    Impersonation.Undo();
                 }
             }
             else
@@ -200,7 +200,7 @@ namespace GalraRo.Core.IO
 
         public static void Write(string impersonationDomain, string impersonationUser, string impersonationPassword, string path, string filename, string fileContent)
         {
-            if (Td.Impersonate(impersonationDomain, impersonationUser, impersonationPassword))
+            if (Impersonation.Impersonate(impersonationDomain, impersonationUser, impersonationPassword))
             {
                 try
                 {
@@ -208,7 +208,7 @@ namespace GalraRo.Core.IO
                 }
                 finally
                 {
-                    Td.Undo();
+                    Impersonation.Undo();
                 }
             }
             else
