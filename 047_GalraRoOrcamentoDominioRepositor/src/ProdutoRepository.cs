@@ -15,12 +15,12 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
     using System.Linq;
     using Core;
     using GalraRo.Spring.Data;
-    using C = GalraRo.Comum.Contratos;
-    using D = GalraRo.Dominio.Entidades;
-    using R = GalraRo.Dominio.Repositorios;
+    using ComumContratos = GalraRo.Comum.Contratos;
+    using DominioEntidades = GalraRo.Dominio.Entidades;
+    using DominioRepositorios = GalraRo.Dominio.Repositorios;
     #endregion Usings
 
-    public class ProdutoRepository : RepositoryBase, IProdutoRepository, R.IProdutoRepository
+    public class ProdutoRepository : RepositoryBase, IProdutoRepository, DominioRepositorios.IProdutoRepository
     {
         #region Constantes
 
@@ -330,27 +330,27 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         // Both generations name this Spring object "ProdutoRepository": the 022 interface's callers
         // (025 HistoricoPesquisaRepository, 022 Produto) get 024's repository as this app builds it,
         // ProdutoOrcamentoRepository (045 IProdutoOrcamentoRepository extends that interface).
-        private static R.IProdutoRepository Dominio => ProdutoOrcamento.Repository;
-        D.Produto R.IProdutoRepository.Obter(string codigo) => Dominio.Obter(codigo);
-        PageMessage<D.Produto> R.IProdutoRepository.ListarProdutos(C.PesquisaProdutoContract pesquisa, Type tipoDestino) => Dominio.ListarProdutos(pesquisa, tipoDestino);
-        PageMessage<D.Estoque> R.IProdutoRepository.ConsultarEstoque(C.PesquisaEstoqueContract pesquisa) => Dominio.ConsultarEstoque(pesquisa);
-        PageMessage<D.Produto> R.IProdutoRepository.ConsultarAgregados(C.PesquisaProdutoContract pesquisa) => Dominio.ConsultarAgregados(pesquisa);
-        PageMessage<D.Produto> R.IProdutoRepository.ConsultarSimilares(C.PesquisaProdutoContract pesquisa) => Dominio.ConsultarSimilares(pesquisa);
-        PageMessage<D.ReservaProduto> R.IProdutoRepository.ConsultarReservasProduto(C.PesquisaProdutoContract pesquisa) => Dominio.ConsultarReservasProduto(pesquisa);
-        PageMessage<D.Classe> R.IProdutoRepository.PesquisarClasses(C.PesquisaPadraoContract pesquisa) => Dominio.PesquisarClasses(pesquisa);
-        IList<D.Classe> R.IProdutoRepository.ListarClasses() => Dominio.ListarClasses();
-        PageMessage<D.Fornecedor> R.IProdutoRepository.PesquisarFornecedor(C.PesquisaFornecedorContract pesquisa) => Dominio.PesquisarFornecedor(pesquisa);
-        PageMessage<D.PedidoFornecedor> R.IProdutoRepository.ConsultarPedidoFornecedor(C.PesquisaPedidoFornecedorContract pesquisa) => Dominio.ConsultarPedidoFornecedor(pesquisa);
-        PageMessage<D.PedidoCliente> R.IProdutoRepository.ConsultarPedidoCliente(C.PesquisaPedidoClienteContract pesquisa) => Dominio.ConsultarPedidoCliente(pesquisa);
-        double R.IProdutoRepository.ConsultarEstoqueDeposito(string codigoProduto, string codigoFilial) => Dominio.ConsultarEstoqueDeposito(codigoProduto, codigoFilial);
-        IList<D.SistemaTintometrico> R.IProdutoRepository.ConsultarSistemaTintometrico() => Dominio.ConsultarSistemaTintometrico();
-        IList<D.Disponibilidade> R.IProdutoRepository.ConsultarDisponibilidade() => Dominio.ConsultarDisponibilidade();
-        IList<D.ProdutoForaEstoque> R.IProdutoRepository.ListarProdutosForaEstoque() => Dominio.ListarProdutosForaEstoque();
-        D.Produto R.IProdutoRepository.ObterProdutoForaEstoque(string codigoProduto) => Dominio.ObterProdutoForaEstoque(codigoProduto);
-        C.PesquisarCorContract R.IProdutoRepository.ConsultarCores(C.PesquisarCorContract filtros) => Dominio.ConsultarCores(filtros);
-        IList<D.ImagemProduto> R.IProdutoRepository.ListarImagens(D.Produto produto, string codigoProduto) => Dominio.ListarImagens(produto, codigoProduto);
-        IList<D.ImagemProduto> R.IProdutoRepository.ListarImagens(string codigoProduto) => Dominio.ListarImagens(codigoProduto);
-        bool R.IProdutoRepository.ExisteImagem(string codigoProduto) => Dominio.ExisteImagem(codigoProduto);
+        private static DominioRepositorios.IProdutoRepository Dominio => ProdutoOrcamento.Repository;
+        DominioEntidades.Produto DominioRepositorios.IProdutoRepository.Obter(string codigo) => Dominio.Obter(codigo);
+        PageMessage<DominioEntidades.Produto> DominioRepositorios.IProdutoRepository.ListarProdutos(ComumContratos.PesquisaProdutoContract pesquisa, Type tipoDestino) => Dominio.ListarProdutos(pesquisa, tipoDestino);
+        PageMessage<DominioEntidades.Estoque> DominioRepositorios.IProdutoRepository.ConsultarEstoque(ComumContratos.PesquisaEstoqueContract pesquisa) => Dominio.ConsultarEstoque(pesquisa);
+        PageMessage<DominioEntidades.Produto> DominioRepositorios.IProdutoRepository.ConsultarAgregados(ComumContratos.PesquisaProdutoContract pesquisa) => Dominio.ConsultarAgregados(pesquisa);
+        PageMessage<DominioEntidades.Produto> DominioRepositorios.IProdutoRepository.ConsultarSimilares(ComumContratos.PesquisaProdutoContract pesquisa) => Dominio.ConsultarSimilares(pesquisa);
+        PageMessage<DominioEntidades.ReservaProduto> DominioRepositorios.IProdutoRepository.ConsultarReservasProduto(ComumContratos.PesquisaProdutoContract pesquisa) => Dominio.ConsultarReservasProduto(pesquisa);
+        PageMessage<DominioEntidades.Classe> DominioRepositorios.IProdutoRepository.PesquisarClasses(ComumContratos.PesquisaPadraoContract pesquisa) => Dominio.PesquisarClasses(pesquisa);
+        IList<DominioEntidades.Classe> DominioRepositorios.IProdutoRepository.ListarClasses() => Dominio.ListarClasses();
+        PageMessage<DominioEntidades.Fornecedor> DominioRepositorios.IProdutoRepository.PesquisarFornecedor(ComumContratos.PesquisaFornecedorContract pesquisa) => Dominio.PesquisarFornecedor(pesquisa);
+        PageMessage<DominioEntidades.PedidoFornecedor> DominioRepositorios.IProdutoRepository.ConsultarPedidoFornecedor(ComumContratos.PesquisaPedidoFornecedorContract pesquisa) => Dominio.ConsultarPedidoFornecedor(pesquisa);
+        PageMessage<DominioEntidades.PedidoCliente> DominioRepositorios.IProdutoRepository.ConsultarPedidoCliente(ComumContratos.PesquisaPedidoClienteContract pesquisa) => Dominio.ConsultarPedidoCliente(pesquisa);
+        double DominioRepositorios.IProdutoRepository.ConsultarEstoqueDeposito(string codigoProduto, string codigoFilial) => Dominio.ConsultarEstoqueDeposito(codigoProduto, codigoFilial);
+        IList<DominioEntidades.SistemaTintometrico> DominioRepositorios.IProdutoRepository.ConsultarSistemaTintometrico() => Dominio.ConsultarSistemaTintometrico();
+        IList<DominioEntidades.Disponibilidade> DominioRepositorios.IProdutoRepository.ConsultarDisponibilidade() => Dominio.ConsultarDisponibilidade();
+        IList<DominioEntidades.ProdutoForaEstoque> DominioRepositorios.IProdutoRepository.ListarProdutosForaEstoque() => Dominio.ListarProdutosForaEstoque();
+        DominioEntidades.Produto DominioRepositorios.IProdutoRepository.ObterProdutoForaEstoque(string codigoProduto) => Dominio.ObterProdutoForaEstoque(codigoProduto);
+        ComumContratos.PesquisarCorContract DominioRepositorios.IProdutoRepository.ConsultarCores(ComumContratos.PesquisarCorContract filtros) => Dominio.ConsultarCores(filtros);
+        IList<DominioEntidades.ImagemProduto> DominioRepositorios.IProdutoRepository.ListarImagens(DominioEntidades.Produto produto, string codigoProduto) => Dominio.ListarImagens(produto, codigoProduto);
+        IList<DominioEntidades.ImagemProduto> DominioRepositorios.IProdutoRepository.ListarImagens(string codigoProduto) => Dominio.ListarImagens(codigoProduto);
+        bool DominioRepositorios.IProdutoRepository.ExisteImagem(string codigoProduto) => Dominio.ExisteImagem(codigoProduto);
 
         #endregion
                
