@@ -58,9 +58,9 @@ namespace GalraRo.Produto.Repositorios
 
                 filtros.Legenda = contexto.Read(x => x.ObterLegendaColunaAuxililarCor());
 
-                var loui_retorno = contexto.List<CorProduto>((x, c) => x.ConsultarCor(filtros.CodigoCorFabricante, filtros.DescricaoCor), filtros.TamanhoPagina, filtros.NumeroPagina, true);
+                var paginaCores = contexto.List<CorProduto>((x, c) => x.ConsultarCor(filtros.CodigoCorFabricante, filtros.DescricaoCor), filtros.TamanhoPagina, filtros.NumeroPagina, true);
                 // A null page from the remote call stays null rather than becoming an empty page.
-                filtros.CoresProduto = loui_retorno == null ? null : loui_retorno.Transform<PageMessage<GalraRo.Produto.Contratos.CorProdutoContract>>();
+                filtros.CoresProduto = paginaCores == null ? null : paginaCores.Transform<PageMessage<GalraRo.Produto.Contratos.CorProdutoContract>>();
 
                 // The incoming filter object is mutated and returned, carrying both the legend and
                 // the colour page.
@@ -277,7 +277,7 @@ namespace GalraRo.Produto.Repositorios
         /// </summary>
         public Entidades.Produto.Produto ObterProdutoForaEstoque(string codigoProduto)
         {
-            Entidades.Produto.Produto loui_retorno = null;
+            Entidades.Produto.Produto produto = null;
 
             using (var contexto = new InvokeContext(FenixSession.GetCurrent(true), ConsultarProdutosForaEstoqueClasse, false))
             {
@@ -289,17 +289,17 @@ namespace GalraRo.Produto.Repositorios
                 
                 if (retorno != null)
                 {
-                    loui_retorno = new Entidades.Produto.Produto();
-                    loui_retorno.CodigoProduto = retorno.Codigo;
+                    produto = new Entidades.Produto.Produto();
+                    produto.CodigoProduto = retorno.Codigo;
                     // Referencia is filled with the code too, because the non-stock item exposes
                     // only a code.
-                    loui_retorno.Referencia = retorno.Codigo;
-                    loui_retorno.Descricao = retorno.Descricao;
-                    loui_retorno.Unidade1 = retorno.Unidade;
-                    loui_retorno.Preco = retorno.PrecoUnitario;
+                    produto.Referencia = retorno.Codigo;
+                    produto.Descricao = retorno.Descricao;
+                    produto.Unidade1 = retorno.Unidade;
+                    produto.Preco = retorno.PrecoUnitario;
                 }
 
-                return loui_retorno;
+                return produto;
             }
         }
 

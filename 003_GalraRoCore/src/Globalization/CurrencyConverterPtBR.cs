@@ -32,78 +32,78 @@ namespace GalraRo.Core.Globalization
             // Indexed by the three-digit group: billions, millions, thousands, then units.
             String[] escala = { " bilhões", " milhões", " mil", "" };
             String[] escalaSingular = { " bilhão", " milhão", " mil", "" };
-            String qualMoeda = "";
+            String porExtenso = "";
 
-            string wrtl;
+            string valorEmCentavos;
             string numeroAssociado;
             // The amount in centavos, padded to 14 digits: 12 for the integer part in four groups
             // of three, then 2 for cents. For example, 1234.56 becomes "00000000123456".
-            wrtl = Convert.ToInt64(Decimal.Truncate(valor * 100m)).ToString().PadLeft(14, '0');
+            valorEmCentavos = Convert.ToInt64(Decimal.Truncate(valor * 100m)).ToString().PadLeft(14, '0');
 
-            if (Int64.Parse(wrtl.Substring(0, 12)) > 0)
+            if (Int64.Parse(valorEmCentavos.Substring(0, 12)) > 0)
             {
                 for (int i = 0; i < 4; i += 1)
                 {
-                    numeroAssociado = wrtl.Substring(i * 3, 3);
+                    numeroAssociado = valorEmCentavos.Substring(i * 3, 3);
                     if (int.Parse(numeroAssociado) != 0)
                     {
                         // Exactly 100 is "cem", not "cento".
                         if (int.Parse(numeroAssociado.Substring(0, 3)) == 100)
-                            qualMoeda = qualMoeda + " e cem";
+                            porExtenso = porExtenso + " e cem";
                         else
                         {
-                            qualMoeda = qualMoeda + centena[int.Parse(numeroAssociado.Substring(0, 1))];
+                            porExtenso = porExtenso + centena[int.Parse(numeroAssociado.Substring(0, 1))];
                             // Eleven to nineteen have their own words. Other values combine tens
                             // and units; for example, group 215 gives " e duzentos e quinze".
                             if ((int.Parse(numeroAssociado.Substring(1, 2)) > 10) & (int.Parse(numeroAssociado.Substring(1, 2)) < 20))
-                                qualMoeda = qualMoeda + dezenaDe11a19[int.Parse(numeroAssociado.Substring(2, 1))];
+                                porExtenso = porExtenso + dezenaDe11a19[int.Parse(numeroAssociado.Substring(2, 1))];
                             else
                             {
-                                qualMoeda = qualMoeda + dezena[int.Parse(numeroAssociado.Substring(1, 1))];
-                                qualMoeda = qualMoeda + unidade[int.Parse(numeroAssociado.Substring(2, 1))];
+                                porExtenso = porExtenso + dezena[int.Parse(numeroAssociado.Substring(1, 1))];
+                                porExtenso = porExtenso + unidade[int.Parse(numeroAssociado.Substring(2, 1))];
                             }
                         }
                         // A group equal to 1 takes the singular scale, so 1000000 gives " e um
                         // milhão".
                         if (int.Parse(numeroAssociado) > 1)
-                            qualMoeda = qualMoeda + escala[i];
+                            porExtenso = porExtenso + escala[i];
                         else
-                            qualMoeda = qualMoeda + escalaSingular[i];
+                            porExtenso = porExtenso + escalaSingular[i];
                     }
                 }
                 // "real" is used only when the whole integer part is exactly 1.
-                if (Int64.Parse(wrtl.Substring(0, 12)) > 1)
-                    qualMoeda = qualMoeda + " reais";
+                if (Int64.Parse(valorEmCentavos.Substring(0, 12)) > 1)
+                    porExtenso = porExtenso + " reais";
                 else
-                    qualMoeda = qualMoeda + " real";
+                    porExtenso = porExtenso + " real";
             }
 
             // The last two digits are the centavos.
-            numeroAssociado = wrtl.Substring(12, 2);
+            numeroAssociado = valorEmCentavos.Substring(12, 2);
             if (int.Parse(numeroAssociado) > 0)
             {
                 if (int.Parse(numeroAssociado.Substring(0, 2)) > 10 && int.Parse(numeroAssociado.Substring(0, 2)) < 20)
-                    qualMoeda = qualMoeda + dezenaDe11a19[int.Parse(numeroAssociado.Substring(1, 1))];
+                    porExtenso = porExtenso + dezenaDe11a19[int.Parse(numeroAssociado.Substring(1, 1))];
                 else
                 {
-                    qualMoeda = qualMoeda + dezena[int.Parse(numeroAssociado.Substring(0, 1))];
-                    qualMoeda = qualMoeda + unidade[int.Parse(numeroAssociado.Substring(1, 1))];
+                    porExtenso = porExtenso + dezena[int.Parse(numeroAssociado.Substring(0, 1))];
+                    porExtenso = porExtenso + unidade[int.Parse(numeroAssociado.Substring(1, 1))];
                 }
 
                 if (int.Parse(numeroAssociado) > 1)
-                    qualMoeda = qualMoeda + " centavos";
+                    porExtenso = porExtenso + " centavos";
                 else
-                    qualMoeda = qualMoeda + " centavo";
+                    porExtenso = porExtenso + " centavo";
             }
 
             // Substring(3,1) skips the first " e " and capitalizes the next letter, so " e dois
             // reais" becomes "Dois reais". Zero gives "Nada".
-            if (qualMoeda != "")
-                qualMoeda = qualMoeda.Substring(3, 1).ToUpper() + qualMoeda.Substring(4);
+            if (porExtenso != "")
+                porExtenso = porExtenso.Substring(3, 1).ToUpper() + porExtenso.Substring(4);
             else
-                qualMoeda = "Nada";
+                porExtenso = "Nada";
 
-            return qualMoeda;
+            return porExtenso;
         }
     }
 }
