@@ -144,7 +144,7 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
                 // whatever adquirirQuantidadeTotal is.
                 if (GalraRo.Spring.Data.DomainBase<GalraRo.Dominio.Entidades.Parametro, GalraRo.Dominio.Repositorios.IParametroRepository, GalraRo.Dominio.Regras.IParametroRules>.Repository.ObterParametro("TRATAR_VENDAS_SOB_ENCOMENDA", true) != "1")
                 {
-                    invoke.Call<dynamic>(i => i.DefinirEncomenda((int)1), i => proxyItemOrcamento);
+                    invoke.Call<dynamic>(i => i.DefinirEncomenda(1), i => proxyItemOrcamento);
                 }  
 
                 this.AtualizarTotaisOrcamento(orcamento);

@@ -186,7 +186,7 @@ namespace GalraRo.Dominio.Entidades
 
         public virtual string QuantidadeMinimaVendaFormatado
         {
-            get { return !QuantidadeMinimaVenda.HasValue ? (string)null : ((double)QuantidadeMinimaVenda).ToString("N2"); }
+            get { return !QuantidadeMinimaVenda.HasValue ? null : ((double)QuantidadeMinimaVenda).ToString("N2"); }
         }
 
         public virtual double ComissaoVenda { get; set; }
