@@ -48,8 +48,7 @@ namespace GalraRo.Core
             var exec = new FluentExecution<T>();
             Context.Current.TransformBuilder = exec.Transformer;
             var methods = new FluentExecutionMethods<T>(exec);
-            var result = methods.List(action);
-            return result;
+            return methods.List(action);
         }
 
         public static FluentExecutionMethods<T> SetTransform(Func<object, T> action)

@@ -49,8 +49,7 @@ namespace GalraRo.Core
         {
             var transformContext = new TransformContext<T>(source);
             transformContext.UseMapAttribute = usarMapAtributos;
-            var result = transformContext.Transform();
-            return result;
+            return transformContext.Transform();
         }
 
         /* Método de extensão para executar a transformação do objeto origem para o objeto destino existente, baseado nos

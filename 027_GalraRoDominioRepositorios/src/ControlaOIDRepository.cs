@@ -27,9 +27,7 @@ namespace GalraRo.Dominio.Repositorios
             // the table is expected to hold one row.
             ISQLQuery query = Session.CreateSQLQuery("Update CONTROLAOID set ULTIMOOID=ULTIMOOID+1; Select ULTIMOOID from CONTROLAOID");
 
-            int novoOID = query.UniqueResult<int>();
-
-            return novoOID;
+            return query.UniqueResult<int>();
         }
 
         #endregion

@@ -48,9 +48,7 @@ namespace GalraRo.Fiscal.Repositorios
 
             // Take(1) keeps SingleOrDefault from throwing when several rows share the NCM; null is
             // returned when nothing matches.
-            var result = query.Take(1).SingleOrDefault<string>();
-
-            return result;
+            return query.Take(1).SingleOrDefault<string>();
         }
     }
 }

@@ -114,9 +114,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
             if (result == null || result.Entities == null || !result.Entities.Any())
                 return null;
 
-            var produto = result.Entities.FirstOrDefault();
-
-            return produto;
+            return result.Entities.FirstOrDefault();
         }
 
         public PageMessage<Produto> PesquisarProdutos(PesquisaProdutoContract pesquisa)
@@ -260,8 +258,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
                 // The technical text is stored as ten fixed slices. They are joined in order and
                 // only trailing whitespace is removed, so any padding inside the text is kept.
                 // Only the first returned record is used.
-                var result = (resultJson[0].Texto01 + resultJson[0].Texto02 + resultJson[0].Texto03 + resultJson[0].Texto04 + resultJson[0].Texto05 + resultJson[0].Texto06 + resultJson[0].Texto07 + resultJson[0].Texto08 + resultJson[0].Texto09 + resultJson[0].Texto10).TrimEnd();
-                return result;
+                return (resultJson[0].Texto01 + resultJson[0].Texto02 + resultJson[0].Texto03 + resultJson[0].Texto04 + resultJson[0].Texto05 + resultJson[0].Texto06 + resultJson[0].Texto07 + resultJson[0].Texto08 + resultJson[0].Texto09 + resultJson[0].Texto10).TrimEnd();
             }
             else
             {
@@ -287,8 +284,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
             {
                 // Only the first record's quantity is returned. Any other records in the reply are
                 // ignored. An empty or null reply yields 0.
-                var result = resultJson[0].Quantidade;
-                return result;
+                return resultJson[0].Quantidade;
             }
             else
             {

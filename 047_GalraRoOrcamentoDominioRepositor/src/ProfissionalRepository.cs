@@ -24,8 +24,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
             {
                 // Only the name filter reaches the external query; page size and number select the
                 // page.
-                var retorno = c.List<Profissional>((o, ctx) => o.ObterListaDeProfissionais(filtros.Nome), filtros.TamanhoPagina, filtros.NumeroPagina, true);
-                return retorno;
+                return c.List<Profissional>((o, ctx) => o.ObterListaDeProfissionais(filtros.Nome), filtros.TamanhoPagina, filtros.NumeroPagina, true);
             }
         }
     }

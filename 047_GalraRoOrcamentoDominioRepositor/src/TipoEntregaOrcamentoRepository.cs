@@ -16,8 +16,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
             {
                 // The filters supply only page size and page number; no other filter reaches the
                 // query.
-                var retorno = context.List<TipoEntregaOrcamento>((o, ctx) => o.ObterListaCargaPorTipoEntrega(), filtros.TamanhoPagina, filtros.NumeroPagina, true);
-                return retorno;
+                return context.List<TipoEntregaOrcamento>((o, ctx) => o.ObterListaCargaPorTipoEntrega(), filtros.TamanhoPagina, filtros.NumeroPagina, true);
             }
         }
     }

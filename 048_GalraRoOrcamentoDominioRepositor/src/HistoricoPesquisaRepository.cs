@@ -56,9 +56,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.NH
             {
                 return 0;
             }
-            int idFiltro = pesquisa.Id;
-            
-            return idFiltro;
+            return pesquisa.Id;
         }
 
         /// <summary>

@@ -43,8 +43,7 @@ namespace GalraRo.Produto.Repositorios
         {
             using (var contexto = new InvokeContext(FenixSession.GetCurrent(true), ConsultarAgregadosClasse, false))
             {
-                var retorno = contexto.List<ProdutoAgregado>((x, c) => x.ConsultaAgregados(pesquisa.Codigo), pesquisa.TamanhoPagina, pesquisa.NumeroPagina, true);
-                return retorno;
+                return contexto.List<ProdutoAgregado>((x, c) => x.ConsultaAgregados(pesquisa.Codigo), pesquisa.TamanhoPagina, pesquisa.NumeroPagina, true);
             }
         }
 
@@ -148,8 +147,7 @@ namespace GalraRo.Produto.Repositorios
         {
             using (var contexto = new InvokeContext(FenixSession.GetCurrent(true), ConsultarSimilaresClasse, false))
             {
-                var retorno = contexto.List<ProdutoSimilar>((x, c) => x.ConsultaSimilares(pesquisa.Codigo), pesquisa.TamanhoPagina, pesquisa.NumeroPagina, true);
-                return retorno;
+                return contexto.List<ProdutoSimilar>((x, c) => x.ConsultaSimilares(pesquisa.Codigo), pesquisa.TamanhoPagina, pesquisa.NumeroPagina, true);
             }
         }
 
@@ -165,9 +163,7 @@ namespace GalraRo.Produto.Repositorios
                 // Consultar takes no arguments.
                 contexto.Call(x => x.cTipoConsulta = "3", true, false, null, true);
 
-                var retorno = contexto.Execute<List<SistemaTintometrico>>((x, c) => x.Consultar(), true, true);
-
-                return retorno;
+                return contexto.Execute<List<SistemaTintometrico>>((x, c) => x.Consultar(), true, true);
             }
         }
 
@@ -252,9 +248,7 @@ namespace GalraRo.Produto.Repositorios
         {
             using (var contexto = new InvokeContext(FenixSession.GetCurrent(true), ConsultarProdutosForaEstoqueClasse, false))
             {
-                var retorno = contexto.Execute<List<ProdutoForaEstoque>>((x, c) => x.Consultar(), true, true);
-
-                return retorno;
+                return contexto.Execute<List<ProdutoForaEstoque>>((x, c) => x.Consultar(), true, true);
             }
             
         }
@@ -307,8 +301,7 @@ namespace GalraRo.Produto.Repositorios
         {
             using (var contexto = new InvokeContext(FenixSession.GetCurrent(true), ConsultarClasseProdutoClasse, false))
             {
-                var retorno = contexto.List<Entidades.Produto.Classe>((x, c) => x.Pesquisar(), pesquisa.TamanhoPagina, pesquisa.NumeroPagina, true);
-                return retorno;
+                return contexto.List<Entidades.Produto.Classe>((x, c) => x.Pesquisar(), pesquisa.TamanhoPagina, pesquisa.NumeroPagina, true);
             }
         }
 

@@ -28,9 +28,7 @@ namespace GalraRo.Produto.Servicos
         public double ConsultarEstoqueDeposito(string codigoProduto, string codigoFilial)
         {
 
-            var retorno = DomainBase<Entidades.Produto.Produto, Repositorios.Produto.IProdutoRepository, Regras.Produto.IProdutoRules>.Repository.ConsultarEstoqueDeposito(codigoProduto, codigoFilial);
-
-            return retorno;
+            return DomainBase<Entidades.Produto.Produto, Repositorios.Produto.IProdutoRepository, Regras.Produto.IProdutoRules>.Repository.ConsultarEstoqueDeposito(codigoProduto, codigoFilial);
         }
 
         public Data.Pagging.PageMessage<ReservaProdutoContract> ConsultarReservasProduto(FiltrosListarProdutosContract pesquisa)

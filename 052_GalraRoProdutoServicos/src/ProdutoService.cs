@@ -448,8 +448,7 @@ namespace GalraRo.Produto.Servicos
         /// </summary>
         public string ObterUltimoCodigoCadastrado()
         {
-            var code = Repository.PesquisarUltimoCodigo();
-            return code;
+            return Repository.PesquisarUltimoCodigo();
         }
     }
 }

@@ -180,9 +180,7 @@ namespace GalraRo.Venda.Repositorios
         {
             Pedido pedidoAlias = null;
             // SingleOrDefault returns null when the number does not exist.
-            var pedido = Session.QueryOver(() => pedidoAlias).Where(() => pedidoAlias.Numero == numeroPedido).SingleOrDefault();
-
-            return pedido;
+            return Session.QueryOver(() => pedidoAlias).Where(() => pedidoAlias.Numero == numeroPedido).SingleOrDefault();
         }
     }
 }

@@ -1090,8 +1090,7 @@ namespace GalraRo.Venda.Servicos
         public string ObterPedidoCompraCliente(string identificadorOrcamento)
         {
             var orcamento = Entidades.Venda.Orcamento.Orcamento.Obter(identificadorOrcamento);
-            var numPedidoCompraCliente = Spring.Data.DomainBase<Entidades.Venda.Orcamento.Orcamento, IOrcamentoRepository, IOrcamentoRules>.Rules.ObterPedidoCompraCliente(orcamento);
-            return numPedidoCompraCliente;
+            return Spring.Data.DomainBase<Entidades.Venda.Orcamento.Orcamento, IOrcamentoRepository, IOrcamentoRules>.Rules.ObterPedidoCompraCliente(orcamento);
         }
         
         public ResumoOrcamentoContract ObterResumoOrcamento(string identificadorOrcamento)

@@ -105,8 +105,7 @@ namespace GalraRo.Venda.Servicos
             orcamento?.VerificarProdutosRepetidos(produtos?.Entities);
             #endregion
 
-            var result = produtos?.Transform<PageMessage<GalraRo.Produto.Contratos.ProdutoContract>>();
-            return result;
+            return produtos?.Transform<PageMessage<GalraRo.Produto.Contratos.ProdutoContract>>();
         }
 
         /// <summary>

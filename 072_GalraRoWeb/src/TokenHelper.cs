@@ -24,9 +24,7 @@ namespace GalraRo.Web
 
                 var serialized = MachineKey.Unprotect(encrypted, typeof(TokenHelper).FullName);
 
-                var result = serialized.FromByteArrayToObject<T>();
-
-                return result;
+                return serialized.FromByteArrayToObject<T>();
             }
             catch (Exception)
             {

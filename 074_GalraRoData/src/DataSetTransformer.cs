@@ -23,9 +23,7 @@ namespace GalraRo.Data
             if (dataSet == null || dataSet.Tables.Count == 0)
                 return null;
 
-            object destinyObject = TypeHelper.GetInstance(destinyType);
-
-            return destinyObject;
+            return TypeHelper.GetInstance(destinyType);
         }
     }
 }

@@ -132,8 +132,7 @@ namespace GalraRo.Core.Enums
       foreach (var attr in fieldInfoArray.Select(field => AttributeHelper.GetAttribute<StringValueAttribute>(field)).Where(attr => attr != null))
         myEnumList.Add(new { Description = attr.Description, Value = attr.Value });
 
-      IList list = myEnumList;
-      return list;
+      return myEnumList;
     }
 
     #endregion Static Methods

@@ -34,9 +34,7 @@ namespace GalraRo.Core.Globalization
         }
       }
 
-      List<string> sortedList = sCountryList.OrderBy(c => c).ToList();
-
-      return sortedList;
+      return sCountryList.OrderBy(c => c).ToList();
     }
   }
 }

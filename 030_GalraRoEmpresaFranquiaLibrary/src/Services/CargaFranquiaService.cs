@@ -243,8 +243,7 @@ namespace GalraRo.Empresa.Franquia.Library.Services
         private bool VerificaDeserialize(string result)
         {
             var convertionService = new ConvertionService();
-            var retorno = convertionService.VerificaDeserialize(result);
-            return retorno;
+            return convertionService.VerificaDeserialize(result);
         }
 
         private IList<UnidadeMedidaContract> ObterUnidades(string token)

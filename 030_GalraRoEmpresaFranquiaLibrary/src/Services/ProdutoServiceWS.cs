@@ -66,8 +66,7 @@ namespace Galraro.Empresa.Franquia.Library.Services
 
             // If nothing is found, Entities is null and the lifted sum is null. Because null > 0
             // is false, an unknown product reports no stock.
-            var estoqueExiste = estoques?.Entities?.Sum(e => e.QuantidadeDisponivel) > 0;
-            return estoqueExiste;
+            return estoques?.Entities?.Sum(e => e.QuantidadeDisponivel) > 0;
         }
 
         public string AtualizarProduto(GalraRo.Produto.Contratos.ProdutoContract novoProduto)

@@ -34,9 +34,7 @@ namespace GalraRo.Orcamento.Web.Controllers
             Response.ContentType = "text/css";
             var template = System.IO.File.ReadAllText(Server.MapPath("/Content/estiloLogo.css"));
 
-            var final = Razor.Parse(template, ConfiguracaoFilial);
-
-            return final;
+            return Razor.Parse(template, ConfiguracaoFilial);
         }
 
         public ActionResult BrowserNaoSuportado()

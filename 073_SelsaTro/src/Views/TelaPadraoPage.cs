@@ -117,8 +117,7 @@ namespace SelsaTro.Views
 
             try
             {
-                var subdominio = endereco.Substring(endereco.IndexOf(".") + 1, endereco.Length - endereco.IndexOf(".") - 1);
-                return subdominio;
+                return endereco.Substring(endereco.IndexOf(".") + 1, endereco.Length - endereco.IndexOf(".") - 1);
             }
             catch (ArgumentOutOfRangeException)
             {

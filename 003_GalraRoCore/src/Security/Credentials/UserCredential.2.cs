@@ -275,9 +275,7 @@ namespace GalraRo.Core.Security.Credentials
             var raw = Convert.FromBase64String(data);
 
             var json = Encoding.UTF8.GetString(raw);
-            var user = JsonConvert.DeserializeObject<UserCredential>(json);
-
-            return user;
+            return JsonConvert.DeserializeObject<UserCredential>(json);
         }
 
         /// <summary>
@@ -300,9 +298,7 @@ namespace GalraRo.Core.Security.Credentials
 
             // The stored text is JSON, so a string value comes back with its quotes removed only
             // because it is deserialized here.
-            var result = JsonConvert.DeserializeObject<T>(value);
-
-            return result;
+            return JsonConvert.DeserializeObject<T>(value);
         }
 
         /// <summary>

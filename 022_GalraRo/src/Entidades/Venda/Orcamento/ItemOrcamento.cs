@@ -422,8 +422,7 @@ namespace GalraRo.Entidades.Venda.Orcamento {
         }
 
         public string ObterDescricaoTemporaria(Orcamento orcamento, ItemOrcamento itemOrcamento) {
-            var retorno = Rules.ObterDescricaoTemporaria(orcamento, itemOrcamento);
-            return retorno;
+            return Rules.ObterDescricaoTemporaria(orcamento, itemOrcamento);
         }
 
         public ItemOrcamento SetTipoEntrega(string codigoTipoEntrega) {

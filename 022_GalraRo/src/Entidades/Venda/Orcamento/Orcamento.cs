@@ -554,8 +554,7 @@ namespace GalraRo.Entidades.Venda.Orcamento
 
         public static Orcamento Criar(int oidFilial, string codigoVendedor)
         {
-            var orcamento = Rules.IniciarOrcamento(oidFilial, codigoVendedor);
-            return orcamento;
+            return Rules.IniciarOrcamento(oidFilial, codigoVendedor);
         }
 
         public void DefinirAutorizado(GalraRo.Orcamento.Comum.Contratos.DefinirAutorizadoEntradaContract definirAutorizado)
