@@ -17,9 +17,9 @@ run=${GALRARO_ATUALIZADOR_RUN:-/tmp/galraro-atualizador}
 mkdir -p "$run/pacotes" "$run/servico"
 run=$(cd "$run" && pwd)
 remoteHost="http://127.0.0.1:$porta/"
-ws=080_GalraRoAtualizadorWS/bin/Debug
-[ -f "$ws/GalraRo.Atualizador.WS.exe" ] && [ -f 013_GalraRoAtualizadorConsole/bin/Debug/GalraRo.Atualizador.Console.exe ] &&
-  [ -f 014_GalraRoAtualizadorPlugin/bin/Debug/GalraRo.Atualizador.Plugin.dll ] || {
+ws=GalraRo.Atualizador.WS/bin/Debug
+[ -f "$ws/GalraRo.Atualizador.WS.exe" ] && [ -f GalraRo.Atualizador.Console/bin/Debug/GalraRo.Atualizador.Console.exe ] &&
+  [ -f GalraRo.Atualizador.Plugin/bin/Debug/GalraRo.Atualizador.Plugin.dll ] || {
   echo "O atualizador não está compilado (veja o README)." >&2; exit 1; }
 
 GALRARO_ATUALIZADOR_RUN=$run ./stop-atualizador.sh >/dev/null 2>&1 || true
@@ -32,10 +32,10 @@ pacote() {
   rm -rf "$run/pacote" && cp -r "$2" "$run/pacote" && apontar "$run/pacote/$1.exe.config"
   rm -f "$run/pacotes/$1.zip" && (cd "$run/pacote" && zip -qr "$run/pacotes/$1.zip" .) && rm -rf "$run/pacote"
 }
-pacote GalraRo.Atualizador.Console 013_GalraRoAtualizadorConsole/bin/Debug
+pacote GalraRo.Atualizador.Console GalraRo.Atualizador.Console/bin/Debug
 pacote GalraRo.Atualizador.WS "$ws"
 rm -f "$run/pacotes/GalraRo.Atualizador.Plugins.zip"
-zip -qj "$run/pacotes/GalraRo.Atualizador.Plugins.zip" 014_GalraRoAtualizadorPlugin/bin/Debug/GalraRo.Atualizador.Plugin.dll
+zip -qj "$run/pacotes/GalraRo.Atualizador.Plugins.zip" GalraRo.Atualizador.Plugin/bin/Debug/GalraRo.Atualizador.Plugin.dll
 
 # nginx on 127.0.0.1, serving the package folder.
 cat >"$run/nginx.conf" <<CONF

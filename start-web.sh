@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts the quote web app (049) on this machine: PostgreSQL (Debian's cluster "main", with the role
-# and database of Web.config), its schema and seed (049_GalraRoOrcamentoWeb/App_Data/*.sql, applied
+# and database of Web.config), its schema and seed (GalraRo.Orcamento.Web/App_Data/*.sql, applied
 # again on every start), Mono's FastCGI server on the built site, and nginx on 127.0.0.1.
 # Build the site first (README). Settings: GALRARO_PORT (nginx, default 8080), GALRARO_FASTCGI_PORT
 # (default 9080), GALRARO_SITE (the site folder, default 049's), GALRARO_RUN (logs and pid files,
@@ -10,9 +10,9 @@ cd "$(dirname "$0")"
 
 porta=${GALRARO_PORT:-8080}
 porta_fastcgi=${GALRARO_FASTCGI_PORT:-9080}
-site=$(cd "${GALRARO_SITE:-049_GalraRoOrcamentoWeb}" && pwd)
+site=$(cd "${GALRARO_SITE:-GalraRo.Orcamento.Web}" && pwd)
 run=${GALRARO_RUN:-/tmp/galraro-web}
-sql=049_GalraRoOrcamentoWeb/App_Data
+sql=GalraRo.Orcamento.Web/App_Data
 
 [ -f "$site/Global.asax" ] && ls "$site"/bin/*.dll >/dev/null 2>&1 || {
   echo "O site não está compilado em $site/bin (veja o README)." >&2; exit 1; }

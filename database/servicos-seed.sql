@@ -1,5 +1,5 @@
 -- A small seed for the service layer: the rows its jobs read, one section per folder (a folder brought
--- in later appends its section). Consistent with the quote web app's seed (049_GalraRoOrcamentoWeb/
+-- in later appends its section). Consistent with the quote web app's seed (GalraRo.Orcamento.Web/
 -- App_Data/seed.sql) and the Fenix stand-in's data file (stubs/Fenix/fenix-dados.json): the same
 -- branches, users, groups and salespeople, by the same OIDs and codes. Rows that already exist are
 -- left as they are, so it is safe to apply again.

@@ -1,7 +1,7 @@
 -- Schema of the service layer (the enterprise folders) on PostgreSQL: the tables of the NHibernate
 -- maps that examples/Servicos/App.config's session factory loads, as NHibernate's SchemaExport prints
 -- them with the PostgreSQL dialect, without foreign keys, one section per folder (a folder brought in
--- later appends its section). Same database as the quote web app (049_GalraRoOrcamentoWeb/App_Data/
+-- later appends its section). Same database as the quote web app (GalraRo.Orcamento.Web/App_Data/
 -- schema.sql): the tables both create are "create table if not exists", and the columns the maps of
 -- this generation add to them are added after ("alter table ... add column if not exists"), so
 -- either file may be applied first. Names written in Table("X") go unquoted; the maps without

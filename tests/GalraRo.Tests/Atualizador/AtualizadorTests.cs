@@ -112,7 +112,7 @@ namespace GalraRo.Tests.Atualizador
         [Fact]
         public void ConsoleBaixaOPacoteDoServicoNovoSoDeNovoQuandoMudaNoServidor()
         {
-            var exe = Instalar("013_GalraRoAtualizadorConsole", "GalraRo.Atualizador.Console.exe");
+            var exe = Instalar("GalraRo.Atualizador.Console", "GalraRo.Atualizador.Console.exe");
             var pacote = Directory.CreateDirectory(Path.Combine(_servico, "pacote-ws")).FullName;
             File.WriteAllText(Path.Combine(pacote, "GalraRo.Atualizador.WS.exe"), "ws");
             Publicar("GalraRo.Atualizador.WS", pacote);
@@ -131,7 +131,7 @@ namespace GalraRo.Tests.Atualizador
         [Fact]
         public void ConsoleDeleteServiceFilesExcluiOsArquivosDaLista()
         {
-            var exe = Instalar("013_GalraRoAtualizadorConsole", "GalraRo.Atualizador.Console.exe");
+            var exe = Instalar("GalraRo.Atualizador.Console", "GalraRo.Atualizador.Console.exe");
             var a = Path.Combine(_servico, "a.dll");
             var b = Path.Combine(_servico, "b dir.dll");
             File.WriteAllText(a, "a");
@@ -146,7 +146,7 @@ namespace GalraRo.Tests.Atualizador
         [Fact]
         public void PluginsJobRodaOsPluginsDoPacotePorPrioridade()
         {
-            var exe = Instalar("080_GalraRoAtualizadorWS", "GalraRo.Atualizador.WS.exe", "01:00:00");
+            var exe = Instalar("GalraRo.Atualizador.WS", "GalraRo.Atualizador.WS.exe", "01:00:00");
             var pacote = Directory.CreateDirectory(Path.Combine(_servico, "pacote-plugins")).FullName;
             var ordem = Path.Combine(_servico, "ordem.txt");
             var plugin = "public class {0} : GalraRo.Atualizador.Comum.IPlugin {{ public int Priority {{ get {{ return {1}; }} }} " +
@@ -165,9 +165,9 @@ namespace GalraRo.Tests.Atualizador
         [Fact]
         public void PluginDoJenkinsJuntaAsPropriedadesESenhasDoJobInstaladoNoConfigDoPacote()
         {
-            var exe = Instalar("080_GalraRoAtualizadorWS", "GalraRo.Atualizador.WS.exe", "01:00:00");
+            var exe = Instalar("GalraRo.Atualizador.WS", "GalraRo.Atualizador.WS.exe", "01:00:00");
             var plugins = Directory.CreateDirectory(Path.Combine(_servico, "pacote-plugins")).FullName;
-            File.Copy(Path.Combine(Arvore, "014_GalraRoAtualizadorPlugin", "bin", "Debug", "GalraRo.Atualizador.Plugin.dll"), Path.Combine(plugins, "GalraRo.Atualizador.Plugin.dll"));
+            File.Copy(Path.Combine(Arvore, "GalraRo.Atualizador.Plugin", "bin", "Debug", "GalraRo.Atualizador.Plugin.dll"), Path.Combine(plugins, "GalraRo.Atualizador.Plugin.dll"));
             Publicar("GalraRo.Atualizador.Plugins", plugins);
             var dados = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Atualizador");
             var job = Directory.CreateDirectory(Path.Combine(_servico, "ProgramFiles", "Jenkins", "jobs", "orcamentoweb")).FullName;
@@ -190,9 +190,9 @@ namespace GalraRo.Tests.Atualizador
         [Fact]
         public void PluginDoJenkinsMantemAsPropriedadesComIgualNoValor()
         {
-            var exe = Instalar("080_GalraRoAtualizadorWS", "GalraRo.Atualizador.WS.exe", "01:00:00");
+            var exe = Instalar("GalraRo.Atualizador.WS", "GalraRo.Atualizador.WS.exe", "01:00:00");
             var plugins = Directory.CreateDirectory(Path.Combine(_servico, "pacote-plugins")).FullName;
-            File.Copy(Path.Combine(Arvore, "014_GalraRoAtualizadorPlugin", "bin", "Debug", "GalraRo.Atualizador.Plugin.dll"), Path.Combine(plugins, "GalraRo.Atualizador.Plugin.dll"));
+            File.Copy(Path.Combine(Arvore, "GalraRo.Atualizador.Plugin", "bin", "Debug", "GalraRo.Atualizador.Plugin.dll"), Path.Combine(plugins, "GalraRo.Atualizador.Plugin.dll"));
             Publicar("GalraRo.Atualizador.Plugins", plugins);
             const string config = "<project><customWorkspace>C:\\build\\OrcamentoWeb</customWorkspace><buildWrappers><EnvInjectBuildWrapper><info>" +
                                   "<propertiesContent>{0}</propertiesContent></info></EnvInjectBuildWrapper></buildWrappers></project>";
