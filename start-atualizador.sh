@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
-# Starts the updater (012-015, 080) on this machine: the package server, nginx serving the zips of a
-# folder on 127.0.0.1, and the update service GalraRo.Atualizador (080), which under Mono runs as a
+# Starts the updater (GalraRo.Atualizador.Jobs, GalraRo.Atualizador.Console, GalraRo.Atualizador.Plugin, GalraRo.Atualizador.Utils, GalraRo.Atualizador.WS) on this machine: the package server, nginx serving the zips of a
+# folder on 127.0.0.1, and the update service GalraRo.Atualizador (GalraRo.Atualizador.WS), which under Mono runs as a
 # console process, installed in a folder of its own, its BasePath (downloads/, packages/).
 # Build first (README). On each start it packs the built console, service and plugins anew as the
 # packages GalraRo.Atualizador.Console, GalraRo.Atualizador.WS and GalraRo.Atualizador.Plugins, with
@@ -32,7 +32,7 @@ pacote() {
   rm -rf "$run/pacote" && cp -r "$2" "$run/pacote" && apontar "$run/pacote/$1.exe.config"
   rm -f "$run/pacotes/$1.zip" && (cd "$run/pacote" && zip -qr "$run/pacotes/$1.zip" .) && rm -rf "$run/pacote"
 }
-pacote GalraRo.Atualizador.Console GalraRo.Atualizador.Console/bin/Debug
+pacote GalraRo.Atualizador.Console/bin/Debug
 pacote GalraRo.Atualizador.WS "$ws"
 rm -f "$run/pacotes/GalraRo.Atualizador.Plugins.zip"
 zip -qj "$run/pacotes/GalraRo.Atualizador.Plugins.zip" GalraRo.Atualizador.Plugin/bin/Debug/GalraRo.Atualizador.Plugin.dll

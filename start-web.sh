@@ -1,9 +1,9 @@
 #!/usr/bin/env bash
-# Starts the quote web app (049) on this machine: PostgreSQL (Debian's cluster "main", with the role
+# Starts the quote web app (GalraRo.Orcamento.Web) on this machine: PostgreSQL (Debian's cluster "main", with the role
 # and database of Web.config), its schema and seed (GalraRo.Orcamento.Web/App_Data/*.sql, applied
 # again on every start), Mono's FastCGI server on the built site, and nginx on 127.0.0.1.
 # Build the site first (README). Settings: GALRARO_PORT (nginx, default 8080), GALRARO_FASTCGI_PORT
-# (default 9080), GALRARO_SITE (the site folder, default 049's), GALRARO_RUN (logs and pid files,
+# (default 9080), GALRARO_SITE (the site folder, default GalraRo.Orcamento.Web's), GALRARO_RUN (logs and pid files,
 # default /tmp/galraro-web). stop-web.sh stops it.
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -36,7 +36,7 @@ PGPASSWORD=galraro PGOPTIONS="-c client_min_messages=warning" \
 ./stop-web.sh >/dev/null 2>&1 || true
 
 
-# Mono's FastCGI server on the site, working in the run folder (062 DBProviderFactory writes a file
+# Mono's FastCGI server on the site, working in the run folder (GalraRo.Spring.Data DBProviderFactory writes a file
 # in the current folder).
 (cd "$run" && exec nohup fastcgi-mono-server4 --applications=/:"$site" --socket=tcp:127.0.0.1:"$porta_fastcgi" \
   --logfile="$run/fastcgi.log" --loglevels=Standard >"$run/fastcgi.out" 2>&1) &

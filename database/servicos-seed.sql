@@ -4,7 +4,7 @@
 -- branches, users, groups and salespeople, by the same OIDs and codes. Rows that already exist are
 -- left as they are, so it is safe to apply again.
 
--- 027: the users and groups of the stand-in (USUARIO, their name and superior in ITEM, the
+-- GalraRo.Dominio.Repositorios: the users and groups of the stand-in (USUARIO, their name and superior in ITEM, the
 -- administrator flag in web.Usuario). Groups 30 (Vendas) and 31 (Gerência) are under the root (1).
 
 insert into USUARIO (OID, RESCOPO) values
@@ -29,7 +29,7 @@ insert into web.Usuario (CodigoUsuario, Administrador) values
     (22, true)
 on conflict do nothing;
 
--- 060: the quote module's functionalities and actions (action 4, "Consultar", belongs to every
+-- GalraRo.Seguranca.Repositorios: the quote module's functionalities and actions (action 4, "Consultar", belongs to every
 -- functionality), the permissions of user 20 and of its main group 30, a grid and its columns.
 
 insert into web."Modulo" (Codigo, Nome, NomeApresentacao, Descricao) values
@@ -78,7 +78,7 @@ select setval(pg_get_serial_sequence('web."Acao"', 'codigo'), greatest(4, (selec
 select setval(pg_get_serial_sequence('web."Grid"', 'codigo'), greatest(1, (select max(Codigo) from web."Grid")));
 select setval(pg_get_serial_sequence('web."ColunaGrid"', 'codigo'), greatest(3, (select max(Codigo) from web."ColunaGrid")));
 
--- 032: the stand-in's branches and their look (as 049's seed).
+-- GalraRo.Empresa.Repositorios: the stand-in's branches and their look (as GalraRo.Orcamento.Web's seed).
 
 insert into FILIALCAD (OID, FILIAL, NOME) values
     (8, '01', 'Loja Centro'),
@@ -94,7 +94,7 @@ insert into web.ConfiguracaoFilial (CodigoFilial, Cor, ExtensaoLogo) values
     ('90', '#5d4037', null)
 on conflict do nothing;
 
--- 070: the stand-in's salespeople; Ana Souza manages the other two.
+-- GalraRo.Vendedor.Repositorios: the stand-in's salespeople; Ana Souza manages the other two.
 
 insert into VENDEDOCAD (CODVEND, NOME, SENHAVEN, CODGER) values
     ('000101', 'Ana Souza', '1234', null),
@@ -102,7 +102,7 @@ insert into VENDEDOCAD (CODVEND, NOME, SENHAVEN, CODGER) values
     ('000103', 'Carla Mendes', '4321', '000101')
 on conflict do nothing;
 
--- 017-020, 021/026-028, 041: the OID counter (new items, people and classifications take OIDs from
+-- GalraRo.Cliente, GalraRo.Cliente.Regras, GalraRo.Cliente.Repositorios, GalraRo.Cliente.Servicos, GalraRo.Comum/GalraRo.Dominio.Repositorios.Fenix, GalraRo.Dominio.Repositorios, GalraRo.Dominio.Servicos, GalraRo.Fornecedor.Servicos: the OID counter (new items, people and classifications take OIDs from
 -- 900000 on); the people's categories (2121 clients, 2125 suppliers) and the client categories (the
 -- descendants of 2121 that ListarCategorias lists);
 -- the general parameters (category under item 2023, value on item 1) that the client, address and
@@ -220,10 +220,10 @@ insert into web.TemplateRelatorioAcao (CodigoTemplate, CodigoAcao, Padrao) value
     (16201, 1, true)
 on conflict do nothing;
 
--- 019/067: the stand-in's clients as CLIENTE_R (CID 45 a person, 46 a company); the activities of a
+-- GalraRo.Cliente.Repositorios/GalraRo.Venda.Repositorios: the stand-in's clients as CLIENTE_R (CID 45 a person, 46 a company); the activities of a
 -- contact and two contacts of client 1001 with Ana Souza (one read); the credit limit history of 1001
 -- (type '1', Normal); client 1002's purchase: order 16501 awaiting invoicing (SITVEN '1'), sold on
--- 10/10/2026, two items of 049's products 1001 and 1002.
+-- 10/10/2026, two items of GalraRo.Orcamento.Web's products 1001 and 1002.
 
 insert into CLIENTE_R (OID, NOME, RAZAOSOCIAL, IDENTIFICADOR, CID) values
     (1001, 'MARIA APARECIDA DA SILVA', 'MARIA APARECIDA DA SILVA', '529.982.247-25', 45),
@@ -272,7 +272,7 @@ insert into CONCORRENTE_V (OID, NOME, UTILIZAR_CONCORRENTE_POR_CLASSIFICACAO) va
     (16803, 'HOME CENTER SUL', 'N')
 on conflict do nothing;
 
--- 070's salespeople load only with their person (RPESSOA: their contacts, Comunicacoes, are keyed by
+-- GalraRo.Vendedor.Repositorios's salespeople load only with their person (RPESSOA: their contacts, Comunicacoes, are keyed by
 -- it), which the rows above leave empty: people 16701-16703, on ITEM and PESSOA.
 
 insert into ITEM (OID, NOME) values
@@ -291,7 +291,7 @@ update VENDEDOCAD set RPESSOA = 16701 where CODVEND = '000101' and RPESSOA is nu
 update VENDEDOCAD set RPESSOA = 16702 where CODVEND = '000102' and RPESSOA is null;
 update VENDEDOCAD set RPESSOA = 16703 where CODVEND = '000103' and RPESSOA is null;
 
--- 070 AlterarSenha: a salesperson of the database only (not in the stand-in), Diego Rocha, whose password
+-- GalraRo.Vendedor.Repositorios AlterarSenha: a salesperson of the database only (not in the stand-in), Diego Rocha, whose password
 -- the tests change (VENDEDOCAD, each new one also in its history, CONTROLESENHAVENDEDOR), so the others
 -- keep theirs.
 
@@ -299,7 +299,7 @@ insert into ITEM (OID, NOME) values (16704, 'Diego Rocha') on conflict do nothin
 insert into PESSOA (OID, IDENTIFICADOR, RAZAOSOCIAL) values (16704, null, 'Diego Rocha') on conflict do nothing;
 insert into VENDEDOCAD (CODVEND, NOME, SENHAVEN, RPESSOA) values ('000104', 'Diego Rocha', '8765', 16704) on conflict do nothing;
 
--- 019's credit record: the fields of a person's record (DADOADICIONAL above 100000, under item 45)
+-- GalraRo.Cliente.Repositorios's credit record: the fields of a person's record (DADOADICIONAL above 100000, under item 45)
 -- and client 1001's values (ADITIVO).
 
 insert into CATEGORIA_R (OID, NOME, NOMEINTERNO, RSUPER) values
@@ -318,7 +318,7 @@ insert into ADITIVO (OID, SVALOR, NVALOR, RITEM, RDEFINICAO) values
     (16602, 'Professora', null, 1001, 100102)
 on conflict do nothing;
 
--- 049's products (the same rows as its seed): their classes, the products of suppliers 501-503 and
+-- GalraRo.Orcamento.Web's products (the same rows as its seed): their classes, the products of suppliers 501-503 and
 -- their stock per branch; 1003's availability (ENCOMENDA).
 
 insert into CATEGORIA_R (OID, NOME, NOMEINTERNO, RSUPER) values (1301, 'ENCOMENDA', 'DISPONIBILIDADE_DE_COMPRA_ENCOMENDA', null) on conflict do nothing;
@@ -352,7 +352,7 @@ insert into ITEMFILEST (CODPRO, FILIAL, QUANT, QTDERESERV, VENDAMINIMA, QTDETRAN
     ('3001', '90', 900, 0, 2.5, 0)
 on conflict do nothing;
 
--- 051/052 products: the units and statuses they use, the fiscal classes of two NCMs (a product saved
+-- GalraRo.Produto.Repositorios/GalraRo.Produto.Servicos products: the units and statuses they use, the fiscal classes of two NCMs (a product saved
 -- with NCM 7318.15.00 gets class 7318), an image and a second reference of 1001, the people of the
 -- branches (a promotion is authorized for every branch through them), the payment methods and
 -- document types (a promotion's payment plans name them; the types on ITEMs of their own, as OIDs 21-23
@@ -461,7 +461,7 @@ insert into RESERVALOTE (ID, QUANT, FILIAL, CODPRO, LOTEINTERNO, RITEM) values
     (1901, 12.5, '01', '3001', 'L001', 171011)
 on conflict do nothing;
 
--- 037-039 fiscal: quote 17102 of client 1002 (items of 3001 and 2001), invoiced by note 18001 (NF-e
+-- GalraRo.Fiscal, GalraRo.Fiscal.Repositorios, GalraRo.Fiscal.Servicos fiscal: quote 17102 of client 1002 (items of 3001 and 2001), invoiced by note 18001 (NF-e
 -- authorized, delivered in Campinas by carrier 601, two volumes, two instalments to receive, its
 -- shipping history, 25 m2 out of lot L001); 5 m2 of it returned by entry note 18101, which generated
 -- a credit note (to receive) and a payable; the fiscal operations, document types and statuses read.
@@ -543,7 +543,7 @@ insert into CONTAAPAGAR_R (OID, RDOCDEORIGEM, CODIGO, VALORNAMOEDA1, PAGAMENTO, 
     (18112, 18101, '311/1', 210.00, null, '2026-12-30', 0, 8, 2301, 2601)
 on conflict do nothing;
 
--- 002/063 waybills: the bill of lading 18301 of carrier 601, from the distribution centre, for the
+-- GalraRo.Transporte.Servicos/GalraRo.Transporte.Repositorios waybills: the bill of lading 18301 of carrier 601, from the distribution centre, for the
 -- invoiced item 171021 of quote 17102.
 
 insert into ItemFaturado (ID, NUMEROLISTA, ITEM, PEDIDO, FILIAL) values
@@ -558,7 +558,7 @@ insert into ItemConhecimentoTransporte (ID, NUMEROCONHECIMENTO, NUMEROLISTA, VAL
     (18311, 18301, 1, 20.00, 17102, 171021)
 on conflict do nothing;
 
--- 010/030 franchise load console (stubs/FranquiaApi/franquia-dados.json is the franchisor's side): the
+-- Galraro.Empresa.Franquia.Console/GalraRo.Empresa.Franquia.Library franchise load console (stubs/FranquiaApi/franquia-dados.json is the franchisor's side): the
 -- tax message codes of the load's NCMs (RELACIONAMENTOFRANQUIA) and product 1951, already registered
 -- here under the franchisor's reference FRQ-9001 (a load updates it; FRQ-9002 comes in as new).
 
@@ -571,7 +571,7 @@ insert into PRODUTOCAD (CODPRO, CODINTERNO, DESCR, UNID1, UNID2, PRECOVEN, MODEL
     ('1951', 'FRQ-9001', 'TRENA 5M', 'PC', 'PC', 39.0, 'FRQ-9001', 'A', 21.0, 1, 0, '04', '2026-06-01')
 on conflict do nothing;
 
--- 082 FranquiaService, the franchisor's side: the console's franchise (33.444.555/0001-81, as 010's
+-- GalraRo.Empresa.Franquia.Servicos FranquiaService, the franchisor's side: the console's franchise (33.444.555/0001-81, as Galraro.Empresa.Franquia.Console's
 -- App.config names it) is a person whose sales area (ADITIVO of field 38076, the value) is 1, and its
 -- load 1961 of that area (to send, valid through 2099) holds product 1951; franchise 66.777.888/0001-81,
 -- of area 3, has no load.
@@ -606,7 +606,7 @@ insert into ProdutoCargaFranquia (IDCargaFranquia, CodPro, Excluido, PrecoVenda,
     (1961, '1951', false, 39.9, 22.5, 1.77)
 on conflict do nothing;
 
--- 064-068 quotes: client 1003 as a person (PESSOA on its ITEM, CNPJ as the stand-in's) with its e-mail
+-- GalraRo.Venda, GalraRo.Venda.Regras.Orcamento, GalraRo.Venda.Repositorios.Orcamento, GalraRo.Venda.Repositorios, GalraRo.Venda.Servicos quotes: client 1003 as a person (PESSOA on its ITEM, CNPJ as the stand-in's) with its e-mail
 -- (COMUNICACAO, type 1073) and Ana Souza's, which the quote's e-mail data reads; order 18701 of client
 -- 1003 by Ana Souza at branch 01, awaiting invoicing (SITVEN '1'), with two items not invoiced (SITFAT
 -- '0') and its sale (VENDASSCAD, no receivables under its document), which the cancellation jobs read

@@ -10,7 +10,7 @@
 create schema if not exists web;
 
 -- The product texts that the searches compare with LIKE (description, long description, technical
--- text) are citext, compared in any case (049's schema.sql). A trusted extension: the owner creates it.
+-- text) are citext, compared in any case (GalraRo.Orcamento.Web's schema.sql). A trusted extension: the owner creates it.
 create extension if not exists citext;
 
 -- SQL Server pieces that the maps' formulas use: isnull(a, b) and + on strings.
@@ -37,10 +37,10 @@ begin
     end if;
 end $$;
 
--- 027 GalraRo.Dominio.Repositorios: items, additional data and parameters (ADITIVO, DADOADICIONAL,
+-- GalraRo.Dominio.Repositorios: items, additional data and parameters (ADITIVO, DADOADICIONAL,
 -- CATEGORIA_R), places, people, types of operation, report templates and the users (USUARIO joined
 -- with ITEM and web.Usuario). ADITIVO leaves out the column "CodigoPessoa" that SchemaExport adds for
--- 070's Vendedor.ClientesRelacionados (a second key column the map names for the same join).
+-- GalraRo.Vendedor.Repositorios's Vendedor.ClientesRelacionados (a second key column the map names for the same join).
 
 create table if not exists ITEM (
     OID int4 not null,
@@ -269,7 +269,7 @@ create table if not exists web.Usuario (
     primary key (CodigoUsuario)
 );
 
--- 060 GalraRo.Seguranca.Repositorios: modules, functionalities, actions, permissions, grids and
+-- GalraRo.Seguranca.Repositorios: modules, functionalities, actions, permissions, grids and
 -- tokens (schema web).
 
 create table if not exists web."Modulo" (
@@ -335,7 +335,7 @@ create table if not exists web."TokenUsuario" (
     primary key (Codigo)
 );
 
--- 032 GalraRo.Empresa.Repositorios: branches, their look, competitors.
+-- GalraRo.Empresa.Repositorios: branches, their look, competitors.
 
 create table if not exists FILIALCAD (
     OID serial,
@@ -358,7 +358,7 @@ create table if not exists CONCORRENTE_V (
     primary key (OID)
 );
 
--- 070 GalraRo.Vendedor.Repositorios: salespeople and their password history. CODVEND is varchar(255),
+-- GalraRo.Vendedor.Repositorios: salespeople and their password history. CODVEND is varchar(255),
 -- not the map's 5: the Fenix stand-in's salespeople have six-digit codes.
 
 create table if not exists VENDEDOCAD (
@@ -378,7 +378,7 @@ create table if not exists CONTROLESENHAVENDEDOR (
     primary key (Id)
 );
 
--- 027 ControlaOIDRepository (no map): the counter of new OIDs that items, people and their
+-- GalraRo.Dominio.Repositorios ControlaOIDRepository (no map): the counter of new OIDs that items, people and their
 -- classifications take ("Update CONTROLAOID set ULTIMOOID=ULTIMOOID+1; Select ULTIMOOID from
 -- CONTROLAOID"); one row.
 
@@ -386,7 +386,7 @@ create table if not exists CONTROLAOID (
     ULTIMOOID int4 not null
 );
 
--- 019 GalraRo.Cliente.Repositorios: clients (CLIENTE_R), their credit limit history (FICHADECREDITO),
+-- GalraRo.Cliente.Repositorios: clients (CLIENTE_R), their credit limit history (FICHADECREDITO),
 -- contacts and their activities (HISTATECAD, TBATIVICAD). Salespeople's codes are varchar(255), as
 -- VENDEDOCAD's.
 
@@ -434,11 +434,11 @@ create table if not exists TBATIVICAD (
     primary key (CODATIV)
 );
 
--- 067 GalraRo.Venda.Repositorios: orders and their items with their complements, sales, invoiced,
+-- GalraRo.Venda.Repositorios: orders and their items with their complements, sales, invoiced,
 -- cancelled and lost items, cancelled orders, the orders' history, the purchase orders bought for an
 -- order's item (PEDIDOCOMPRAITEMVENDA). PEDICLICAD and PEDICLICOMPLEMENTO
--- are 049's as well (PEDICLICAD keyed by Numero for 025's map): the columns 067's maps add come after,
--- NUMPED numbered as its map's identity. web.HistoricoPesquisa is 049's.
+-- are GalraRo.Orcamento.Web's as well (PEDICLICAD keyed by Numero for GalraRo.Dominio.Repositorio's map): the columns GalraRo.Venda.Repositorios's maps add come after,
+-- NUMPED numbered as its map's identity. web.HistoricoPesquisa is GalraRo.Orcamento.Web's.
 
 create table if not exists PEDICLICAD (
     Numero serial,
@@ -606,16 +606,16 @@ create table if not exists web.HistoricoPesquisa (
     primary key (Id)
 );
 
--- 011 GalraRo.Fornecedor.Repositorios.Mapeamentos (and 049's 025 map): the suppliers are the people
--- (ITEM, PESSOA) classified under category 2125, Fornecedor, as 041 FornecedorService saves them.
--- 049's schema.sql defines the same view.
+-- GalraRo.Fornecedor.Repositorios.Mapeamentos (and GalraRo.Orcamento.Web's GalraRo.Dominio.Repositorio map): the suppliers are the people
+-- (ITEM, PESSOA) classified under category 2125, Fornecedor, as GalraRo.Fornecedor.Servicos FornecedorService saves them.
+-- GalraRo.Orcamento.Web's schema.sql defines the same view.
 
 create or replace view FORNECEDOR_R as
 select i.OID, i.NOME, p.IDENTIFICADOR, p.RAZAOSOCIAL
 from ITEM i join PESSOA p on p.OID = i.OID
 where exists (select 1 from CLASSIFICACAO c where c.RITEM = i.OID and c.RCATEGORIA = 2125);
 
--- 051 GalraRo.Produto.Repositorios: products and their complements, classes, statuses, images,
+-- GalraRo.Produto.Repositorios: products and their complements, classes, statuses, images,
 -- other references, technical texts (PRODGESCAD, with the ten text columns ProdutoMap's formula
 -- reads) and services (CADTEXTCAD, with the four description columns its map's formula reads), stock
 -- per branch, lots with their exits and reservations, offers and promotions with their branches and
@@ -1014,7 +1014,7 @@ create table if not exists STATPROCAD (
     primary key (CODIGO)
 );
 
--- 035 GalraRo.Financeiro.Repositorios: the documents to pay and to receive, cash entries, payment
+-- GalraRo.Financeiro.Repositorios: the documents to pay and to receive, cash entries, payment
 -- methods and the financial acts and facts.
 
 create table if not exists AcaoFinanceira (
@@ -1089,7 +1089,7 @@ create table if not exists LANCHECCXA (
     primary key (IDLANCHEC)
 );
 
--- 038 GalraRo.Fiscal.Repositorios: tax classes and fiscal operations (CFOP), outgoing notes with their
+-- GalraRo.Fiscal.Repositorios: tax classes and fiscal operations (CFOP), outgoing notes with their
 -- complements, items and volumes, incoming notes with theirs.
 
 create table if not exists CLAFISCCAD (
@@ -1246,7 +1246,7 @@ create table if not exists CARVOLUFAT (
     primary key (ITEM)
 );
 
--- 063 GalraRo.Transporte.Repositorios: bills of lading and their items, shipping history, delivery
+-- GalraRo.Transporte.Repositorios: bills of lading and their items, shipping history, delivery
 -- routes and carriers.
 
 create table if not exists ConhecimentoTransporte (
@@ -1294,7 +1294,7 @@ create table if not exists TABTRANFAT (
     primary key (CODTRAN)
 );
 
--- 031 GalraRo.Empresa.Franquia.Repositorios: the franchisor's loads of products per sales area (the
+-- GalraRo.Empresa.Franquia.Repositorios: the franchisor's loads of products per sales area (the
 -- server side of the franchise console's loads), their products, the log of each franchise's access
 -- and the NCM -> tax message code relation that FranquiaService.BuscarCodigoMensagem reads.
 

@@ -7,7 +7,7 @@ using Spring.Transaction.Interceptor;
 namespace GalraRo.Empresa.Servicos
 {
     /// <summary>
-    /// The competitors a lost quote can name (022 PerdaCotacao.DefinirConcorrente), as
+    /// The competitors a lost quote can name (GalraRo PerdaCotacao.DefinirConcorrente), as
     /// IConcorrenteRepository lists them.
     /// </summary>
     public class ConcorrenteService : IConcorrenteService

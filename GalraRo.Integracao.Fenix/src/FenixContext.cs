@@ -229,7 +229,7 @@ namespace GalraRo.Integracao.Fenix
         }
 
         /// <summary>
-        /// Lists of a Fenix object asked through the context (066 quote code); 047 makes the same
+        /// Lists of a Fenix object asked through the context (GalraRo.Venda.Repositorios.Orcamento quote code); GalraRo.Orcamento.Dominio.Repositorio.Fenix makes the same
         /// calls on the object itself.
         /// </summary>
         public String BuscarLista(dynamic objeto)

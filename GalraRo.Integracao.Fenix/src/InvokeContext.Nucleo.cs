@@ -61,8 +61,8 @@ namespace GalraRo.Integracao.Fenix
         }
 
         /// <summary>
-        /// Calls the Fenix object an entity holds, on the current session. The quote code of 047
-        /// names the flag readOnly, that of 066 controlSerialization (the same calls: ObterParcelamento,
+        /// Calls the Fenix object an entity holds, on the current session. The quote code of GalraRo.Orcamento.Dominio.Repositorio.Fenix
+        /// names the flag readOnly, that of GalraRo.Venda.Repositorios.Orcamento controlSerialization (the same calls: ObterParcelamento,
         /// ObterParcelas, ObterTipoDocumento); both make a read-only context.
         /// </summary>
         public InvokeContext(ObjectBase entity, bool readOnly = false, bool controlSerialization = false)

@@ -3,7 +3,7 @@ using System;
 namespace GalraRo.Integracao.Fenix
 {
     /// <summary>
-    /// Names the Fenix operation a rule method performs (046 OrcamentoRules).
+    /// Names the Fenix operation a rule method performs (GalraRo.Orcamento.Dominio.Regras.Fenix OrcamentoRules).
     /// </summary>
     [AttributeUsage(AttributeTargets.Method)]
     public class OperationAttribute : Attribute

@@ -3,7 +3,7 @@ using System;
 namespace GalraRo.Integracao.Fenix
 {
     /// <summary>
-    /// Marks a rule method that works on the Fenix object of the entity (046 OrcamentoRules).
+    /// Marks a rule method that works on the Fenix object of the entity (GalraRo.Orcamento.Dominio.Regras.Fenix OrcamentoRules).
     /// </summary>
     [AttributeUsage(AttributeTargets.Method)]
     public class RegraFenixAttribute : Attribute

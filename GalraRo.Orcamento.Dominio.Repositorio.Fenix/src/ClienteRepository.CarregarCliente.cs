@@ -9,7 +9,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
     public partial class ClienteRepository : RepositoryBase, IClienteRepository
     {
         /// <summary>
-        /// Realiza o de/para entre o objeto Cliente do Fenix e a entidade (de 019 ClienteRepository.CarregarCliente).
+        /// Realiza o de/para entre o objeto Cliente do Fenix e a entidade (de GalraRo.Cliente.Repositorios ClienteRepository.CarregarCliente).
         /// </summary>
         public Entidades.Clientes.Cliente CarregarCliente(dynamic clienteDynamic, Entidades.Clientes.Cliente cliente = null)
         {

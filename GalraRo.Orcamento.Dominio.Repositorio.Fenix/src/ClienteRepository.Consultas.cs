@@ -198,7 +198,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
 
         /// <summary>
         /// Itens da ficha de crediário do tipo de pessoa ("F" ou "J", como Cliente.TipoPessoa), pela classe
-        /// de ficha de crédito do Fenix sem cliente (019 lê os mesmos itens do banco).
+        /// de ficha de crédito do Fenix sem cliente (GalraRo.Cliente.Repositorios lê os mesmos itens do banco).
         /// </summary>
         public IList<FichaCrediario> ListarItensFichaCrediario(GalraRo.Comum.TipoPessoa tipoPessoa)
         {

@@ -37,7 +37,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
 		}
 
 		/// <summary>
-		/// Orçamentos em aberto do cliente na filial e no período informados (de 067 ClienteOrcamentoRepository).
+		/// Orçamentos em aberto do cliente na filial e no período informados (de GalraRo.Venda.Repositorios ClienteOrcamentoRepository).
 		/// </summary>
 		public PageMessage<OrcamentoAberto> ConsultarOrcamentosEmAberto(PesquisaOrcamentoAbertoContract pesquisa)
 		{
@@ -56,7 +56,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
 		}
 
 		/// <summary>
-		/// Cliente do orçamento; null quando o orçamento não tem cliente (de 067 ClienteOrcamentoRepository).
+		/// Cliente do orçamento; null quando o orçamento não tem cliente (de GalraRo.Venda.Repositorios ClienteOrcamentoRepository).
 		/// </summary>
 		public Entidades.Clientes.Cliente Obter(Entidades.Orcamento.Orcamento orcamento)
 		{

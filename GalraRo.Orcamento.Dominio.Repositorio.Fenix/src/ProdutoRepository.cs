@@ -217,7 +217,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
         }
 
         /// <summary>
-        /// Todas as classes de produto: a pesquisa de classes com a página que 024 ProdutoRepository.ListarClasses pede.
+        /// Todas as classes de produto: a pesquisa de classes com a página que GalraRo.Dominio.Repositorio.Fenix ProdutoRepository.ListarClasses pede.
         /// </summary>
         [global::Spring.Caching.CacheResult("ListarClassesCache", "'ListarClassesCache'")]
         public IList<Classe> ListarClasses()
@@ -323,9 +323,9 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
 
         #region 022 IProdutoRepository
 
-        // Both generations name this Spring object "ProdutoRepository": the 022 interface's callers
-        // (025 HistoricoPesquisaRepository, 022 Produto) get 024's repository as this app builds it,
-        // ProdutoOrcamentoRepository (045 IProdutoOrcamentoRepository extends that interface).
+        // Both generations name this Spring object "ProdutoRepository": the GalraRo interface's callers
+        // (GalraRo.Dominio.Repositorio HistoricoPesquisaRepository, GalraRo Produto) get GalraRo.Dominio.Repositorio.Fenix's repository as this app builds it,
+        // ProdutoOrcamentoRepository (GalraRo.Orcamento.Dominio IProdutoOrcamentoRepository extends that interface).
         private static DominioRepositorios.IProdutoRepository Dominio => ProdutoOrcamento.Repository;
         DominioEntidades.Produto DominioRepositorios.IProdutoRepository.Obter(string codigo) => Dominio.Obter(codigo);
         PageMessage<DominioEntidades.Produto> DominioRepositorios.IProdutoRepository.ListarProdutos(ComumContratos.PesquisaProdutoContract pesquisa, Type tipoDestino) => Dominio.ListarProdutos(pesquisa, tipoDestino);

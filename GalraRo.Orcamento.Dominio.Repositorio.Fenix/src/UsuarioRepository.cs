@@ -7,8 +7,8 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.Fenix
 {
     /// <summary>
     /// Reads user identity and configuration values from the current host session. It is also
-    /// 024's UsuarioRepository, since both generations name the Spring object "UsuarioRepository"
-    /// (024 ProdutoRepository reads the logged-in user through the 022 interface).
+    /// GalraRo.Dominio.Repositorio.Fenix's UsuarioRepository, since both generations name the Spring object "UsuarioRepository"
+    /// (GalraRo.Dominio.Repositorio.Fenix ProdutoRepository reads the logged-in user through the GalraRo interface).
     /// </summary>
     public class UsuarioRepository : GalraRo.Dominio.Repositorio.Fenix.UsuarioRepository, IUsuarioRepository
     {

@@ -8,7 +8,7 @@ using GalraRo.Orcamento.Comum.Pesquisa.Orcamento;
 namespace GalraRo.Orcamento.Servicos.Spec
 {
     /// <summary>
-    /// Serviço de clientes do orçamento (049 ClienteController, RelatorioController; 045 ClienteService).
+    /// Serviço de clientes do orçamento (GalraRo.Orcamento.Web ClienteController, RelatorioController; GalraRo.Orcamento.Dominio ClienteService).
     /// </summary>
     [ServiceContract]
     public interface IClienteService

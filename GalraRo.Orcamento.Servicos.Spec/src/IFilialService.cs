@@ -7,7 +7,7 @@ using GalraRo.Orcamento.Comum.Contratos.Orcamento;
 namespace GalraRo.Orcamento.Servicos.Spec
 {
     /// <summary>
-    /// Serviço de filiais do orçamento (049 ConfiguracoesController, RelatorioController; 045 FilialService).
+    /// Serviço de filiais do orçamento (GalraRo.Orcamento.Web ConfiguracoesController, RelatorioController; GalraRo.Orcamento.Dominio FilialService).
     /// </summary>
     [ServiceContract]
     public interface IFilialService

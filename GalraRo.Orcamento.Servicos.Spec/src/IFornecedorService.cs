@@ -7,7 +7,7 @@ using GalraRo.Orcamento.Comum.Pesquisa;
 namespace GalraRo.Orcamento.Servicos.Spec
 {
     /// <summary>
-    /// Serviço de fornecedores do orçamento (045 FornecedorService).
+    /// Serviço de fornecedores do orçamento (GalraRo.Orcamento.Dominio FornecedorService).
     /// </summary>
     [ServiceContract]
     public interface IFornecedorService

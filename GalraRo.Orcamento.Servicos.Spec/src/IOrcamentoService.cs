@@ -7,7 +7,7 @@ using GalraRo.Orcamento.Comum.Contratos.Orcamento;
 namespace GalraRo.Orcamento.Servicos.Spec
 {
     /// <summary>
-    /// Serviço do orçamento (049 OrcamentoController, RelatorioController; 045 OrcamentoService).
+    /// Serviço do orçamento (GalraRo.Orcamento.Web OrcamentoController, RelatorioController; GalraRo.Orcamento.Dominio OrcamentoService).
     /// Cada operação depois de IniciarOrcamento recebe o identificador do orçamento na sessão do Fenix.
     /// </summary>
     [ServiceContract]

@@ -8,7 +8,7 @@ using GalraRo.Orcamento.Comum.Pesquisa;
 namespace GalraRo.Orcamento.Servicos.Spec
 {
     /// <summary>
-    /// Serviço de produtos do orçamento (049 ProdutoController, FornecedorController; 045 ProdutoService).
+    /// Serviço de produtos do orçamento (GalraRo.Orcamento.Web ProdutoController, FornecedorController; GalraRo.Orcamento.Dominio ProdutoService).
     /// </summary>
     [ServiceContract]
     public interface IProdutoService

@@ -5,7 +5,7 @@ using GalraRo.Orcamento.Comum.Contratos;
 namespace GalraRo.Orcamento.Servicos.Spec
 {
     /// <summary>
-    /// Serviço de usuário do orçamento (049 UsuarioController; 045 UsuarioService).
+    /// Serviço de usuário do orçamento (GalraRo.Orcamento.Web UsuarioController; GalraRo.Orcamento.Dominio UsuarioService).
     /// </summary>
     [ServiceContract]
     public interface IUsuarioService

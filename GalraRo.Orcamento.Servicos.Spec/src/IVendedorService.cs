@@ -5,7 +5,7 @@ using GalraRo.Orcamento.Comum.Contratos;
 namespace GalraRo.Orcamento.Servicos.Spec
 {
     /// <summary>
-    /// Serviço de vendedor do orçamento (049 VendedorController; 045 VendedorService).
+    /// Serviço de vendedor do orçamento (GalraRo.Orcamento.Web VendedorController; GalraRo.Orcamento.Dominio VendedorService).
     /// </summary>
     [ServiceContract]
     public interface IVendedorService

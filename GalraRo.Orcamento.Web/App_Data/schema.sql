@@ -1,18 +1,18 @@
--- Schema of the quote web app on PostgreSQL: the tables of the NHibernate maps it uses (025
--- NH/Mapeamentos, 048 Mapeamentos), as NHibernate's SchemaExport prints them with the PostgreSQL
+-- Schema of the quote web app on PostgreSQL: the tables of the NHibernate maps it uses (GalraRo.Dominio.Repositorio
+-- NH/Mapeamentos, GalraRo.Orcamento.Dominio.Repositorio.NH Mapeamentos), as NHibernate's SchemaExport prints them with the PostgreSQL
 -- dialect, without foreign keys. Names written in Table("X") go unquoted (PostgreSQL folds them to
 -- lower case, as NHibernate's own SQL does); the maps without Table() get Fluent NHibernate's
 -- quoted class name (web."Acao"). Safe to run again: start-web.sh applies it on every start.
 
 create schema if not exists web;
 
--- The text columns that the product search compares with LIKE (024 ProdutoRepository: the
+-- The text columns that the product search compares with LIKE (GalraRo.Dominio.Repositorio.Fenix ProdutoRepository: the
 -- description, the long description and the technical text) are citext: they compare in any case,
 -- as they did on SQL Server. citext is a trusted extension: the database's owner creates it.
 create extension if not exists citext;
 
--- SQL Server pieces that the maps' formulas use: isnull(a, b) (025 OfertaMap) and + on strings
--- (025 ProdutoMap, TextoTecnico). anycompatible, so isnull(float8 column, 0) finds one type.
+-- SQL Server pieces that the maps' formulas use: isnull(a, b) (GalraRo.Dominio.Repositorio OfertaMap) and + on strings
+-- (GalraRo.Dominio.Repositorio ProdutoMap, TextoTecnico). anycompatible, so isnull(float8 column, 0) finds one type.
 create or replace function isnull(anycompatible, anycompatible) returns anycompatible
     language sql immutable as 'select coalesce($1, $2)';
 
@@ -36,7 +36,7 @@ begin
     end if;
 end $$;
 
--- 025
+-- GalraRo.Dominio.Repositorio
 
 create table if not exists ITEM (
     OID serial,
@@ -291,7 +291,7 @@ create table if not exists web."UsuarioFuncionalidadeAcao" (
     primary key (CodigoUsuario, CodigoFuncionalidade, CodigoAcao)
 );
 
--- 025 and 048 (both map it). Filtro is text: it holds the JSON of a product search, longer than
+-- GalraRo.Dominio.Repositorio and GalraRo.Orcamento.Dominio.Repositorio.NH (both map it). Filtro is text: it holds the JSON of a product search, longer than
 -- 255 characters.
 create table if not exists web.HistoricoPesquisa (
     Id serial,
@@ -303,7 +303,7 @@ create table if not exists web.HistoricoPesquisa (
     primary key (Id)
 );
 
--- 048
+-- GalraRo.Orcamento.Dominio.Repositorio.NH
 
 create table if not exists web.ConfiguracaoFilial (
     CodigoFilial varchar(255) not null,

@@ -1,7 +1,7 @@
 -- A small seed for the quote web app: the branches of the Fenix stand-in's data file
 -- (stubs/Fenix/fenix-dados.json: same OIDs and codes), their look, the distribution centre's flags
--- that 024 FilialRepository.ObterFilialPrioritariaUsuario reads, and a few products with class,
--- supplier, price by sales area and stock per branch for 024 ProdutoRepository.ListarProdutos.
+-- that GalraRo.Dominio.Repositorio.Fenix FilialRepository.ObterFilialPrioritariaUsuario reads, and a few products with class,
+-- supplier, price by sales area and stock per branch for GalraRo.Dominio.Repositorio.Fenix ProdutoRepository.ListarProdutos.
 -- Rows that already exist are left as they are: start-web.sh applies it on every start.
 
 insert into FILIALCAD (OID, FILIAL, NOME) values
@@ -86,7 +86,7 @@ on conflict do nothing;
 -- Product lookup: a second paint (so a search by "TINTA" finds two) with its availability and tint
 -- system (categories, as the Fenix stand-in lists them), price, stock and a technical text for 1001
 -- (the stand-in's "textosTecnicos"); the general parameter EXIBIR_ESTOQUE_OUTRAS_FILIAIS (category
--- under item 2023, TipoParametro.Gerais) that makes 024 ListarProdutos show the stock of the user's
+-- under item 2023, TipoParametro.Gerais) that makes GalraRo.Dominio.Repositorio.Fenix ListarProdutos show the stock of the user's
 -- branch and of the others.
 insert into CATEGORIA_R (OID, NOME, NOMEINTERNO, RSUPER) values
     (1301, 'ENCOMENDA', 'DISPONIBILIDADE_DE_COMPRA_ENCOMENDA', null),

@@ -4,7 +4,7 @@ using GalraRo.Comum.Contratos.Seguranca;
 namespace GalraRo.Seguranca.Servicos.Spec
 {
     /// <summary>
-    /// Serviço de módulos da geração anterior (056 ModuloService), sobre os contratos de 021.
+    /// Serviço de módulos da geração anterior (GalraRo.Seguranca.Dominio ModuloService), sobre os contratos de 021.
     /// </summary>
     public interface IModuloService
     {

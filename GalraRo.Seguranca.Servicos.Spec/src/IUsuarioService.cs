@@ -10,7 +10,7 @@ using GalraRo.Seguranca.Comum.Contratos;
 namespace GalraRo.Seguranca.Servicos.Spec
 {
     /// <summary>
-    /// Serviço de usuários da geração anterior (056 UsuarioService), sobre os contratos de 021 e 055.
+    /// Serviço de usuários da geração anterior (GalraRo.Seguranca.Dominio UsuarioService), sobre os contratos de GalraRo.Comum e 055.
     /// </summary>
     public interface IUsuarioService
     {

@@ -3,7 +3,7 @@ using GalraRo.Core;
 using GalraRo.Entidades.Venda.Orcamento;
 using GalraRo.Financeiro.Contratos.Parcelamento;
 using GalraRo.Financeiro.Contratos;
-// The quote's plan contracts (044), which PlanoPagamentoOrcamentoContract lists.
+// The quote's plan contracts (GalraRo.Orcamento.Comum), which PlanoPagamentoOrcamentoContract lists.
 using PlanoPagamentoContract = GalraRo.Orcamento.Comum.Contratos.PlanoPagamentoContract;
 using ParcelaPlanoPagamentoContract = GalraRo.Orcamento.Comum.Contratos.ParcelaPlanoPagamentoContract;
 using CarenciaParcelaPlanoPagamentoContract = GalraRo.Orcamento.Comum.Contratos.CarenciaParcelaPlanoPagamentoContract;

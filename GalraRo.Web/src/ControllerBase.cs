@@ -21,7 +21,7 @@ namespace GalraRo.Web
                 var authSession = Session["AuthSession"] as AuthSession;
                 return authSession?.UserData;
             }
-            // The log-in (049 UsuarioController) keeps the credential where this getter, [Authorize]
+            // The log-in (GalraRo.Orcamento.Web UsuarioController) keeps the credential where this getter, [Authorize]
             // and UsuarioLogado.Current read it.
             set
             {

@@ -1,6 +1,6 @@
 // A small replacement of DotNetOpenAuth's OAuth2 authorization state written for GalraRo: the
 // access token a web-server client holds after the authorization server granted it (kept in
-// 072 AuthSession, filled by 072 OAuthManager).
+// GalraRo.Web AuthSession, filled by GalraRo.Web OAuthManager).
 namespace DotNetOpenAuth.OAuth2
 {
     public interface IAuthorizationState

@@ -67,7 +67,7 @@ namespace fenix
         /// <summary>
         /// Answers rows as a JSON array, one page of them when a page is asked for; every row
         /// carries the total number of rows ("totalrecords"). No rows: an object made by its class
-        /// name (a query, a list of the database) answers an empty string, which 043 reads as "no
+        /// name (a query, a list of the database) answers an empty string, which GalraRo.Integracao.Fenix reads as "no
         /// record found"; a sub-object (Filho: a quote's items, parcels...) answers an empty array,
         /// which its readers take as a list with none (a new quote's items).
         /// </summary>

@@ -1,5 +1,5 @@
 // A small working replacement, written for GalraRo, of the franchisor's web API, which cannot be had:
-// an HTTP/JSON server on 127.0.0.1 that answers the paths the franchise load console (010 -> 030
+// an HTTP/JSON server on 127.0.0.1 that answers the paths the franchise load console (Galraro.Empresa.Franquia.Console -> GalraRo.Empresa.Franquia.Library
 // CargaFranquiaService, SegurancaService) calls, from its own data file (franquia-dados.json):
 //   POST /api/seguranca/autenticar {Usuario, Senha}      a token (TokenUsuarioContract) for a right user and
 //                                                         password, else Erro
@@ -7,8 +7,8 @@
 //                                                         of the franchise's sales area, only for the
 //                                                         token's own franchise; each load is handed to a
 //                                                         franchise once (recorded in the deliveries file)
-//   GET  /api/produto/{codigo}?token                     a product (050 ProdutoContract)
-//   GET  /api/fornecedor/obterporcpfcnpj?token&numeroCpfCnpj   a supplier (006 FornecedorContract)
+//   GET  /api/produto/{codigo}?token                     a product (GalraRo.Produto ProdutoContract)
+//   GET  /api/fornecedor/obterporcpfcnpj?token&numeroCpfCnpj   a supplier (GalraRo.Fornecedor FornecedorContract)
 //   GET  /api/empresa/franquia/listargruposofertasvalidas?token&codigoProduto&numeroCpfCnpjFranquia
 //                                                         the product's offers valid today in the franchise's
 //                                                         sales area (OfertaProdutoContract)

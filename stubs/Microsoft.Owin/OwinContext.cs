@@ -1,5 +1,5 @@
 // A small working replacement of Microsoft.Owin's OwinContext written for GalraRo: the OWIN
-// environment of a request and the remote address read from it (what 072 WebHelper calls).
+// environment of a request and the remote address read from it (what GalraRo.Web WebHelper calls).
 using System.Collections.Generic;
 
 namespace Microsoft.Owin

@@ -1,5 +1,5 @@
 // A plain stand-in for ReportViewer's ReportDataSource written for GalraRo: a named data source
-// (a DataTable, or a list of objects) handed to LocalReport, as 049 RelatorioController builds it.
+// (a DataTable, or a list of objects) handed to LocalReport, as GalraRo.Orcamento.Web RelatorioController builds it.
 namespace Microsoft.Reporting.WebForms
 {
     public class ReportDataSource

@@ -1,5 +1,5 @@
 // A small working replacement of RazorEngine written for GalraRo: Razor.Parse(template, model), as
-// 049 ComumController.EstiloLogo calls it over the branch settings. It renders the plain Razor
+// GalraRo.Orcamento.Web ComumController.EstiloLogo calls it over the branch settings. It renders the plain Razor
 // forms a text template uses: @Model.Prop, @Model.Prop.Sub and @(Model.Prop) (public properties or
 // fields read by reflection, HTML-encoded, null writes nothing) and @@ for a literal @. An @ right
 // after a letter or digit (an e-mail address) stays text, unless it opens @( ). Code blocks, calls

@@ -1,5 +1,5 @@
 // A small replacement of System.Web.Optimization's transform types written for GalraRo: what a
-// bundle transform (072 LessTransform, GZipTransform) reads and writes. Bundles here are written as
+// bundle transform (GalraRo.Web LessTransform, GZipTransform) reads and writes. Bundles here are written as
 // one tag per file, so no transform is run by this replacement.
 using System.Collections.Generic;
 using System.Web.Hosting;

@@ -1,5 +1,5 @@
 // A plain stand-in for dotless (the LESS to CSS compiler) written for GalraRo, holding the members
-// 072 LessTransform calls. It compiles nothing: TransformToCss gives the source back as it is, which
+// GalraRo.Web LessTransform calls. It compiles nothing: TransformToCss gives the source back as it is, which
 // is right for plain CSS (valid LESS). No bundle of the program runs LessTransform.
 using System.Collections.Generic;
 using dotless.Core.Abstractions;

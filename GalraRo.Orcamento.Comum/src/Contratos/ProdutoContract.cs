@@ -83,7 +83,7 @@ namespace GalraRo.Orcamento.Comum.Contratos
 
         /// <summary>
         /// Stock available (stock less reserved) at the user's priority branch, at the other branches
-        /// and at the quote's branch, as 024 ProdutoRepository.ListarProdutos projects them.
+        /// and at the quote's branch, as GalraRo.Dominio.Repositorio.Fenix ProdutoRepository.ListarProdutos projects them.
         /// </summary>
         public double QuantidadeEstoqueCD { get; set; }
 

@@ -22,7 +22,7 @@ namespace GalraRo.Orcamento.Comum.Contratos
         public string FilialOrcamento { get; set; }
 
         /// <summary>
-        /// The quote's salespeople (022 Vendedor) carry the name as Nome; other sources as NomeVendedor.
+        /// The quote's salespeople (GalraRo Vendedor) carry the name as Nome; other sources as NomeVendedor.
         /// </summary>
         [Map("Nome")]
         public string NomeVendedor { get; set; }

@@ -12,7 +12,7 @@ namespace GalraRo.Orcamento.Dominio.Repositorio.NH.Mapeamentos
         public HistoricoPesquisaMap()
         {
             Table("web.HistoricoPesquisa");
-            // 025 maps GalraRo.Dominio.Entidades.HistoricoPesquisa to the same table: without this the
+            // GalraRo.Dominio.Repositorio maps GalraRo.Dominio.Entidades.HistoricoPesquisa to the same table: without this the
             // session factory that loads both assemblies stops on the duplicate name.
             HibernateMapping.Not.AutoImport();
 

@@ -89,8 +89,8 @@ namespace GalraRo.Orcamento.Dominio.Servicos
 
         #region GalraRo.Empresa.Servicos.IFilialService
 
-        // Os mesmos cinco métodos para a camada de serviços (029): as entidades de GalraRo.Entidades.Empresa,
-        // os repositórios que o seu Spring nomeia (032) e os contratos de GalraRo.Empresa.Contratos.
+        // Os mesmos cinco métodos para a camada de serviços (GalraRo.Empresa): as entidades de GalraRo.Entidades.Empresa,
+        // os repositórios que o seu Spring nomeia (GalraRo.Empresa.Repositorios) e os contratos de GalraRo.Empresa.Contratos.
 
         EmpresaContratos.FilialContract GalraRo.Empresa.Servicos.IFilialService.ObterFilial(int oidFilial)
         {

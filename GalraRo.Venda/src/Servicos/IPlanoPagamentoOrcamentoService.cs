@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using GalraRo.Core;
 using GalraRo.Financeiro.Contratos;
 using GalraRo.Financeiro.Contratos.Parcelamento;
-// The quote's plan contracts (044), which PlanoPagamentoOrcamentoContract lists.
+// The quote's plan contracts (GalraRo.Orcamento.Comum), which PlanoPagamentoOrcamentoContract lists.
 using PlanoPagamentoContract = GalraRo.Orcamento.Comum.Contratos.PlanoPagamentoContract;
 using ParcelaPlanoPagamentoContract = GalraRo.Orcamento.Comum.Contratos.ParcelaPlanoPagamentoContract;
 using CarenciaParcelaPlanoPagamentoContract = GalraRo.Orcamento.Comum.Contratos.CarenciaParcelaPlanoPagamentoContract;

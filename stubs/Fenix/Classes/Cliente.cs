@@ -28,7 +28,7 @@ namespace fenix
             return true;
         }
 
-        /// <summary>The same by the client's code alone (019 ClienteRepository.ObterCliente).</summary>
+        /// <summary>The same by the client's code alone (GalraRo.Cliente.Repositorios ClienteRepository.ObterCliente).</summary>
         public bool DefinirValor(int valor) => DefinirValor("cdCliente", valor);
 
         public bool LimparPropriedades()

@@ -1,5 +1,5 @@
 // A plain stand-in for a host program, written for GalraRo: the legacy ERP "Fenix", class
-// "ClienteOrcamento": a client's record as the quote's client form writes it (018 ClienteRules). It is
+// "ClienteOrcamento": a client's record as the quote's client form writes it (GalraRo.Cliente.Regras ClienteRules). It is
 // positioned on a client of the database (DefinirValor) or left new, its fields, addresses (oEndereco: a
 // cursor whose current address has its classifications, oClassificacao) and the client's
 // classifications are set one by one, and GravarAvulso writes it into the section "clientes" (a new

@@ -1,7 +1,7 @@
 // A plain stand-in for a host program, written for GalraRo: the legacy ERP "Fenix", class
 // "CtrClassConsultaReserva": the reservations of a product at a branch: the customer orders
 // ("pedidosCliente") not yet delivered, with the client's and salesperson's names. Its dates go as
-// JSON dates (ISO), which its reader, 043 RepositoryBase (Newtonsoft's defaults), reads.
+// JSON dates (ISO), which its reader, GalraRo.Integracao.Fenix RepositoryBase (Newtonsoft's defaults), reads.
 using System.Linq;
 using Newtonsoft.Json.Linq;
 

@@ -52,7 +52,7 @@ namespace fenix
             }
         }
 
-        /// <summary>The quote's salesperson and the others, as 066 reads them (vendedores.Count, vendedores[i]).</summary>
+        /// <summary>The quote's salesperson and the others, as GalraRo.Venda.Repositorios.Orcamento reads them (vendedores.Count, vendedores[i]).</summary>
         public VendedoresOrcamento vendedores => new VendedoresOrcamento(Vendedores());
 
         private IEnumerable<Vendedor> Vendedores() => oVendedor.ObterCodigo() == null ? oOutroVendedorLista.Lista : new[] { oVendedor }.Concat(oOutroVendedorLista.Lista);
@@ -67,7 +67,7 @@ namespace fenix
 
             internal OrcamentoVenda Orcamento { get; set; }
 
-            /// <summary>The person chosen, as 066 reads it (oClienteAutorizado.oClienteAutorizado): this object, which holds them.</summary>
+            /// <summary>The person chosen, as GalraRo.Venda.Repositorios.Orcamento reads it (oClienteAutorizado.oClienteAutorizado): this object, which holds them.</summary>
             public ClienteAutorizado oClienteAutorizado => this;
 
             private IEnumerable<JObject> Autorizados => Dados.Linhas("autorizados").Where(a => (int)a["cliente"] == Orcamento.oCliente.ObterOID());
@@ -232,7 +232,7 @@ namespace fenix
             public VendedorDoOrcamento this[int indice] => _vendedores[indice];
         }
 
-        /// <summary>A salesperson of the quote and their last order, as 066 reads them (oVendedor.Codigo, oPedidoDoUltimoOrcamento.Filial.Codigo).</summary>
+        /// <summary>A salesperson of the quote and their last order, as GalraRo.Venda.Repositorios.Orcamento reads them (oVendedor.Codigo, oPedidoDoUltimoOrcamento.Filial.Codigo).</summary>
         public partial class VendedorDoOrcamento : ObjetoFenix
         {
             internal VendedorDoOrcamento(Vendedor vendedor)

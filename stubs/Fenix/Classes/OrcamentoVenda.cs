@@ -84,7 +84,7 @@ namespace fenix
 
         public string cTipoOrcamento { get; set; }
 
-        /// <summary>The sale's situation code (021 SituacaoVenda: "1" awaiting invoicing, "5" pending...).</summary>
+        /// <summary>The sale's situation code (GalraRo.Comum SituacaoVenda: "1" awaiting invoicing, "5" pending...).</summary>
         public string cSituacaoOrcamento { get; set; } = "1";
 
         public DateTime? dPrevisaoEntrega { get; set; }
@@ -144,7 +144,7 @@ namespace fenix
 
         public int ObterOID() => _idObjeto;
 
-        /// <summary>The one sales area of the database's prices (049's seed, AREAVEND 1).</summary>
+        /// <summary>The one sales area of the database's prices (GalraRo.Orcamento.Web's seed, AREAVEND 1).</summary>
         public int ObterAreaDeVenda() => 1;
 
         public string ObterOrcamento()

@@ -1,5 +1,5 @@
 // A small working replacement of Spring.NET's advised proxies, written for GalraRo: every proxy
-// the container makes derives from AdvisedProxy, so 075 ObjectFactory.GetTarget can unwrap it.
+// the container makes derives from AdvisedProxy, so GalraRo.Spring ObjectFactory.GetTarget can unwrap it.
 using Spring.Aop.Framework.DynamicProxy;
 
 namespace Spring.Aop

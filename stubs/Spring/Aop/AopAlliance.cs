@@ -1,5 +1,5 @@
 // A small working replacement of the AopAlliance interception interfaces (as Spring.NET ships them),
-// written for GalraRo: what 076 ContextAspect and 043 FenixContextAspect implement and call.
+// written for GalraRo: what GalraRo.Spring.Aop.Contexts ContextAspect and GalraRo.Integracao.Fenix FenixContextAspect implement and call.
 using System;
 using System.Reflection;
 

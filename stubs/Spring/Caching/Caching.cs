@@ -1,7 +1,7 @@
 // A small working replacement of Spring.NET's caching attributes and cache base class, written for
 // GalraRo: [CacheResult(cacheName, key)] and [InvalidateCache(cacheName, Keys = ...)] are applied
 // by the container's proxies (Aop/Interceptacao.cs); the cache is the configured object of that
-// name, such as 075 ExpirationCache.
+// name, such as GalraRo.Spring ExpirationCache.
 using System;
 using System.Collections;
 

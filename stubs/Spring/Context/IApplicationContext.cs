@@ -1,5 +1,5 @@
 // A small working replacement of Spring.NET's application context, written for GalraRo: the
-// members 075 ObjectFactory calls, over the container read from the `spring` config section.
+// members GalraRo.Spring ObjectFactory calls, over the container read from the `spring` config section.
 using System;
 using System.Collections.Generic;
 

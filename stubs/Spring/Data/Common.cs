@@ -1,6 +1,6 @@
 // A small working replacement of Spring.NET's ADO.NET provider abstraction, written for GalraRo:
-// IDbProvider (implemented by 062 DBProviderAdapter; LocalSessionFactoryObject takes the
-// connection string from it), IDbMetadata / DbMetadata and DbProviderFactory as 062 uses them.
+// IDbProvider (implemented by GalraRo.Spring.Data DBProviderAdapter; LocalSessionFactoryObject takes the
+// connection string from it), IDbMetadata / DbMetadata and DbProviderFactory as GalraRo.Spring.Data uses them.
 using System;
 using System.Data;
 
@@ -98,7 +98,7 @@ namespace Spring.Data.Common
     public static class DbProviderFactory
     {
         /// <summary>
-        /// O recurso com definições de provedores adicionais (062 aponta para o arquivo que grava).
+        /// O recurso com definições de provedores adicionais (GalraRo.Spring.Data aponta para o arquivo que grava).
         /// </summary>
         public static string DBPROVIDER_ADDITIONAL_RESOURCE_NAME;
     }

@@ -1,4 +1,4 @@
-// A small working replacement of Spring.NET's object factory pieces, written for GalraRo: what 075
+// A small working replacement of Spring.NET's object factory pieces, written for GalraRo: what GalraRo.Spring
 // DependencyContainerEngine calls (ConfigureObject, AutowireObjectProperties ByType), and the
 // factory-object contract the container uses for LocalSessionFactoryObject.
 using System;

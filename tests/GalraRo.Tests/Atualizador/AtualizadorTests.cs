@@ -13,8 +13,8 @@ namespace GalraRo.Tests.Atualizador
 {
     /// <summary>
     /// O atualizador como o README o roda: o servidor de pacotes (nginx servindo uma pasta de zips em
-    /// 127.0.0.1, porta GALRARO_ATUALIZADOR_PORT) e os programas compilados, o console (013) e o
-    /// serviço (080, com os jobs de 012), com mono, cada teste numa pasta de instalação sua (o
+    /// 127.0.0.1, porta GALRARO_ATUALIZADOR_PORT) e os programas compilados, o console (GalraRo.Atualizador.Console) e o
+    /// serviço (GalraRo.Atualizador.WS, com os jobs de GalraRo.Atualizador.Jobs), com mono, cada teste numa pasta de instalação sua (o
     /// BasePath) e numa pasta de pacotes sua no servidor (o remoteHost).
     /// </summary>
     public class AtualizadorTests : IClassFixture<AtualizadorTests.ServidorDePacotes>, IDisposable

@@ -7,7 +7,7 @@ using Xunit;
 namespace GalraRo.Tests.Fenix
 {
     /// <summary>
-    /// 043 as the program calls it, against the stand-in of the ERP (stubs/Fenix): fenixConfig in
+    /// GalraRo.Integracao.Fenix as the program calls it, against the stand-in of the ERP (stubs/Fenix): fenixConfig in
     /// App.config sets test mode (each context logs in the configured user) and names the data file.
     /// </summary>
     public class FenixTests
@@ -27,7 +27,7 @@ namespace GalraRo.Tests.Fenix
         {
             using (var contexto = new FenixContext())
             {
-                // 046 UsuarioRules, then 047 UsuarioRepository.Obter on the session's "Usuario".
+                // GalraRo.Orcamento.Dominio.Regras.Fenix UsuarioRules, then GalraRo.Orcamento.Dominio.Repositorio.Fenix UsuarioRepository.Obter on the session's "Usuario".
                 Assert.True(contexto.FazerLoginUsuario("gerente", "gerente123"));
                 dynamic usuario = contexto.ObterInstancia("Usuario");
                 Assert.Equal("Gerente da Loja", (string)usuario.cNome);
@@ -53,7 +53,7 @@ namespace GalraRo.Tests.Fenix
         [Fact]
         public void LogUsuarioDoObjetoVoltaComoDomainLayerException()
         {
-            // 024 FilialRepository.ObterFilial(codigo): position on the branch, then read it.
+            // GalraRo.Dominio.Repositorio.Fenix FilialRepository.ObterFilial(codigo): position on the branch, then read it.
             using (var invoke = new InvokeContext(FenixSession.GetCurrent(), "Filial"))
             {
                 invoke.Call(i => i.DefinirValorPorCodigo("02"));

@@ -13,7 +13,7 @@ using Xunit;
 namespace GalraRo.Tests.Franquia
 {
     /// <summary>
-    /// The franchise load console's run (010 Program -> 030 CargaFranquiaService.DispararBuscaCargas) on
+    /// The franchise load console's run (Galraro.Empresa.Franquia.Console Program -> GalraRo.Empresa.Franquia.Library CargaFranquiaService.DispararBuscaCargas) on
     /// the tests' Spring configuration, against the franchisor API replacement (stubs/FranquiaApi) started
     /// on franquia.baseAdress with its own data file, where each run gets a product reference and a
     /// supplier CNPJ of its own (the database is shared); FR-9001 updates the seed's product 1951.

@@ -13,7 +13,7 @@ using Xunit;
 namespace GalraRo.Tests.Instalador
 {
     /// <summary>
-    /// The installer's (005) jobs that need no WPF: its windows read these files and call these
+    /// The installer's (GalraRo.Instalador) jobs that need no WPF: its windows read these files and call these
     /// classes the same way (RequisitesWindow.LoadRequisites, Install.LoadPackages).
     /// </summary>
     public class InstaladorTests : IDisposable

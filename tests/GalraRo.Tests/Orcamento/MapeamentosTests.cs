@@ -4,7 +4,7 @@ using Xunit;
 
 namespace GalraRo.Tests.Orcamento
 {
-    // The quote web app's session factory loads the maps of 025 and 048 together (its Web.config).
+    // The quote web app's session factory loads the maps of GalraRo.Dominio.Repositorio and GalraRo.Orcamento.Dominio.Repositorio.NH together (its Web.config).
     public class MapeamentosTests
     {
         private class FabricaSessao : FluentNHibernateLocalSessionFactoryObject
@@ -32,7 +32,7 @@ namespace GalraRo.Tests.Orcamento
             Assert.NotNull(configuracao.GetClassMapping(typeof(GalraRo.Orcamento.Dominio.Entidades.Orcamento.HistoricoPesquisa)));
         }
 
-        // 025 AreaVendaMap keys a sales area by area code plus product, so the entity's equality is its identity.
+        // GalraRo.Dominio.Repositorio AreaVendaMap keys a sales area by area code plus product, so the entity's equality is its identity.
         [Fact]
         public void AreasDeVendaCujosCodigosSeJuntamNosMesmosDigitosSaoDistintas()
         {

@@ -11,7 +11,7 @@ namespace GalraRo.Tests.Orcamento
 {
     /// <summary>
     /// A pesquisa de produtos e de fornecedores do site de orçamento, pelo navegador de um vendedor
-    /// autenticado: 024 ListarProdutos no PostgreSQL do seed (com o histórico), o estoque e os
+    /// autenticado: GalraRo.Dominio.Repositorio.Fenix ListarProdutos no PostgreSQL do seed (com o histórico), o estoque e os
     /// fornecedores pelo substituto do Fenix.
     /// </summary>
     [Collection("Site")]
@@ -38,7 +38,7 @@ namespace GalraRo.Tests.Orcamento
         }
 
         /// <summary>
-        /// Sem sistema tintométrico no filtro (como um curl o manda), o histórico o procura pelo 022
+        /// Sem sistema tintométrico no filtro (como um curl o manda), o histórico o procura pelo GalraRo
         /// IProdutoRepository, que no site é o mesmo objeto "ProdutoRepository" do 047.
         /// </summary>
         [Fact]

@@ -13,7 +13,7 @@ using Xunit;
 namespace GalraRo.Tests.SelsaTro
 {
     /// <summary>
-    /// SelsaTro's (073) jobs that need neither WPF nor PowerShell. Its settings are in the tests'
+    /// SelsaTro's (SelsaTro) jobs that need neither WPF nor PowerShell. Its settings are in the tests'
     /// App.config (diretorioScriptsImplantacao, enderecoArquivoConfiguracao).
     /// </summary>
     public class SelsaTroTests

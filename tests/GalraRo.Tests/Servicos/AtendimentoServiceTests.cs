@@ -9,7 +9,7 @@ using Xunit;
 namespace GalraRo.Tests.Servicos
 {
     /// <summary>
-    /// 020 AtendimentoService through ServiceContext (see UsuarioServiceTests): the client contacts
+    /// GalraRo.Cliente.Servicos AtendimentoService through ServiceContext (see UsuarioServiceTests): the client contacts
     /// of HISTATECAD and their activities (TBATIVICAD) of the seed.
     /// </summary>
     public class AtendimentoServiceTests

@@ -10,8 +10,8 @@ using Xunit;
 namespace GalraRo.Tests.Servicos
 {
     /// <summary>
-    /// 020 ClienteService through ServiceContext (see UsuarioServiceTests): the clients of the Fenix
-    /// stand-in (search, load, save through 018's ClienteOrcamento, credit panels) and of the seed
+    /// GalraRo.Cliente.Servicos ClienteService through ServiceContext (see UsuarioServiceTests): the clients of the Fenix
+    /// stand-in (search, load, save through GalraRo.Cliente.Regras's ClienteOrcamento, credit panels) and of the seed
     /// (categories, parameters, purchases, credit record and credit limit history).
     /// </summary>
     public class ClienteServiceTests

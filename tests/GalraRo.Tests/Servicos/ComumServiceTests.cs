@@ -13,9 +13,9 @@ using Xunit;
 namespace GalraRo.Tests.Servicos
 {
     /// <summary>
-    /// 028 ComumService through ServiceContext (see UsuarioServiceTests): places, units, reasons,
-    /// items and parameters of the seed (027), neighbourhoods, address kinds and postal codes of the
-    /// Fenix stand-in (026), and e-mail sent to the SMTP server the seed's parameters name.
+    /// GalraRo.Dominio.Servicos ComumService through ServiceContext (see UsuarioServiceTests): places, units, reasons,
+    /// items and parameters of the seed (GalraRo.Dominio.Repositorios), neighbourhoods, address kinds and postal codes of the
+    /// Fenix stand-in (GalraRo.Dominio.Repositorios.Fenix), and e-mail sent to the SMTP server the seed's parameters name.
     /// </summary>
     public class ComumServiceTests
     {

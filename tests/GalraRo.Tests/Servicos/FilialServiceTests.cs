@@ -8,9 +8,9 @@ using Xunit;
 namespace GalraRo.Tests.Servicos
 {
     /// <summary>
-    /// 029 IFilialService (045 FilialService) through ServiceContext (see UsuarioServiceTests): the
-    /// branches of the Fenix stand-in and FILIALCAD, their look in web.ConfiguracaoFilial; 029
-    /// IConcorrenteService (083 ConcorrenteService): the competitors of CONCORRENTE_V.
+    /// GalraRo.Empresa IFilialService (GalraRo.Orcamento.Dominio FilialService) through ServiceContext (see UsuarioServiceTests): the
+    /// branches of the Fenix stand-in and FILIALCAD, their look in web.ConfiguracaoFilial; GalraRo.Empresa
+    /// IConcorrenteService (GalraRo.Empresa.Servicos ConcorrenteService): the competitors of CONCORRENTE_V.
     /// </summary>
     public class FilialServiceTests
     {

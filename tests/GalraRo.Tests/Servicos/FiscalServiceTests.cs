@@ -9,7 +9,7 @@ using Xunit;
 namespace GalraRo.Tests.Servicos
 {
     /// <summary>
-    /// 039 FiscalService, NotaFiscalSaidaService and NotaFiscalEntradaService through ServiceContext
+    /// GalraRo.Fiscal.Servicos FiscalService, NotaFiscalSaidaService and NotaFiscalEntradaService through ServiceContext
     /// (see UsuarioServiceTests): tax classes, note 18001 of quote 17102 and its return 18101 in the seed.
     /// </summary>
     public class FiscalServiceTests

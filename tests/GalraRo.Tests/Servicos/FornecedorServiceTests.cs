@@ -9,7 +9,7 @@ using Xunit;
 namespace GalraRo.Tests.Servicos
 {
     /// <summary>
-    /// 041 FornecedorService through ServiceContext (see UsuarioServiceTests): the search and the
+    /// GalraRo.Fornecedor.Servicos FornecedorService through ServiceContext (see UsuarioServiceTests): the search and the
     /// suppliers' orders of the Fenix stand-in, the supplier as a person of the seed (PESSOA 501).
     /// </summary>
     public class FornecedorServiceTests

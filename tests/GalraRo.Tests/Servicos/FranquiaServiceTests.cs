@@ -7,7 +7,7 @@ using Xunit;
 namespace GalraRo.Tests.Servicos
 {
     /// <summary>
-    /// 082 FranquiaService through ServiceContext (see UsuarioServiceTests): the seed's franchises, one
+    /// GalraRo.Empresa.Franquia.Servicos FranquiaService through ServiceContext (see UsuarioServiceTests): the seed's franchises, one
     /// of sales area 1 with load 1961, one of area 3 with none.
     /// </summary>
     public class FranquiaServiceTests

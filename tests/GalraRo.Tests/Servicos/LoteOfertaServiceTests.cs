@@ -12,7 +12,7 @@ using Xunit;
 namespace GalraRo.Tests.Servicos
 {
     /// <summary>
-    /// 052 LoteService and OfertaService through ServiceContext (see UsuarioServiceTests): the lots
+    /// GalraRo.Produto.Servicos LoteService and OfertaService through ServiceContext (see UsuarioServiceTests): the lots
     /// of product 3001 in the seed; offers as the parameter GRUPO_OFERTAS ('S' in the seed) chooses:
     /// the product's promotions, which ProdutoService.SalvarPromocao writes.
     /// </summary>

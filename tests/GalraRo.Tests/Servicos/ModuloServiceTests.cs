@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GalraRo.Tests.Servicos
 {
-    /// <summary>061 ModuloService through ServiceContext (see UsuarioServiceTests) on the seeded web.* rows.</summary>
+    /// <summary>GalraRo.Seguranca.Servicos ModuloService through ServiceContext (see UsuarioServiceTests) on the seeded web.* rows.</summary>
     public class ModuloServiceTests
     {
         private static IModuloService Servico => new ServiceContext<IModuloService>().Service;

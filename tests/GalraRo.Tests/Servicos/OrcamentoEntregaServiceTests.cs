@@ -16,7 +16,7 @@ using Xunit;
 namespace GalraRo.Tests.Servicos
 {
     /// <summary>
-    /// 068 OrcamentoService on a quote of client 1003: the whole-quote discount and charges, its delivery
+    /// GalraRo.Venda.Servicos OrcamentoService on a quote of client 1003: the whole-quote discount and charges, its delivery
     /// (carriers, route, loads and their freight) and the people on it, in a domain of the example's
     /// configuration as OrcamentoServiceTests does.
     /// </summary>

@@ -16,9 +16,9 @@ using Contratos = GalraRo.Orcamento.Comum.Contratos;
 namespace GalraRo.Tests.Servicos
 {
     /// <summary>
-    /// 068 OrcamentoService, FinanceiroOrcamentoService and PlanoPagamentoOrcamentoService on a quote's
+    /// GalraRo.Venda.Servicos OrcamentoService, FinanceiroOrcamentoService and PlanoPagamentoOrcamentoService on a quote's
     /// items, lots, markup, instalments and payment plan, in a domain of the example's configuration
-    /// (see OrcamentoServiceTests); 052's colour and out-of-stock product queries.
+    /// (see OrcamentoServiceTests); GalraRo.Produto.Servicos's colour and out-of-stock product queries.
     /// </summary>
     public class OrcamentoItensServiceTests
     {

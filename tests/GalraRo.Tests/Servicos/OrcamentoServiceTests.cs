@@ -18,7 +18,7 @@ using ParcelaContract = GalraRo.Financeiro.Contratos.Parcelamento.ParcelaContrac
 namespace GalraRo.Tests.Servicos
 {
     /// <summary>
-    /// 068 OrcamentoService, FinanceiroOrcamentoService and CancelamentoOrcamentoService through ServiceContext. A quote lives in the
+    /// GalraRo.Venda.Servicos OrcamentoService, FinanceiroOrcamentoService and CancelamentoOrcamentoService through ServiceContext. A quote lives in the
     /// Fenix session of the user who logged in, from call to call: App.config's Fenix is in test mode (a
     /// session per call), so the quote's calls run in a domain of their own on the example's
     /// configuration (examples/Servicos/App.config, copied beside the tests), as a program would.

@@ -8,8 +8,8 @@ using Xunit;
 namespace GalraRo.Tests.Servicos
 {
     /// <summary>
-    /// 036 FormaPagamentoService and PlanoPagamentoService through ServiceContext (see
-    /// UsuarioServiceTests), on 034's repositories and the Fenix stand-in's payment methods, document
+    /// GalraRo.Financeiro.Servicos FormaPagamentoService and PlanoPagamentoService through ServiceContext (see
+    /// UsuarioServiceTests), on GalraRo.Financeiro.Repositorios.Fenix's repositories and the Fenix stand-in's payment methods, document
     /// types and plans.
     /// </summary>
     public class PagamentoServiceTests

@@ -12,7 +12,7 @@ using Xunit;
 namespace GalraRo.Tests.Servicos
 {
     /// <summary>
-    /// 052 ProdutoService and EstoqueService through ServiceContext (see UsuarioServiceTests): the
+    /// GalraRo.Produto.Servicos ProdutoService and EstoqueService through ServiceContext (see UsuarioServiceTests): the
     /// products of PRODUTOCAD and the Fenix stand-in's product queries.
     /// </summary>
     public class ProdutoServiceTests

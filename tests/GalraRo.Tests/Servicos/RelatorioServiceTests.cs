@@ -9,7 +9,7 @@ using Xunit;
 namespace GalraRo.Tests.Servicos
 {
     /// <summary>
-    /// 028 RelatorioService through ServiceContext (see UsuarioServiceTests): the report templates of
+    /// GalraRo.Dominio.Servicos RelatorioService through ServiceContext (see UsuarioServiceTests): the report templates of
     /// web.TemplateRelatorio and their actions (the seed's template 16201, default of clients' "INC").
     /// </summary>
     public class RelatorioServiceTests

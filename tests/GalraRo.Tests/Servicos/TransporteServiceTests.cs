@@ -6,7 +6,7 @@ using Xunit;
 
 namespace GalraRo.Tests.Servicos
 {
-    /// <summary>002 TransporteService through ServiceContext (see UsuarioServiceTests): bill of lading 18301 of the seed.</summary>
+    /// <summary>GalraRo.Transporte.Servicos TransporteService through ServiceContext (see UsuarioServiceTests): bill of lading 18301 of the seed.</summary>
     public class TransporteServiceTests
     {
         [Fact]

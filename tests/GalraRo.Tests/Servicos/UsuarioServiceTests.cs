@@ -12,7 +12,7 @@ using Xunit;
 namespace GalraRo.Tests.Servicos
 {
     /// <summary>
-    /// 061 UsuarioService through ServiceContext on App.config's Spring objects (those of
+    /// GalraRo.Seguranca.Servicos UsuarioService through ServiceContext on App.config's Spring objects (those of
     /// examples/Servicos), the Fenix stand-in and the seed of database/servicos-seed.sql. App.config's
     /// Fenix is in test mode, where every new context is the configured user's (TESTE): so is the
     /// log-in's user.

@@ -8,7 +8,7 @@ using Xunit;
 namespace GalraRo.Tests.Servicos
 {
     /// <summary>
-    /// 071 VendedorService through ServiceContext (see UsuarioServiceTests): the salespeople of the
+    /// GalraRo.Vendedor.Servicos VendedorService through ServiceContext (see UsuarioServiceTests): the salespeople of the
     /// Fenix stand-in, their branches from FILIALCAD.
     /// </summary>
     public class VendedorServiceTests

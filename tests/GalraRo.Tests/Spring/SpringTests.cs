@@ -8,7 +8,7 @@ using Xunit;
 
 namespace GalraRo.Tests.Spring
 {
-    // Through 075 ObjectFactory / ServiceContext over the objects of App.config; the database
+    // Through GalraRo.Spring ObjectFactory / ServiceContext over the objects of App.config; the database
     // tests need the PostgreSQL that .ci/run starts.
     public class SpringTests
     {

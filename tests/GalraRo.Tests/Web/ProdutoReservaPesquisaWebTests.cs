@@ -11,9 +11,9 @@ using Xunit;
 namespace GalraRo.Tests.Web
 {
     /// <summary>
-    /// O site de orçamento com um vendedor autenticado: as reservas de um produto (047 pelo
-    /// RepositoryBase do 043, que lê as datas com o Newtonsoft padrão) e a pesquisa de produtos em
-    /// qualquer caixa (024 ListarProdutos com LIKE nas colunas citext do schema).
+    /// O site de orçamento com um vendedor autenticado: as reservas de um produto (GalraRo.Orcamento.Dominio.Repositorio.Fenix pelo
+    /// RepositoryBase do GalraRo.Integracao.Fenix, que lê as datas com o Newtonsoft padrão) e a pesquisa de produtos em
+    /// qualquer caixa (GalraRo.Dominio.Repositorio.Fenix ListarProdutos com LIKE nas colunas citext do schema).
     /// </summary>
     [Collection("Site")]
     public class ProdutoReservaPesquisaWebTests

@@ -9,7 +9,7 @@ using Xunit;
 namespace GalraRo.Tests.Web
 {
     /// <summary>
-    /// Download de um pacote como o atualizador (015 Util) e o FileStorage (021) fazem: data de
+    /// Download de um pacote como o atualizador (GalraRo.Atualizador.Utils Util) e o FileStorage (GalraRo.Comum) fazem: data de
     /// modificação pelo HEAD e o arquivo pelo GET, contra um servidor HTTP local aberto pelo teste.
     /// </summary>
     public class WebHelperTests : IDisposable

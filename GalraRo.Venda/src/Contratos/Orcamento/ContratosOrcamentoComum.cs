@@ -1,5 +1,5 @@
 // The quote contracts that the sales (Venda) code names under GalraRo.Venda.Contratos.Orcamento.*
-// stand in GalraRo.Orcamento.Comum (044); these aliases point the code at them, type by type.
+// stand in GalraRo.Orcamento.Comum; these aliases point the code at them, type by type.
 
 global using AdicionarProfissionaisContract = GalraRo.Orcamento.Comum.Contratos.AdicionarProfissionaisContract;
 global using AdicionarVendedoresContract = GalraRo.Orcamento.Comum.Contratos.AdicionarVendedoresContract;
