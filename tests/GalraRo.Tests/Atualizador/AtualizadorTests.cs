@@ -165,22 +165,10 @@ namespace GalraRo.Tests.Atualizador
         [Fact]
         public void PluginDoJenkinsJuntaAsPropriedadesESenhasDoJobInstaladoNoConfigDoPacote()
         {
-            var exe = Instalar("GalraRo.Atualizador.WS", "GalraRo.Atualizador.WS.exe", "01:00:00");
-            var plugins = Directory.CreateDirectory(Path.Combine(_servico, "pacote-plugins")).FullName;
-            File.Copy(Path.Combine(Arvore, "GalraRo.Atualizador.Plugin", "bin", "Debug", "GalraRo.Atualizador.Plugin.dll"), Path.Combine(plugins, "GalraRo.Atualizador.Plugin.dll"));
-            Publicar("GalraRo.Atualizador.Plugins", plugins);
             var dados = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Atualizador");
-            var job = Directory.CreateDirectory(Path.Combine(_servico, "ProgramFiles", "Jenkins", "jobs", "orcamentoweb")).FullName;
-            File.Copy(Path.Combine(dados, "jenkins-instalado.xml"), Path.Combine(job, "config.xml"));
-            File.SetLastWriteTime(Path.Combine(job, "config.xml"), DateTime.Now.AddHours(-1));
-            var jenkins = Directory.CreateDirectory(Path.Combine(_servico, "pacote-jenkins")).FullName;
-            File.Copy(Path.Combine(dados, "jenkins-pacote.xml"), Path.Combine(jenkins, "config.xml"));
-            File.SetLastWriteTime(Path.Combine(jenkins, "config.xml"), DateTime.Now);
-            Publicar("GalraRo.Atualizador.Plugins.UpdateJenkinsOrcamentoWebConfigPlugin", jenkins);
 
-            Rodar(exe, "", "Execução dos plugins finalizada", Path.Combine(_servico, "ProgramFiles"));
+            var config = RodarPluginDoJenkins(File.ReadAllText(Path.Combine(dados, "jenkins-instalado.xml")), File.ReadAllText(Path.Combine(dados, "jenkins-pacote.xml")));
 
-            var config = XDocument.Load(Path.Combine(job, "config.xml"));
             Assert.Equal("Orçamento web: o job do pacote", config.Root.Element("description").Value);
             Assert.Equal(new[] { "SERVIDOR=loja01", "BANCO=galraro_loja01", "VERSAO=2.0" },
                 config.Descendants("propertiesContent").Single().Value.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
@@ -190,24 +178,37 @@ namespace GalraRo.Tests.Atualizador
         [Fact]
         public void PluginDoJenkinsMantemAsPropriedadesComIgualNoValor()
         {
+            const string config = "<project><customWorkspace>C:\\build\\OrcamentoWeb</customWorkspace><buildWrappers><EnvInjectBuildWrapper><info>" +
+                                  "<propertiesContent>{0}</propertiesContent></info></EnvInjectBuildWrapper></buildWrappers></project>";
+
+            var resultado = RodarPluginDoJenkins(string.Format(config, "SERVIDOR=loja01\nCONEXAO=Server=loja01;Database=galraro_loja01"),
+                string.Format(config, "SERVIDOR=servidor\nCONEXAO=Server=servidor;Database=galraro\nVERSAO=2.0"));
+
+            Assert.Equal(new[] { "SERVIDOR=loja01", "CONEXAO=Server=loja01;Database=galraro_loja01", "VERSAO=2.0" },
+                resultado.Descendants("propertiesContent").Single().Value.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        /// <summary>
+        /// The service runs the plugin package's UpdateJenkinsOrcamentoWebConfigPlugin on the installed job's config.xml
+        /// (older than the package's); gives back the job's config.xml as the plugin left it.
+        /// </summary>
+        private XDocument RodarPluginDoJenkins(string configInstalado, string configPacote)
+        {
             var exe = Instalar("GalraRo.Atualizador.WS", "GalraRo.Atualizador.WS.exe", "01:00:00");
             var plugins = Directory.CreateDirectory(Path.Combine(_servico, "pacote-plugins")).FullName;
             File.Copy(Path.Combine(Arvore, "GalraRo.Atualizador.Plugin", "bin", "Debug", "GalraRo.Atualizador.Plugin.dll"), Path.Combine(plugins, "GalraRo.Atualizador.Plugin.dll"));
             Publicar("GalraRo.Atualizador.Plugins", plugins);
-            const string config = "<project><customWorkspace>C:\\build\\OrcamentoWeb</customWorkspace><buildWrappers><EnvInjectBuildWrapper><info>" +
-                                  "<propertiesContent>{0}</propertiesContent></info></EnvInjectBuildWrapper></buildWrappers></project>";
             var job = Directory.CreateDirectory(Path.Combine(_servico, "ProgramFiles", "Jenkins", "jobs", "orcamentoweb")).FullName;
-            File.WriteAllText(Path.Combine(job, "config.xml"), string.Format(config, "SERVIDOR=loja01\nCONEXAO=Server=loja01;Database=galraro_loja01"));
+            File.WriteAllText(Path.Combine(job, "config.xml"), configInstalado);
             File.SetLastWriteTime(Path.Combine(job, "config.xml"), DateTime.Now.AddHours(-1));
             var jenkins = Directory.CreateDirectory(Path.Combine(_servico, "pacote-jenkins")).FullName;
-            File.WriteAllText(Path.Combine(jenkins, "config.xml"), string.Format(config, "SERVIDOR=servidor\nCONEXAO=Server=servidor;Database=galraro\nVERSAO=2.0"));
+            File.WriteAllText(Path.Combine(jenkins, "config.xml"), configPacote);
             File.SetLastWriteTime(Path.Combine(jenkins, "config.xml"), DateTime.Now);
             Publicar("GalraRo.Atualizador.Plugins.UpdateJenkinsOrcamentoWebConfigPlugin", jenkins);
 
             Rodar(exe, "", "Execução dos plugins finalizada", Path.Combine(_servico, "ProgramFiles"));
 
-            Assert.Equal(new[] { "SERVIDOR=loja01", "CONEXAO=Server=loja01;Database=galraro_loja01", "VERSAO=2.0" },
-                XDocument.Load(Path.Combine(job, "config.xml")).Descendants("propertiesContent").Single().Value.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+            return XDocument.Load(Path.Combine(job, "config.xml"));
         }
     }
 }
