@@ -10,6 +10,10 @@ using Newtonsoft.Json.Linq;
 using Npgsql;
 using Xunit;
 
+// The tests share one database, the Spring objects and Common.Logging's LogManager.Adapter (swapped
+// below): they run one at a time, as with -parallel none.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace GalraRo.Tests.Franquia
 {
     /// <summary>
