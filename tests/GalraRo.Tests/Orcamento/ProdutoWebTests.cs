@@ -39,7 +39,7 @@ namespace GalraRo.Tests.Orcamento
 
         /// <summary>
         /// Sem sistema tintométrico no filtro (como um curl o manda), o histórico o procura pelo GalraRo
-        /// IProdutoRepository, que no site é o mesmo objeto "ProdutoRepository" do 047.
+        /// IProdutoRepository, que no site é o mesmo objeto "ProdutoRepository" do GalraRo.Orcamento.Dominio.Repositorio.Fenix.
         /// </summary>
         [Fact]
         public async Task PesquisaPorParteDaDescricaoAchaDuasTintasComODisponivelEGravaUmHistorico()
