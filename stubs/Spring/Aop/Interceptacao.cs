@@ -273,7 +273,7 @@ namespace Spring.Aop.Framework
                 throw new FormatException("Expressão de cache não suportada: aspas abertas em " + e);
             }
 
-            object valorInicial;
+            object valor;
             Type tipo = null;
             if (Consumir(e, ref pos, "#"))
             {
@@ -282,7 +282,7 @@ namespace Spring.Aop.Framework
                 int indice = Array.FindIndex(parametros, p => p.Name == nome);
                 if (indice < 0)
                     throw new FormatException("Parâmetro não encontrado na expressão de cache: #" + nome);
-                valorInicial = chamada.Argumentos[indice];
+                valor = chamada.Argumentos[indice];
             }
             else if (Consumir(e, ref pos, "T("))
             {
@@ -291,14 +291,13 @@ namespace Spring.Aop.Framework
                 pos = fim + 1;
                 tipo = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(nomeTipo)).FirstOrDefault(t => t != null)
                     ?? throw new FormatException("Tipo não encontrado na expressão de cache: " + nomeTipo);
-                valorInicial = null;
+                valor = null;
             }
             else if (Consumir(e, ref pos, "null"))
                 return null;
             else
                 throw new FormatException("Expressão de cache não suportada: " + e.Substring(pos));
 
-            object valor = valorInicial;
             while (pos < e.Length && e[pos] == '.')
             {
                 pos++;
