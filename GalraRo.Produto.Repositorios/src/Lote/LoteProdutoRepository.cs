@@ -239,18 +239,22 @@ namespace GalraRo.Produto.Repositorios.Lote
 
         public Double ObterTotalBloqueado(FiltrosListarLotesProdutoConsultaContract filtros)
         {
+            Usuario usuario = DomainBase<Usuario, IUsuarioRepository, IUsuarioRules>.Repository.ObterUsuarioLogado();
+
+            var filiaisIds = usuario.FiliaisAutorizadas.Split(',').Select(f => f.ToInt32());
+
             LoteProduto loteProdutoAlias = null;
             Filial filialAlias = null;
             SaidaLoteProduto saidaAlias = null;
 
             // Blocked quantity is the sum of updated shipments (Atualizado == 1) on lots in the
-            // Bloqueado situation. Unlike the reserved-lot queries, this one applies no
-            // branch-permission filter. ObterTotalReserva and ObterTotalSaida follow the same
-            // pattern.
+            // Bloqueado situation, in the branches the user may see, as in ObterTotalReserva and
+            // ObterTotalSaida.
             var query = this.Session.QueryOver(() => loteProdutoAlias)
                 .JoinAlias(() => loteProdutoAlias.Filial, () => filialAlias)
                 .JoinAlias(() => loteProdutoAlias.Saidas, () => saidaAlias)
                 .Where(() => saidaAlias.Atualizado == 1)
+                .WhereRestrictionOn(() => filialAlias.Oid).IsInG(filiaisIds)
                 .Where(() => loteProdutoAlias.Situacao == SituacaoLote.Bloqueado);
 
             if (!string.IsNullOrEmpty(filtros.Filial))
@@ -321,6 +325,10 @@ namespace GalraRo.Produto.Repositorios.Lote
 
         public Double ObterTotalReserva(FiltrosListarLotesProdutoConsultaContract filtros)
         {
+            Usuario usuario = DomainBase<Usuario, IUsuarioRepository, IUsuarioRules>.Repository.ObterUsuarioLogado();
+
+            var filiaisIds = usuario.FiliaisAutorizadas.Split(',').Select(f => f.ToInt32());
+
             LoteProduto loteProdutoAlias = null;
             Filial filialAlias = null;
             ReservaLoteProduto reservaAlias = null;
@@ -328,6 +336,7 @@ namespace GalraRo.Produto.Repositorios.Lote
             var query = this.Session.QueryOver(() => loteProdutoAlias)
                 .JoinAlias(() => loteProdutoAlias.Filial, () => filialAlias)
                 .JoinAlias(() => loteProdutoAlias.Reservas, () => reservaAlias)
+                .WhereRestrictionOn(() => filialAlias.Oid).IsInG(filiaisIds)
                 .Where(() => loteProdutoAlias.Situacao == SituacaoLote.Liberado);
 
             if (!string.IsNullOrEmpty(filtros.Filial))
@@ -383,6 +392,10 @@ namespace GalraRo.Produto.Repositorios.Lote
 
         public Double ObterTotalSaida(FiltrosListarLotesProdutoConsultaContract filtros)
         {
+            Usuario usuario = DomainBase<Usuario, IUsuarioRepository, IUsuarioRules>.Repository.ObterUsuarioLogado();
+
+            var filiaisIds = usuario.FiliaisAutorizadas.Split(',').Select(f => f.ToInt32());
+
             LoteProduto loteProdutoAlias = null;
             Filial filialAlias = null;
             SaidaLoteProduto saidaAlias = null;
@@ -390,6 +403,7 @@ namespace GalraRo.Produto.Repositorios.Lote
             var query = this.Session.QueryOver(() => loteProdutoAlias)
                 .JoinAlias(() => loteProdutoAlias.Filial, () => filialAlias)
                 .JoinAlias(() => loteProdutoAlias.Saidas, () => saidaAlias)
+                .WhereRestrictionOn(() => filialAlias.Oid).IsInG(filiaisIds)
                 .Where(() => saidaAlias.Atualizado == 1);
 
             if (!string.IsNullOrEmpty(filtros.Filial))

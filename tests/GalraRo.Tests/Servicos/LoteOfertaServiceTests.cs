@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using GalraRo.Comum;
 using GalraRo.Comum.Contratos;
 using GalraRo.Core.Exceptions;
 using GalraRo.Produto.Contratos.Lote;
@@ -39,6 +41,34 @@ namespace GalraRo.Tests.Servicos
             Assert.Equal("Ana Souza", reserva.Vendedor);
             Assert.Equal(5, reserva.CaixasReservado);
             Assert.Equal(1, reservados.QuantidadeLotesPagina);
+        }
+
+        /// <summary>
+        /// GERENTE sees branches 02 and 90 only: 3001's lots of branch 01 (L002 blocked, L001 reserved) count in no total.
+        /// In test mode every Fenix context logs in the configured user, here set to GERENTE for this case.
+        /// </summary>
+        [Fact]
+        public void TotaisDosLotesSoDasFiliaisDoUsuario()
+        {
+            var usuario = typeof(FenixConfig).GetField("_usuario", BindingFlags.NonPublic | BindingFlags.Static);
+            var senha = typeof(FenixConfig).GetField("_senha", BindingFlags.NonPublic | BindingFlags.Static);
+            var (usuarioAnterior, senhaAnterior) = (FenixConfig.Usuario, FenixConfig.Senha);
+            usuario.SetValue(null, "GERENTE");
+            senha.SetValue(null, "gerente123");
+            try
+            {
+                var lotes = new ServiceContext<ILoteService>().Service.ListarLotesProduto(Filtros("3001"));
+
+                Assert.Equal("A-2026-01", lotes.Lotes.Entities.Single().Lote);
+                Assert.Equal(0, lotes.Totais.QuantidadeBloqueadoVenda);
+                Assert.Equal(0, lotes.Totais.QuantidadeReservaLote);
+                Assert.Equal(0, lotes.Totais.QuantidadeSaidaLote);
+            }
+            finally
+            {
+                usuario.SetValue(null, usuarioAnterior);
+                senha.SetValue(null, senhaAnterior);
+            }
         }
 
         [Fact]
