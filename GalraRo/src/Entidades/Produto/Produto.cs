@@ -140,9 +140,8 @@ namespace GalraRo.Entidades.Produto
         public virtual string DigitoVerificador { get; set; }
         public virtual Categoria Disponibilidade { get; set; }
         /// <summary>
-        /// Evaluated once and cached. The checks below are not exclusive: each enabled rule
-        /// overwrites _emOferta, so the last enabled rule decides. Reordering them changes the
-        /// result.
+        /// Evaluated once and cached. The first enabled rule below decides, in the order that
+        /// CalcularPrecoOferta takes them. Reordering them changes the result.
         /// </summary>
         public virtual bool EmOferta
         {
@@ -163,11 +162,11 @@ namespace GalraRo.Entidades.Produto
                     _emOferta = DomainBaseRepository<Preco.Promocao, Repositorios.Produto.Preco.IPromocaoRepository>.Repository.ProdutoEmOferta(Codigo);
 
                 // Verificar se o preço do produto está cadastrado em lista de oferta.
-                if (habilitaListaOferta)
+                else if (habilitaListaOferta)
                     _emOferta = DomainBaseRepository<Entidades.Produto.Preco.Oferta, Repositorios.Produto.Preco.IOfertaRepository>.Repository.ProdutoEmOfertaSemEstoque(Codigo);
 
                 // Verificar se está com preço em oferta e estoque suficiente configurado
-                if (conferirEstoqueOferta && listaOfertasPorFilial && UsuarioLogado.Current?.UserCredential != null)
+                else if (conferirEstoqueOferta && listaOfertasPorFilial && UsuarioLogado.Current?.UserCredential != null)
                 {
                     // The branch comes from the logged user's credential data. If the branch has
                     // no offer, the branch-independent stock check is used.
@@ -178,19 +177,16 @@ namespace GalraRo.Entidades.Produto
                     _emOferta = produtoEmOferta || DomainBaseRepository<Preco.Oferta, Repositorios.Produto.Preco.IOfertaRepository>.Repository.ProdutoEmOfertaComEstoque(Codigo);
                 }
 
-                // Runs after the branch check, so when both options are enabled it replaces the
-                // branch result.
-                if (conferirEstoqueOferta && verificarOfertaPorFormaPagamento)
+                // Taken only when the branch check above was not.
+                else if (conferirEstoqueOferta && verificarOfertaPorFormaPagamento)
                     _emOferta = DomainBaseRepository<Preco.Oferta, Repositorios.Produto.Preco.IOfertaRepository>.Repository.ProdutoEmOfertaComEstoquePorFormaPagamento(Codigo);
 
-                // Runs whenever stock checking is on, so it replaces both results above with the
-                // plain stock-checked offer.
-                if (conferirEstoqueOferta)
+                // The plain stock-checked offer, when neither check above was taken.
+                else if (conferirEstoqueOferta)
                     _emOferta = DomainBaseRepository<Preco.Oferta, Repositorios.Produto.Preco.IOfertaRepository>.Repository.ProdutoEmOfertaComEstoque(Codigo);
 
-                // Applied last among the rules, so when enabled it overrides every stock-checked
-                // result above.
-                if (listaOfertasPorFilial && UsuarioLogado.Current?.UserCredential != null)
+                // Without stock checking, the branch offers ignoring stock.
+                else if (listaOfertasPorFilial && UsuarioLogado.Current?.UserCredential != null)
                 {
                     var produtoEmOferta = DomainBaseRepository<Preco.Oferta, Repositorios.Produto.Preco.IOfertaRepository>.Repository
                         .ProdutoEmOfertaSemEstoqueComFilial(Codigo, UsuarioLogado.Current.UserCredential.GetData<string>("CodigoFilial"));
