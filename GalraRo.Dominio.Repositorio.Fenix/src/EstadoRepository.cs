@@ -19,7 +19,7 @@ namespace GalraRo.Dominio.Repositorio.Fenix
         {
             using (var ctx = new InvokeContext(FenixSession.GetCurrent(), EstadoClasse))
             {
-                var ctxResult = ctx.List<Estado>((o, c) => o.BuscarLista);
+                var ctxResult = ctx.List<Estado>((o, c) => o.BuscarLista());
                 // State code 7 is always excluded from the list; a null result gives null.
                 return ctxResult?.Entities.Where(e => e.Codigo != 7).ToList();
             }
