@@ -293,8 +293,7 @@ namespace GalraRo.Empresa.Franquia.Library.Services
         }
 
         /// <summary>
-        /// Returns false on any failure. It also returns false when the loop completes, because e
-        /// is never set to true, so a true result never occurs.
+        /// Returns false on any failure, and true when every load has been imported.
         /// </summary>
         public bool DispararBuscaCargas(string usuario, string senha, string baseAdress, string cnpj)
         {
@@ -395,6 +394,7 @@ namespace GalraRo.Empresa.Franquia.Library.Services
                                         catch (Exception ex)
                                         {
                                             this.Logger.Error(ex.Message);
+                                            return false;
                                         }
                                         Logger.Info(String.Format("Data/hora:{0} Fornecedor cadastrado: CNPJ {1}",
                                                                        DateTime.Now.ToString(), cnpjFornecedor));
@@ -489,6 +489,7 @@ namespace GalraRo.Empresa.Franquia.Library.Services
             }
 
             Console.WriteLine("Fim da importação da carga - " + DateTime.Now.ToString());
+            e = true;
 
             return e;
         }

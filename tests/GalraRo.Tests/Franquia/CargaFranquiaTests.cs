@@ -81,7 +81,7 @@ namespace GalraRo.Tests.Franquia
                 dados["cargas"][0]["Produtos"][0]["PrecoVenda"] = preco;
             }))
             {
-                new CargaFranquiaService().DispararBuscaCargas("FRANQUIA", "franquia123", Endereco, CnpjFranquia);
+                Assert.True(new CargaFranquiaService().DispararBuscaCargas("FRANQUIA", "franquia123", Endereco, CnpjFranquia));
 
                 // FR-9002 is new: one product of its reference, its stock at the four branches and the offer.
                 var codigo = (string)Consultar("select max(CODPRO) from PRODUTOCAD where MODELO = @valor", referencia);
