@@ -22,8 +22,9 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
                 // quote line is built from a failed addition.
                 Context.ThrowErrorsIfExists();
                 Context.ThrowUserMessageIfExists();
+                AtualizarTotaisOrcamento(orcamento);
                 // Batch is never read from the external system and always holds fixed text.
-                ItemOrcamento itemAdicionado = new ItemOrcamento(orcamento)
+                ItemOrcamento itemAdicionado = new ItemOrcamento(orcamento, item)
                 {
                     CodigoProduto = Context.Read(x => x.oProduto.ObterIdProduto(), k=> item),
                     DescricaoProduto = Context.Read(x => x.oProduto.ObterDescricaoProduto(), k => item),
