@@ -59,15 +59,15 @@ namespace SelsaTro.Views
                 // Runs before the settings are read, so the settings loaded below reflect whatever
                 // that step changed.
                 new CasosDeUso.ExecutarACPs().Executar();
-                this.ConfiguracoesInstalacao = new CasosDeUso.ArquivoDeConfiguracao.ObterConfiguracoes().obter(ConfiguracoesAtualizador.enderecoScriptConfiguracoes(), ConfiguracoesAtualizador.enderecoArquivoConfiguracao(), senha());
 
                 CasosDeUso.ArquivoDeConfiguracao.GerenciarVersoes gerenciarVersoes = new CasosDeUso.ArquivoDeConfiguracao.GerenciarVersoes();
-                // The configuration file's version is upgraded only when needed. The in-memory
-                // settings are the ones read above, before this upgrade.
+                // The configuration file's version is upgraded only when needed, before the
+                // settings are read.
                 if (gerenciarVersoes.necessitaAtualizarVersao(senha()))
                 {
                     gerenciarVersoes.atualizarArquivoConfiguracao(this.senha());
                 }
+                this.ConfiguracoesInstalacao = new CasosDeUso.ArquivoDeConfiguracao.ObterConfiguracoes().obter(ConfiguracoesAtualizador.enderecoScriptConfiguracoes(), ConfiguracoesAtualizador.enderecoArquivoConfiguracao(), senha());
                 // Page controls belong to the UI thread, so filling them from the worker thread
                 // has to go through the Dispatcher. The wait overlay is released only after the
                 // fields have been filled.
