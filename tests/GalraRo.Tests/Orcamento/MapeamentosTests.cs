@@ -1,3 +1,4 @@
+using System.Linq;
 using GalraRo.Spring.Data.NHibernate;
 using NHibernate.Cfg;
 using Xunit;
@@ -30,6 +31,25 @@ namespace GalraRo.Tests.Orcamento
 
             Assert.NotNull(configuracao.GetClassMapping(typeof(GalraRo.Dominio.Entidades.HistoricoPesquisa)));
             Assert.NotNull(configuracao.GetClassMapping(typeof(GalraRo.Orcamento.Dominio.Entidades.Orcamento.HistoricoPesquisa)));
+        }
+
+        // GalraRo.Dominio.Repositorio OfertaMap: an offer's branch offers are the rows of its product (seed: offer 1601 of 2001 at 01 and 02).
+        [Fact]
+        public void OfertaTemAsOfertasDasFiliaisDoSeuProduto()
+        {
+            var configuracao = new FabricaSessao { FluentNHibernateMappingAssemblies = new[] { "GalraRo.Dominio.Repositorio", "GalraRo.Orcamento.Dominio.Repositorio.NH" } }.Configurar();
+            configuracao.SetProperty(Environment.ConnectionDriver, "NHibernate.Driver.NpgsqlDriver");
+            configuracao.SetProperty(Environment.ConnectionString, "Server=127.0.0.1;Port=5432;Database=galraro;User Id=galraro;Password=galraro");
+
+            using (var fabrica = configuracao.BuildSessionFactory())
+            using (var sessao = fabrica.OpenSession())
+            {
+                // Joined as OfertaRepository joins them for a branch's offer price.
+                GalraRo.Dominio.Entidades.OfertaFilial ofertaFilial = null;
+                var filiais = sessao.QueryOver<GalraRo.Dominio.Entidades.Oferta>().Where(o => o.Codigo == 1601)
+                    .JoinAlias(o => o.OfertasFiliais, () => ofertaFilial).Select(o => ofertaFilial.CodigoFilial).List<string>();
+                Assert.Equal(new[] { "01", "02" }, filiais.OrderBy(c => c));
+            }
         }
 
         // GalraRo.Dominio.Repositorio AreaVendaMap keys a sales area by area code plus product, so the entity's equality is its identity.

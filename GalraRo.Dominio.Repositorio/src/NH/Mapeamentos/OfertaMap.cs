@@ -34,10 +34,11 @@ namespace GalraRo.Dominio.Repositorio.NH.Mapeamentos
 
             References(m => m.Item).LazyLoad().Fetch.Select().PropertyRef("Codigo").Column("ITEM");
 
-            // Branch offers are owned by this offer. Changes cascade, and removed entries are
-            // deleted.
+            // Branch offers are those of the offer's product (CODPRO). Changes cascade, and
+            // removed entries are deleted.
             HasMany(m => m.OfertasFiliais)
                 .KeyColumn("CODPRO")
+                .PropertyRef("Produto")
                 .LazyLoad()
                 .Fetch.Select()
                 .Cascade.AllDeleteOrphan();
