@@ -27,7 +27,9 @@ namespace GalraRo.Venda.Regras.Orcamento
                 if (item == null)
                     return null;
 
-                var itemOrcamento = new ItemOrcamento(orcamento)
+                AtualizarTotaisOrcamento(orcamento);
+
+                var itemOrcamento = new ItemOrcamento(orcamento, item)
                 {
                     CodigoProduto = context.Read(i => i.ObterIdProduto(i.oProduto), i => item),
                     DescricaoProduto = context.Read(i => i.ObterDescricaoProduto(i.oProduto), i => item),
