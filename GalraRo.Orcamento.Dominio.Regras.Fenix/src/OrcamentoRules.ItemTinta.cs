@@ -22,7 +22,6 @@ namespace GalraRo.Orcamento.Dominio.Regras.Fenix
                 // quote line is built from a failed addition.
                 Context.ThrowErrorsIfExists();
                 Context.ThrowUserMessageIfExists();
-                AtualizarTotaisOrcamento(orcamento);
                 // Batch is never read from the external system and always holds fixed text.
                 ItemOrcamento itemAdicionado = new ItemOrcamento(orcamento, item)
                 {

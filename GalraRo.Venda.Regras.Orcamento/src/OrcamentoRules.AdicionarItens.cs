@@ -27,8 +27,6 @@ namespace GalraRo.Venda.Regras.Orcamento
                 if (item == null)
                     return null;
 
-                AtualizarTotaisOrcamento(orcamento);
-
                 var itemOrcamento = new ItemOrcamento(orcamento, item)
                 {
                     CodigoProduto = context.Read(i => i.ObterIdProduto(i.oProduto), i => item),

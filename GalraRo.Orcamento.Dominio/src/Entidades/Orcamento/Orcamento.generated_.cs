@@ -338,6 +338,10 @@ namespace GalraRo.Orcamento.Dominio.Entidades.Orcamento
 
 			var item = produto.CorTinta == null ? DomainBase<Orcamento, IOrcamentoRepository, IOrcamentoRules>.Rules.AdicionarItem(this, produto, atualizarTotais) : DomainBase<Orcamento, IOrcamentoRepository, IOrcamentoRules>.Rules.AdicionarItemTinta(this, produto);
 
+			// The tint path takes no totals flag, so its totals are refreshed here when asked.
+			if (produto.CorTinta != null && atualizarTotais)
+				AtualizarTotais();
+
 			if (atualizarIndices)
 				item.Index = ItensOrcamento.Count;
 

@@ -306,8 +306,9 @@ namespace GalraRo.Entidades.Venda.Orcamento
             {
                 // If no existing item was found or summing is not allowed, a new item is created
                 // through the rules. Tinted products go through a separate path that takes no
-                // totals flag.
+                // totals flag, so their totals are refreshed here when asked.
                 itemRepetido = produto.CorTinta == null ? Rules.AdicionarItem(this, produto, atualizarTotais) : Rules.AdicionarItemTinta(this, produto);
+                if (produto.CorTinta != null && atualizarTotais) AtualizarTotais();
             }
 
             if (itemRepetido == null) return;
