@@ -19,15 +19,15 @@ namespace GalraRo.Tests.Orcamento
             }
         }
 
+        private static Configuration ConfiguracaoDoSite() => new FabricaSessao
+        {
+            FluentNHibernateMappingAssemblies = new[] { "GalraRo.Dominio.Repositorio", "GalraRo.Orcamento.Dominio.Repositorio.NH" }
+        }.Configurar();
+
         [Fact]
         public void MapasDe025e048MontamUmaConfiguracao()
         {
-            var fabrica = new FabricaSessao
-            {
-                FluentNHibernateMappingAssemblies = new[] { "GalraRo.Dominio.Repositorio", "GalraRo.Orcamento.Dominio.Repositorio.NH" }
-            };
-
-            var configuracao = fabrica.Configurar();
+            var configuracao = ConfiguracaoDoSite();
 
             Assert.NotNull(configuracao.GetClassMapping(typeof(GalraRo.Dominio.Entidades.HistoricoPesquisa)));
             Assert.NotNull(configuracao.GetClassMapping(typeof(GalraRo.Orcamento.Dominio.Entidades.Orcamento.HistoricoPesquisa)));
@@ -37,7 +37,7 @@ namespace GalraRo.Tests.Orcamento
         [Fact]
         public void OfertaTemAsOfertasDasFiliaisDoSeuProduto()
         {
-            var configuracao = new FabricaSessao { FluentNHibernateMappingAssemblies = new[] { "GalraRo.Dominio.Repositorio", "GalraRo.Orcamento.Dominio.Repositorio.NH" } }.Configurar();
+            var configuracao = ConfiguracaoDoSite();
             configuracao.SetProperty(Environment.ConnectionDriver, "NHibernate.Driver.NpgsqlDriver");
             configuracao.SetProperty(Environment.ConnectionString, "Server=127.0.0.1;Port=5432;Database=galraro;User Id=galraro;Password=galraro");
 
