@@ -216,7 +216,7 @@ namespace GalraRo.Core
             }
             catch (Exception ex)
             {
-                return $"Expressão: {this.Expression}, Falha: {(ex.InnerException?.Message ?? ex.Message)}";
+                throw new InvalidOperationException($"Expressão: {this.Expression}, Falha: {(ex.InnerException?.Message ?? ex.Message)}", ex);
             }
         }
 

@@ -45,11 +45,12 @@ namespace GalraRo.Core.Net
                     //Split it baby
                     string[] tokens = Regex.Split(row, "\\s+");
                     // Rows begin with whitespace, so tokens[0] is empty and the protocol sits in
-                    // tokens[1]. Header rows and rows with five or fewer tokens are skipped.
-                    if (tokens.Length <= 5 || !(tokens[1].Equals("UDP") || tokens[1].Equals("TCP"))) continue;
+                    // tokens[1]. Header rows and rows with four or fewer tokens are skipped.
+                    if (tokens.Length <= 4 || !(tokens[1].Equals("UDP") || tokens[1].Equals("TCP"))) continue;
                     string localAddress = Regex.Replace(tokens[3], @"\[(.*?)\]", "1.1.1.1");
                     int localPort = localAddress.Split(':')[1].ToInt32();
-                    int processId = tokens[5].ToInt32();
+                    // The process id is the last token: UDP rows have no state column.
+                    int processId = tokens[tokens.Length - 1].ToInt32();
                     Console.WriteLine("remoteAddress: {0} - portNumber: {1} - processId: {2}", localAddress, localPort, tokens[4]);
 
                     // Rows owned by process id 4 are never matched.

@@ -86,12 +86,12 @@ namespace GalraRo.Empresa.Franquia.Library.Services
         }
 
         /// <summary>
-        /// Never returns null. On any failure it returns an empty ProdutoContract, and the caller
-        /// goes on to fill and save that empty contract.
+        /// Returns null when the call fails, the status is not a success or the body carries an
+        /// "Error" key. The caller then stops the import.
         /// </summary>
         private GalraRo.Produto.Contratos.ProdutoContract ObterProdutos(string token, String codigo)
         {
-            var produtos = new GalraRo.Produto.Contratos.ProdutoContract();
+            GalraRo.Produto.Contratos.ProdutoContract produtos = null;
             using (var client = new HttpClient())
             {
                 try
@@ -123,12 +123,12 @@ namespace GalraRo.Empresa.Franquia.Library.Services
             }
         }
         /// <summary>
-        /// Never returns null. On failure it returns an empty FornecedorContract, which the caller
-        /// then saves as a new supplier.
+        /// Returns null when the call fails, the status is not a success or the body carries an
+        /// "Error" key. The caller then stops the import.
         /// </summary>
         private FornecedorContract ObterFornecedor(string token, String cnpj)
         {
-            var fornecedor = new FornecedorContract();
+            FornecedorContract fornecedor = null;
             using (var client = new HttpClient())
             {
                 try
@@ -356,6 +356,8 @@ namespace GalraRo.Empresa.Franquia.Library.Services
                         {
                             string codigoRef = produtoCarga.CodigoProduto;
                             var contratoProduto = ObterProdutos(token, codigoRef);
+                            if (contratoProduto == null)
+                                return false;
 
                             // Prices from the load override the prices in the product's web API
                             // data, but only when they are present.
@@ -382,6 +384,8 @@ namespace GalraRo.Empresa.Franquia.Library.Services
                                     {
                                         // Busca dados do fornecedor no WS
                                         fornecedor = ObterFornecedor(token, cnpjFornecedor);
+                                        if (fornecedor == null)
+                                            return false;
 
                                         // Cadastra o fornecedor localmente
                                         try

@@ -280,8 +280,10 @@ namespace GalraRo.Produto.Repositorios.Lote
             GalraRo.Entidades.Produto.Produto produtoAlias = null;
             LoteProduto loteProdutoAlias = null;
             ReservaLoteProduto reservaLoteProdutoAlias = null;
+            SaidaLoteProduto saidaLoteProdutoAlias = null;
             EstoqueProdutoFilial estoqueAlias = null;
             Filial filialAlias = null;
+            Filial filialSaidaLoteAlias = null;
             Filial filialItemPedidoAlias = null;
             Filial filialRetiradaItemPedidoAlias = null;
             Filial filialTransferenciaItemPedidoAlias = null;
@@ -298,6 +300,13 @@ namespace GalraRo.Produto.Repositorios.Lote
                 .JoinAlias(() => itemPedidoAlias.FilialRetirada, () => filialRetiradaItemPedidoAlias, JoinType.LeftOuterJoin)
                 .JoinAlias(() => itemPedidoAlias.FilialTransferencia, () => filialTransferenciaItemPedidoAlias)
                 .Where(() => itemPedidoAlias.SituacaoFaturamento == SituacaoDeFaturamento.NaoFaturado)
+                .WithSubquery
+                    .WhereExists(QueryOver.Of(() => saidaLoteProdutoAlias)
+                        .JoinAlias(() => saidaLoteProdutoAlias.Filial, () => filialSaidaLoteAlias)
+                        .Where(() => filialSaidaLoteAlias.Codigo == filialAlias.Codigo)
+                        .Where(() => saidaLoteProdutoAlias.LoteInterno == loteProdutoAlias.LoteInterno)
+                        .Where(() => saidaLoteProdutoAlias.Produto.Codigo == loteProdutoAlias.Produto.Codigo)
+                        .Select(Projections.Property(() => saidaLoteProdutoAlias.Codigo)))
                 .WhereRestrictionOn(() => filialAlias.Oid).IsInG(filiaisIds)
                 .Where(() => reservaLoteProdutoAlias.Quantidade > 0);
 
@@ -360,7 +369,9 @@ namespace GalraRo.Produto.Repositorios.Lote
             GalraRo.Entidades.Produto.Produto produtoAlias = null;
             LoteProduto loteProdutoAlias = null;
             ReservaLoteProduto reservaLoteProdutoAlias = null;
+            SaidaLoteProduto saidaLoteProdutoAlias = null;
             Filial filialAlias = null;
+            Filial filialSaidaLoteAlias = null;
             Filial filialItemPedidoAlias = null;
             Filial filialRetiradaItemPedidoAlias = null;
             Filial filialTransferenciaItemPedidoAlias = null;
@@ -376,6 +387,13 @@ namespace GalraRo.Produto.Repositorios.Lote
                 .JoinAlias(() => itemPedidoAlias.FilialRetirada, () => filialRetiradaItemPedidoAlias, JoinType.LeftOuterJoin)
                 .JoinAlias(() => itemPedidoAlias.FilialTransferencia, () => filialTransferenciaItemPedidoAlias)
                 .Where(() => itemPedidoAlias.SituacaoFaturamento == SituacaoDeFaturamento.NaoFaturado)
+                .WithSubquery
+                    .WhereExists(QueryOver.Of(() => saidaLoteProdutoAlias)
+                        .JoinAlias(() => saidaLoteProdutoAlias.Filial, () => filialSaidaLoteAlias)
+                        .Where(() => filialSaidaLoteAlias.Codigo == filialAlias.Codigo)
+                        .Where(() => saidaLoteProdutoAlias.LoteInterno == loteProdutoAlias.LoteInterno)
+                        .Where(() => saidaLoteProdutoAlias.Produto.Codigo == loteProdutoAlias.Produto.Codigo)
+                        .Select(Projections.Property(() => saidaLoteProdutoAlias.Codigo)))
                 .WhereRestrictionOn(() => filialAlias.Oid).IsInG(filiaisIds)
                 .Where(() => reservaLoteProdutoAlias.Quantidade > 0);
 
@@ -385,8 +403,9 @@ namespace GalraRo.Produto.Repositorios.Lote
             if (!string.IsNullOrEmpty(filtros.CodigoProduto))
                 query.Where(() => loteProdutoAlias.Produto.Codigo == filtros.CodigoProduto);
 
-            // Sums reserved quantity per unbilled order item. Reservations of zero or less are
-            // already excluded by the filter above.
+            // Sums reserved quantity per unbilled order item, on lots with shipments, as the
+            // reserved listing shows them. Reservations of zero or less are already excluded by
+            // the filter above.
             return query.Select(Projections.Sum(() => reservaLoteProdutoAlias.Quantidade)).SingleOrDefault<double>();
         }
 

@@ -212,9 +212,9 @@ namespace SelsaTro.Views
 			// The password is assigned directly from the profile.
 			txtSenhaColetaPreco.Password = (ConfiguracoesInstalacao.Properties["coletaPrecos"]?.Value as PSObject)?.Properties["senha"]?.Value as string;
 			txtVersaoColetaDePreco.Text = (ConfiguracoesInstalacao.Properties["coletaPrecos"]?.Value as PSObject)?.Properties["versao"]?.Value as string;
-			// "storybook" and "agenda" are read with plain "." after "?.", so if coletaPrecos
-			// exists, each must exist too.
-			chkConfigurarStorybookColetaDePreco.IsChecked = ((ConfiguracoesInstalacao.Properties["coletaPrecos"]?.Value as PSObject)?.Properties["storybook"].Value as PSObject)?.Properties["configurar"]?.Value as bool? ?? false;
+			// "agenda" is read with plain "." after "?.", so if coletaPrecos exists, it must exist
+			// too; "storybook" may be missing.
+			chkConfigurarStorybookColetaDePreco.IsChecked = ((ConfiguracoesInstalacao.Properties["coletaPrecos"]?.Value as PSObject)?.Properties["storybook"]?.Value as PSObject)?.Properties["configurar"]?.Value as bool? ?? false;
 			txtVersaoStorybookColetaDePreco.Text = ((ConfiguracoesInstalacao.Properties["coletaPrecos"]?.Value as PSObject)?.Properties["storybook"]?.Value as PSObject)?.Properties["versao"]?.Value as string;
 			// A missing "agenda" under an existing coletaPrecos section throws here.
 			chkAtivarAgendamentoPeriodicoColetaPreco.IsChecked = ((ConfiguracoesInstalacao.Properties["coletaPrecos"]?.Value as PSObject)?.Properties["agenda"].Value as PSObject)?.Properties["ativar"]?.Value as bool? ?? false;

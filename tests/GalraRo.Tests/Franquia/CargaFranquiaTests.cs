@@ -104,6 +104,22 @@ namespace GalraRo.Tests.Franquia
             }
         }
 
+        /// <summary>A supplier that the API does not know stops the import: no blank supplier is saved, and no product points at one.</summary>
+        [Fact]
+        public void FornecedorQueAApiNaoTemParaACarga()
+        {
+            var pessoas = Consultar("select count(*) from PESSOA", "");
+            var fornecedor1951 = Consultar("select CODFOR from PRODUTOCAD where CODPRO = @valor", "1951");
+            var cnpjFornecedor = "98.765.432/" + (DateTime.Now.Ticks % 10000).ToString("D4") + "-10";
+
+            using (Api(dados => { foreach (var produto in dados["produtos"]) produto["CpfCnpjFornecedor"] = cnpjFornecedor; }))
+            {
+                Assert.False(new CargaFranquiaService().DispararBuscaCargas("FRANQUIA", "franquia123", Endereco, CnpjFranquia));
+                Assert.Equal(pessoas, Consultar("select count(*) from PESSOA", ""));
+                Assert.Equal(fornecedor1951, Consultar("select CODFOR from PRODUTOCAD where CODPRO = @valor", "1951"));
+            }
+        }
+
         [Fact]
         public void SenhaErradaDaFranquiaNaoTrazCarga()
         {

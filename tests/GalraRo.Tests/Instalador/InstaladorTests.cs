@@ -79,6 +79,10 @@ namespace GalraRo.Tests.Instalador
                 Registry.SetValue(@"HKEY_CURRENT_USER\" + chave, "Release", 461808, RegistryValueKind.DWord);
                 requisito.Check();
                 Assert.False(requisito.Checked);
+
+                // A value the expression cannot compare fails the evaluation: the error reaches the caller, not a cast of its text.
+                Registry.SetValue(@"HKEY_CURRENT_USER\" + chave, "Release", "4.8", RegistryValueKind.String);
+                Assert.Contains("Falha", Assert.Throws<InvalidOperationException>(() => requisito.Check()).Message);
             }
             finally { Registry.CurrentUser.DeleteSubKeyTree(chave, false); }
         }

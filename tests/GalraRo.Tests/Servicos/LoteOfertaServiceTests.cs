@@ -71,6 +71,25 @@ namespace GalraRo.Tests.Servicos
             }
         }
 
+        /// <summary>
+        /// A reservation of 10 on lot L003 (branch 90), which has no shipment: the reserved listing leaves it out, and so do its totals.
+        /// </summary>
+        [Fact]
+        public void ReservaEmLoteSemSaidaFicaForaDosTotaisDosReservados()
+        {
+            OrcamentoServiceTests.Executar("insert into RESERVALOTE (ID, QUANT, FILIAL, CODPRO, LOTEINTERNO, RITEM) values (1999, 10, '90', '3001', 'L003', 171011) on conflict do nothing");
+            try
+            {
+                var reservados = new ServiceContext<ILoteService>().Service.ListarLotesReservados(Filtros("3001"));
+
+                Assert.Equal("A-2026-01", reservados.Lotes.Entities.Single().Lote);
+                Assert.Equal(1, reservados.Totais.QuantidadeLotes);
+                Assert.Equal(12.5, reservados.Totais.QuantidadeReservaLote);
+                Assert.Equal(5, reservados.Totais.QuantidadeCaixasReservaLote);
+            }
+            finally { OrcamentoServiceTests.Executar("delete from RESERVALOTE where ID = 1999"); }
+        }
+
         [Fact]
         public void ProdutoSemLoteLevantaRegistroNaoEncontrado()
         {
