@@ -54,7 +54,7 @@ namespace GalraRo.Core.Logging
                     }
 
                 }
-            }).Start();
+            }) { IsBackground = true }.Start();
         }
 
         public static void _WriteToFile(LogData log)
