@@ -32,7 +32,7 @@ pacote() {
   rm -rf "$run/pacote" && cp -r "$2" "$run/pacote" && apontar "$run/pacote/$1.exe.config"
   rm -f "$run/pacotes/$1.zip" && (cd "$run/pacote" && zip -qr "$run/pacotes/$1.zip" .) && rm -rf "$run/pacote"
 }
-pacote GalraRo.Atualizador.Console/bin/Debug
+pacote GalraRo.Atualizador.Console GalraRo.Atualizador.Console/bin/Debug
 pacote GalraRo.Atualizador.WS "$ws"
 rm -f "$run/pacotes/GalraRo.Atualizador.Plugins.zip"
 zip -qj "$run/pacotes/GalraRo.Atualizador.Plugins.zip" GalraRo.Atualizador.Plugin/bin/Debug/GalraRo.Atualizador.Plugin.dll
